@@ -1,0 +1,103 @@
+using Common.Contpaqi;
+using Common.Entities;
+using Common.ValueObjects;
+using DataAccess.Contracts;
+using DataAccess.Repositories;
+using System;
+using System.Collections.Generic;
+
+namespace Domain.Models
+{
+    public class FacturaPortalModelo : ModoConexion
+    {
+        IRepositorioPortalFacturas repositorioFacturas;
+
+        TicketModelo ticketModelo = new TicketModelo();
+        RemisionModelo remisionModelo = new RemisionModelo();
+
+        public FacturaPortalModelo()
+        {
+            repositorioFacturas = new RepositorioPortalFacturas();
+        }
+
+        public List<PortalFacturas> buscarProgramacion(long idSucursal, EstatusCfdi estatus)
+        {
+            return repositorioFacturas.buscarProgramacion(idSucursal, estatus, TipoConexion.Remota);
+        }
+
+        public List<PortalFacturas> guardarProgramacion(List<PortalFacturas> listaProgramacion, ConfiguracionContpaqi configuracion)
+        {
+            return repositorioFacturas.guardarProgramacion(listaProgramacion, configuracion, TipoConexion.Local);
+        }
+
+        public List<PortalFacturas> procesarInformacionElemento(List<PortalFacturas> listaProgramacion)
+        {
+            foreach (var programacion in listaProgramacion)
+            {
+                procesarCodigoFactura(programacion);
+            }
+
+            return listaProgramacion;
+        }
+
+        /// <summary>
+        /// Detecta si en el código de facturación se le asigno a un elemento, para proceder en bajar la información del elemento
+        /// </summary>
+        private void procesarCodigoFactura(PortalFacturas programacion)
+        {
+            CodigoFactura codigoFactura = new CFDIComprobanteModelo().buscarCodigoFactura(programacion.codigoFacturacion);
+            if (codigoFactura != null)
+            {
+                switch (codigoFactura.elemento)
+                {
+                    case TipoElemento.WEB_VISTA: ; break;
+                    case TipoElemento.VENTA: { procesarRemision(codigoFactura, programacion); break; }
+                }
+            }
+        }
+
+        private void procesarRemision(CodigoFactura codigoFactura, PortalFacturas programacion)
+        {
+            Remision remision = remisionModelo.buscar(new Common.Objetos.RemisionDTO() { idRemision = codigoFactura.idElemento });
+            if (remision != null)
+            {
+                programacion.idElemento = remision.idRemision;
+                programacion.estatusElemento = remision.estatus;
+                programacion.usuarioCreacion = Common.Cache.UsuarioLoginCache.username;
+                programacion.consecutivoElemento = remision.consecutivo;
+                programacion.fechaElemento = remision.fechaCreacion;
+                programacion.estatus = EstatusCfdi.Procesado;
+
+                List<ProductoContpaqi> productosContpaqi = new List<ProductoContpaqi>();
+                foreach (ProductoRemision productosRemision in remision.productosRemision)
+                {
+                    productosContpaqi.Add(new ProductoContpaqi()
+                    {
+                        idFacturaPortal = long.Parse(programacion.idFacturaPortal),
+                        idProducto = productosRemision.idProducto,
+                        codigoUnidadBase = "",
+                        controlExistencia = 1,
+                        tipoProducto = 1,
+                        codigoProducto = productosRemision.codigoInterno,
+                        codigoAlmacen = "1",
+                        fechaAltaProducto = DateTime.Today,
+                        unidades = productosRemision.cantidad,
+                        precio = productosRemision.precio,
+                        fechaCreacion = DateTime.Now
+                    });
+                }
+                programacion = repositorioFacturas.procesarInformacionElemento(programacion, productosContpaqi, TipoConexion.Local);
+            }
+        }
+
+        public List<ProductoContpaqi> productosProgramacion(PortalFacturas programacion)
+        {
+            return repositorioFacturas.productosProgramacion(programacion, TipoConexion.Remota);
+        }
+
+        public bool actualizarComentarios(PortalFacturas programacion)
+        {
+            return repositorioFacturas.actualizarComentarios(programacion, TipoConexion.Local);
+        }
+    }
+}
