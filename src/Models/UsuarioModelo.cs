@@ -1,6 +1,5 @@
 using Common.Cache;
 using Common.Entities;
-using Common.Exceptions;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using DataAccess.Repositories;

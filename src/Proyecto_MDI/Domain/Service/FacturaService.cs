@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Domain.Contracts;
 using Common.Response;
 using Common.ValueObjects;
 using Domain.Models;

@@ -1,0 +1,7 @@
+namespace Common.Catalogs
+{
+    public class CatalogoEmpleado
+    {
+        public long idEmpleado { get; set; }
+    }
+}

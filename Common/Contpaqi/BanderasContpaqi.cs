@@ -1,0 +1,8 @@
+namespace Common.Contpaqi
+{
+    public enum BanderasContpaqi
+    {
+        KeroSinError,
+        KeroErrorNoExisteInformacion
+    }
+}

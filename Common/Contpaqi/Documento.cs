@@ -1,0 +1,32 @@
+using Common.Entities;
+using Common.ValueObjects;
+
+namespace Common.Contpaqi
+{
+    public class Documento
+    {
+        public string serie { get; set; }
+        public string codigoConcepto { get; set; }
+        public long idEmpresaContpaq { get; set; }
+        public string rutaDocumentos { get; set; }
+        public DatosFiscales datosFiscales { get; set; }
+        public string razonSocialGenerica { get; set; }
+        public bool elementoCancelado { get; set; }
+        public bool elementoPagado { get; set; }
+        public TipoElemento elemento { get; set; }
+        public long idElemento { get; set; }
+        public string folio { get; set; }
+        public FormaPago formaPago { get; set; }
+        public string metodoPago { get; set; }
+        public string regimenFiscal { get; set; }
+        public string usoCfdi { get; set; }
+        public bool timbrado { get; set; }
+        public Producto productosValidar { get; set; }
+        public bool soloGuardar { get; set; }
+        public int idDocumento { get; set; }
+        public string observaciones { get; set; }
+        public Producto productos { get; set; }
+        public double monto { get; set; }
+        public bool documentosGenerados { get; set; }
+    }
+}

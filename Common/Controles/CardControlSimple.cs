@@ -1,0 +1,6 @@
+namespace Common.Controles
+{
+    public class CardControlSimple
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class AdquisicionEmpleado
+    {
+        public int idAdquisicionEmpleado { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Area
+    {
+        public int idArea { get; set; }
+    }
+}

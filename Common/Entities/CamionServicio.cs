@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class CamionServicio
+    {
+        public int idServicioCamion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Categoria
+    {
+        public int idCategoria { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Common.Entities
+{
+    public class Cliente
+    {
+        public DatosFiscales datosFiscales { get; set; }
+        public int idCliente { get; set; }
+        public Persona persona { get; set; }
+        public bool aplicaCredito { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; }
+        public long idEmpleado { get; set; }
+        public bool altaEmpleadoCliente { get; set; }
+        public Empleado empleadoCliente { get; set; }
+    }
+}

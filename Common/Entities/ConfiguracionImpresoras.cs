@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class ConfiguracionImpresoras
+    {
+        public int idConfiguracion { get; set; }
+    }
+}

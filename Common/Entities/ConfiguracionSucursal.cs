@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class ConfiguracionSucursal
+    {
+        public int idConfiguracionSucursal { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Common.Entities
+{
+    public class DetalleAhorro
+    {
+        public long idAhorro { get; set; }
+        public Nomina nomina { get; set; }
+        public double montoFinal { get; set; }
+        public string usuarioCreacion { get; set; }
+        public DateTime fechaCreacion { get; set; }
+        public int comentarios { get; set; }
+        public double montoInicial { get; set; }
+        public int montoAhorro { get; set; }
+        public long idMovimientoNomina { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using Common.ValueObjects;
+using System;
+
+namespace Common.Entities
+{
+    public class DiaExtra
+    {
+        public int idDiaExtra { get; set; }
+        public FlujoPedido estatus { get; set; }
+        public int monto { get; set; }
+        public string usuarioCorte { get; set; }
+        public string empleadoStr { get; set; }
+        public DateTime fechaCreacion { get; set; }
+        public Empleado empleado { get; set; }
+        public DateTime fechaDiaExtra { get; set; }
+        public string comentarios { get; set; }
+        public string CODIGO_MODELO { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Entities
+{
+    public class DiaFestivo
+    {
+        public int idDiaFestivo { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class DisponibilidadProducto
+    {
+        public int idDisponibilidadProducto { get; set; }
+    }
+}

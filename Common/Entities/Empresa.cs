@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Empresa
+    {
+        public int idEmpresa { get; set; }
+    }
+}

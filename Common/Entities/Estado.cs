@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Estado
+    {
+        public string descripcion { get; set; }
+    }
+}

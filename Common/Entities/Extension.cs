@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Extension
+    {
+        public int idExtension { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Faltante
+    {
+        public int idFaltante { get; set; }
+    }
+}

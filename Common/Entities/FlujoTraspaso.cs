@@ -1,0 +1,13 @@
+using Common.ValueObjects;
+using System.Collections.Generic;
+
+namespace Common.Entities
+{
+    public class FlujoTraspaso
+    {
+        public long idTraspaso { get; set; }
+        public string motivoCancelacion { get; set; }
+        public FlujoPedido estatus { get; set; }
+        public List<ProductoEnvio> productosViaje { get; set; }
+    }
+}

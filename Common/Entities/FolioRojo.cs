@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class FolioRojo
+    {
+        public int idFolioRojo { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class FormaPago
+    {
+        public int idFormaPago { get; set; }
+    }
+}

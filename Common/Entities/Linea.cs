@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Linea
+    {
+        public int idLinea { get; set; }
+    }
+}

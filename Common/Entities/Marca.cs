@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Marca
+    {
+        public int idMarca { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using Common.ValueObjects;
+using System.Collections.Generic;
+using System;
+
+namespace Common.Entities
+{
+    public class MaterialDaniado
+    {
+        public int idMaterialDaniado { get; set; }
+        public OrigenMovimientoFinanciero origen { get; set; }
+        public long consecutivoOrigen { get; set; }
+        public DateTime fechaOrigen { get; set; }
+        public long idOrigen { get; set; }
+        public Sucursal sucursalOrigen { get; set; }
+        public string cliente { get; set; }
+        public System.Collections.Generic.List<ProductoMaterialDaniado> productosMaterialDaniado { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+using Common.ValueObjects;
+using System;
+
+namespace Common.Entities
+{
+    public class MovimientoConsumo
+    {
+        public double montoInicial { get; set; }
+        public double montoCobrar { get; set; }
+        public double montoFinal { get; set; }
+        public PeriodoSemanas periodoInicial { get; set; }
+        public string periodoFinal { get; set; }
+        public DateTime fechaInicial { get; set; }
+        public DateTime fechaFinal { get; set; }
+        public string descripcion { get; set; }
+        public FlujoPedido estatus { get; set; }
+        public string usuarioCreacion { get; set; }
+        public DateTime fechaCreacion { get; set; }
+        public string usuarioModificacion { get; set; }
+        public DateTime fechaModificacion { get; set; }
+        public int idMovimientoConsumo { get; set; }
+        public string codigoConcepto { get; set; }
+        public string CODIGO_MODELO { get; set; }
+    }
+}

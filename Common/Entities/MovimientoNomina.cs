@@ -1,0 +1,26 @@
+using Common.ValueObjects;
+using System;
+
+namespace Common.Entities
+{
+    public class MovimientoNomina
+    {
+        public string codigoConcepto { get; set; }
+        public Empleado empleado { get; set; }
+        public Nomina nomina { get; set; }
+        public long idMovimientoNomina { get; set; }
+        public string descripcionConcepto { get; set; }
+        public DateTime fechaMovimiento { get; set; }
+        public int monto { get; set; }
+        public string referencia { get; set; }
+        public PeriodoSemanas periodoSemanas { get; set; }
+        public string comentarios { get; set; }
+        public int codigoModelo { get; set; }
+        public long idModelo { get; set; }
+        public string usuarioCreacion { get; set; }
+        public DateTime fechaCreacion { get; set; }
+        public DateTime fechaModificacion { get; set; }
+        public string usuarioModificacion { get; set; }
+        public TipoMovimientoFinanciero modo { get; set; }
+    }
+}

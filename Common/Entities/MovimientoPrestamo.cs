@@ -1,0 +1,19 @@
+using Common.ValueObjects;
+using System;
+
+namespace Common.Entities
+{
+    public class MovimientoPrestamo
+    {
+        public long idPrestamo { get; set; }
+        public long idMovimientoPrestamo { get; set; }
+        public FlujoPedido estatus { get; set; }
+        public DateTime fechaModificacion { get; set; }
+        public string usuarioModificacion { get; set; }
+        public DateTime fechaInicial { get; set; }
+        public DateTime fechaFinal { get; set; }
+        public string descripcion { get; set; }
+        public double montoCobrar { get; set; }
+        public string CODIGO_MODELO { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Common.ValueObjects;
+
+namespace Common.Entities
+{
+    public class Orden
+    {
+        public TipoOrden tipoOrden { get; set; }
+        public long idOrden { get; set; }
+        public Sucursal sucursal { get; set; }
+    }
+}

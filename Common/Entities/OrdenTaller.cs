@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class OrdenTaller
+    {
+        public int idOrdenTaller { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class OrdenTallerEnTaller
+    {
+        public int idOrdenTallerEnTaller { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class OrdenTallerEntregado
+    {
+        public int idOrdenTallerEntregado { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class OrdenTallerFinalizado
+    {
+        public int idOrdenTallerFinalizado { get; set; }
+    }
+}

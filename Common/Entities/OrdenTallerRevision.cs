@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class OrdenTallerRevision
+    {
+        public int idOrdenTallerRevision { get; set; }
+    }
+}

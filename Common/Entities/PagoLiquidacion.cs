@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class PagoLiquidacion
+    {
+        public int idPagoLiquidacion { get; set; }
+    }
+}

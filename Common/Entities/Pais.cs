@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Pais
+    {
+        public string descripcion { get; set; }
+    }
+}

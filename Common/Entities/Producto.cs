@@ -1,0 +1,20 @@
+using System;
+
+namespace Common.Entities
+{
+    public class Producto
+    {
+        public string codigoInterno { get; set; }
+        public string descripcion { get; set; }
+        public string unidad { get; set; }
+        public string codigoFiscal { get; set; }
+        public int idProducto { get; set; }
+        public ProductoSucursal productoSucursal { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; }
+        public double precioVenta { get; set; }
+        public double precioCompra { get; set; }
+        public DateTime fechaModificacion { get; set; }
+        public double peso { get; set; }
+        public string CODIGO_MODELO { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Entities
+{
+    public class ProductoSucursal
+    {
+        public int idProducto { get; set; }
+        public bool vieneDeActualizacionInternet { get; set; }
+    }
+}

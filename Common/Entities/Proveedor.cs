@@ -1,0 +1,9 @@
+namespace Common.Entities
+{
+    public class Proveedor
+    {
+        public Persona persona { get; set; }
+        public int idProveedor { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Puesto
+    {
+        public int idPuesto { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Refaccion
+    {
+        public int idRefaccion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class RemisionSucursal
+    {
+        public long idRemision { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Common.Entities
+{
+    public class Renta
+    {
+        public int idRenta { get; set; }
+        public Cliente cliente { get; set; }
+        public string motivoCancelacion { get; set; }
+        public double total { get; set; }
+        public int consecutivo { get; set; }
+        public DateTime fechaCreacion { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using Common.ValueObjects;
+using System.Collections.Generic;
+using System;
+
+namespace Common.Entities
+{
+    public class Requisicion
+    {
+        public int idRequisicion { get; set; }
+        public OrigenMovimientoFinanciero origen { get; set; }
+        public long consecutivoOrigen { get; set; }
+        public string mensajeValidacion { get; set; }
+        public DateTime fechaOrigen { get; set; }
+        public long idOrigen { get; set; }
+        public Sucursal sucursalDestino { get; set; }
+        public Sucursal sucursalOrigen { get; set; }
+        public System.Collections.Generic.List<ProductoRequisicion> productosRequisicion { get; set; }
+    }
+}

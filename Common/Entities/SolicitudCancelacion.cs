@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class SolicitudCancelacion
+    {
+        public int idSolicitudCancelacion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class Sublinea
+    {
+        public int idSublinea { get; set; }
+    }
+}

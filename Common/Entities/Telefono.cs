@@ -1,0 +1,10 @@
+namespace Common.Entities
+{
+    public class Telefono
+    {
+        public string telefono { get; set; }
+        public long idTelefono { get; set; }
+        public string CODIGO_MODELO { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace Common.Entities
+{
+    public class Ticket
+    {
+        public IEnumerable<ProductoTicket> productosTicket { get; set; }
+        public long idTicket { get; set; }
+        public int idSucursal { get; set; }
+        public long consecutivo { get; set; }
+        public CodigoFactura codigoFactura { get; set; }
+        public double monto { get; set; }
+        public DateTime fechaCreacion { get; set; }
+    }
+}

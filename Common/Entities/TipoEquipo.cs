@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class TipoEquipo
+    {
+        public int idTipoEquipo { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Entities
+{
+    public class UnidadCompra
+    {
+        public int idUnidadCompra { get; set; }
+    }
+}

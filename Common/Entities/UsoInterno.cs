@@ -1,0 +1,9 @@
+using Common.ValueObjects;
+
+namespace Common.Entities
+{
+    public class UsoInterno
+    {
+        public TipoUsoInterno tipo { get; set; }
+    }
+}

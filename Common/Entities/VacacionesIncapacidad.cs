@@ -1,0 +1,22 @@
+using Common.ValueObjects;
+using System;
+
+namespace Common.Entities
+{
+    public class VacacionesIncapacidad
+    {
+        public int idVacacionesIncapacidad { get; set; }
+        public FlujoPedido estatus { get; set; }
+        public string codigoConcepto { get; set; }
+        public Empleado empleado { get; set; }
+        public DateTime fechaInicio { get; set; }
+        public DateTime fechaReincorporacion { get; set; }
+        public Sucursal sucursal { get; set; }
+        public string usuarioModificacion { get; set; }
+        public bool soloActualizarEstatus { get; set; }
+        public string concepto { get; set; }
+        public int monto { get; set; }
+        public string comentarios { get; set; }
+        public string CODIGO_MODELO { get; set; }
+    }
+}

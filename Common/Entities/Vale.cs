@@ -1,0 +1,16 @@
+using Common.ValueObjects;
+using System;
+
+namespace Common.Entities
+{
+    public class Vale
+    {
+        public DateTime fechaModificacion { get; set; }
+        public FlujoPedido estatus { get; set; }
+        public string comentarioEstatus { get; set; }
+        public Sucursal sucursalEstatus { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; }
+        public long idVale { get; set; }
+        public string CODIGO_MODELO { get; set; }
+    }
+}

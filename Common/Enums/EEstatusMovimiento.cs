@@ -1,0 +1,7 @@
+namespace Common.Enums
+{
+    public enum EEstatusMovimiento
+    {
+        ESTATUS_POR_SINCRONIZAR
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.FacturacionCommon
+{
+    public class CfdiEmisor
+    {
+        public int idEmisor { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using Common.Entities;
+
+namespace Common.Objetos
+{
+    public class CancelacionDTO
+    {
+        public bool autorizado { get; set; }
+        public Usuario usuario { get; set; }
+        public string motivo { get; set; }
+        public string usuarioSolicita { get; set; }
+    }
+}

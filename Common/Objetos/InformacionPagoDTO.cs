@@ -1,0 +1,8 @@
+namespace Common.Objetos
+{
+    public class InformacionPagoDTO
+    {
+        public bool pagado { get; set; }
+        public string sucursalPago { get; set; }
+    }
+}

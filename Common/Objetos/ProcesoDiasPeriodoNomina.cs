@@ -1,0 +1,9 @@
+using System;
+namespace Common.Objetos
+{
+    public class ProcesoDiasPeriodoNomina
+    {
+        public DateTime fecha { get; set; }
+        public string atras { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Objetos
+{
+    public class TraspasoDTO
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Objetos
+{
+    public class ValidacionFacturaMontosDTO
+    {
+        public int cuantosProductos { get; set; }
+    }
+}

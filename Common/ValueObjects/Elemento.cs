@@ -1,0 +1,15 @@
+using Common.Entities;
+
+namespace Common.ValueObjects
+{
+    public enum Elemento
+    {
+        Envio,
+        Remision,
+        PedidoProveedor,
+        REMISION,
+        ticket,
+        remision,
+        Renta
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusAhorro
+    {
+        ACTIVO,
+        DESCONTANDO_RETIRO,
+        OMITIR
+    }
+}

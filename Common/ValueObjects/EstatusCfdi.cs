@@ -1,0 +1,9 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusCfdi
+    {
+        POR_FACTURAR,
+        pendiente,
+        Procesado
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusDiaExtra
+    {
+        Procesado,
+        Capturado,
+        PENDIENTE,
+        PROCESADO
+    }
+}

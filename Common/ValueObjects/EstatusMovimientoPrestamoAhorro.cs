@@ -1,0 +1,9 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusMovimientoPrestamoAhorro
+    {
+        PENDIENTE,
+        PAGADO,
+        Capturado
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusNomina
+    {
+        CERRADA,
+        PROVISIONAL,
+        SINCRONIZADO,
+        ELIMINADA
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusPago
+    {
+        SIN_ESTATUS,
+        ENPROCESO
+    }
+}

@@ -1,0 +1,11 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusPrestamo
+    {
+        ACTIVO_AUTORIZADO,
+        SUSPENDIDO,
+        ACTIVO,
+        Termino,
+        Descargado
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.ValueObjects
+{
+    public enum EstatusVacacionesIncapacidades
+    {
+        ACTIVO,
+        PROCESANDO_NOMINA,
+        Autorizada
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.ValueObjects
+{
+    public enum OrigenRequisicion
+    {
+        REMISION,
+        ENVIO
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.ValueObjects
+{
+    public enum TipoDescuentoPrestamo
+    {
+        Quincenal
+    }
+}

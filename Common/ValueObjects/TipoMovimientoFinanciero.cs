@@ -1,0 +1,9 @@
+namespace Common.ValueObjects
+{
+    public enum TipoMovimientoFinanciero
+    {
+        SUMA,
+        RESTA,
+        PERCEPCIONES
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Views
+{
+    public class ProductoVenta
+    {
+        public string idProducto { get; set; }
+        public int cuantasPromociones { get; set; }
+    }
+}

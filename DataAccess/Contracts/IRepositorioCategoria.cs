@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using Common.Entities;
+using Common.ValueObjects;
+
+namespace DataAccess.Contracts
+{
+    public interface IRepositorioCategoria
+    {
+        IEnumerable<Categoria> catalogo(bool esCombo);
+        int entityAdd(Categoria categoria, TipoConexion tipoConexion);
+        IEnumerable<Categoria> entityList();
+        int entityUpdate(Categoria categoria, TipoConexion tipoConexion);
+    }
+}

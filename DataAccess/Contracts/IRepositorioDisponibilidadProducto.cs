@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using Common.Entities;
+using Common.ValueObjects;
+
+namespace DataAccess.Contracts
+{
+    public interface IRepositorioDisponibilidadProducto
+    {
+        IEnumerable<DisponibilidadProducto> catalogo(bool esCombo);
+        int entityAdd(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion);
+        IEnumerable<DisponibilidadProducto> entityList();
+        int entityUpdate(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion);
+    }
+}

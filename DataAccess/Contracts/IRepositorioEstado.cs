@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Common.Catalogs;
+using Common.Entities;
+
+namespace DataAccess.Contracts
+{
+    public interface IRepositorioEstado
+    {
+        IEnumerable<CatalogoEstado> catalogo();
+        IEnumerable<CatalogoEstado> catalogo(int idPais, bool esCombo);
+        Estado estadoPorId(int idEstado);
+    }
+}

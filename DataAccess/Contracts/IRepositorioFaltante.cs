@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.Data;
+using Common.Entities;
+using Common.ValueObjects;
+
+namespace DataAccess.Contracts
+{
+    public interface IRepositorioFaltante
+    {
+        int entityAdd(Faltante faltante, TipoConexion tipoConexion);
+        IEnumerable<Faltante> entityList();
+        int entityUpdate(Faltante faltante, TipoConexion tipoConexion);
+        DataTable listaFaltantes(string estatus, TipoConexion tipoConexion);
+        bool validarExistente(Faltante faltante, TipoConexion tipoConexion);
+    }
+}

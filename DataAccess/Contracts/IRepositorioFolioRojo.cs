@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Common.Entities;
+using Common.ValueObjects;
+
+namespace DataAccess.Contracts
+{
+    public interface IRepositorioFolioRojo
+    {
+        int entityAdd(FolioRojo folioRojo, TipoConexion tipoConexion);
+        int entityUpdate(FolioRojo folioRojo, TipoConexion tipoConexion);
+        IEnumerable<FolioRojo> obtenerFoliosRemision(long idElemento, Elemento elemento, TipoConexion tipoConexion);
+        int validarFolioCapturado(long idElemento, Elemento elemento, TipoConexion tipoConexion);
+        int validarFolioRojo(long idElemento, Elemento elemento, TipoConexion tipoConexion);
+        int validarFolioRojoExistente(int folioRojo, TipoConexion tipoConexion);
+    }
+}

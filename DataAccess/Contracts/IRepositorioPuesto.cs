@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using Common.Entities;
+using Common.ValueObjects;
+
+namespace DataAccess.Contracts
+{
+    public interface IRepositorioPuesto
+    {
+        IEnumerable<Puesto> catalogo(bool esCombo);
+        int entityAdd(Puesto puesto, TipoConexion tipoConexion);
+        IEnumerable<Puesto> entityList();
+        int entityUpdate(Puesto puesto, TipoConexion tipoConexion);
+    }
+}

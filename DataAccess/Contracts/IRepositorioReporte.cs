@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Common.Catalogs;
+using Common.Entities;
+using Common.Objetos;
+using Common.ValueObjects;
+
+namespace DataAccess.Contracts
+{
+    public interface IRepositorioReporte
+    {
+        ReporteDTO buscarSaldoClienteCredito(ReporteDTO reporteDTO);
+        ReporteDTO consultaLibre(string consulta, TipoConexion tipoConexion);
+        ReporteDTO graficaCanales(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO graficaLogistica(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        Dictionary<string, DataTable> graficaPedidosLocalesFrentes(ReporteDTO reporteDTO);
+        DataTable informacionPendientesEntregados(ReporteDTO reporteDTO);
+        ReporteDTO inventarioNegativo(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        List<string> obtenerUsuariosDesempenio(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        List<string> obtenerUsuariosLogistica(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteAdquisiciones(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteAndamiosTablero(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteAuditoria(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteCatalogoContpaq();
+        ReporteDTO reporteCatalogos(ReporteDTO reporteDTO);
+        ReporteDTO reporteCobrosUsuario(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteColoniaActualizarPrecios(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteCreditos(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteDesempenio(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteDespagos(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteDevoluciones(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteDiasExtra(ReporteDTO reporteDTO);
+        ReporteDTO reporteEmpleados(ReporteDTO reporteDTO);
+        ReporteDTO reporteFolioRojo(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteFormasPago(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteFrentes(ReporteDTO reporteDTO, TipoConexion nube);
+        ReporteDTO reporteGenerico(Reporte reporte, TipoConexion tipoConexion);
+        ReporteDTO reporteGraficas(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteImpresionVentaDiaria(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteIncidenciasCliente(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteIncidenciasGeneral(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteMaterialDaniado(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteMaximosMinimos(ReporteDTO reporte, TipoConexion tipoConexion);
+        ReporteDTO reporteMontoVales(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteMovimientos(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteMovimientosNomina(ReporteDTO reporteDTO);
+        ReporteDTO reporteMovimientosTaller(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        IEnumerable<NotificacionDTO> reporteNotificaciones(bool folioRojoRemision, bool folioRojoTraspaso);
+        IEnumerable<NotificacionDTO> reporteNotificacionesFoliosRojos(string usuarioCreacion);
+        ReporteDTO reporteOrdenes(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reportePedidosChofer(ReporteDTO reporteDTO);
+        List<CatalogoPedidosQuemados> reportePedidosQuemados(DateTime fechaBase, TipoConexion tipoConexion);
+        ReporteDTO reportePedidosTablero(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reportePedidosTableroPagos(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reportePorProductoAmbas(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reportePorProductoContabilizar(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reportePorProductoRemisiones(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reportePorProductoTickets(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reportePorProductoTraspasos(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteProductoAyB(ReporteDTO reporte, TipoConexion tipoConexion);
+        ReporteDTO reporteProductoFrente(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteProductos(ReporteDTO reporte, TipoConexion tipoConexion);
+        ReporteDTO reporteProductosActualizarPrecios(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reportePromociones(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteRecalculo(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteReferenciados(ReporteDTO reporte, TipoConexion tipoConexion);
+        ReporteDTO reporteReferenciadosMal(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteRemisionesCanceladas(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        IEnumerable<CatalogoPedidosCliente> reporteRemisionesPorCliente(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        IEnumerable<CatalogoPedidosCliente> reporteRemisionesPorClienteProducto(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteReorden(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteRetiros(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteSaldoFavor(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteSeguimientoEnvio(ReporteDTO reporteDTO, TipoConexion nube);
+        ReporteDTO reporteTicketsCancelados(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteTicketsRemisionesCancelaciones(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteTraspasos(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteUsoInterno(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteVales(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteValorInventario(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteVentaAtipica(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+        ReporteDTO reporteVentas(ReporteDTO reporteDTO, TipoConexion tipoConexion);
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Common.Entities;
+using Common.ValueObjects;
+
+namespace DataAccess.Contracts
+{
+    public interface IRepositorioSucursal
+    {
+        IEnumerable<Sucursal> catalogo(bool esCombo);
+        int entityAdd(Sucursal sucursal, TipoConexion tipoConexion);
+        IEnumerable<Sucursal> entityList();
+        int entityUpdate(Sucursal sucursal, TipoConexion tipoConexion);
+        Sucursal sucursalPorId(long idSucursal);
+    }
+}

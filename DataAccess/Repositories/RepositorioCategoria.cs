@@ -1,0 +1,31 @@
+using Common.Entities;
+using Common.ValueObjects;
+using DataAccess.Contracts;
+using System.Collections.Generic;
+using System;
+
+namespace DataAccess.Repositories
+{
+    public class RepositorioCategoria : IRepositorioCategoria
+    {
+        public IEnumerable<Categoria> catalogo(bool esCombo)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public int entityAdd(Categoria categoria, TipoConexion tipoConexion)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IEnumerable<Categoria> entityList()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public int entityUpdate(Categoria categoria, TipoConexion tipoConexion)
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

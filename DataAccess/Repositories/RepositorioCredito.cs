@@ -1,0 +1,45 @@
+using System;
+using Common.Entities;
+using Common.ValueObjects;
+using DataAccess.Contracts;
+
+namespace DataAccess.Repositories
+{
+    public class RepositorioCredito : IRepositorioCredito
+    {
+        public long actualizarMovimiento(MovimientosCredito movimientosCredito, TipoConexion tipoConexion)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Credito buscarSaldoCliente(long idCliente, DateTime fechaInicio, long idCredito, bool porIdCredito, TipoConexion tipoConexion)
+        {
+            throw new NotImplementedException();
+        }
+
+        public int entityAdd(Credito credito, TipoConexion tipoConexion)
+        {
+            throw new NotImplementedException();
+        }
+
+        public int entityUpdate(Credito credito, TipoConexion tipoConexion)
+        {
+            throw new NotImplementedException();
+        }
+
+        public long guardarMovimiento(MovimientosCredito movimientosCredito, TipoConexion tipoConexion)
+        {
+            throw new NotImplementedException();
+        }
+
+        public MovimientosCredito obtenerMovimientoCreditoPorId(long idMovimientoCredito, TipoConexion tipoConexion)
+        {
+            throw new NotImplementedException();
+        }
+
+        public long procesarAbonoCredito(Credito credito, TipoConexion tipoConexion)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

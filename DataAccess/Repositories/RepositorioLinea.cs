@@ -1,0 +1,31 @@
+using Common.Entities;
+using Common.ValueObjects;
+using DataAccess.Contracts;
+using System.Collections.Generic;
+using System;
+
+namespace DataAccess.Repositories
+{
+    public class RepositorioLinea : IRepositorioLinea
+    {
+        public IEnumerable<Linea> catalogo(bool esCombo)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public int entityAdd(Linea linea, TipoConexion tipoConexion)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IEnumerable<Linea> entityList()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public int entityUpdate(Linea linea, TipoConexion tipoConexion)
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ContpaqiSdkComercial
+{
+    public struct tMovimiento
+    {
+        public string aCodProdSer { get; set; }
+        public string aCodAlmacen { get; set; }
+        public string aUnidades { get; set; }
+        public double aPrecio { get; set; }
+    }
+}
