@@ -8,7 +8,7 @@ namespace Common.Cache
         public static string ERROR_GENERAL_LOGIN { get; set; }
         public static string CONEXION { get; set; }
 
-        internal static void alert(string v1, string v2)
+        public static void alert(string v1, string v2)
         {
             throw new NotImplementedException();
         }

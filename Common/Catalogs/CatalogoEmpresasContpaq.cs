@@ -2,7 +2,7 @@ namespace Common.Catalogs
 {
     public class CatalogoEmpresasContpaq
     {
-        public int idEmpresa { get; set; }
+        public long idEmpresa { get; set; }
         public string empresa { get; set; }
         public string ruta { get; set; }
     }

@@ -2,5 +2,6 @@ namespace Common.Catalogs
 {
     public class CatalogoTipoRemision
     {
+        public long idTipo { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using Common.Entities;
 using Common.ValueObjects;
+using System.Collections.Generic;
 
 namespace Common.Contpaqi
 {
@@ -16,16 +17,16 @@ namespace Common.Contpaqi
         public TipoElemento elemento { get; set; }
         public long idElemento { get; set; }
         public string folio { get; set; }
-        public FormaPago formaPago { get; set; }
+        public string formaPago { get; set; }
         public string metodoPago { get; set; }
         public string regimenFiscal { get; set; }
         public string usoCfdi { get; set; }
         public bool timbrado { get; set; }
-        public Producto productosValidar { get; set; }
+        public List<string> productosValidar { get; set; }
         public bool soloGuardar { get; set; }
-        public int idDocumento { get; set; }
+        public long idDocumento { get; set; }
         public string observaciones { get; set; }
-        public Producto productos { get; set; }
+        public List<Producto> productos { get; set; }
         public double monto { get; set; }
         public bool documentosGenerados { get; set; }
     }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class AdquisicionEmpleado
     {
-        public int idAdquisicionEmpleado { get; set; }
+        public long idAdquisicionEmpleado { get; set; }
     }
 }

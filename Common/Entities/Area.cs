@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class Area
     {
-        public int idArea { get; set; }
+        public long idArea { get; set; }
     }
 }

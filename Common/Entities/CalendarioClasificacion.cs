@@ -1,8 +1,10 @@
+using Common.ValueObjects;
+
 namespace Common.Entities
 {
     public class CalendarioClasificacion
     {
         public long idCalendarioClasificacion { get; set; }
-        public string opcion { get; set; }
+        public OpcionesReporte opcion { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class Camion
     {
-        public int idCamion { get; set; }
+        public long idCamion { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class CamionServicio
     {
-        public int idServicioCamion { get; set; }
+        public long idServicioCamion { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class Categoria
     {
-        public int idCategoria { get; set; }
+        public long idCategoria { get; set; }
     }
 }

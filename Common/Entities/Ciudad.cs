@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class Ciudad
     {
-        public int idCiudad { get; set; }
+        public long idCiudad { get; set; }
         public string descripcion { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace Common.Entities
     public class Cliente
     {
         public DatosFiscales datosFiscales { get; set; }
-        public int idCliente { get; set; }
+        public long idCliente { get; set; }
         public Persona persona { get; set; }
         public bool aplicaCredito { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }

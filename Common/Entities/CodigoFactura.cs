@@ -7,8 +7,8 @@ namespace Common.Entities
         public TipoElemento elemento { get; set; }
         public long idElemento { get; set; }
         public string codigoFacturacion { get; set; }
-        public int idSucursal { get; set; }
-        public FlujoPedido estatus { get; set; }
-        public int idCodigoFactura { get; set; }
+        public long idSucursal { get; set; }
+        public EstatusCfdi estatus { get; set; }
+        public long idCodigoFactura { get; set; }
     }
 }

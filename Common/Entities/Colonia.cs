@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class Colonia
     {
-        public int idColonia { get; set; }
+        public long idColonia { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class ConfiguracionImpresoras
     {
-        public int idConfiguracion { get; set; }
+        public long idConfiguracion { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class ConfiguracionSucursal
     {
-        public int idConfiguracionSucursal { get; set; }
+        public long idConfiguracionSucursal { get; set; }
     }
 }

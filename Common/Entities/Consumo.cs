@@ -6,10 +6,10 @@ namespace Common.Entities
 {
     public class Consumo
     {
-        public int idConsumo { get; set; }
+        public long idConsumo { get; set; }
         public string codigoConcepto { get; set; }
-        public FlujoPedido estatus { get; set; }
-        public int monto { get; set; }
+        public EstatusPrestamo estatus { get; set; }
+        public double monto { get; set; }
         public string usuarioCorte { get; set; }
         public Empleado empleado { get; set; }
         public DateTime fechaCreacion { get; set; }
@@ -24,7 +24,7 @@ namespace Common.Entities
         public DateTime fechaInicio { get; set; }
         public DateTime fechaFin { get; set; }
         public double montoDescuento { get; set; }
-        public string tipoDescuento { get; set; }
+        public TipoDescuentoPrestamo tipoDescuento { get; set; }
         public PeriodoSemanas periodoSemanas { get; set; }
         public DateTime fechaModificacion { get; set; }
         public int consecutivo { get; set; }

@@ -10,11 +10,11 @@ namespace Common.Entities
         public DateTime fechaModificacion { get; set; }
         public string usuarioModificacion { get; set; }
         public Cliente cliente { get; set; }
-        public Credito creditoActual { get; set; }
+        public double creditoActual { get; set; }
         public List<MovimientosCredito> movimientos { get; set; }
-        public int idCredito { get; set; }
-        public Credito creditosProcesar { get; set; }
-        public IEnumerable<Pago> pagos { get; set; }
+        public long idCredito { get; set; }
+        public List<long> creditosProcesar { get; set; }
+        public List<Pago> pagos { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
         public string CODIGO_MODELO { get; set; }
     }

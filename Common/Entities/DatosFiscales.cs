@@ -21,6 +21,6 @@ namespace Common.Entities
         public string numeroExterior { get; set; }
         public string numeroInterior { get; set; }
         public Municipio municipio { get; set; }
-        public Telefono telefono { get; set; }
+        public string telefono { get; set; }
     }
 }

@@ -4,14 +4,15 @@ namespace Common.Entities
 {
     public class DetalleAhorro
     {
+        public long idDetalleAhorro { get; set; }
         public long idAhorro { get; set; }
         public Nomina nomina { get; set; }
         public double montoFinal { get; set; }
         public string usuarioCreacion { get; set; }
         public DateTime fechaCreacion { get; set; }
-        public int comentarios { get; set; }
+        public string comentarios { get; set; }
         public double montoInicial { get; set; }
-        public int montoAhorro { get; set; }
+        public double montoAhorro { get; set; }
         public long idMovimientoNomina { get; set; }
     }
 }

@@ -5,9 +5,9 @@ namespace Common.Entities
 {
     public class DiaExtra
     {
-        public int idDiaExtra { get; set; }
-        public FlujoPedido estatus { get; set; }
-        public int monto { get; set; }
+        public long idDiaExtra { get; set; }
+        public EstatusDiaExtra estatus { get; set; }
+        public double monto { get; set; }
         public string usuarioCorte { get; set; }
         public string empleadoStr { get; set; }
         public DateTime fechaCreacion { get; set; }

@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class DiaFestivo
     {
-        public int idDiaFestivo { get; set; }
+        public long idDiaFestivo { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class DisponibilidadProducto
     {
-        public int idDisponibilidadProducto { get; set; }
+        public long idDisponibilidadProducto { get; set; }
     }
 }

@@ -2,7 +2,8 @@ namespace Common.Entities
 {
     public class Domicilio
     {
-        public int idDomicilio { get; set; }
+        public Persona persona { get; set; }
+        public long idDomicilio { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

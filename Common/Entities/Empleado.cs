@@ -3,11 +3,11 @@ namespace Common.Entities
     public class Empleado
     {
         public Persona persona { get; set; }
-        public int idEmpleado { get; set; }
+        public long idEmpleado { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
         public Area area { get; set; }
         public string CODIGO_MODELO { get; set; }
         public string codigo { get; set; }
-        public int sueldo { get; set; }
+        public double sueldo { get; set; }
     }
 }

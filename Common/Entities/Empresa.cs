@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class Empresa
     {
-        public int idEmpresa { get; set; }
+        public long idEmpresa { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using Common.ValueObjects;
+using System.Collections.Generic;
 using System;
 
 namespace Common.Entities
@@ -9,8 +10,8 @@ namespace Common.Entities
         public string usuarioPago { get; set; }
         public DateTime fechaPago { get; set; }
         public FlujoPedido estatus { get; set; }
-        public TipoUsoInterno tipo { get; set; }
-        public Producto productosEnvio { get; set; }
+        public TipoEnvio tipo { get; set; }
+        public List<ProductoEnvio> productosEnvio { get; set; }
         public Remision remision { get; set; }
         public bool viajesMultiples { get; set; }
         public int numeroViaje { get; set; }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class Extension
     {
-        public int idExtension { get; set; }
+        public long idExtension { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class Faltante
     {
-        public int idFaltante { get; set; }
+        public long idFaltante { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace Common.Entities
         public long idRemision { get; set; }
         public string motivoCancelacion { get; set; }
         public FlujoPedido estatus { get; set; }
-        public IEnumerable<ProductoEnvio> productosViaje { get; set; }
+        public List<ProductoEnvio> productosViaje { get; set; }
         public long idSucursalFrente { get; set; }
         public int numeroViaje { get; set; }
     }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class FolioRojo
     {
-        public int idFolioRojo { get; set; }
+        public long idFolioRojo { get; set; }
     }
 }

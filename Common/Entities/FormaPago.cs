@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class FormaPago
     {
-        public int idFormaPago { get; set; }
+        public long idFormaPago { get; set; }
     }
 }

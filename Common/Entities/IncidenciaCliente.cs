@@ -5,8 +5,8 @@ namespace Common.Entities
 {
     public class IncidenciaCliente
     {
-        public int idIncidenciaCliente { get; set; }
-        public FlujoPedido estatus { get; set; }
+        public long idIncidenciaCliente { get; set; }
+        public EstatusIncidenciaCliente estatus { get; set; }
         public DateTime fechaModificacion { get; set; }
         public string usuarioModificacion { get; set; }
         public string comentarioEstatus { get; set; }

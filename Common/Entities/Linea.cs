@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class Linea
     {
-        public int idLinea { get; set; }
+        public long idLinea { get; set; }
     }
 }

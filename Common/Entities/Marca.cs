@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class Marca
     {
-        public int idMarca { get; set; }
+        public long idMarca { get; set; }
     }
 }

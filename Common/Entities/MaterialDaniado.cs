@@ -6,9 +6,9 @@ namespace Common.Entities
 {
     public class MaterialDaniado
     {
-        public int idMaterialDaniado { get; set; }
-        public OrigenMovimientoFinanciero origen { get; set; }
-        public long consecutivoOrigen { get; set; }
+        public long idMaterialDaniado { get; set; }
+        public OrigenRequisicion origen { get; set; }
+        public int consecutivoOrigen { get; set; }
         public DateTime fechaOrigen { get; set; }
         public long idOrigen { get; set; }
         public Sucursal sucursalOrigen { get; set; }

@@ -11,7 +11,7 @@ namespace Common.Entities
         public long idMovimientoNomina { get; set; }
         public string descripcionConcepto { get; set; }
         public DateTime fechaMovimiento { get; set; }
-        public int monto { get; set; }
+        public double monto { get; set; }
         public string referencia { get; set; }
         public PeriodoSemanas periodoSemanas { get; set; }
         public string comentarios { get; set; }

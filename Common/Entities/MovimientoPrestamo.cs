@@ -7,7 +7,7 @@ namespace Common.Entities
     {
         public long idPrestamo { get; set; }
         public long idMovimientoPrestamo { get; set; }
-        public FlujoPedido estatus { get; set; }
+        public EstatusMovimientoPrestamoAhorro estatus { get; set; }
         public DateTime fechaModificacion { get; set; }
         public string usuarioModificacion { get; set; }
         public DateTime fechaInicial { get; set; }

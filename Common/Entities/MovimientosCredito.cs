@@ -9,19 +9,19 @@ namespace Common.Entities
         public OrigenMovimientoFinanciero origen { get; set; }
         public DateTime fechaOrigen { get; set; }
         public Sucursal sucursal { get; set; }
-        public string folio { get; set; }
+        public int folio { get; set; }
         public string comentarios { get; set; }
         public string referencia { get; set; }
-        public int idFormaPago { get; set; }
+        public long idFormaPago { get; set; }
         public long idRemision { get; set; }
         public double montoInicial { get; set; }
-        public int monto { get; set; }
-        public int montoFinal { get; set; }
+        public double monto { get; set; }
+        public double montoFinal { get; set; }
         public DateTime fechaCreacion { get; set; }
         public string usuarioCreacion { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
         public string CODIGO_MODELO { get; set; }
         public long idMovimientoCredito { get; set; }
-        public int idCredito { get; set; }
+        public long idCredito { get; set; }
     }
 }

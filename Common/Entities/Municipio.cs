@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class Municipio
     {
-        public int idMunicipio { get; set; }
+        public long idMunicipio { get; set; }
         public string descripcion { get; set; }
     }
 }

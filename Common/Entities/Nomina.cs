@@ -7,8 +7,8 @@ namespace Common.Entities
 {
     public class Nomina
     {
-        public int idNomina { get; set; }
-        public FlujoPedido estatus { get; set; }
+        public long idNomina { get; set; }
+        public EstatusNomina estatus { get; set; }
         public Sucursal sucursal { get; set; }
         public List<CatalogoEmpleado> empleados { get; set; }
         public string usuarioModificacion { get; set; }

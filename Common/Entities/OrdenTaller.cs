@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class OrdenTaller
     {
-        public int idOrdenTaller { get; set; }
+        public long idOrdenTaller { get; set; }
     }
 }

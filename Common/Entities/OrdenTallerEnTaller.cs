@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class OrdenTallerEnTaller
     {
-        public int idOrdenTallerEnTaller { get; set; }
+        public long idOrdenTallerEnTaller { get; set; }
     }
 }

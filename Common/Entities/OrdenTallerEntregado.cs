@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class OrdenTallerEntregado
     {
-        public int idOrdenTallerEntregado { get; set; }
+        public long idOrdenTallerEntregado { get; set; }
     }
 }

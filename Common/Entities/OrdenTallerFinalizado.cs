@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class OrdenTallerFinalizado
     {
-        public int idOrdenTallerFinalizado { get; set; }
+        public long idOrdenTallerFinalizado { get; set; }
     }
 }

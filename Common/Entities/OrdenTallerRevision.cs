@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class OrdenTallerRevision
     {
-        public int idOrdenTallerRevision { get; set; }
+        public long idOrdenTallerRevision { get; set; }
     }
 }

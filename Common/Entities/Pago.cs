@@ -7,8 +7,8 @@ namespace Common.Entities
     {
         public FormaPago formaPago { get; set; }
         public string referencia { get; set; }
-        public long consecutivoString { get; set; }
-        public int idPago { get; set; }
+        public string consecutivoString { get; set; }
+        public long idPago { get; set; }
         public Elemento elemento { get; set; }
         public long idElemento { get; set; }
         public double monto { get; set; }
@@ -20,7 +20,7 @@ namespace Common.Entities
         public double cambio { get; set; }
         public string usuarioReportar { get; set; }
         public string usuario { get; set; }
-        public long consecutivoElemento { get; set; }
+        public int consecutivoElemento { get; set; }
         public long idSucursalElemento { get; set; }
         public long idSucursal { get; set; }
         public string abreviatura { get; set; }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class PagoLiquidacion
     {
-        public int idPagoLiquidacion { get; set; }
+        public long idPagoLiquidacion { get; set; }
     }
 }

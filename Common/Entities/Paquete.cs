@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class Paquete
     {
-        public int idPaquete { get; set; }
+        public long idPaquete { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

@@ -7,11 +7,11 @@ namespace Common.Entities
     {
         public string codigoFacturacion { get; set; }
         public long idElemento { get; set; }
-        public bool estatusElemento { get; set; }
+        public EstatusVentas estatusElemento { get; set; }
         public string usuarioCreacion { get; set; }
-        public long consecutivoElemento { get; set; }
+        public int consecutivoElemento { get; set; }
         public DateTime fechaElemento { get; set; }
-        public FlujoPedido estatus { get; set; }
+        public EstatusCfdi estatus { get; set; }
         public string idFacturaPortal { get; set; }
     }
 }

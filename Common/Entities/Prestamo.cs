@@ -6,10 +6,10 @@ namespace Common.Entities
 {
     public class Prestamo
     {
-        public int idPrestamo { get; set; }
-        public IEnumerable<MovimientoPrestamo> movimientos { get; set; }
+        public long idPrestamo { get; set; }
+        public List<MovimientoPrestamo> movimientos { get; set; }
         public Empleado empleado { get; set; }
-        public FlujoPedido estatus { get; set; }
+        public EstatusPrestamo estatus { get; set; }
         public DateTime fechaFin { get; set; }
         public bool soloActualizarEstatus { get; set; }
     }

@@ -4,7 +4,7 @@ namespace Common.Entities
 {
     public class Produccion
     {
-        public int idProduccion { get; set; }
-        public FlujoPedido estatus { get; set; }
+        public long idProduccion { get; set; }
+        public EstatusOrden estatus { get; set; }
     }
 }

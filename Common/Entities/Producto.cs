@@ -1,14 +1,16 @@
+using Common.FacturacionCommon;
 using System;
 
 namespace Common.Entities
 {
     public class Producto
     {
+        public double cantidadVenta { get; set; }
         public string codigoInterno { get; set; }
         public string descripcion { get; set; }
-        public string unidad { get; set; }
+        public CfdiUnidad unidad { get; set; }
         public string codigoFiscal { get; set; }
-        public int idProducto { get; set; }
+        public long idProducto { get; set; }
         public ProductoSucursal productoSucursal { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
         public double precioVenta { get; set; }

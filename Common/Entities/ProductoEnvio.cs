@@ -1,6 +1,7 @@
 namespace Common.Entities
 {
-    public class ProductoEnvio
+    public class ProductoEnvio : ProductoRemision
     {
+        public double cantidadEnviar { get; set; }
     }
 }

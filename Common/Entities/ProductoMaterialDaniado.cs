@@ -2,13 +2,13 @@ namespace Common.Entities
 {
     public class ProductoMaterialDaniado
     {
-        public int idProductoMaterialDaniado { get; set; }
-        public int idMaterialDaniado { get; set; }
-        public int idProducto { get; set; }
+        public long idProductoMaterialDaniado { get; set; }
+        public long idMaterialDaniado { get; set; }
+        public long idProducto { get; set; }
         public double precio { get; set; }
         public double cantidadOrigen { get; set; }
-        public int cantidadDaniada { get; set; }
-        public int idSucursal { get; set; }
+        public double cantidadDaniada { get; set; }
+        public long idSucursal { get; set; }
         public int renglon { get; set; }
         public string codigoInterno { get; set; }
         public string descripcion { get; set; }

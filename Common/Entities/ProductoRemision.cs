@@ -2,8 +2,8 @@ namespace Common.Entities
 {
     public class ProductoRemision
     {
-        public int idIncidenciaCliente { get; set; }
-        public int idProducto { get; set; }
+        public long idIncidenciaCliente { get; set; }
+        public long idProducto { get; set; }
         public string codigoInterno { get; set; }
         public double cantidad { get; set; }
         public double precio { get; set; }

@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class ProductoSucursal
     {
-        public int idProducto { get; set; }
+        public long idProducto { get; set; }
         public bool vieneDeActualizacionInternet { get; set; }
     }
 }

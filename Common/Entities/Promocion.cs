@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class Promocion
     {
-        public int idPromocion { get; set; }
+        public long idPromocion { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace Common.Entities
     public class Proveedor
     {
         public Persona persona { get; set; }
-        public int idProveedor { get; set; }
+        public long idProveedor { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class Puesto
     {
-        public int idPuesto { get; set; }
+        public long idPuesto { get; set; }
     }
 }

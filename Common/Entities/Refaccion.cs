@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class Refaccion
     {
-        public int idRefaccion { get; set; }
+        public long idRefaccion { get; set; }
     }
 }

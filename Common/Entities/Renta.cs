@@ -4,7 +4,7 @@ namespace Common.Entities
 {
     public class Renta
     {
-        public int idRenta { get; set; }
+        public long idRenta { get; set; }
         public Cliente cliente { get; set; }
         public string motivoCancelacion { get; set; }
         public double total { get; set; }

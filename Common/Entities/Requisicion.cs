@@ -6,9 +6,9 @@ namespace Common.Entities
 {
     public class Requisicion
     {
-        public int idRequisicion { get; set; }
-        public OrigenMovimientoFinanciero origen { get; set; }
-        public long consecutivoOrigen { get; set; }
+        public long idRequisicion { get; set; }
+        public OrigenRequisicion origen { get; set; }
+        public int consecutivoOrigen { get; set; }
         public string mensajeValidacion { get; set; }
         public DateTime fechaOrigen { get; set; }
         public long idOrigen { get; set; }

@@ -4,8 +4,8 @@ namespace Common.Entities
 {
     public class SaldoFavor
     {
-        public int idSaldoFavor { get; set; }
+        public long idSaldoFavor { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
-        public IEnumerable<object> movimientos { get; set; }
+        public List<MovimientosSaldoFavor> movimientos { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class SolicitudCancelacion
     {
-        public int idSolicitudCancelacion { get; set; }
+        public long idSolicitudCancelacion { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class Sublinea
     {
-        public int idSublinea { get; set; }
+        public long idSublinea { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class Sucursal
     {
-        public int idSucursal { get; set; }
+        public long idSucursal { get; set; }
         public string descripcion { get; set; }
     }
 }

@@ -7,8 +7,8 @@ namespace Common.Entities
     {
         public IEnumerable<ProductoTicket> productosTicket { get; set; }
         public long idTicket { get; set; }
-        public int idSucursal { get; set; }
-        public long consecutivo { get; set; }
+        public long idSucursal { get; set; }
+        public int consecutivo { get; set; }
         public CodigoFactura codigoFactura { get; set; }
         public double monto { get; set; }
         public DateTime fechaCreacion { get; set; }

@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class TipoEquipo
     {
-        public int idTipoEquipo { get; set; }
+        public long idTipoEquipo { get; set; }
     }
 }

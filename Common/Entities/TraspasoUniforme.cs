@@ -1,10 +1,11 @@
+using Common.ValueObjects;
 using System.Collections.Generic;
 
 namespace Common.Entities
 {
     public class TraspasoUniforme
     {
-        public string accion { get; set; }
+        public AccionesTraspaso accion { get; set; }
         public IEnumerable<UniformeTraspaso> productosTraspaso { get; set; }
         public long idTraspasoUniforme { get; set; }
         public string motivoCancelacion { get; set; }

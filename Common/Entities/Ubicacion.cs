@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class Ubicacion
     {
-        public int idUbicacion { get; set; }
+        public long idUbicacion { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

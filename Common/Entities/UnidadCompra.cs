@@ -2,6 +2,6 @@ namespace Common.Entities
 {
     public class UnidadCompra
     {
-        public int idUnidadCompra { get; set; }
+        public long idUnidadCompra { get; set; }
     }
 }

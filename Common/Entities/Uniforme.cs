@@ -2,7 +2,7 @@ namespace Common.Entities
 {
     public class Uniforme
     {
-        public int idUniforme { get; set; }
+        public long idUniforme { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

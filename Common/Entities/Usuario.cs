@@ -4,7 +4,7 @@ namespace Common.Entities
 {
     public class Usuario
     {
-        public int idUsuario { get; set; }
+        public long idUsuario { get; set; }
         public Empleado empleado { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
         public List<string> permisos { get; set; }

@@ -5,8 +5,8 @@ namespace Common.Entities
 {
     public class VacacionesIncapacidad
     {
-        public int idVacacionesIncapacidad { get; set; }
-        public FlujoPedido estatus { get; set; }
+        public long idVacacionesIncapacidad { get; set; }
+        public EstatusVacacionesIncapacidades estatus { get; set; }
         public string codigoConcepto { get; set; }
         public Empleado empleado { get; set; }
         public DateTime fechaInicio { get; set; }
@@ -15,7 +15,7 @@ namespace Common.Entities
         public string usuarioModificacion { get; set; }
         public bool soloActualizarEstatus { get; set; }
         public string concepto { get; set; }
-        public int monto { get; set; }
+        public double monto { get; set; }
         public string comentarios { get; set; }
         public string CODIGO_MODELO { get; set; }
     }

@@ -6,7 +6,7 @@ namespace Common.Entities
     public class Vale
     {
         public DateTime fechaModificacion { get; set; }
-        public FlujoPedido estatus { get; set; }
+        public EstatusMovimientoFinanciero estatus { get; set; }
         public string comentarioEstatus { get; set; }
         public Sucursal sucursalEstatus { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }

@@ -2,8 +2,8 @@ namespace Common.Entities
 {
     public class ValidarEnvioSucursal
     {
-        public int idEnvioValidacion { get; set; }
-        public int idEnvioProductosValidacion { get; set; }
+        public long idEnvioValidacion { get; set; }
+        public long idEnvioProductosValidacion { get; set; }
         public long idElemento { get; set; }
     }
 }

@@ -4,7 +4,7 @@ namespace Common.FacturacionCommon
 {
     public class CfdiCodigoPostal
     {
-        public int idCodigoPostal { get; set; }
+        public long idCodigoPostal { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

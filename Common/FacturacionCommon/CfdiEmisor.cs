@@ -2,6 +2,6 @@ namespace Common.FacturacionCommon
 {
     public class CfdiEmisor
     {
-        public int idEmisor { get; set; }
+        public long idEmisor { get; set; }
     }
 }

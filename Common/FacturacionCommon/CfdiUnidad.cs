@@ -2,5 +2,7 @@ namespace Common.FacturacionCommon
 {
     public class CfdiUnidad
     {
+        public string unidad { get; set; }
+        public long idUnidad { get; set; }
     }
 }

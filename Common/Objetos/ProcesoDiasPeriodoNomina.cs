@@ -4,6 +4,6 @@ namespace Common.Objetos
     public class ProcesoDiasPeriodoNomina
     {
         public DateTime fecha { get; set; }
-        public string atras { get; set; }
+        public int atras { get; set; }
     }
 }

@@ -1,16 +1,17 @@
+using Common.Catalogs;
 using Common.ValueObjects;
 
 namespace Common.Objetos
 {
     public class RemisionDTO
     {
-        public long consecutivo { get; set; }
+        public int consecutivo { get; set; }
         public bool soloLectura { get; set; }
         public bool soloRemision { get; set; }
         public long idRemision { get; set; }
         public int numeroCotizacion { get; set; }
-        public string tipoRemision { get; set; }
-        public FlujoPedido estatus { get; set; }
+        public CatalogoTipoRemision tipoRemision { get; set; }
+        public EstatusVentas estatus { get; set; }
         public bool vieneDeRehabilitar { get; set; }
     }
 }

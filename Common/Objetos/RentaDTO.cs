@@ -2,6 +2,6 @@ namespace Common.Objetos
 {
     public class RentaDTO
     {
-        public int idRenta { get; set; }
+        public long idRenta { get; set; }
     }
 }

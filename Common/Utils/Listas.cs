@@ -1,10 +1,11 @@
+using System.Collections.Generic;
 using System;
 
 namespace Common.Utils
 {
-    public class Listas
+    public static class Listas
     {
-        internal static object rfcGenericos()
+        public static List<string> rfcGenericos()
         {
             throw new NotImplementedException();
         }

@@ -1,36 +1,37 @@
+using Common.ValueObjects;
 using Common.Objetos;
 using System;
 
 namespace Common.Utils
 {
-    public class Utils
+    public static class Utils
     {
-        internal static bool guardarImagen(long idProducto, string direccionArchivo)
+        public static bool guardarImagen(long idProducto, string direccionArchivo)
         {
             throw new NotImplementedException();
         }
 
-        internal static bool isBetweenDateEqual(DateTime fechaFin, object inicioOmision, object finOmision)
+        public static bool isBetweenDateEqual(DateTime fecha, DateTime fechaInicio, DateTime fechaFin)
         {
             throw new NotImplementedException();
         }
 
-        internal static int numeroDiasEntreFechas(object fechaInicio, object fechaReincorporacion)
+        public static int numeroDiasEntreFechas(DateTime fechaInicio, DateTime fechaFin)
         {
             throw new NotImplementedException();
         }
 
-        internal static void obtenerArchivoSqlFtp(object imagenPRODUCTO, string v)
+        public static void obtenerArchivoSqlFtp(ArchivoFTP archivo, string nombreArchivo)
         {
             throw new NotImplementedException();
         }
 
-        internal static ProcesoDiasPeriodoNomina periodoNominaCalcular(object fechaReincorporacion)
+        public static ProcesoDiasPeriodoNomina periodoNominaCalcular(DateTime fecha)
         {
             throw new NotImplementedException();
         }
 
-        internal static bool subirImagenFtp(long idProducto)
+        public static bool subirImagenFtp(long idProducto)
         {
             throw new NotImplementedException();
         }

@@ -7,7 +7,7 @@ namespace DataAccess.Contracts
 {
     public interface IRepositorioAjustesAlmacen
     {
-        int entityAdd(AjustesAlmacen ajustesAlmacen, TipoConexion tipoConexion);
+        long entityAdd(AjustesAlmacen ajustesAlmacen, TipoConexion tipoConexion);
         int guardarMovimientosAdquisicion(AdquisicionEmpleado adquisicionEmpleado, TipoConexion tipoConexion);
         int guardarMovimientosAjustesAlmacen(AjustesAlmacen ajustesAlmacen, TipoConexion tipoConexion);
         int guardarMovimientosConsumo(Consumo consumo, TipoConexion tipoConexion);

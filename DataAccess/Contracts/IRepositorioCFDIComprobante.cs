@@ -48,7 +48,7 @@ namespace DataAccess.Contracts
         ConfiguracionContpaqi obtenerConfiguracionContpaqi(string sistema, string maquina, long idSucursal, TipoConexion tipoConexion);
         ConfiguracionContpaqi obtenerConfiguracionContpaqi(string tipo, long idSucursal);
         Documento obtenerDocumentoContpaqi(Documento documento, TipoConexion tipoConexion);
-        int obtenerFolioFiscal(string serie, int idEmisor, TipoConexion tipoConexion);
+        int obtenerFolioFiscal(string serie, long idEmisor, TipoConexion tipoConexion);
         long obtenerIdFacturaLibre(bool esConsolidado, TipoConexion tipoConexion);
         List<ProductoSeccionFactura> obtenerProductosOriginalesFacturaLibre(long idElemento, TipoConexion tipoConexion);
         List<SeccionFactura> procesarSecciones(List<SeccionFactura> secciones, bool permiteModificar, TipoConexion local);

@@ -14,8 +14,8 @@ namespace DataAccess.Contracts
         IEnumerable<CatalogoCamion> catalogo(TipoConexion tipoConexion);
         IEnumerable<CatalogoCamion> catalogo(bool esCombo, TipoConexion tipoConexion);
         int eliminarCamionRefaccion(CamionRefaccion camionRefaccion, TipoConexion tipoConexion);
-        int entityAdd(Camion camion, TipoConexion tipoConexion);
-        int entityUpdate(Camion camion, TipoConexion tipoConexion);
+        long entityAdd(Camion camion, TipoConexion tipoConexion);
+        long entityUpdate(Camion camion, TipoConexion tipoConexion);
         bool existeCamionRefaccion(CamionRefaccion camionRefaccion, TipoConexion tipoConexion);
         int guardarCamionRefaccion(CamionRefaccion camionRefaccion, TipoConexion tipoConexion);
         long guardarServicioCamion(CamionServicio camionServicio, TipoConexion tipoConexion);

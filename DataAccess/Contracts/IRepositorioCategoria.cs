@@ -7,8 +7,8 @@ namespace DataAccess.Contracts
     public interface IRepositorioCategoria
     {
         IEnumerable<Categoria> catalogo(bool esCombo);
-        int entityAdd(Categoria categoria, TipoConexion tipoConexion);
+        long entityAdd(Categoria categoria, TipoConexion tipoConexion);
         IEnumerable<Categoria> entityList();
-        int entityUpdate(Categoria categoria, TipoConexion tipoConexion);
+        long entityUpdate(Categoria categoria, TipoConexion tipoConexion);
     }
 }

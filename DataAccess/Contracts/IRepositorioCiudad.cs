@@ -7,9 +7,9 @@ namespace DataAccess.Contracts
     public interface IRepositorioCiudad
     {
         IEnumerable<Ciudad> catalogo();
-        IEnumerable<Ciudad> catalogo(int idEstado, bool esCombo);
-        Ciudad ciudadPorId(int idCiudad);
-        int entityAdd(Ciudad ciudad, TipoConexion tipoConexion);
-        int entityUpdate(Ciudad ciudad, TipoConexion tipoConexion);
+        IEnumerable<Ciudad> catalogo(long idEstado, bool esCombo);
+        Ciudad ciudadPorId(long idCiudad);
+        long entityAdd(Ciudad ciudad, TipoConexion tipoConexion);
+        long entityUpdate(Ciudad ciudad, TipoConexion tipoConexion);
     }
 }

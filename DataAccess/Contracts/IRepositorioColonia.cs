@@ -8,7 +8,7 @@ namespace DataAccess.Contracts
     public interface IRepositorioColonia
     {
         IEnumerable<CatalogoColonia> catalogo();
-        IEnumerable<CatalogoColonia> catalogo(int idMunicipio, bool esCombo);
+        IEnumerable<CatalogoColonia> catalogo(long idMunicipio, bool esCombo);
         Colonia coloniaPorId(long idColonia, TipoConexion tipoConexion);
         long entityAdd(Colonia colonia, TipoConexion tipoConexion);
         long entityUpdate(Colonia colonia, TipoConexion tipoConexion);

@@ -6,9 +6,9 @@ namespace DataAccess.Contracts
 {
     public interface IRepositorioConfiguracionImpresoras
     {
-        bool eliminiarImpresora(int idConfiguracion, string elementoImpresion);
-        int entityAdd(ConfiguracionImpresoras configuracionImpresoras, TipoConexion tipoConexion);
-        int entityUpdate(ConfiguracionImpresoras configuracionImpresoras, TipoConexion tipoConexion);
+        bool eliminiarImpresora(long idConfiguracion, string elementoImpresion);
+        long entityAdd(ConfiguracionImpresoras configuracionImpresoras, TipoConexion tipoConexion);
+        long entityUpdate(ConfiguracionImpresoras configuracionImpresoras, TipoConexion tipoConexion);
         IEnumerable<ConfiguracionImpresoras> impresorasEquipo(string nombreEquipo);
     }
 }

@@ -9,8 +9,8 @@ namespace DataAccess.Contracts
         long actualizarMovimiento(MovimientoConsumo movimientoConsumo, TipoConexion tipoConexion);
         Consumo consumoPorConsecutivo(int consecutivo, TipoConexion tipoConexion);
         Consumo consumoPorId(long idConsumo, TipoConexion tipoConexion);
-        void eliminarMovimientos(int idConsumo, TipoConexion tipoConexion);
-        bool eliminarMovimientosporEstatus(long idConsumo, object capturado, TipoConexion tipoConexion);
+        void eliminarMovimientos(long idConsumo, TipoConexion tipoConexion);
+        bool eliminarMovimientosporEstatus(long idConsumo, EstatusMovimientoPrestamoAhorro estatus, TipoConexion tipoConexion);
         long entityAdd(Consumo consumo, TipoConexion tipoConexion);
         long entityUpdate(Consumo consumo, TipoConexion tipoConexion);
         long guardarMovimiento(MovimientoConsumo movimientoConsumo, TipoConexion tipoConexion);
@@ -19,7 +19,7 @@ namespace DataAccess.Contracts
         List<Consumo> listadoConsumos(long idEmpleado, long idSucursal, Nomina nomina, bool mostrarTerminados, List<UsuarioConcepto> conceptos, TipoConexion tipoConexion);
         MovimientoConsumo obtenerMovimientosPorIds(long idConsumo, long idMovimientoConsumo, TipoConexion tipoConexion);
         bool procesarMovimiento(MovimientoConsumo movimientoConsumo, TipoConexion tipoConexion);
-        List<ProductoConsumo> productosConsumo(int idConsumo, object codigoConcepto, TipoConexion sQLServer);
+        List<ProductoConsumo> productosConsumo(long idConsumo, string codigoConcepto, TipoConexion sQLServer);
         bool terminarConsumos(List<long> idsConsumoTerminar, string usuarioTerminado);
     }
 }

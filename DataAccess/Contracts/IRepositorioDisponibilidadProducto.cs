@@ -7,8 +7,8 @@ namespace DataAccess.Contracts
     public interface IRepositorioDisponibilidadProducto
     {
         IEnumerable<DisponibilidadProducto> catalogo(bool esCombo);
-        int entityAdd(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion);
+        long entityAdd(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion);
         IEnumerable<DisponibilidadProducto> entityList();
-        int entityUpdate(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion);
+        long entityUpdate(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion);
     }
 }

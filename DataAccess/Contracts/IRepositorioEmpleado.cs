@@ -13,8 +13,8 @@ namespace DataAccess.Contracts
         IEnumerable<CatalogoChofer> catalogoEmpleadosPorPuesto(Puesto puesto, bool esCombo, TipoConexion tipoConexion);
         IEnumerable<CatalogoChofer> catalogoEmpleadosPorPuesto(List<int> puestos, bool esCombo, TipoConexion tipoConexion);
         Empleado empleadoPorId(long idEmpleado, TipoConexion tipoConexion);
-        int entityAdd(Empleado empleado, TipoConexion tipoConexion);
-        int entityUpdate(Empleado empleado, TipoConexion tipoConexion);
+        long entityAdd(Empleado empleado, TipoConexion tipoConexion);
+        long entityUpdate(Empleado empleado, TipoConexion tipoConexion);
         string obtenerBuscarClavePersonal(string clavePersonal, TipoConexion lOCAL);
         string obtenerCodigoEmpleado(TipoConexion iNTERNET);
     }

@@ -7,8 +7,8 @@ namespace DataAccess.Contracts
     public interface IRepositorioEmpresa
     {
         IEnumerable<Empresa> catalogo(bool esCombo);
-        int entityAdd(Empresa empresa, TipoConexion tipoConexion);
+        long entityAdd(Empresa empresa, TipoConexion tipoConexion);
         IEnumerable<Empresa> entityList();
-        int entityUpdate(Empresa empresa, TipoConexion tipoConexion);
+        long entityUpdate(Empresa empresa, TipoConexion tipoConexion);
     }
 }

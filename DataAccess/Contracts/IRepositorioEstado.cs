@@ -7,7 +7,7 @@ namespace DataAccess.Contracts
     public interface IRepositorioEstado
     {
         IEnumerable<CatalogoEstado> catalogo();
-        IEnumerable<CatalogoEstado> catalogo(int idPais, bool esCombo);
-        Estado estadoPorId(int idEstado);
+        IEnumerable<CatalogoEstado> catalogo(long idPais, bool esCombo);
+        Estado estadoPorId(long idEstado);
     }
 }

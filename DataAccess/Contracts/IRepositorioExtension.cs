@@ -8,7 +8,7 @@ namespace DataAccess.Contracts
     {
         long entityAdd(Extension extension, TipoConexion tipoConexion);
         IEnumerable<Extension> entityList();
-        long entityRemove(int idExtension, TipoConexion tipoConexion);
+        long entityRemove(long idExtension, TipoConexion tipoConexion);
         long entityUpdate(Extension extension, TipoConexion tipoConexion);
     }
 }

@@ -7,9 +7,9 @@ namespace DataAccess.Contracts
 {
     public interface IRepositorioFaltante
     {
-        int entityAdd(Faltante faltante, TipoConexion tipoConexion);
+        long entityAdd(Faltante faltante, TipoConexion tipoConexion);
         IEnumerable<Faltante> entityList();
-        int entityUpdate(Faltante faltante, TipoConexion tipoConexion);
+        long entityUpdate(Faltante faltante, TipoConexion tipoConexion);
         DataTable listaFaltantes(string estatus, TipoConexion tipoConexion);
         bool validarExistente(Faltante faltante, TipoConexion tipoConexion);
     }

@@ -6,8 +6,8 @@ namespace DataAccess.Contracts
 {
     public interface IRepositorioFolioRojo
     {
-        int entityAdd(FolioRojo folioRojo, TipoConexion tipoConexion);
-        int entityUpdate(FolioRojo folioRojo, TipoConexion tipoConexion);
+        long entityAdd(FolioRojo folioRojo, TipoConexion tipoConexion);
+        long entityUpdate(FolioRojo folioRojo, TipoConexion tipoConexion);
         IEnumerable<FolioRojo> obtenerFoliosRemision(long idElemento, Elemento elemento, TipoConexion tipoConexion);
         int validarFolioCapturado(long idElemento, Elemento elemento, TipoConexion tipoConexion);
         int validarFolioRojo(long idElemento, Elemento elemento, TipoConexion tipoConexion);

@@ -7,8 +7,8 @@ namespace DataAccess.Contracts
     public interface IRepositorioLinea
     {
         IEnumerable<Linea> catalogo(bool esCombo);
-        int entityAdd(Linea linea, TipoConexion tipoConexion);
+        long entityAdd(Linea linea, TipoConexion tipoConexion);
         IEnumerable<Linea> entityList();
-        int entityUpdate(Linea linea, TipoConexion tipoConexion);
+        long entityUpdate(Linea linea, TipoConexion tipoConexion);
     }
 }

@@ -7,8 +7,8 @@ namespace DataAccess.Contracts
     public interface IRepositorioMarca
     {
         IEnumerable<Marca> catalogo(bool esCombo);
-        int entityAdd(Marca marca, TipoConexion tipoConexion);
+        long entityAdd(Marca marca, TipoConexion tipoConexion);
         IEnumerable<Marca> entityList();
-        int entityUpdate(Marca marca, TipoConexion tipoConexion);
+        long entityUpdate(Marca marca, TipoConexion tipoConexion);
     }
 }

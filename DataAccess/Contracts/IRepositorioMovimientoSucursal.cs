@@ -12,7 +12,7 @@ namespace DataAccess.Contracts
         int actualizarExistencia(long idSucursal);
         long entityAdd(MovimientoSucursal movimientoSucursal, TipoConexion tipoConexion);
         long entityUpdate(MovimientoSucursal movimientoSucursal, TipoConexion tipoConexion);
-        object enviosSucursal(long idSucursal, TipoConexion baseDatabase);
+        IEnumerable<Envio> enviosSucursal(long idSucursal, TipoConexion baseDatabase);
         void insertarRemisionesLectura(IEnumerable<RemisionSucursal> remisionesSucursal, long idSucursal);
         bool insertarRemisionesValidar(IEnumerable<RemisionSucursal> remisionesSucursal, long idSucursal);
         void insertarTraspasoLectura(IEnumerable<TraspasoSucursal> traspasosSucursal, long idSucursal);
@@ -20,12 +20,12 @@ namespace DataAccess.Contracts
         IEnumerable<MovimientoSucursal> listaMovimientos(ModoMovimiento modoMovimiento, int identificador, TipoConexion tipoConexion);
         DataTable preciosSucursal();
         void registrarRemisionSucursalFaltantes(List<RemisionSucursal> remisionesRegistrar, TipoConexion tipoConexion);
-        IEnumerable<object> remisionesNoExistentes(IEnumerable<RemisionSucursal> remisiones, long idSucursal, TipoConexion tipoConexion);
+        IEnumerable<RemisionSucursal> remisionesNoExistentes(IEnumerable<RemisionSucursal> remisiones, long idSucursal, TipoConexion tipoConexion);
         IEnumerable<RemisionSucursal> remisionesSucursal(DateTime fecha, TipoConexion tipoConexion);
         IEnumerable<RemisionSucursal> remisionesSucursalPorCliente(long idCliente, TipoConexion baseDatosRemota);
         IEnumerable<TraspasoSucursal> traspasosSucursal(DateTime fecha, int consecutivo, TipoConexion tipoConexion);
         bool validarEjecucionExistente(long idMovimientoSucursal, TipoConexion tipoConexion);
-        List<ValidarEnvioSucursal> validarEnvios(object enviosSucursal, long idSucursal);
-        object validarOT(long idSucursal);
+        List<ValidarEnvioSucursal> validarEnvios(IEnumerable<Envio> enviosSucursal, long idSucursal);
+        DataTable validarOT(long idSucursal);
     }
 }

@@ -8,9 +8,9 @@ namespace DataAccess.Contracts
     public interface IRepositorioMunicipio
     {
         IEnumerable<CatalogoMunicipio> catalogo();
-        IEnumerable<CatalogoMunicipio> catalogo(int idEstado, bool esCombo);
-        int entityAdd(Municipio municipio, TipoConexion tipoConexion);
-        int entityUpdate(Municipio municipio, TipoConexion tipoConexion);
-        Municipio municipioPorId(int idMunicipio);
+        IEnumerable<CatalogoMunicipio> catalogo(long idEstado, bool esCombo);
+        long entityAdd(Municipio municipio, TipoConexion tipoConexion);
+        long entityUpdate(Municipio municipio, TipoConexion tipoConexion);
+        Municipio municipioPorId(long idMunicipio);
     }
 }

@@ -24,7 +24,7 @@ namespace DataAccess.Contracts
         long modificarMovimientoNomina(MovimientoNomina movimientoNomina, TipoConexion tipoConexion);
         List<MovimientoNomina> movimientosNominaEmpleado(long idEmpleado, long idNomina, bool verPercepciones, TipoConexion tipoConexion);
         MovimientoNomina movimientosNominaPorId(long idMovimientoNomina, TipoConexion tipoConexion);
-        bool movimientosNominaPorIds(long idMovimientoNomina, object idEmpleado, TipoConexion lOCAL);
+        bool movimientosNominaPorIds(long idMovimientoNomina, long idEmpleado, TipoConexion lOCAL);
         Nomina nominaPorFecha(DateTime fechaPeriodo, long idSucursal, TipoConexion tipoConexion);
         Nomina nominaPorId(long idNomina, TipoConexion tipoConexion);
         Ahorro obtenerAhorro(long idAhorro, TipoConexion tipoConexion);

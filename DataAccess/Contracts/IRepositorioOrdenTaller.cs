@@ -26,13 +26,13 @@ namespace DataAccess.Contracts
         int guardarTallerFinalizado(OrdenTallerFinalizado ordenTallerFinalizado, TipoConexion tipoConexion);
         int guardarTallerRevision(OrdenTallerRevision ordenTallerRevision, TipoConexion tipoConexion);
         FlujoOrdenTaller obtenerFlujoOrdenTaller(long idOrdenTaller, TipoConexion tipoConexion);
-        ReporteLogisticaTaller obtenerReporteLogisticaTaller(int idReporteLogisticaTaller, TipoConexion tipoConexion);
+        ReporteLogisticaTaller obtenerReporteLogisticaTaller(long idReporteLogisticaTaller, TipoConexion tipoConexion);
         OrdenTallerEnTaller obtenerTallerEnTaller(long idOrdenTaller, TipoConexion tipoConexion);
         OrdenTallerEntregado obtenerTallerEntregado(long idOrdenTaller, TipoConexion tipoConexion);
         OrdenTallerFinalizado obtenerTallerFinalizado(long idOrdenTaller, TipoConexion tipoConexion);
         OrdenTallerRevision obtenerTallerRevision(long idOrdenTaller, TipoConexion tipoConexion);
         List<OrdenTaller> ordenes(long idOrdenTaller, DateTime fechaInicio, DateTime fechaFin, bool todosNoEntregados, bool incluirRapidos, TipoConexion tipoConexion);
-        List<ReporteLogisticaTaller> ordenesLogisticaTaller(int idOrdenTaller, DateTime fechaInicio, DateTime fechaFin, TipoConexion tipoConexion);
+        List<ReporteLogisticaTaller> ordenesLogisticaTaller(long idOrdenTaller, DateTime fechaInicio, DateTime fechaFin, TipoConexion tipoConexion);
         DataTable ordenesTaller(DateTime fechaInicio, DateTime fechaFin, EstatusOrdenTaller estatus, TipoConexion tipoConexion);
     }
 }

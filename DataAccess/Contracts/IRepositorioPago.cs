@@ -13,8 +13,8 @@ namespace DataAccess.Contracts
         int despago(Despago despago, TipoConexion tipoConexion);
         Despago despago(long idDespago, TipoConexion tipoConexion);
         bool elementoPagado(long idElemento, Elemento elemento, int consecutivoElemento, TipoConexion tipoConexion);
-        void eliminarPago(long idElemento, Elemento elemento, int consecutivo, object idSucursal, TipoConexion tipoConexion);
-        void eliminarPagoConsolidado(long idElemento, Elemento elemento, int consecutivo, object idSucursal, long idPagoConsolidado, double totalElemento, TipoConexion tipoConexion);
+        void eliminarPago(long idElemento, Elemento elemento, int consecutivo, long idSucursal, TipoConexion tipoConexion);
+        void eliminarPagoConsolidado(long idElemento, Elemento elemento, int consecutivo, long idSucursal, long idPagoConsolidado, double totalElemento, TipoConexion tipoConexion);
         double montoDisponibleRetiro(DateTime fechaRetiro, string usuarioCreacion);
         bool pagar(IEnumerable<Pago> pagos, TipoConexion tipoConexion);
         long pagoConsolidado(List<PagoConsolidado> elementosPagar, TipoConexion tipoConexion);

@@ -5,8 +5,8 @@ namespace DataAccess.Contracts
 {
     public interface IRepositorioPersona
     {
-        int entityAdd(Persona persona, TipoConexion tipoConexion);
-        int entityUpdate(Persona persona, TipoConexion tipoConexion);
+        long entityAdd(Persona persona, TipoConexion tipoConexion);
+        long entityUpdate(Persona persona, TipoConexion tipoConexion);
         Persona personaPorId(long idPersona, TipoConexion tipoConexion);
     }
 }

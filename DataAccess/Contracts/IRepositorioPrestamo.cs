@@ -6,10 +6,10 @@ namespace DataAccess.Contracts
 {
     public interface IRepositorioPrestamo
     {
-        void eliminarMovimientos(int idPrestamo, TipoConexion tipoConexion);
+        void eliminarMovimientos(long idPrestamo, TipoConexion tipoConexion);
         long entityAdd(Prestamo prestamo, TipoConexion tipoConexion);
         long entityUpdate(Prestamo prestamo, TipoConexion tipoConexion);
-        void guardarMovimiento(MovimientoPrestamo movimiento, TipoConexion sERVIDORLOCAL);
+        long guardarMovimiento(MovimientoPrestamo movimiento, TipoConexion sERVIDORLOCAL);
         bool guardarMovimientos(Prestamo prestamo, TipoConexion tipoConexion);
         List<Prestamo> listadoPrestamos(long idEmpleado, long idSucursal, Nomina nomina, bool mostrarTerminados, TipoConexion tipoConexion);
         MovimientoPrestamo obtenerMovimientosPorIds(long idPrestamo, long idMovimientoPrestamo, TipoConexion sERVIDORLOCAL);

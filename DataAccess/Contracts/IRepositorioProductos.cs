@@ -9,18 +9,18 @@ namespace DataAccess.Contracts
 {
     public interface IRepositorioProductos
     {
-        void actualizarPesoProducto(int idProducto, object peso, TipoConexion tipoConexion);
+        
         void actualizarPesoProducto(long idProducto, double peso, TipoConexion tipoConexion);
         void actualizarPrecioCompraProducto(long idProducto, double precioCompra, TipoConexion tipoConexion);
         void actualizarPrecioProducto(long idProducto, double precioVenta, double precioCompra, DateTime fechaModificacion, TipoConexion tipoConexion);
-        int actualizarProductoContpaqi(int idProducto, object idUnidad, string codigoFiscal, TipoConexion tipoConexion);
+        int actualizarProductoContpaqi(long idProducto, long idUnidad, string codigoFiscal, TipoConexion tipoConexion);
         long actualizarProductoSucursal(ProductoSucursal productoSucursal, TipoConexion tipoConexion);
         bool buscarProductoCodigo(string codigoInternoBarra, bool validarCodigoInterno, TipoConexion tipoConexion);
         IEnumerable<CatalogoProducto> catalogo(bool esCombo);
         List<ComentarioProducto> comentariosProducto(long idProducto, TipoConexion tipoConexion);
         int eliminarComentarioProducto(long idComentarioProducto, TipoConexion tipoConexion);
-        int entityAdd(Producto producto, TipoConexion tipoConexion);
-        int entityUpdate(Producto producto, TipoConexion tipoConexion);
+        long entityAdd(Producto producto, TipoConexion tipoConexion);
+        long entityUpdate(Producto producto, TipoConexion tipoConexion);
         List<EntregaPendiente> entregasPendientes(long idProducto, TipoConexion tipoConexion);
         long guardarComentarioProducto(ComentarioProducto comentarioProducto, TipoConexion tipoConexion);
         long guardarProductoSucursal(ProductoSucursal productoSucursal, TipoConexion tipoConexion);

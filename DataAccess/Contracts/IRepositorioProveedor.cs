@@ -8,8 +8,8 @@ namespace DataAccess.Contracts
     public interface IRepositorioProveedor
     {
         IEnumerable<CatalogoProveedor> catalogo(bool esCombo);
-        int entityAdd(Proveedor proveedor, TipoConexion tipoConexion);
-        int entityUpdate(Proveedor proveedor, TipoConexion tipoConexion);
+        long entityAdd(Proveedor proveedor, TipoConexion tipoConexion);
+        long entityUpdate(Proveedor proveedor, TipoConexion tipoConexion);
         object productosProveedor(long idProveedor, long idSucursal, bool regresaTabla, TipoConexion tipoConexion);
         Proveedor proveedorPorId(long idProveedor, TipoConexion tipoConexion);
     }

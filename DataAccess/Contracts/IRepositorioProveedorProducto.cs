@@ -8,7 +8,7 @@ namespace DataAccess.Contracts
     public interface IRepositorioProveedorProducto
     {
         long entityAdd(ProveedorProducto proveedorProducto, TipoConexion tipoConexion);
-        void entityRemove(long idProveedorProducto, TipoConexion tipoConexion);
+        int entityRemove(long idProveedorProducto, TipoConexion tipoConexion);
         long entityUpdate(ProveedorProducto proveedorProducto, TipoConexion tipoConexion);
         IEnumerable<CatalogoProveedor> proveedoresProducto(long idProducto, bool esCombo, long idSucursal, TipoConexion tipoConexion);
         ProveedorProducto proveedorProductoPorId(long idProveedorProducto, TipoConexion tipoConexion);

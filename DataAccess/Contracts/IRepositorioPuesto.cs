@@ -7,8 +7,8 @@ namespace DataAccess.Contracts
     public interface IRepositorioPuesto
     {
         IEnumerable<Puesto> catalogo(bool esCombo);
-        int entityAdd(Puesto puesto, TipoConexion tipoConexion);
+        long entityAdd(Puesto puesto, TipoConexion tipoConexion);
         IEnumerable<Puesto> entityList();
-        int entityUpdate(Puesto puesto, TipoConexion tipoConexion);
+        long entityUpdate(Puesto puesto, TipoConexion tipoConexion);
     }
 }

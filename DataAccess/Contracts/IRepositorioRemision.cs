@@ -10,7 +10,7 @@ namespace DataAccess.Contracts
 {
     public interface IRepositorioRemision
     {
-        void actualizarNumeroImpresion(long idRemision, string impresora, EstatusVentas estatusRemision, int idTipoRemision);
+        void actualizarNumeroImpresion(long idRemision, string impresora, EstatusVentas estatusRemision, long idTipoRemision);
         List<CardControlSimple> asignacionesUsuario(string usuario);
         int asignarElemento(TipoElemento tipoElemento, long idElemento, int numeroViaje, string usuario, TipoConexion tipoConexion);
         Remision buscar(RemisionDTO remisionDTO, TipoConexion tipoConexion);
@@ -18,10 +18,10 @@ namespace DataAccess.Contracts
         int cambiarDatos(Remision remision, bool cambiarEnvioExpress, bool envioDomingo, TipoConexion tipoConexion);
         long cancelar(Remision remision);
         IEnumerable<ComprobanteConcepto40> conceptosFacturarRemision(long idRemision, TipoConexion tipoConexion);
-        int eliminarComentarios(int idComentarioRemision, TipoConexion tipoConexion);
+        int eliminarComentarios(long idComentarioRemision, TipoConexion tipoConexion);
         int eliminarFlujoEnvio(long idRemision, int numeroViaje, TipoElemento tipoElemento, TipoConexion tipoConexion);
         int eliminarTodoFlujoEnvio(long idRemisionTraspaso, TipoElemento tipoElemento, TipoConexion tipoConexion);
-        int generarRemision(Remision remision, object comentarios);
+        int generarRemision(Remision remision, string comentarios);
         RemisionDTO guardar(Remision remision, TipoConexion tipoConexion);
         int guardarComentarios(ComentarioRemision comentario, TipoConexion tipoConexion);
         int guardarProductosEnvioRemision(long idRemision, int numeroViaje, List<ProductoEnvio> productosViaje, TipoElemento tipoElemento, double montoDivision, double abono, double restante, TipoConexion tipoConexion);

@@ -12,7 +12,7 @@ namespace DataAccess.Contracts
         int asignarChofer(Requisicion requisicion, TipoConexion tipoConexion);
         Requisicion buscar(Requisicion requisicion, TipoConexion tipoConexion);
         Requisicion buscarPorIdOrigen(long idOrigen, TipoConexion tipoConexion);
-        int entityUpdate(Requisicion requisicion, TipoConexion tipoConexion);
+        long entityUpdate(Requisicion requisicion, TipoConexion tipoConexion);
         int guardar(Requisicion requisicion, TipoConexion tipoConexion);
         IEnumerable<CatalogoRequisicion> obtenerRequisiciones(DateTime fechaInicio, DateTime fechaFin, TipoConexion tipoConexion);
         int regresarEstatus(Requisicion requisicion, TipoConexion tipoConexion);

@@ -6,8 +6,8 @@ namespace DataAccess.Contracts
     public interface IRepositorioSaldoFavor
     {
         SaldoFavor buscarSaldoCliente(long idCliente, TipoConexion tipoConexion);
-        int entityAdd(SaldoFavor saldoFavor, TipoConexion tipoConexion);
-        int entityUpdate(SaldoFavor saldoFavor, TipoConexion tipoConexion);
+        long entityAdd(SaldoFavor saldoFavor, TipoConexion tipoConexion);
+        long entityUpdate(SaldoFavor saldoFavor, TipoConexion tipoConexion);
         int guardarMovimiento(MovimientosSaldoFavor movimientosSaldoFavor, TipoConexion tipoConexion);
         MovimientosSaldoFavor movimientoSaldoFavorPorId(long idMovimientoSaldoFavor, TipoConexion tipoConexion);
         SaldoFavor saldoFavorPorId(long idSaldoFavor, TipoConexion tipoConexion);

@@ -7,8 +7,8 @@ namespace DataAccess.Contracts
     public interface IRepositorioSublinea
     {
         IEnumerable<Sublinea> catalogo(bool esCombo);
-        int entityAdd(Sublinea sublinea, TipoConexion tipoConexion);
+        long entityAdd(Sublinea sublinea, TipoConexion tipoConexion);
         IEnumerable<Sublinea> entityList();
-        int entityUpdate(Sublinea sublinea, TipoConexion tipoConexion);
+        long entityUpdate(Sublinea sublinea, TipoConexion tipoConexion);
     }
 }

@@ -7,9 +7,9 @@ namespace DataAccess.Contracts
     public interface IRepositorioSucursal
     {
         IEnumerable<Sucursal> catalogo(bool esCombo);
-        int entityAdd(Sucursal sucursal, TipoConexion tipoConexion);
+        long entityAdd(Sucursal sucursal, TipoConexion tipoConexion);
         IEnumerable<Sucursal> entityList();
-        int entityUpdate(Sucursal sucursal, TipoConexion tipoConexion);
+        long entityUpdate(Sucursal sucursal, TipoConexion tipoConexion);
         Sucursal sucursalPorId(long idSucursal);
     }
 }

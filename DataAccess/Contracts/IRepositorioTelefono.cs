@@ -7,7 +7,7 @@ namespace DataAccess.Contracts
     public interface IRepositorioTelefono
     {
         long entityAdd(Telefono telefono, TipoConexion tipoConexion);
-        void entityRemove(long idTelefono, TipoConexion tipoConexion);
+        int entityRemove(long idTelefono, TipoConexion tipoConexion);
         long entityUpdate(Telefono telefono, TipoConexion tipoConexion);
         Telefono telefonoPorId(long idTelefono, TipoConexion tipoConexion);
         IEnumerable<Telefono> telefonosEntidad(long idEntidad, TipoConexion tipoConexion);

@@ -7,7 +7,7 @@ namespace DataAccess.Contracts
     public interface IRepositorioUnidadCompra
     {
         IEnumerable<UnidadCompra> catalogo(bool esCombo);
-        int entityAdd(UnidadCompra unidadCompra, TipoConexion tipoConexion);
-        int entityUpdate(UnidadCompra unidadCompra, TipoConexion tipoConexion);
+        long entityAdd(UnidadCompra unidadCompra, TipoConexion tipoConexion);
+        long entityUpdate(UnidadCompra unidadCompra, TipoConexion tipoConexion);
     }
 }

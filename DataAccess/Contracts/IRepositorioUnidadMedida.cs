@@ -7,6 +7,6 @@ namespace DataAccess.Contracts
     public interface IRepositorioUnidadMedida
     {
         IEnumerable<UnidadMedida> catalogo(bool esCombo);
-        int entityAdd(UnidadMedida unidadMedida, TipoConexion tipoConexion);
+        long entityAdd(UnidadMedida unidadMedida, TipoConexion tipoConexion);
     }
 }

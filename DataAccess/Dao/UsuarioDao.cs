@@ -4,12 +4,12 @@ namespace DataAccess.Dao
 {
     public class UsuarioDao
     {
-        internal bool cambiarpassword(int idUsuario)
+        public bool cambiarpassword(long idUsuario)
         {
             throw new NotImplementedException();
         }
 
-        internal bool login(string usuario, string password)
+        public bool login(string usuario, string password)
         {
             throw new NotImplementedException();
         }

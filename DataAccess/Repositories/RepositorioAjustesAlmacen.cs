@@ -9,7 +9,7 @@ namespace DataAccess.Repositories
 {
     public class RepositorioAjustesAlmacen : IRepositorioAjustesAlmacen
     {
-        public int entityAdd(AjustesAlmacen ajustesAlmacen, TipoConexion tipoConexion)
+        public long entityAdd(AjustesAlmacen ajustesAlmacen, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

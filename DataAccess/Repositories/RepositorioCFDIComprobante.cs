@@ -194,7 +194,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int obtenerFolioFiscal(string serie, int idEmisor, TipoConexion tipoConexion)
+        public int obtenerFolioFiscal(string serie, long idEmisor, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

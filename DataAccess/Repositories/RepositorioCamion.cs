@@ -44,12 +44,12 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Camion camion, TipoConexion tipoConexion)
+        public long entityAdd(Camion camion, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Camion camion, TipoConexion tipoConexion)
+        public long entityUpdate(Camion camion, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

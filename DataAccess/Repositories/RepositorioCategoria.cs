@@ -13,7 +13,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Categoria categoria, TipoConexion tipoConexion)
+        public long entityAdd(Categoria categoria, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -23,7 +23,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Categoria categoria, TipoConexion tipoConexion)
+        public long entityUpdate(Categoria categoria, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

@@ -13,22 +13,22 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public IEnumerable<Ciudad> catalogo(int idEstado, bool esCombo)
+        public IEnumerable<Ciudad> catalogo(long idEstado, bool esCombo)
         {
             throw new System.NotImplementedException();
         }
 
-        public Ciudad ciudadPorId(int idCiudad)
+        public Ciudad ciudadPorId(long idCiudad)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Ciudad ciudad, TipoConexion tipoConexion)
+        public long entityAdd(Ciudad ciudad, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Ciudad ciudad, TipoConexion tipoConexion)
+        public long entityUpdate(Ciudad ciudad, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

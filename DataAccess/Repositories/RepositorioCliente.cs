@@ -9,7 +9,7 @@ namespace DataAccess.Repositories
 {
     public class RepositorioCliente : IRepositorioCliente
     {
-        public void actualizarDatosFiscales(DatosFiscales datosFiscales, TipoConexion tipoConexion)
+        public long actualizarDatosFiscales(DatosFiscales datosFiscales, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -44,12 +44,12 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public object entityAdd(Cliente cliente, TipoConexion tipoConexion)
+        public long entityAdd(Cliente cliente, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public object entityUpdate(Cliente cliente, TipoConexion tipoConexion)
+        public long entityUpdate(Cliente cliente, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -84,7 +84,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public void registrarDatosFiscales(DatosFiscales datosFiscales, TipoConexion tipoConexion)
+        public long registrarDatosFiscales(DatosFiscales datosFiscales, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

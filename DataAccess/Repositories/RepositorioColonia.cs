@@ -14,7 +14,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public IEnumerable<CatalogoColonia> catalogo(int idMunicipio, bool esCombo)
+        public IEnumerable<CatalogoColonia> catalogo(long idMunicipio, bool esCombo)
         {
             throw new System.NotImplementedException();
         }

@@ -8,17 +8,17 @@ namespace DataAccess.Repositories
 {
     public class RepositorioConfiguracionImpresoras : IRepositorioConfiguracionImpresoras
     {
-        public bool eliminiarImpresora(int idConfiguracion, string elementoImpresion)
+        public bool eliminiarImpresora(long idConfiguracion, string elementoImpresion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(ConfiguracionImpresoras configuracionImpresoras, TipoConexion tipoConexion)
+        public long entityAdd(ConfiguracionImpresoras configuracionImpresoras, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(ConfiguracionImpresoras configuracionImpresoras, TipoConexion tipoConexion)
+        public long entityUpdate(ConfiguracionImpresoras configuracionImpresoras, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

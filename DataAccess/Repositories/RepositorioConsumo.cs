@@ -23,12 +23,12 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public void eliminarMovimientos(int idConsumo, TipoConexion tipoConexion)
+        public void eliminarMovimientos(long idConsumo, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public bool eliminarMovimientosporEstatus(long idConsumo, object capturado, TipoConexion tipoConexion)
+        public bool eliminarMovimientosporEstatus(long idConsumo, EstatusMovimientoPrestamoAhorro estatus, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -73,7 +73,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public List<ProductoConsumo> productosConsumo(int idConsumo, object codigoConcepto, TipoConexion sQLServer)
+        public List<ProductoConsumo> productosConsumo(long idConsumo, string codigoConcepto, TipoConexion sQLServer)
         {
             throw new System.NotImplementedException();
         }

@@ -17,12 +17,12 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public int entityAdd(Credito credito, TipoConexion tipoConexion)
+        public long entityAdd(Credito credito, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }
 
-        public int entityUpdate(Credito credito, TipoConexion tipoConexion)
+        public long entityUpdate(Credito credito, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }

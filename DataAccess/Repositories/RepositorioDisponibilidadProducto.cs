@@ -13,7 +13,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion)
+        public long entityAdd(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -23,7 +23,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion)
+        public long entityUpdate(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

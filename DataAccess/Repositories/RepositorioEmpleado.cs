@@ -39,12 +39,12 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Empleado empleado, TipoConexion tipoConexion)
+        public long entityAdd(Empleado empleado, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Empleado empleado, TipoConexion tipoConexion)
+        public long entityUpdate(Empleado empleado, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

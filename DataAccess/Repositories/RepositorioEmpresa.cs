@@ -13,7 +13,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Empresa empresa, TipoConexion tipoConexion)
+        public long entityAdd(Empresa empresa, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -23,7 +23,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Empresa empresa, TipoConexion tipoConexion)
+        public long entityUpdate(Empresa empresa, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

@@ -13,12 +13,12 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public IEnumerable<CatalogoEstado> catalogo(int idPais, bool esCombo)
+        public IEnumerable<CatalogoEstado> catalogo(long idPais, bool esCombo)
         {
             throw new System.NotImplementedException();
         }
 
-        public Estado estadoPorId(int idEstado)
+        public Estado estadoPorId(long idEstado)
         {
             throw new System.NotImplementedException();
         }

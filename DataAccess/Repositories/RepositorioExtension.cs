@@ -18,7 +18,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public long entityRemove(int idExtension, TipoConexion tipoConexion)
+        public long entityRemove(long idExtension, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

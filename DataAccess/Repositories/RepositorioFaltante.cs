@@ -9,7 +9,7 @@ namespace DataAccess.Repositories
 {
     public class RepositorioFaltante : IRepositorioFaltante
     {
-        public int entityAdd(Faltante faltante, TipoConexion tipoConexion)
+        public long entityAdd(Faltante faltante, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -19,7 +19,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Faltante faltante, TipoConexion tipoConexion)
+        public long entityUpdate(Faltante faltante, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

@@ -8,12 +8,12 @@ namespace DataAccess.Repositories
 {
     public class RepositorioFolioRojo : IRepositorioFolioRojo
     {
-        public int entityAdd(FolioRojo folioRojo, TipoConexion tipoConexion)
+        public long entityAdd(FolioRojo folioRojo, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(FolioRojo folioRojo, TipoConexion tipoConexion)
+        public long entityUpdate(FolioRojo folioRojo, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

@@ -13,7 +13,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Linea linea, TipoConexion tipoConexion)
+        public long entityAdd(Linea linea, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -23,7 +23,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Linea linea, TipoConexion tipoConexion)
+        public long entityUpdate(Linea linea, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

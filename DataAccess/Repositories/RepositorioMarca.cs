@@ -13,7 +13,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Marca marca, TipoConexion tipoConexion)
+        public long entityAdd(Marca marca, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -23,7 +23,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Marca marca, TipoConexion tipoConexion)
+        public long entityUpdate(Marca marca, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

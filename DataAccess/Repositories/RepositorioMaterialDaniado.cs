@@ -14,7 +14,7 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public int entityUpdate(MaterialDaniado materialDaniado, TipoConexion tipoConexion)
+        public long entityUpdate(MaterialDaniado materialDaniado, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }

@@ -25,7 +25,7 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public object enviosSucursal(long idSucursal, TipoConexion baseDatabase)
+        public IEnumerable<Envio> enviosSucursal(long idSucursal, TipoConexion baseDatabase)
         {
             throw new NotImplementedException();
         }
@@ -65,7 +65,7 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public IEnumerable<object> remisionesNoExistentes(IEnumerable<RemisionSucursal> remisiones, long idSucursal, TipoConexion tipoConexion)
+        public IEnumerable<RemisionSucursal> remisionesNoExistentes(IEnumerable<RemisionSucursal> remisiones, long idSucursal, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }
@@ -90,12 +90,12 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public List<ValidarEnvioSucursal> validarEnvios(object enviosSucursal, long idSucursal)
+        public List<ValidarEnvioSucursal> validarEnvios(IEnumerable<Envio> enviosSucursal, long idSucursal)
         {
             throw new NotImplementedException();
         }
 
-        public object validarOT(long idSucursal)
+        public DataTable validarOT(long idSucursal)
         {
             throw new NotImplementedException();
         }

@@ -14,22 +14,22 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public IEnumerable<CatalogoMunicipio> catalogo(int idEstado, bool esCombo)
+        public IEnumerable<CatalogoMunicipio> catalogo(long idEstado, bool esCombo)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Municipio municipio, TipoConexion tipoConexion)
+        public long entityAdd(Municipio municipio, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Municipio municipio, TipoConexion tipoConexion)
+        public long entityUpdate(Municipio municipio, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public Municipio municipioPorId(int idMunicipio)
+        public Municipio municipioPorId(long idMunicipio)
         {
             throw new System.NotImplementedException();
         }

@@ -85,7 +85,7 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public bool movimientosNominaPorIds(long idMovimientoNomina, object idEmpleado, TipoConexion lOCAL)
+        public bool movimientosNominaPorIds(long idMovimientoNomina, long idEmpleado, TipoConexion lOCAL)
         {
             throw new NotImplementedException();
         }

@@ -99,7 +99,7 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public ReporteLogisticaTaller obtenerReporteLogisticaTaller(int idReporteLogisticaTaller, TipoConexion tipoConexion)
+        public ReporteLogisticaTaller obtenerReporteLogisticaTaller(long idReporteLogisticaTaller, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }
@@ -129,7 +129,7 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public List<ReporteLogisticaTaller> ordenesLogisticaTaller(int idOrdenTaller, DateTime fechaInicio, DateTime fechaFin, TipoConexion tipoConexion)
+        public List<ReporteLogisticaTaller> ordenesLogisticaTaller(long idOrdenTaller, DateTime fechaInicio, DateTime fechaFin, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }

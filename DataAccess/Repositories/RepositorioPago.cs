@@ -34,12 +34,12 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public void eliminarPago(long idElemento, Elemento elemento, int consecutivo, object idSucursal, TipoConexion tipoConexion)
+        public void eliminarPago(long idElemento, Elemento elemento, int consecutivo, long idSucursal, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }
 
-        public void eliminarPagoConsolidado(long idElemento, Elemento elemento, int consecutivo, object idSucursal, long idPagoConsolidado, double totalElemento, TipoConexion tipoConexion)
+        public void eliminarPagoConsolidado(long idElemento, Elemento elemento, int consecutivo, long idSucursal, long idPagoConsolidado, double totalElemento, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }

@@ -7,12 +7,12 @@ namespace DataAccess.Repositories
 {
     public class RepositorioPersona : IRepositorioPersona
     {
-        public int entityAdd(Persona persona, TipoConexion tipoConexion)
+        public long entityAdd(Persona persona, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Persona persona, TipoConexion tipoConexion)
+        public long entityUpdate(Persona persona, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

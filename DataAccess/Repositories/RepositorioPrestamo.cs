@@ -8,7 +8,7 @@ namespace DataAccess.Repositories
 {
     public class RepositorioPrestamo : IRepositorioPrestamo
     {
-        public void eliminarMovimientos(int idPrestamo, TipoConexion tipoConexion)
+        public void eliminarMovimientos(long idPrestamo, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -23,7 +23,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public void guardarMovimiento(MovimientoPrestamo movimiento, TipoConexion sERVIDORLOCAL)
+        public long guardarMovimiento(MovimientoPrestamo movimiento, TipoConexion sERVIDORLOCAL)
         {
             throw new System.NotImplementedException();
         }

@@ -10,7 +10,7 @@ namespace DataAccess.Repositories
 {
     public class RepositorioProducto : IRepositorioProductos
     {
-        public void actualizarPesoProducto(int idProducto, object peso, TipoConexion tipoConexion)
+        public void actualizarPesoProducto(long idProducto, object peso, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }
@@ -30,7 +30,7 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public int actualizarProductoContpaqi(int idProducto, object idUnidad, string codigoFiscal, TipoConexion tipoConexion)
+        public int actualizarProductoContpaqi(long idProducto, long idUnidad, string codigoFiscal, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }
@@ -60,12 +60,12 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public int entityAdd(Producto producto, TipoConexion tipoConexion)
+        public long entityAdd(Producto producto, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }
 
-        public int entityUpdate(Producto producto, TipoConexion tipoConexion)
+        public long entityUpdate(Producto producto, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }

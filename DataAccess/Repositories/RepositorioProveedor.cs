@@ -14,12 +14,12 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Proveedor proveedor, TipoConexion tipoConexion)
+        public long entityAdd(Proveedor proveedor, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Proveedor proveedor, TipoConexion tipoConexion)
+        public long entityUpdate(Proveedor proveedor, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

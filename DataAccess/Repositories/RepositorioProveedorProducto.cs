@@ -14,7 +14,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public void entityRemove(long idProveedorProducto, TipoConexion tipoConexion)
+        public int entityRemove(long idProveedorProducto, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

@@ -13,7 +13,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Puesto puesto, TipoConexion tipoConexion)
+        public long entityAdd(Puesto puesto, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -23,7 +23,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Puesto puesto, TipoConexion tipoConexion)
+        public long entityUpdate(Puesto puesto, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

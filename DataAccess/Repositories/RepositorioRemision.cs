@@ -12,7 +12,7 @@ namespace DataAccess.Repositories
 {
     public class RepositorioRemision : IRepositorioRemision
     {
-        public void actualizarNumeroImpresion(long idRemision, string impresora, EstatusVentas estatusRemision, int idTipoRemision)
+        public void actualizarNumeroImpresion(long idRemision, string impresora, EstatusVentas estatusRemision, long idTipoRemision)
         {
             throw new System.NotImplementedException();
         }
@@ -52,7 +52,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int eliminarComentarios(int idComentarioRemision, TipoConexion tipoConexion)
+        public int eliminarComentarios(long idComentarioRemision, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -67,7 +67,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int generarRemision(Remision remision, object comentarios)
+        public int generarRemision(Remision remision, string comentarios)
         {
             throw new System.NotImplementedException();
         }

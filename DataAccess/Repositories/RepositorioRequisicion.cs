@@ -29,7 +29,7 @@ namespace DataAccess.Repositories
             throw new NotImplementedException();
         }
 
-        public int entityUpdate(Requisicion requisicion, TipoConexion tipoConexion)
+        public long entityUpdate(Requisicion requisicion, TipoConexion tipoConexion)
         {
             throw new NotImplementedException();
         }

@@ -12,12 +12,12 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(SaldoFavor saldoFavor, TipoConexion tipoConexion)
+        public long entityAdd(SaldoFavor saldoFavor, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(SaldoFavor saldoFavor, TipoConexion tipoConexion)
+        public long entityUpdate(SaldoFavor saldoFavor, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

@@ -13,7 +13,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Sublinea sublinea, TipoConexion tipoConexion)
+        public long entityAdd(Sublinea sublinea, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -23,7 +23,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Sublinea sublinea, TipoConexion tipoConexion)
+        public long entityUpdate(Sublinea sublinea, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

@@ -13,7 +13,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(Sucursal sucursal, TipoConexion tipoConexion)
+        public long entityAdd(Sucursal sucursal, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
@@ -23,7 +23,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(Sucursal sucursal, TipoConexion tipoConexion)
+        public long entityUpdate(Sucursal sucursal, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

@@ -13,7 +13,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public void entityRemove(long idTelefono, TipoConexion tipoConexion)
+        public int entityRemove(long idTelefono, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

@@ -13,12 +13,12 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(UnidadCompra unidadCompra, TipoConexion tipoConexion)
+        public long entityAdd(UnidadCompra unidadCompra, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }
 
-        public int entityUpdate(UnidadCompra unidadCompra, TipoConexion tipoConexion)
+        public long entityUpdate(UnidadCompra unidadCompra, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

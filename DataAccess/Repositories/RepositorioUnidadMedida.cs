@@ -13,7 +13,7 @@ namespace DataAccess.Repositories
             throw new System.NotImplementedException();
         }
 
-        public int entityAdd(UnidadMedida unidadMedida, TipoConexion tipoConexion)
+        public long entityAdd(UnidadMedida unidadMedida, TipoConexion tipoConexion)
         {
             throw new System.NotImplementedException();
         }

@@ -5,212 +5,207 @@ namespace ContpaqiSdkComercial
 {
     public class ComercialSdk
     {
-        internal static int fAbreEmpresa(object sdkRutaEmpresa)
+        public static int fAbreEmpresa(string sdkRutaEmpresa)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fAltaCteProv(ref int lCteProv, ref ContpaqiSdkComercial.tCteProv tCteProv)
+        public static int fAltaCteProv(ref int lCteProv, ref ContpaqiSdkComercial.tCteProv tCteProv)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fAltaDireccion(ref int lDireccion, ref ContpaqiSdkComercial.tDireccion tDireccion)
+        public static int fAltaDireccion(ref int lDireccion, ref ContpaqiSdkComercial.tDireccion tDireccion)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fAltaDocumento(ref int lmovto, ref ContpaqiSdkComercial.tDocumento tDocumento)
+        public static int fAltaDocumento(ref int lmovto, ref ContpaqiSdkComercial.tDocumento tDocumento)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fAltaMovimiento(int v, ref int lproducto, ref ContpaqiSdkComercial.tMovimiento tMovimiento)
+        public static int fAltaMovimiento(int v, ref int lproducto, ref ContpaqiSdkComercial.tMovimiento tMovimiento)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fAltaProducto(ref int lproducto2, ref ContpaqiSdkComercial.tProducto tproducto2)
+        public static int fAltaProducto(ref int lproducto2, ref ContpaqiSdkComercial.tProducto tproducto2)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fBorraDocumento()
+        public static int fBorraDocumento()
         {
             throw new NotImplementedException();
         }
 
-        internal static int fBuscaCteProv(object cCodigoCliente)
+        public static int fBuscaCteProv(string cCodigoCliente)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fBuscaDireccionCteProv(object value, int v)
+        public static int fBuscaDireccionCteProv(string value, int v)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fBuscaProducto(string codigoPadre)
+        public static int fBuscaProducto(string codigoPadre)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fBuscarDocumento(object codigoConcepto, string serie, string v)
+        public static int fBuscarDocumento(string codigoConcepto, string serie, string v)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fBuscaUnidad(object unidad)
+        public static int fBuscaUnidad(string unidad)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fCancelaDocumento()
+        public static int fCancelaDocumento()
         {
             throw new NotImplementedException();
         }
 
-        internal static void fCierraEmpresa()
+        public static void fCierraEmpresa()
         {
             throw new NotImplementedException();
         }
 
-        internal static void fDesbloqueaDocumento()
+        public static void fDesbloqueaDocumento()
         {
             throw new NotImplementedException();
         }
 
-        internal static int fEditaCteProv()
+        public static int fEditaCteProv()
         {
             throw new NotImplementedException();
         }
 
-        internal static int fEditaDireccion()
+        public static int fEditaDireccion()
         {
             throw new NotImplementedException();
         }
 
-        internal static int fEditaProducto()
+        public static int fEditaProducto()
         {
             throw new NotImplementedException();
         }
 
-        internal static void fEditarDocumento()
+        public static void fEditarDocumento()
         {
             throw new NotImplementedException();
         }
 
-        internal static int fEmitirDocumento(object codigoConcepto, object serie, double v1, object passwordEmisor, string v2)
+        public static int fEmitirDocumento(string codigoConcepto, string serie, double v1, string passwordEmisor, string v2)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fEntregEnDiscoXML(object codigoConcepto, object serie, double v1, int v2, object sdkRutaReporte)
+        public static int fEntregEnDiscoXML(string codigoConcepto, string serie, double v1, int v2, string sdkRutaReporte)
         {
             throw new NotImplementedException();
         }
 
-        internal static void fError(int sdkError, StringBuilder sError, int v)
+        public static void fError(int sdkError, StringBuilder sError, int v)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fGuardaCteProv()
+        public static int fGuardaCteProv()
         {
             throw new NotImplementedException();
         }
 
-        internal static int fGuardaDireccion()
+        public static int fGuardaDireccion()
         {
             throw new NotImplementedException();
         }
 
-        internal static void fGuardaDocumento()
+        public static void fGuardaDocumento()
         {
             throw new NotImplementedException();
         }
 
-        internal static int fGuardaProducto()
+        public static int fGuardaProducto()
         {
             throw new NotImplementedException();
         }
 
-        internal static void fInicioSesionSDK(object sdkUsuario, object sdkClave)
+        public static void fInicioSesionSDK(string sdkUsuario, string sdkClave)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fLeeDatoConceptoDocto(string v1, StringBuilder iddocumentode, int v2)
+        public static int fLeeDatoConceptoDocto(string v1, StringBuilder iddocumentode, int v2)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fLeeDatoDocumento(string v1, StringBuilder iddoc, int v2)
+        public static int fLeeDatoDocumento(string v1, StringBuilder iddoc, int v2)
         {
             throw new NotImplementedException();
         }
 
-        internal static void fLeeDatoProducto(string v1, StringBuilder apNombreProducto, int v2)
+        public static void fLeeDatoProducto(string v1, StringBuilder apNombreProducto, int v2)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fLeeDatoUnidad(string v1, StringBuilder apUnidad, int v2)
+        public static int fLeeDatoUnidad(string v1, StringBuilder apUnidad, int v2)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fPosPrimerConceptoDocto()
+        public static int fPosPrimerConceptoDocto()
         {
             throw new NotImplementedException();
         }
 
-        internal static int fPosPrimerEmpresa(ref int iIdEmpresa, StringBuilder sNombreBD, StringBuilder sRutaArchivo)
+        public static int fPosPrimerEmpresa(ref int iIdEmpresa, StringBuilder sNombreBD, StringBuilder sRutaArchivo)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fPosSiguienteConceptoDocto()
+        public static int fPosSiguienteConceptoDocto()
         {
             throw new NotImplementedException();
         }
 
-        internal static int fPosSiguienteEmpresa(ref int iIdEmpresa, StringBuilder sNombreBD, StringBuilder sRutaArchivo)
+        public static int fPosSiguienteEmpresa(ref int iIdEmpresa, StringBuilder sNombreBD, StringBuilder sRutaArchivo)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fSetDatoCteProv(string v, string razonSocial)
+        public static int fSetDatoCteProv(string v, string razonSocial)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fSetDatoCteProv(string v, object usoCfdi)
+        public static void fSetDatoDireccion(string v, string descripcion)
         {
             throw new NotImplementedException();
         }
 
-        internal static void fSetDatoDireccion(string v, object descripcion)
+        public static int fSetDatoDocumento(string v, string formaPago)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fSetDatoDocumento(string v, object formaPago)
+        public static int fSetDatoProducto(string v, string nombreProducto)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fSetDatoProducto(string v, string nombreProducto)
+        public static int fSetNombrePAQ(string sdkSistema)
         {
             throw new NotImplementedException();
         }
 
-        internal static int fSetNombrePAQ(object sdkSistema)
-        {
-            throw new NotImplementedException();
-        }
-
-        internal static void fTerminaSDK()
+        public static void fTerminaSDK()
         {
             throw new NotImplementedException();
         }

@@ -4,7 +4,7 @@ namespace ContpaqiSdkComercial
     {
         public string aCodProdSer { get; set; }
         public string aCodAlmacen { get; set; }
-        public string aUnidades { get; set; }
+        public double aUnidades { get; set; }
         public double aPrecio { get; set; }
     }
 }

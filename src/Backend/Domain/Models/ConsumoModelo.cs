@@ -71,7 +71,7 @@ namespace Domain.Models
             }
         }        
 
-        public List<Consumo> listadoConsumos(long idEmpleado, long idSucursal, Nomina nomina, bool mostrarTerminados, List<UsuarioConcepto> conceptos = null)
+        public List<Consumo> listadoConsumos(long idEmpleado, long idSucursal, Nomina nomina, bool mostrarTerminados = false, List<UsuarioConcepto> conceptos = null)
         {
             return repositorioConsumo.listadoConsumos(idEmpleado, idSucursal, nomina, mostrarTerminados, conceptos, tipoConexion);
         }

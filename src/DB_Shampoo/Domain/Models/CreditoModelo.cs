@@ -142,7 +142,7 @@ namespace Domain.Models
             return registros;
         }
 
-        public Credito buscarSaldoCliente(long idCliente, DateTime fechaInicio,long idCredito=0, bool porIdCredito=false)
+        public Credito buscarSaldoCliente(long idCliente, DateTime fechaInicio = default(DateTime),long idCredito=0, bool porIdCredito=false)
         {
             return repositorioCredito.buscarSaldoCliente(idCliente,fechaInicio,idCredito, porIdCredito, tipoConexion);
         }

@@ -47,7 +47,7 @@ namespace Domain.Models
         /// <param name="nomina">Nomina de la cual se obtendr√°n los prestamos, en caso de no ser una nomina valida entrega el listado que no tenga ninguna nomina</param>
         /// <param name="mostrarTerminados">Si esta en true se cargar√°n los prestamos que se hayan terminado</param>
         /// <returns>Lista con los prestamos del mismo empleado</returns>
-        public List<Prestamo> listadoPrestamos(long idEmpleado, long idSucursal, Nomina nomina, bool mostrarTerminados)
+        public List<Prestamo> listadoPrestamos(long idEmpleado, long idSucursal, Nomina nomina, bool mostrarTerminados = false)
         {
             return repositorioPrestamo.listadoPrestamos(idEmpleado, idSucursal, nomina, mostrarTerminados, tipoConexion);
         }

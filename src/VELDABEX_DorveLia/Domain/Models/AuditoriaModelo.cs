@@ -14,7 +14,7 @@ namespace Domain.Models
             repositorioAuditoria = new RepositorioAuditoria();
         }
 
-        public long guardar(CancelacionDTO autorizacion, string evento, string impresora)
+        public long guardar(CancelacionDTO autorizacion, string evento, string impresora = "")
         {
             Auditoria auditoria = new Auditoria();
             auditoria.evento = evento;
