@@ -5,6 +5,7 @@ namespace Common.Entities
 {
     public class MovimientoSucursal
     {
+        public long idMovimientoSucursal { get; set; }
         public ModoMovimiento modoMovimiento { get; set; }
         public DateTime fechaModificacion { get; set; }
         public string usuarioModificacion { get; set; }

@@ -1,27 +1,31 @@
 namespace Common.ValueObjects
 {
+    /// <summary>
+    /// Modos de conexión. Los nombres que sólo difieren en mayúsculas son el mismo valor.
+    /// Cada modo toma su cadena de conexión del ajuste CONEXION_{NOMBRE EN MAYÚSCULAS}.
+    /// </summary>
     public enum TipoConexion
     {
+        LOCAL,
+        Local = LOCAL,
+        local = LOCAL,
         WEB,
-        Local,
+        INTERNET,
+        internet = INTERNET,
         Remota,
-        SCRIPT,
+        remota = Remota,
+        SERVIDORLOCAL,
+        servidorLocal = SERVIDORLOCAL,
+        SERVIDOREXTERNO,
         BaseDatosRemota,
         BaseDatabase,
         Interna,
-        INTERNET,
-        LOCAL,
-        internet,
-        servidorLocal,
         CLOUD,
         Nube,
         MIGRADO,
-        remota,
-        local,
         MySQL,
-        SERVIDORLOCAL,
-        SERVIDOREXTERNO,
         SQLServer,
-        ONLINE
+        ONLINE,
+        SCRIPT
     }
 }

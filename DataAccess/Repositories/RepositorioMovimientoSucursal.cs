@@ -8,7 +8,7 @@ using DataAccess.Contracts;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioMovimientoSucursal : IRepositorioMovimientoSucursal
+    public class RepositorioMovimientoSucursal : RepositorioBase, IRepositorioMovimientoSucursal
     {
         public int actualizarExistencia(long idSucursal)
         {
@@ -17,12 +17,18 @@ namespace DataAccess.Repositories
 
         public long entityAdd(MovimientoSucursal movimientoSucursal, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            movimientoSucursal.idMovimientoSucursal = insertar(
+                "INSERT INTO MovimientoSucursal (modoMovimiento, tipoMovimiento, idEntidad, codigoModelo, descripcion, idSucursalOrigen, estatus, usuarioCreacion, fechaCreacion, usuarioModificacion, fechaModificacion) VALUES (@modoMovimiento, @tipoMovimiento, @idEntidad, @codigoModelo, @descripcion, @idSucursalOrigen, @estatus, @usuarioCreacion, @fechaCreacion, @usuarioModificacion, @fechaModificacion)",
+                movimientoSucursal, tipoConexion);
+            return movimientoSucursal.idMovimientoSucursal;
         }
 
         public long entityUpdate(MovimientoSucursal movimientoSucursal, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            int filas = ejecutar(
+                "UPDATE MovimientoSucursal SET modoMovimiento = @modoMovimiento, tipoMovimiento = @tipoMovimiento, idEntidad = @idEntidad, codigoModelo = @codigoModelo, descripcion = @descripcion, idSucursalOrigen = @idSucursalOrigen, estatus = @estatus, usuarioModificacion = @usuarioModificacion, fechaModificacion = @fechaModificacion WHERE idMovimientoSucursal = @idMovimientoSucursal",
+                movimientoSucursal, tipoConexion);
+            return filas > 0 ? movimientoSucursal.idMovimientoSucursal : 0;
         }
 
         public IEnumerable<Envio> enviosSucursal(long idSucursal, TipoConexion baseDatabase)
@@ -52,7 +58,9 @@ namespace DataAccess.Repositories
 
         public IEnumerable<MovimientoSucursal> listaMovimientos(ModoMovimiento modoMovimiento, int identificador, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return consultar<MovimientoSucursal>(
+                "SELECT * FROM MovimientoSucursal WHERE modoMovimiento = @modoMovimiento AND codigoModelo = @identificador ORDER BY idMovimientoSucursal",
+                new { modoMovimiento, identificador }, tipoConexion);
         }
 
         public DataTable preciosSucursal()
@@ -87,7 +95,9 @@ namespace DataAccess.Repositories
 
         public bool validarEjecucionExistente(long idMovimientoSucursal, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return primero<long>(
+                "SELECT COUNT(*) FROM MovimientoSucursal WHERE idMovimientoSucursal = @idMovimientoSucursal",
+                new { idMovimientoSucursal }, tipoConexion) > 0;
         }
 
         public List<ValidarEnvioSucursal> validarEnvios(IEnumerable<Envio> enviosSucursal, long idSucursal)
