@@ -17,18 +17,12 @@ namespace DataAccess.Repositories
 
         public long entityAdd(MovimientoSucursal movimientoSucursal, TipoConexion tipoConexion)
         {
-            movimientoSucursal.idMovimientoSucursal = insertar(
-                "INSERT INTO MovimientoSucursal (modoMovimiento, tipoMovimiento, idEntidad, codigoModelo, descripcion, idSucursalOrigen, estatus, usuarioCreacion, fechaCreacion, usuarioModificacion, fechaModificacion) VALUES (@modoMovimiento, @tipoMovimiento, @idEntidad, @codigoModelo, @descripcion, @idSucursalOrigen, @estatus, @usuarioCreacion, @fechaCreacion, @usuarioModificacion, @fechaModificacion)",
-                movimientoSucursal, tipoConexion);
-            return movimientoSucursal.idMovimientoSucursal;
+            return agregar(movimientoSucursal, tipoConexion);
         }
 
         public long entityUpdate(MovimientoSucursal movimientoSucursal, TipoConexion tipoConexion)
         {
-            int filas = ejecutar(
-                "UPDATE MovimientoSucursal SET modoMovimiento = @modoMovimiento, tipoMovimiento = @tipoMovimiento, idEntidad = @idEntidad, codigoModelo = @codigoModelo, descripcion = @descripcion, idSucursalOrigen = @idSucursalOrigen, estatus = @estatus, usuarioModificacion = @usuarioModificacion, fechaModificacion = @fechaModificacion WHERE idMovimientoSucursal = @idMovimientoSucursal",
-                movimientoSucursal, tipoConexion);
-            return filas > 0 ? movimientoSucursal.idMovimientoSucursal : 0;
+            return actualizar(movimientoSucursal, tipoConexion);
         }
 
         public IEnumerable<Envio> enviosSucursal(long idSucursal, TipoConexion baseDatabase)
@@ -58,7 +52,7 @@ namespace DataAccess.Repositories
 
         public IEnumerable<MovimientoSucursal> listaMovimientos(ModoMovimiento modoMovimiento, int identificador, TipoConexion tipoConexion)
         {
-            return consultar<MovimientoSucursal>(
+            return leer<MovimientoSucursal>(
                 "SELECT * FROM MovimientoSucursal WHERE modoMovimiento = @modoMovimiento AND codigoModelo = @identificador ORDER BY idMovimientoSucursal",
                 new { modoMovimiento, identificador }, tipoConexion);
         }
