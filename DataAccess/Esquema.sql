@@ -15,3 +15,12 @@ CREATE TABLE MovimientoSucursal (
     usuarioModificacion VARCHAR(50),
     fechaModificacion DATETIME
 );
+
+CREATE TABLE Auditoria (
+    idAuditoria BIGINT AUTO_INCREMENT PRIMARY KEY,
+    evento TEXT,
+    impresora VARCHAR(200),
+    usuarioAutorizacion VARCHAR(50),
+    usuario VARCHAR(50),
+    fecha DATETIME
+);

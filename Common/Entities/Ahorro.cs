@@ -17,6 +17,6 @@ namespace Common.Entities
         public double montoAhorro { get; set; }
         public DateTime inicioOmision { get; set; }
         public DateTime finOmision { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "1"; } }
     }
 }

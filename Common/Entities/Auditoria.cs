@@ -4,6 +4,6 @@ namespace Common.Entities
     {
         public string evento { get; set; }
         public string impresora { get; set; }
-        public Usuario usuarioAutorizacion { get; set; }
+        public string usuarioAutorizacion { get; set; }
     }
 }

@@ -16,6 +16,6 @@ namespace Common.Entities
         public List<long> creditosProcesar { get; set; }
         public List<Pago> pagos { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "2"; } }
     }
 }

@@ -14,6 +14,6 @@ namespace Common.Entities
         public Empleado empleado { get; set; }
         public DateTime fechaDiaExtra { get; set; }
         public string comentarios { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "3"; } }
     }
 }

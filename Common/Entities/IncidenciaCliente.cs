@@ -12,6 +12,6 @@ namespace Common.Entities
         public string comentarioEstatus { get; set; }
         public Sucursal sucursalEstatus { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "5"; } }
     }
 }

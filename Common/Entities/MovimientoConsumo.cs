@@ -20,6 +20,6 @@ namespace Common.Entities
         public DateTime fechaModificacion { get; set; }
         public long idMovimientoConsumo { get; set; }
         public string codigoConcepto { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "6"; } }
     }
 }

@@ -14,6 +14,6 @@ namespace Common.Entities
         public DateTime fechaFinal { get; set; }
         public string descripcion { get; set; }
         public double montoCobrar { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "7"; } }
     }
 }

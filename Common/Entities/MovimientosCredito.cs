@@ -20,7 +20,7 @@ namespace Common.Entities
         public DateTime fechaCreacion { get; set; }
         public string usuarioCreacion { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "8"; } }
         public long idMovimientoCredito { get; set; }
         public long idCredito { get; set; }
     }

@@ -17,6 +17,6 @@ namespace Common.Entities
         public double precioCompra { get; set; }
         public DateTime fechaModificacion { get; set; }
         public double peso { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "9"; } }
     }
 }

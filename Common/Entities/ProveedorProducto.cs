@@ -6,7 +6,7 @@ namespace Common.Entities
         public long idProveedor { get; set; }
         public long idProducto { get; set; }
         public long idSucursal { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "10"; } }
         public MovimientoSucursal movimientoSucursal { get; set; }
     }
 }

@@ -17,6 +17,6 @@ namespace Common.Entities
         public string concepto { get; set; }
         public double monto { get; set; }
         public string comentarios { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "13"; } }
     }
 }

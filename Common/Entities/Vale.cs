@@ -11,6 +11,6 @@ namespace Common.Entities
         public Sucursal sucursalEstatus { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
         public long idVale { get; set; }
-        public string CODIGO_MODELO { get; set; }
+        public string CODIGO_MODELO { get { return "12"; } }
     }
 }

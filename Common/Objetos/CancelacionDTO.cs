@@ -5,7 +5,7 @@ namespace Common.Objetos
     public class CancelacionDTO
     {
         public bool autorizado { get; set; }
-        public Usuario usuario { get; set; }
+        public string usuario { get; set; }
         public string motivo { get; set; }
         public string usuarioSolicita { get; set; }
     }

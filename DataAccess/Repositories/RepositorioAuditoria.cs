@@ -1,15 +1,17 @@
+using Common.Cache;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioAuditoria : IRepositorioAuditoria
+    public class RepositorioAuditoria : RepositorioBase, IRepositorioAuditoria
     {
         public long entityAdd(Auditoria auditoria, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return insertar(
+                "INSERT INTO Auditoria (evento, impresora, usuarioAutorizacion, usuario, fecha) VALUES (@evento, @impresora, @usuarioAutorizacion, @usuario, NOW())",
+                new { auditoria.evento, auditoria.impresora, auditoria.usuarioAutorizacion, usuario = UsuarioLoginCache.username }, tipoConexion);
         }
     }
 }
