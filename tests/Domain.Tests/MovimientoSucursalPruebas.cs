@@ -11,8 +11,7 @@ namespace Domain.Tests
     {
         static MovimientoSucursalPruebas()
         {
-            if (Environment.GetEnvironmentVariable("CONEXION_WEB") == null)
-                Environment.SetEnvironmentVariable("CONEXION_WEB", "Server=localhost;Database=pos_web;User ID=pos;Password=pos");
+            BaseDatos.preparar(TipoConexion.WEB);
         }
 
         static int codigoUnico()
