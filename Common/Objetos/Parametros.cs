@@ -2,16 +2,16 @@ namespace Common.Objetos
 {
     public static class Parametros
     {
-        public static string AFECTAR_INTERNET { get; set; }
-        public static string AFECTAR_INTERNET_USUARIOS { get; set; }
-        public static string AFECTAR_INTERNET_PRODUCTOS { get; set; }
-        public static string AFECTAR_INTERNET_COLONIAS { get; set; }
-        public static string AFECTAR_INTERNET_EMPLEADOS { get; set; }
-        public static string AFECTAR_INTERNET_CLIENTES { get; set; }
-        public static string AFECTAR_INTERNET_PROVEEDORES { get; set; }
-        public static string AFECTAR_INTERNET_CAMIONES { get; set; }
-        public static string AFECTAR_INTERNET_UBICACIONES { get; set; }
-        public static string AFECTAR_INTERNET_SUCURSALES { get; set; }
-        public static string CARGO_REINCORPORACION_INCAPACIDAD { get; set; }
+        public const string AFECTAR_INTERNET = "AFECTAR_INTERNET";
+        public const string AFECTAR_INTERNET_USUARIOS = "AFECTAR_INTERNET_USUARIOS";
+        public const string AFECTAR_INTERNET_PRODUCTOS = "AFECTAR_INTERNET_PRODUCTOS";
+        public const string AFECTAR_INTERNET_COLONIAS = "AFECTAR_INTERNET_COLONIAS";
+        public const string AFECTAR_INTERNET_EMPLEADOS = "AFECTAR_INTERNET_EMPLEADOS";
+        public const string AFECTAR_INTERNET_CLIENTES = "AFECTAR_INTERNET_CLIENTES";
+        public const string AFECTAR_INTERNET_PROVEEDORES = "AFECTAR_INTERNET_PROVEEDORES";
+        public const string AFECTAR_INTERNET_CAMIONES = "AFECTAR_INTERNET_CAMIONES";
+        public const string AFECTAR_INTERNET_UBICACIONES = "AFECTAR_INTERNET_UBICACIONES";
+        public const string AFECTAR_INTERNET_SUCURSALES = "AFECTAR_INTERNET_SUCURSALES";
+        public const string CARGO_REINCORPORACION_INCAPACIDAD = "CARGO_REINCORPORACION_INCAPACIDAD";
     }
 }
