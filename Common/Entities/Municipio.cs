@@ -4,5 +4,7 @@ namespace Common.Entities
     {
         public long idMunicipio { get; set; }
         public string descripcion { get; set; }
+        public long idEstado { get; set; }
+        public bool estatus { get; set; } = true;
     }
 }

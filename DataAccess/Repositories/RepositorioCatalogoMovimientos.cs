@@ -1,21 +1,20 @@
+using System.Collections.Generic;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioCatalogoMovimientos : IRepositorioCatalogoMovimientos
+    public class RepositorioCatalogoMovimientos : RepositorioBase, IRepositorioCatalogoMovimientos
     {
         public IEnumerable<CatalogoMovimientos> catalogo(TipoAjuste tipo)
         {
-            throw new System.NotImplementedException();
+            return leer<CatalogoMovimientos>("SELECT * FROM CatalogoMovimientos WHERE tipo = @tipo ORDER BY idCatalogoMovimientos", new { tipo = (int)tipo });
         }
 
         public IEnumerable<CatalogoMovimientos> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<CatalogoMovimientos>("SELECT * FROM CatalogoMovimientos ORDER BY idCatalogoMovimientos");
         }
     }
 }

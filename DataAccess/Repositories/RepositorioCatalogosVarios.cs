@@ -1,15 +1,14 @@
+using System.Collections.Generic;
 using Common.Entities;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioCatalogosVarios : IRepositorioCatalogosVarios
+    public class RepositorioCatalogosVarios : RepositorioBase, IRepositorioCatalogosVarios
     {
         public IEnumerable<CatalogoAdquisicion> catalogoAquisicionEmpleados(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<CatalogoAdquisicion>(ConsultaCombo.sql("CatalogoAdquisicion"), new { esCombo });
         }
     }
 }

@@ -1,31 +1,30 @@
+using System.Collections.Generic;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioCategoria : IRepositorioCategoria
+    public class RepositorioCategoria : RepositorioBase, IRepositorioCategoria
     {
         public IEnumerable<Categoria> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<Categoria>(ConsultaCombo.sql("Categoria"), new { esCombo });
         }
 
         public long entityAdd(Categoria categoria, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(categoria, tipoConexion);
         }
 
         public IEnumerable<Categoria> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<Categoria>("SELECT * FROM Categoria ORDER BY idCategoria");
         }
 
         public long entityUpdate(Categoria categoria, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(categoria, tipoConexion);
         }
     }
 }

@@ -1,36 +1,35 @@
+using System.Collections.Generic;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioCiudad : IRepositorioCiudad
+    public class RepositorioCiudad : RepositorioBase, IRepositorioCiudad
     {
         public IEnumerable<Ciudad> catalogo()
         {
-            throw new System.NotImplementedException();
+            return leer<Ciudad>("SELECT idCiudad, descripcion FROM Ciudad ORDER BY descripcion");
         }
 
         public IEnumerable<Ciudad> catalogo(long idEstado, bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<Ciudad>(ConsultaCombo.sql("Ciudad", "idEstado = @idEstado AND estatus = 1"), new { idEstado, esCombo });
         }
 
         public Ciudad ciudadPorId(long idCiudad)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Ciudad>("SELECT * FROM Ciudad WHERE idCiudad = @idCiudad", new { idCiudad });
         }
 
         public long entityAdd(Ciudad ciudad, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(ciudad, tipoConexion);
         }
 
         public long entityUpdate(Ciudad ciudad, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(ciudad, tipoConexion);
         }
     }
 }

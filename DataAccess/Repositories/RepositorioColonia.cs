@@ -1,42 +1,45 @@
+using System.Collections.Generic;
 using Common.Catalogs;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioColonia : IRepositorioColonia
+    public class RepositorioColonia : RepositorioBase, IRepositorioColonia
     {
         public IEnumerable<CatalogoColonia> catalogo()
         {
-            throw new System.NotImplementedException();
+            return leer<CatalogoColonia>("SELECT idColonia, descripcion FROM Colonia ORDER BY descripcion");
         }
 
         public IEnumerable<CatalogoColonia> catalogo(long idMunicipio, bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<CatalogoColonia>(ConsultaCombo.sql("Colonia", "idMunicipio = @idMunicipio AND estatus = 1"), new { idMunicipio, esCombo });
         }
 
         public Colonia coloniaPorId(long idColonia, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Colonia>("SELECT * FROM Colonia WHERE idColonia = @idColonia", new { idColonia }, tipoConexion);
         }
 
         public long entityAdd(Colonia colonia, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(colonia, tipoConexion);
         }
 
         public long entityUpdate(Colonia colonia, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(colonia, tipoConexion);
         }
 
+        /// <summary>
+        /// Parámetros del rango de kilómetros en que cae la distancia dada.
+        /// </summary>
         public ParametroColonia parametrosColonia(double kilometros, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<ParametroColonia>("SELECT * FROM ParametroColonia WHERE @kilometros BETWEEN kilometrosInicial AND kilometrosFinal " +
+                "ORDER BY kilometrosInicial", new { kilometros }, tipoConexion);
         }
     }
 }

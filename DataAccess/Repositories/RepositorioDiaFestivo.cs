@@ -6,26 +6,27 @@ using DataAccess.Contracts;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioDiaFestivo : IRepositorioDiaFestivo
+    public class RepositorioDiaFestivo : RepositorioBase, IRepositorioDiaFestivo
     {
         public DiaFestivo diaFestivo(long idDiaFestivo, DateTime fecha, bool buscarPorFecha, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return leerPrimero<DiaFestivo>("SELECT * FROM DiaFestivo WHERE " + (buscarPorFecha ? "fecha = DATE(@fecha)" : "idDiaFestivo = @idDiaFestivo"),
+                new { idDiaFestivo, fecha }, tipoConexion);
         }
 
         public List<DiaFestivo> diasFestivos(int anio, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return leer<DiaFestivo>("SELECT * FROM DiaFestivo WHERE YEAR(fecha) = @anio ORDER BY fecha", new { anio }, tipoConexion);
         }
 
         public long entityAdd(DiaFestivo diaFestivo, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return agregar(diaFestivo, tipoConexion);
         }
 
         public long entityUpdate(DiaFestivo diaFestivo, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return actualizar(diaFestivo, tipoConexion);
         }
     }
 }

@@ -1,26 +1,25 @@
+using System.Collections.Generic;
 using Common.Catalogs;
 using Common.Entities;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioEstado : IRepositorioEstado
+    public class RepositorioEstado : RepositorioBase, IRepositorioEstado
     {
         public IEnumerable<CatalogoEstado> catalogo()
         {
-            throw new System.NotImplementedException();
+            return leer<CatalogoEstado>("SELECT idEstado, descripcion FROM Estado ORDER BY descripcion");
         }
 
         public IEnumerable<CatalogoEstado> catalogo(long idPais, bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<CatalogoEstado>(ConsultaCombo.sql("Estado", "idPais = @idPais"), new { idPais, esCombo });
         }
 
         public Estado estadoPorId(long idEstado)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Estado>("SELECT * FROM Estado WHERE idEstado = @idEstado", new { idEstado });
         }
     }
 }

@@ -1,31 +1,30 @@
+using System.Collections.Generic;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioExtension : IRepositorioExtension
+    public class RepositorioExtension : RepositorioBase, IRepositorioExtension
     {
         public long entityAdd(Extension extension, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(extension, tipoConexion);
         }
 
         public IEnumerable<Extension> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<Extension>("SELECT * FROM Extension ORDER BY idExtension");
         }
 
         public long entityRemove(long idExtension, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("DELETE FROM Extension WHERE idExtension = @idExtension", new { idExtension }, tipoConexion);
         }
 
         public long entityUpdate(Extension extension, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(extension, tipoConexion);
         }
     }
 }

@@ -1,15 +1,14 @@
+using System.Collections.Generic;
 using Common.Entities;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioFormaPago : IRepositorioFormaPago
+    public class RepositorioFormaPago : RepositorioBase, IRepositorioFormaPago
     {
         public IEnumerable<FormaPago> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<FormaPago>("SELECT * FROM FormaPago ORDER BY idFormaPago");
         }
     }
 }

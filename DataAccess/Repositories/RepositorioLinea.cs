@@ -1,31 +1,30 @@
+using System.Collections.Generic;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioLinea : IRepositorioLinea
+    public class RepositorioLinea : RepositorioBase, IRepositorioLinea
     {
         public IEnumerable<Linea> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<Linea>(ConsultaCombo.sql("Linea"), new { esCombo });
         }
 
         public long entityAdd(Linea linea, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(linea, tipoConexion);
         }
 
         public IEnumerable<Linea> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<Linea>("SELECT * FROM Linea ORDER BY idLinea");
         }
 
         public long entityUpdate(Linea linea, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(linea, tipoConexion);
         }
     }
 }

@@ -1,31 +1,30 @@
+using System.Collections.Generic;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioMarca : IRepositorioMarca
+    public class RepositorioMarca : RepositorioBase, IRepositorioMarca
     {
         public IEnumerable<Marca> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<Marca>(ConsultaCombo.sql("Marca"), new { esCombo });
         }
 
         public long entityAdd(Marca marca, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(marca, tipoConexion);
         }
 
         public IEnumerable<Marca> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<Marca>("SELECT * FROM Marca ORDER BY idMarca");
         }
 
         public long entityUpdate(Marca marca, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(marca, tipoConexion);
         }
     }
 }

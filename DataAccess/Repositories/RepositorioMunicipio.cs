@@ -1,37 +1,36 @@
+using System.Collections.Generic;
 using Common.Catalogs;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioMunicipio : IRepositorioMunicipio
+    public class RepositorioMunicipio : RepositorioBase, IRepositorioMunicipio
     {
         public IEnumerable<CatalogoMunicipio> catalogo()
         {
-            throw new System.NotImplementedException();
+            return leer<CatalogoMunicipio>("SELECT idMunicipio, descripcion FROM Municipio ORDER BY descripcion");
         }
 
         public IEnumerable<CatalogoMunicipio> catalogo(long idEstado, bool esCombo)
         {
-            throw new System.NotImplementedException();
-        }
-
-        public long entityAdd(Municipio municipio, TipoConexion tipoConexion)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public long entityUpdate(Municipio municipio, TipoConexion tipoConexion)
-        {
-            throw new System.NotImplementedException();
+            return leer<CatalogoMunicipio>(ConsultaCombo.sql("Municipio", "idEstado = @idEstado AND estatus = 1"), new { idEstado, esCombo });
         }
 
         public Municipio municipioPorId(long idMunicipio)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Municipio>("SELECT * FROM Municipio WHERE idMunicipio = @idMunicipio", new { idMunicipio });
+        }
+
+        public long entityAdd(Municipio municipio, TipoConexion tipoConexion)
+        {
+            return agregar(municipio, tipoConexion);
+        }
+
+        public long entityUpdate(Municipio municipio, TipoConexion tipoConexion)
+        {
+            return actualizar(municipio, tipoConexion);
         }
     }
 }

@@ -1,15 +1,14 @@
+using System.Collections.Generic;
 using Common.Entities;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioSegmentoCliente : IRepositorioSegmentoCliente
+    public class RepositorioSegmentoCliente : RepositorioBase, IRepositorioSegmentoCliente
     {
         public IEnumerable<SegmentoCliente> catalogo()
         {
-            throw new System.NotImplementedException();
+            return leer<SegmentoCliente>("SELECT * FROM SegmentoCliente ORDER BY descripcion");
         }
     }
 }

@@ -1,31 +1,30 @@
+using System.Collections.Generic;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioSublinea : IRepositorioSublinea
+    public class RepositorioSublinea : RepositorioBase, IRepositorioSublinea
     {
         public IEnumerable<Sublinea> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<Sublinea>(ConsultaCombo.sql("Sublinea"), new { esCombo });
         }
 
         public long entityAdd(Sublinea sublinea, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(sublinea, tipoConexion);
         }
 
         public IEnumerable<Sublinea> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<Sublinea>("SELECT * FROM Sublinea ORDER BY idSublinea");
         }
 
         public long entityUpdate(Sublinea sublinea, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(sublinea, tipoConexion);
         }
     }
 }

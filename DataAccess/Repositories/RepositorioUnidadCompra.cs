@@ -1,26 +1,25 @@
+using System.Collections.Generic;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioUnidadCompra : IRepositorioUnidadCompra
+    public class RepositorioUnidadCompra : RepositorioBase, IRepositorioUnidadCompra
     {
         public IEnumerable<UnidadCompra> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<UnidadCompra>(ConsultaCombo.sql("UnidadCompra"), new { esCombo });
         }
 
         public long entityAdd(UnidadCompra unidadCompra, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(unidadCompra, tipoConexion);
         }
 
         public long entityUpdate(UnidadCompra unidadCompra, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(unidadCompra, tipoConexion);
         }
     }
 }

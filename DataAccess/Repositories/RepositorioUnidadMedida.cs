@@ -1,21 +1,20 @@
+using System.Collections.Generic;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioUnidadMedida : IRepositorioUnidadMedida
+    public class RepositorioUnidadMedida : RepositorioBase, IRepositorioUnidadMedida
     {
         public IEnumerable<UnidadMedida> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<UnidadMedida>(ConsultaCombo.sql("UnidadMedida"), new { esCombo });
         }
 
         public long entityAdd(UnidadMedida unidadMedida, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(unidadMedida, tipoConexion);
         }
     }
 }
