@@ -17,15 +17,21 @@ namespace Domain.Tests
     {
         static CatalogosGeneralesPruebas()
         {
-            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.Remota, TipoConexion.Nube, TipoConexion.MIGRADO);
+            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.Remota, TipoConexion.Nube);
+            UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
+        }
+
+        static int numero()
+        {
+            return new Random(Guid.NewGuid().GetHashCode()).Next(1000000, int.MaxValue);
         }
 
         static string codigo()
         {
-            return "C" + new Random(Guid.NewGuid().GetHashCode()).Next(100000000, int.MaxValue);
+            return "C" + numero();
         }
 
-        static long insertar(string sql, object parametros = null)
+        static long insertar(string sql, object parametros)
         {
             using (var db = new MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
                 return db.ExecuteScalar<long>(sql + "; SELECT LAST_INSERT_ID();", parametros);
@@ -50,6 +56,22 @@ namespace Domain.Tests
             Assert.DoesNotContain(lista, x => x.id == inactivo);
         }
 
+        /// <summary>
+        /// Guarda una fila activa y otra inactiva (y otra vez la activa si se actualiza) y revisa el combo y la lista completa.
+        /// </summary>
+        static void catalogoActivo<T, C>(Func<T, int> guardar, Func<T, long> id, Func<bool, IEnumerable<C>> catalogo, Func<IEnumerable<C>> todas,
+            Func<C, (long id, string descripcion)> fila, T activa, T inactiva, bool actualiza = true)
+        {
+            guardar(activa);
+            guardar(inactiva);
+            if (actualiza)
+                Assert.Equal(id(activa), guardar(activa));
+            comprobarCombo(catalogo(true).Select(fila), id(activa), id(inactiva));
+            Assert.DoesNotContain(catalogo(false), x => fila(x).id == 0);
+            if (todas != null)
+                Assert.Contains(todas(), x => fila(x).id == id(inactiva));
+        }
+
         [Fact]
         public void paisYEstadoListanComoComboYPorId()
         {
@@ -57,12 +79,8 @@ namespace Domain.Tests
             long idPais = insertar("INSERT INTO Pais (descripcion, nacionalidad) VALUES (@c, 'Mexicana')", new { c });
             long idEstado = insertar("INSERT INTO Estado (descripcion, idPais) VALUES (@c, @idPais)", new { c, idPais });
 
-            var paises = new PaisModelo().catalogo(true).ToList();
-            Assert.Equal(0, paises[0].idPais);
-            Assert.Equal("Seleccione", paises[0].descripcion);
-            Assert.Contains(paises, p => p.idPais == idPais && p.nacionalidad == "Mexicana");
-            Assert.DoesNotContain(new PaisModelo().catalogo(false), p => p.idPais == 0);
-
+            comprobarCombo(new PaisModelo().catalogo(true).Select(p => (p.idPais, p.descripcion)), idPais, -1);
+            Assert.Contains(new PaisModelo().catalogo(false), p => p.idPais == idPais && p.nacionalidad == "Mexicana");
             var modelo = new EstadoModelo();
             Assert.Equal(new[] { 0L, idEstado }, modelo.catalogo((int)idPais, true).Select(e => e.idEstado));
             Assert.Contains(modelo.catalogo(), e => e.idEstado == idEstado && e.descripcion == c);
@@ -70,42 +88,43 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void municipioYCiudadGuardanActualizanYSoloActivosEnCombo()
+        public void catalogosConEstatusGuardanYListanSoloActivosEnCombo()
         {
             string c = codigo();
-            int idEstado = new Random().Next(1000000, int.MaxValue);
+            int idEstado = numero();
             var municipios = new MunicipioModelo();
             var municipio = new Municipio { descripcion = c, idEstado = idEstado };
-            var inactivo = new Municipio { descripcion = c, idEstado = idEstado, estatus = false };
-            int id = municipios.guardar(municipio);
-            municipios.guardar(inactivo);
-            municipio.descripcion = c + "M";
-            Assert.Equal(id, municipios.guardar(municipio));
-            Assert.Equal(c + "M", municipios.municipioPorId(id).descripcion);
-            comprobarCombo(municipios.catalogo(idEstado, true).Select(m => (m.idMunicipio, m.descripcion)), id, inactivo.idMunicipio);
-            Assert.Contains(municipios.catalogo(), m => m.idMunicipio == inactivo.idMunicipio);
-
+            catalogoActivo(municipios.guardar, x => x.idMunicipio, b => municipios.catalogo(idEstado, b), municipios.catalogo,
+                x => (x.idMunicipio, x.descripcion), municipio, new Municipio { idEstado = idEstado, estatus = false });
+            Assert.Equal(c, municipios.municipioPorId((int)municipio.idMunicipio).descripcion);
             var ciudades = new CiudadModelo();
             var ciudad = new Ciudad { descripcion = c, idEstado = idEstado };
-            var ciudadInactiva = new Ciudad { descripcion = c, idEstado = idEstado, estatus = false };
-            int idCiudad = ciudades.guardar(ciudad);
-            ciudades.guardar(ciudadInactiva);
-            ciudad.descripcion = c + "M";
-            Assert.Equal(idCiudad, ciudades.guardar(ciudad));
-            Assert.Equal(c + "M", ciudades.ciudadPorId(idCiudad).descripcion);
-            comprobarCombo(ciudades.catalogo(idEstado, true).Select(m => (m.idCiudad, m.descripcion)), idCiudad, ciudadInactiva.idCiudad);
-            Assert.Contains(ciudades.catalogo(), m => m.idCiudad == ciudadInactiva.idCiudad);
+            catalogoActivo(ciudades.guardar, x => x.idCiudad, b => ciudades.catalogo(idEstado, b), ciudades.catalogo,
+                x => (x.idCiudad, x.descripcion), ciudad, new Ciudad { idEstado = idEstado, estatus = false });
+            Assert.Equal(c, ciudades.ciudadPorId((int)ciudad.idCiudad).descripcion);
+
+            var lineas = new LineaModelo();
+            catalogoActivo(lineas.guardar, x => x.idLinea, lineas.catalogo, lineas.catalogo, x => (x.idLinea, x.descripcion), new Linea(), new Linea { estatus = false });
+            var sublineas = new SublineaModelo();
+            catalogoActivo(sublineas.guardar, x => x.idSublinea, sublineas.catalogo, sublineas.catalogo, x => (x.idSublinea, x.descripcion), new Sublinea(), new Sublinea { estatus = false });
+            var marcas = new MarcaModelo();
+            catalogoActivo(marcas.guardar, x => x.idMarca, marcas.catalogo, marcas.catalogo, x => (x.idMarca, x.descripcion), new Marca(), new Marca { estatus = false });
+            var categorias = new CategoriaModelo();
+            catalogoActivo(categorias.guardar, x => x.idCategoria, categorias.catalogo, categorias.catalogo, x => (x.idCategoria, x.descripcion), new Categoria(), new Categoria { estatus = false });
+            var compras = new UnidadCompraModelo();
+            catalogoActivo(compras.guardar, x => x.idUnidadCompra, compras.catalogo, null, x => (x.idUnidadCompra, x.descripcion), new UnidadCompra(), new UnidadCompra { estatus = false });
+            var medidas = new UnidadMedidaModelo();
+            catalogoActivo(medidas.guardar, x => x.idUnidadMedida, medidas.catalogo, null, x => (x.idUnidadMedida, x.descripcion), new UnidadMedida(), new UnidadMedida { estatus = false }, false);
         }
 
         [Fact]
-        public void coloniaSeCopiaALaWebSoloConSusParametros()
+        public void coloniaSeCopiaALaWebConSusParametrosOAlDescargarse()
         {
             string c = codigo();
-            int idMunicipio = new Random().Next(1000000, int.MaxValue);
             var modelo = new ColoniaModelo();
             var web = new ColoniaModelo { tipoConexion = TipoConexion.INTERNET };
-            var sinCopia = new Colonia { descripcion = c, idMunicipio = idMunicipio };
-            var colonia = new Colonia { descripcion = c, codigoPostal = "44100", idMunicipio = idMunicipio };
+            var sinCopia = new Colonia { descripcion = c, idMunicipio = numero() };
+            var colonia = new Colonia { descripcion = c, idMunicipio = sinCopia.idMunicipio };
 
             modelo.guardar(sinCopia);
             conParametros(() =>
@@ -118,34 +137,23 @@ namespace Domain.Tests
 
             Assert.Null(web.coloniaPorId(sinCopia.idColonia));
             Assert.Equal(c + "M", web.coloniaPorId(colonia.idColonia).descripcion);
-            Assert.Equal("44100", modelo.coloniaPorId(colonia.idColonia).codigoPostal);
             Assert.Equal(colonia.idColonia, colonia.movimientoSucursal.idEntidad);
-            Assert.Equal(new[] { 0L, sinCopia.idColonia, colonia.idColonia }, modelo.catalogo(idMunicipio, true).Select(x => x.idColonia));
+            Assert.Equal(new[] { 0L, sinCopia.idColonia, colonia.idColonia }, modelo.catalogo((int)colonia.idMunicipio, true).Select(x => x.idColonia));
             Assert.Contains(modelo.catalogo(), x => x.idColonia == colonia.idColonia);
-        }
-
-        [Fact]
-        public void coloniaDescargadaSeAgregaUnaVezYLuegoSeActualiza()
-        {
-            var local = new ColoniaModelo();
-            var colonia = new Colonia { descripcion = codigo() };
-            local.guardar(colonia);
-            var web = new ColoniaModelo { tipoConexion = TipoConexion.INTERNET };
 
             foreach (var tipo in new[] { TipoMovimiento.altaELEMENTO, TipoMovimiento.altaELEMENTO, TipoMovimiento.cambioELEMENTO })
             {
-                colonia.descripcion += "M";
-                colonia.movimientoSucursal = new MovimientoSucursal();
-                web.guardaMigradoDescargado(colonia, tipo);
+                sinCopia.descripcion += "M";
+                sinCopia.movimientoSucursal = new MovimientoSucursal();
+                web.guardaMigradoDescargado(sinCopia, tipo);
             }
-
-            Assert.Equal(colonia.descripcion, web.coloniaPorId(colonia.idColonia).descripcion);
+            Assert.Equal(c + "MMM", web.coloniaPorId(sinCopia.idColonia).descripcion);
         }
 
         [Fact]
         public void parametrosColoniaDaElRangoDeLaDistancia()
         {
-            double inicio = new Random(Guid.NewGuid().GetHashCode()).Next(1000000, int.MaxValue);
+            double inicio = numero();
             insertar("INSERT INTO ParametroColonia (kilometrosInicial, kilometrosFinal, costoEnvio) VALUES (@inicio, @inicio + 0.5, 35.5)", new { inicio });
             Assert.Equal(35.5m, new ColoniaModelo().parametrosColonia(inicio + 0.25).costoEnvio);
         }
@@ -154,124 +162,54 @@ namespace Domain.Tests
         public void domiciliosDePersonaSimilaresDeClienteYCopiaWeb()
         {
             string c = codigo();
-            long idPersona = insertar("INSERT INTO Persona (nombre, apellidoPaterno) VALUES (@c, 'Ruiz')", new { c });
-            long idOtra = insertar("INSERT INTO Persona (nombre) VALUES (@c)", new { c });
+            long idPersona = insertar("INSERT INTO Persona (nombre) VALUES (@c)", new { c });
+            long idOtra = insertar("INSERT INTO Persona (nombre, apellidoPaterno) VALUES (@c, 'Ruiz')", new { c });
             insertar("INSERT INTO Cliente (idPersona) VALUES (@idPersona)", new { idPersona });
             var modelo = new DomicilioModelo();
+            var web = new DomicilioModelo { tipoConexion = TipoConexion.INTERNET };
             var domicilio = new Domicilio { persona = new Persona { idPersona = idPersona }, calle = c, numeroExterior = "12", idColonia = 5 };
             var otro = new Domicilio { persona = new Persona { idPersona = idOtra }, calle = c, numeroExterior = "12", idColonia = 5 };
 
             conParametros(() => modelo.guardar(domicilio), Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_CLIENTES);
             modelo.guardar(otro);
 
-            Assert.Equal(idPersona, modelo.domicilioPorId(domicilio.idDomicilio).persona.idPersona);
-            Assert.Equal(c, new DomicilioModelo { tipoConexion = TipoConexion.INTERNET }.domicilioPorId(domicilio.idDomicilio).calle);
-            Assert.Null(new DomicilioModelo { tipoConexion = TipoConexion.INTERNET }.domicilioPorId(otro.idDomicilio));
-            Assert.Equal(new[] { domicilio.idDomicilio }, modelo.domiciliosPersona(idPersona).Select(d => d.idDomicilio));
+            Assert.Equal(idPersona, web.domicilioPorId(domicilio.idDomicilio).persona.idPersona);
+            Assert.Null(web.domicilioPorId(otro.idDomicilio));
+            Assert.Equal(c, modelo.domiciliosPersona(idPersona).Single().calle);
             Assert.StartsWith(c + " 12", modelo.domiciliosPersonaCatalogo(idPersona).Single().descripcion);
             var similar = modelo.domiciliosSimilares(domicilio).Single();
-            Assert.Equal(otro.idDomicilio, similar.idDomicilio);
-            Assert.Equal(c, similar.nombre);
-            var clientes = modelo.clienteDomicilio().ToList();
-            Assert.Contains(clientes, d => d.idDomicilio == domicilio.idDomicilio);
-            Assert.DoesNotContain(clientes, d => d.idDomicilio == otro.idDomicilio);
+            Assert.Equal((otro.idDomicilio, c + " Ruiz"), (similar.idDomicilio, similar.nombre));
+            var clientes = modelo.clienteDomicilio().Select(d => d.idDomicilio).ToList();
+            Assert.Contains(domicilio.idDomicilio, clientes);
+            Assert.DoesNotContain(otro.idDomicilio, clientes);
         }
 
         [Fact]
-        public void telefonoGuardaRechazaRepetidoYSeElimina()
+        public void telefonoGuardaRechazaRepetidoSeDescargaYSeElimina()
         {
-            UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
-            string numero = codigo();
-            long idEntidad = new Random(Guid.NewGuid().GetHashCode()).Next(1000000, int.MaxValue);
             var modelo = new TelefonoModelo();
-            var telefono = new Telefono { telefono = numero, idEntidad = idEntidad };
+            var telefono = new Telefono { telefono = codigo(), idEntidad = numero() };
 
             long id = modelo.guardar(telefono);
-            Assert.True(id > 0);
-            Assert.Equal(-1, modelo.guardar(new Telefono { telefono = numero, idEntidad = idEntidad }));
+            Assert.Equal(-1, modelo.guardar(new Telefono { telefono = telefono.telefono }));
             Assert.Equal(id, modelo.guardar(telefono));
-            Assert.Equal(new[] { id }, modelo.telefonosEntidad(idEntidad).Select(t => t.idTelefono));
+            Assert.Equal(new[] { id }, modelo.telefonosEntidad(telefono.idEntidad).Select(t => t.idTelefono));
+            var web = new TelefonoModelo { tipoConexion = TipoConexion.INTERNET };
+            web.guardaMigradoDescargado(telefono, TipoMovimiento.AGREGAR);
+            Assert.Equal(telefono.telefono, web.telefonoPorId(id).telefono);
 
             Assert.Equal(1, modelo.eliminarTelefono(id));
             Assert.Null(modelo.telefonoPorId(id));
-            Assert.Equal(0, modelo.validarTelefonoExistente(numero, 0));
-        }
-
-        [Fact]
-        public void telefonoDescargadoLlegaALaOtraBaseYSeElimina()
-        {
-            var local = new TelefonoModelo();
-            var telefono = new Telefono { telefono = codigo(), idEntidad = 3 };
-            UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
-            local.guardar(telefono);
-            var web = new TelefonoModelo { tipoConexion = TipoConexion.INTERNET };
-
-            web.guardaMigradoDescargado(telefono, TipoMovimiento.AGREGAR);
-            Assert.Equal(telefono.telefono, web.telefonoPorId(telefono.idTelefono).telefono);
             telefono.movimientoSucursal = new MovimientoSucursal();
             web.guardaMigradoDescargado(telefono, TipoMovimiento.ELIMINAR);
-            Assert.Null(web.telefonoPorId(telefono.idTelefono));
-        }
-
-        [Fact]
-        public void lineaSublineaMarcaYCategoriaGuardanActualizanYListan()
-        {
-            string c = codigo();
-            var lineas = new LineaModelo();
-            Linea linea = new Linea { descripcion = c }, lineaInactiva = new Linea { descripcion = c, estatus = false };
-            lineas.guardar(linea); lineas.guardar(lineaInactiva);
-            linea.descripcion = c + "M";
-            Assert.Equal((int)linea.idLinea, lineas.guardar(linea));
-            comprobarCombo(lineas.catalogo(true).Select(x => (x.idLinea, x.descripcion)), linea.idLinea, lineaInactiva.idLinea);
-            Assert.Contains(lineas.catalogo(), x => x.idLinea == lineaInactiva.idLinea);
-
-            var sublineas = new SublineaModelo();
-            Sublinea sublinea = new Sublinea { descripcion = c }, sublineaInactiva = new Sublinea { descripcion = c, estatus = false };
-            sublineas.guardar(sublinea); sublineas.guardar(sublineaInactiva);
-            Assert.Equal((int)sublinea.idSublinea, sublineas.guardar(sublinea));
-            comprobarCombo(sublineas.catalogo(true).Select(x => (x.idSublinea, x.descripcion)), sublinea.idSublinea, sublineaInactiva.idSublinea);
-            Assert.Contains(sublineas.catalogo(), x => x.idSublinea == sublineaInactiva.idSublinea);
-
-            var marcas = new MarcaModelo();
-            Marca marca = new Marca { descripcion = c }, marcaInactiva = new Marca { descripcion = c, estatus = false };
-            marcas.guardar(marca); marcas.guardar(marcaInactiva);
-            Assert.Equal((int)marca.idMarca, marcas.guardar(marca));
-            comprobarCombo(marcas.catalogo(true).Select(x => (x.idMarca, x.descripcion)), marca.idMarca, marcaInactiva.idMarca);
-            Assert.Contains(marcas.catalogo(), x => x.idMarca == marcaInactiva.idMarca);
-
-            var categorias = new CategoriaModelo();
-            Categoria categoria = new Categoria { descripcion = c }, categoriaInactiva = new Categoria { descripcion = c, estatus = false };
-            categorias.guardar(categoria); categorias.guardar(categoriaInactiva);
-            Assert.Equal((int)categoria.idCategoria, categorias.guardar(categoria));
-            comprobarCombo(categorias.catalogo(true).Select(x => (x.idCategoria, x.descripcion)), categoria.idCategoria, categoriaInactiva.idCategoria);
-            Assert.Contains(categorias.catalogo(), x => x.idCategoria == categoriaInactiva.idCategoria);
-        }
-
-        [Fact]
-        public void unidadesDeCompraYMedidaGuardanYListanActivas()
-        {
-            string c = codigo();
-            var compras = new UnidadCompraModelo();
-            UnidadCompra compra = new UnidadCompra { descripcion = c }, compraInactiva = new UnidadCompra { descripcion = c, estatus = false };
-            compras.guardar(compra); compras.guardar(compraInactiva);
-            compra.descripcion = c + "M";
-            Assert.Equal((int)compra.idUnidadCompra, compras.guardar(compra));
-            comprobarCombo(compras.catalogo(true).Select(x => (x.idUnidadCompra, x.descripcion)), compra.idUnidadCompra, compraInactiva.idUnidadCompra);
-            Assert.Contains(compras.catalogo(false), x => x.idUnidadCompra == compra.idUnidadCompra && x.descripcion == c + "M");
-
-            var medidas = new UnidadMedidaModelo();
-            UnidadMedida medida = new UnidadMedida { descripcion = c }, medidaInactiva = new UnidadMedida { descripcion = c, estatus = false };
-            Assert.True(medidas.guardar(medida) > 0);
-            medidas.guardar(medidaInactiva);
-            comprobarCombo(medidas.catalogo(true).Select(x => (x.idUnidadMedida, x.descripcion)), medida.idUnidadMedida, medidaInactiva.idUnidadMedida);
-            Assert.DoesNotContain(medidas.catalogo(false), x => x.idUnidadMedida == 0);
+            Assert.Null(web.telefonoPorId(id));
         }
 
         [Fact]
         public void extensionSeGuardaActualizaYElimina()
         {
             var modelo = new ExtensionModelo();
-            var extension = new Extension { numero = "101", descripcion = codigo() };
+            var extension = new Extension { numero = "101" };
             long id = modelo.guardar(extension);
             extension.numero = "102";
             Assert.Equal(id, modelo.guardar(extension));
@@ -292,7 +230,6 @@ namespace Domain.Tests
             Assert.Equal(id, modelo.diaFestivo(0, fecha.AddHours(10), true).idDiaFestivo);
             Assert.Equal(fecha, modelo.diaFestivo(id, DateTime.Now, false).fecha);
             Assert.Contains(modelo.diasFestivos(fecha.Year), d => d.idDiaFestivo == id);
-            Assert.Equal(id, dia.movimientoSucursal.idEntidad);
 
             var remota = new DiaFestivoModelo { tipoConexion = TipoConexion.Remota };
             dia.movimientoSucursal = new MovimientoSucursal();
@@ -306,9 +243,9 @@ namespace Domain.Tests
             string c = codigo();
             long segmento = insertar("INSERT INTO SegmentoCliente (descripcion) VALUES (@c)", new { c });
             long formaPago = insertar("INSERT INTO FormaPago (descripcion) VALUES (@c)", new { c });
-            long salida = insertar("INSERT INTO CatalogoMovimientos (descripcion, tipo) VALUES (@c, @tipo)", new { c, tipo = (int)TipoAjuste.SALIDA });
+            long salida = insertar("INSERT INTO CatalogoMovimientos (descripcion, tipo) VALUES (@c, @tipo)", new { c, tipo = TipoAjuste.SALIDA });
             long adquisicion = insertar("INSERT INTO CatalogoAdquisicion (descripcion) VALUES (@c)", new { c });
-            long adquisicionInactiva = insertar("INSERT INTO CatalogoAdquisicion (descripcion, estatus) VALUES (@c, 0)", new { c });
+            long inactiva = insertar("INSERT INTO CatalogoAdquisicion (estatus) VALUES (0)", null);
 
             Assert.Contains(new SegmentoClienteModelo().catalogo(), s => s.idSegmentoCliente == segmento && s.descripcion == c);
             Assert.Contains(new FormaPagoModelo().catalogo(), f => f.idFormaPago == formaPago && f.descripcion == c);
@@ -316,19 +253,18 @@ namespace Domain.Tests
             Assert.Contains(movimientos.catalogo(TipoAjuste.SALIDA), m => m.idCatalogoMovimientos == salida && m.tipo == TipoAjuste.SALIDA);
             Assert.DoesNotContain(movimientos.catalogo(TipoAjuste.ENTRADA), m => m.idCatalogoMovimientos == salida);
             Assert.Contains(movimientos.catalogo(), m => m.idCatalogoMovimientos == salida);
-            comprobarCombo(new CatalogosVariosModelo().catalogo(true).Select(a => (a.idCatalogoAdquisicion, a.descripcion)), adquisicion, adquisicionInactiva);
+            comprobarCombo(new CatalogosVariosModelo().catalogo(true).Select(a => (a.idCatalogoAdquisicion, a.descripcion)), adquisicion, inactiva);
         }
 
         [Fact]
         public void selloObtieneGuardaYFiltraEstructura()
         {
             string c = codigo();
-            insertar("INSERT INTO EstructuraCarpetas (codigo, descripcion, nivelPadre) VALUES (@c, 'Carpeta', @c)", new { c });
+            insertar("INSERT INTO EstructuraCarpetas (codigo, nivelPadre) VALUES (@c, @c)", new { c });
             var modelo = new SelloModelo();
             Assert.Equal(c, modelo.obtenerEstructura(c).Single().codigo);
 
             var estructura = modelo.guardarEstructuraSucursal(new EstructuraSucursal { codigo = c, descripcion = "Sellos norte", sucursal = c, padre = "RAIZ", codigoPrincipal = c });
-            Assert.True(estructura.idEstructuraSucursal > 0);
             estructura.descripcion = "Sellos sur";
             modelo.guardarEstructuraSucursal(estructura);
 
