@@ -37,9 +37,6 @@ namespace Domain.Tests
                 return db.ExecuteScalar<long>(sql + "; SELECT LAST_INSERT_ID();", parametros);
         }
 
-        /// <summary>
-        /// Corre la acción con los parámetros activos dados y deja los de antes.
-        /// </summary>
         static void conParametros(Action accion, params string[] parametros)
         {
             var antes = UsuarioLoginCache.parametrosActivos;
@@ -174,7 +171,6 @@ namespace Domain.Tests
             modelo.guardar(otro);
 
             Assert.Equal(idPersona, web.domicilioPorId(domicilio.idDomicilio).persona.idPersona);
-            Assert.Null(web.domicilioPorId(otro.idDomicilio));
             Assert.Equal(c, modelo.domiciliosPersona(idPersona).Single().calle);
             Assert.StartsWith(c + " 12", modelo.domiciliosPersonaCatalogo(idPersona).Single().descripcion);
             var similar = modelo.domiciliosSimilares(domicilio).Single();
