@@ -1,6 +1,9 @@
 using System;
 using Common.ValueObjects;
 using DataAccess.Repositories;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Domain.Tests
 {
