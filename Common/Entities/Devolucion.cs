@@ -17,5 +17,7 @@ namespace Common.Entities
         public DateTime fechaElemento { get; set; }
         public int consecutivo { get; set; }
         public DateTime fechaCreacion { get; set; }
+        public long idDevolucion { get; set; }
+        public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
     }
 }

@@ -9,5 +9,9 @@ namespace Common.Entities
         public string motivoCancelacion { get; set; }
         public FlujoPedido estatus { get; set; }
         public List<ProductoEnvio> productosViaje { get; set; }
+        public long idFlujoTraspaso { get; set; }
+        public int numeroViaje { get; set; }
+        public bool esFaltante { get; set; }
+        public System.DateTime fechaCreacion { get; set; }
     }
 }

@@ -13,6 +13,9 @@ namespace Common.Entities
         public long idOrigen { get; set; }
         public Sucursal sucursalOrigen { get; set; }
         public string cliente { get; set; }
-        public System.Collections.Generic.List<ProductoMaterialDaniado> productosMaterialDaniado { get; set; }
+        public System.Collections.Generic.List<ProductoMaterialDaniado> productosMaterialDaniado { get; set; } = new System.Collections.Generic.List<ProductoMaterialDaniado>();
+        public int consecutivo { get; set; }
+        public string usuarioCreacion { get; set; }
+        public System.DateTime fechaCreacion { get; set; }
     }
 }

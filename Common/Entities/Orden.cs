@@ -7,5 +7,6 @@ namespace Common.Entities
         public TipoOrden tipoOrden { get; set; }
         public long idOrden { get; set; }
         public Sucursal sucursal { get; set; }
+        public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
     }
 }

@@ -6,5 +6,6 @@ namespace Common.Entities
     {
         public long idProduccion { get; set; }
         public EstatusOrden estatus { get; set; }
+        public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
     }
 }

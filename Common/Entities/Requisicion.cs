@@ -14,6 +14,11 @@ namespace Common.Entities
         public long idOrigen { get; set; }
         public Sucursal sucursalDestino { get; set; }
         public Sucursal sucursalOrigen { get; set; }
-        public System.Collections.Generic.List<ProductoRequisicion> productosRequisicion { get; set; }
+        public System.Collections.Generic.List<ProductoRequisicion> productosRequisicion { get; set; } = new System.Collections.Generic.List<ProductoRequisicion>();
+        public FlujoPedido estatus { get; set; }
+        public string chofer { get; set; }
+        public int numeroImpresion { get; set; }
+        public string usuarioCreacion { get; set; }
+        public System.DateTime fechaCreacion { get; set; }
     }
 }

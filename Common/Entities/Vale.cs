@@ -12,5 +12,12 @@ namespace Common.Entities
         public MovimientoSucursal movimientoSucursal { get; set; }
         public long idVale { get; set; }
         public string CODIGO_MODELO { get { return "12"; } }
+        public string referencia { get; set; }
+        public long idOrigen { get; set; }
+        public OrigenMovimientoFinanciero origen { get; set; }
+        public double monto { get; set; }
+        public string usuarioCreacion { get; set; }
+        public DateTime fechaCreacion { get; set; }
+        public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
     }
 }

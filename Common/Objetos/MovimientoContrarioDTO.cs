@@ -2,5 +2,7 @@ namespace Common.Objetos
 {
     public class MovimientoContrarioDTO
     {
+        public string concepto { get; set; }
+        public long idOrigen { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace Common.Objetos
 {
     public class TicketDTO
     {
+        public long idTicket { get; set; }
     }
 }

@@ -1,37 +1,38 @@
+using System.Collections.Generic;
+using System.Data;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
-using System.Data;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioFaltante : IRepositorioFaltante
+    public class RepositorioFaltante : RepositorioBase, IRepositorioFaltante
     {
         public long entityAdd(Faltante faltante, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(faltante, tipoConexion);
         }
 
         public IEnumerable<Faltante> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<Faltante>("SELECT * FROM Faltante ORDER BY idFaltante");
         }
 
         public long entityUpdate(Faltante faltante, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(faltante, tipoConexion);
         }
 
         public DataTable listaFaltantes(string estatus, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return tabla("SELECT idFaltante, clave, descripcion, idProducto, cantidad, estatus, idSucursal, fechaCreacion FROM Faltante " +
+                "WHERE estatus = @estatus ORDER BY idFaltante", new { estatus }, tipoConexion);
         }
 
         public bool validarExistente(Faltante faltante, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return primero<int>("SELECT COUNT(*) FROM Faltante WHERE clave = @clave AND idFaltante <> @idFaltante",
+                new { faltante.clave, faltante.idFaltante }, tipoConexion) > 0;
         }
     }
 }

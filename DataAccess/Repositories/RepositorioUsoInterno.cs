@@ -1,25 +1,36 @@
+using System;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioUsoInterno : IRepositorioUsoInterno
+    public class RepositorioUsoInterno : RepositorioBase, IRepositorioUsoInterno
     {
+        /// <summary>El consecutivo del uso interno es su id.</summary>
         public UsoInterno buscar(int consecutivo, TipoUsoInterno tipo, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            var usoInterno = leerPrimero<UsoInterno>("SELECT * FROM UsoInterno WHERE idUsoInterno = @consecutivo AND tipo = @tipo",
+                new { consecutivo, tipo = (int)tipo }, tipoConexion);
+            if (usoInterno != null)
+                usoInterno.productosAlmacen = leer<ProductoAlmacen>("SELECT idProducto, cantidad FROM ProductoUsoInterno WHERE idUsoInterno = @consecutivo",
+                    new { consecutivo }, tipoConexion);
+            return usoInterno;
         }
 
         public int cancelarUsoInterno(UsoInterno usoInterno, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("UPDATE UsoInterno SET cancelado = 1 WHERE idUsoInterno = @idUsoInterno AND cancelado = 0", new { usoInterno.idUsoInterno }, tipoConexion);
         }
 
         public long entityAdd(UsoInterno usoInterno, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            usoInterno.fechaCreacion = DateTime.Now;
+            long id = agregar(usoInterno, tipoConexion);
+            foreach (var producto in usoInterno.productosAlmacen)
+                ejecutar("INSERT INTO ProductoUsoInterno (idUsoInterno, idProducto, cantidad) VALUES (@id, @idProducto, @cantidad)",
+                    new { id, producto.idProducto, producto.cantidad }, tipoConexion);
+            return id;
         }
     }
 }

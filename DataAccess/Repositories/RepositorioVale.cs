@@ -1,45 +1,44 @@
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioVale : IRepositorioVale
+    public class RepositorioVale : RepositorioBase, IRepositorioVale
     {
         public Vale buscar(Vale vale, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Vale>("SELECT * FROM Vale WHERE idVale = @idVale OR referencia = @referencia", new { vale.idVale, vale.referencia }, tipoConexion);
         }
 
         public Vale buscarPorReferencia(string referencia, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Vale>("SELECT * FROM Vale WHERE referencia = @referencia", new { referencia }, tipoConexion);
         }
 
         public long entityAdd(Vale vale, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(vale, tipoConexion);
         }
 
         public long entityUpdate(Vale vale, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(vale, tipoConexion);
         }
 
         public Vale valePorId(long idVale, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Vale>("SELECT * FROM Vale WHERE idVale = @idVale", new { idVale }, tipoConexion);
         }
 
         public bool validarValeExistente(long idOrigen, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return primero<int>("SELECT COUNT(*) FROM Vale WHERE idOrigen = @idOrigen", new { idOrigen }, tipoConexion) > 0;
         }
 
         public Vale validarValeExistente(long idOrigen, OrigenMovimientoFinanciero origen, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Vale>("SELECT * FROM Vale WHERE idOrigen = @idOrigen AND origen = @origen", new { idOrigen, origen = (int)origen }, tipoConexion);
         }
     }
 }
