@@ -1,5 +1,3 @@
-using System;
-
 namespace Common.Entities
 {
     public class Faltante
@@ -11,7 +9,5 @@ namespace Common.Entities
         public double cantidad { get; set; }
         public string estatus { get; set; }
         public Sucursal sucursal { get; set; }
-        public string usuarioCreacion { get; set; }
-        public DateTime fechaCreacion { get; set; }
     }
 }

@@ -12,6 +12,5 @@ namespace Common.Entities
         public long idFlujoTraspaso { get; set; }
         public int numeroViaje { get; set; }
         public bool esFaltante { get; set; }
-        public System.DateTime fechaCreacion { get; set; }
     }
 }

@@ -15,7 +15,6 @@ namespace Common.Entities
         public string cliente { get; set; }
         public System.Collections.Generic.List<ProductoMaterialDaniado> productosMaterialDaniado { get; set; } = new System.Collections.Generic.List<ProductoMaterialDaniado>();
         public int consecutivo { get; set; }
-        public string usuarioCreacion { get; set; }
         public System.DateTime fechaCreacion { get; set; }
     }
 }

@@ -18,7 +18,6 @@ namespace Common.Entities
         public FlujoPedido estatus { get; set; }
         public string chofer { get; set; }
         public int numeroImpresion { get; set; }
-        public string usuarioCreacion { get; set; }
         public System.DateTime fechaCreacion { get; set; }
     }
 }

@@ -17,7 +17,5 @@ namespace Common.Entities
         public string chofer { get; set; }
         public string impresora { get; set; }
         public int numeroImpresion { get; set; }
-        public string usuarioCreacion { get; set; }
-        public System.DateTime fechaCreacion { get; set; }
     }
 }

@@ -8,9 +8,6 @@ namespace Common.Entities
         public long idUsoInterno { get; set; }
         public long idSucursal { get; set; }
         public bool cancelado { get; set; }
-        public string comentarios { get; set; }
-        public string usuarioCreacion { get; set; }
-        public System.DateTime fechaCreacion { get; set; }
         public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
     }
 }

@@ -16,8 +16,6 @@ namespace Common.Entities
         public long idOrigen { get; set; }
         public OrigenMovimientoFinanciero origen { get; set; }
         public double monto { get; set; }
-        public string usuarioCreacion { get; set; }
-        public DateTime fechaCreacion { get; set; }
         public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
     }
 }

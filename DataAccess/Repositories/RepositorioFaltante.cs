@@ -25,7 +25,7 @@ namespace DataAccess.Repositories
 
         public DataTable listaFaltantes(string estatus, TipoConexion tipoConexion)
         {
-            return tabla("SELECT idFaltante, clave, descripcion, idProducto, cantidad, estatus, idSucursal, fechaCreacion FROM Faltante " +
+            return tabla("SELECT idFaltante, clave, descripcion, idProducto, cantidad, estatus, idSucursal FROM Faltante " +
                 "WHERE estatus = @estatus ORDER BY idFaltante", new { estatus }, tipoConexion);
         }
 

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Common.Entities;
 using Common.Objetos;
@@ -45,8 +44,6 @@ namespace DataAccess.Repositories
                 if (traspaso.consecutivo == 0)
                     traspaso.consecutivo = primero<int>("SELECT COALESCE(MAX(consecutivo), 0) + 1 FROM Traspaso WHERE idSucursalOrigen = @idSucursalOrigen",
                         new { traspaso.idSucursalOrigen }, tipoConexion);
-                if (traspaso.fechaCreacion == default(DateTime))
-                    traspaso.fechaCreacion = DateTime.Now;
                 agregar(traspaso, tipoConexion);
                 foreach (var producto in traspaso.productosTraspaso)
                     ejecutar("INSERT INTO ProductoTraspaso (idTraspaso, idProducto, cantidad) VALUES (@idTraspaso, @idProducto, @cantidad)",
@@ -78,8 +75,7 @@ namespace DataAccess.Repositories
                 idTraspaso = idTraspaso,
                 numeroViaje = numeroViajesActual(idTraspaso, tipoConexion) + 1,
                 estatus = FlujoPedido.NOINICIADO,
-                esFaltante = esFaltante,
-                fechaCreacion = DateTime.Now
+                esFaltante = esFaltante
             };
             agregar(flujo, tipoConexion);
             return flujo;

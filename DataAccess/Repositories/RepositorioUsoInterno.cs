@@ -1,4 +1,3 @@
-using System;
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
@@ -25,7 +24,6 @@ namespace DataAccess.Repositories
 
         public long entityAdd(UsoInterno usoInterno, TipoConexion tipoConexion)
         {
-            usoInterno.fechaCreacion = DateTime.Now;
             long id = agregar(usoInterno, tipoConexion);
             foreach (var producto in usoInterno.productosAlmacen)
                 ejecutar("INSERT INTO ProductoUsoInterno (idUsoInterno, idProducto, cantidad) VALUES (@id, @idProducto, @cantidad)",

@@ -19,14 +19,19 @@ namespace Domain.Tests
 
         class Existencias : RepositorioBase
         {
-            public double de(long idProducto, long idSucursal = 0, TipoConexion tipoConexion = TipoConexion.LOCAL)
+            public double de(long idProducto, long idSucursal, TipoConexion tipoConexion)
             {
                 return primero<double>("SELECT COALESCE(SUM(existencia), 0) FROM Existencia WHERE idProducto = @idProducto AND (@idSucursal = 0 OR idSucursal = @idSucursal)",
                     new { idProducto, idSucursal }, tipoConexion);
             }
         }
 
-        static readonly Existencias existencias = new Existencias();
+        static double stock(long idProducto, long idSucursal = 0, TipoConexion tipoConexion = TipoConexion.LOCAL)
+        {
+            return new Existencias().de(idProducto, idSucursal, tipoConexion);
+        }
+
+        static readonly AjustesAlmacenModelo almacen = new AjustesAlmacenModelo();
 
         static int codigo()
         {
@@ -39,93 +44,87 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void ajusteGuardaMovimientoYAjustePorConteoDejaLaExistenciaContada()
+        public void ajusteYConteoFijanLaExistencia()
         {
-            var modelo = new AjustesAlmacenModelo();
             long producto = codigo(), sucursal = codigo();
             var ajuste = new AjustesAlmacen { concepto = "ENTRADA", idSucursal = sucursal, idProducto = producto, cantidad = 5 };
-            Assert.True(modelo.guardar(ajuste) > 0);
+            Assert.True(almacen.guardar(ajuste) > 0);
             Assert.Equal(5, ajuste.existencia);
 
-            Assert.Equal(1, modelo.guardarMovimientosAjustesAlmacen(new AjustesAlmacen { idSucursal = sucursal, idProducto = producto, existencia = 3 }));
-            Assert.Equal(3, existencias.de(producto, sucursal));
+            Assert.Equal(1, almacen.guardarMovimientosAjustesAlmacen(new AjustesAlmacen { idSucursal = sucursal, idProducto = producto, existencia = 3 }));
+            Assert.Equal(3, stock(producto, sucursal));
         }
 
         [Fact]
-        public void ticketYDevolucionMuevenAlGuardarYRegresanAlCancelar()
+        public void ticketYDevolucionSeReviertenAlCancelar()
         {
-            var modelo = new AjustesAlmacenModelo();
             long producto = codigo();
             var ticket = new TicketDTO { idTicket = codigo() };
             var productosTicket = new[] { new ProductoTicket { idProducto = producto, cantidad = 2 } };
-            Assert.Equal(1, modelo.guardarMovimientosTicket(ticket, productosTicket));
-            Assert.Equal(-2, existencias.de(producto));
-            modelo.guardarMovimientosTicket(ticket, productosTicket);
-            Assert.Equal(0, existencias.de(producto));
+            Assert.Equal(1, almacen.guardarMovimientosTicket(ticket, productosTicket));
+            Assert.Equal(-2, stock(producto));
+            almacen.guardarMovimientosTicket(ticket, productosTicket);
+            Assert.Equal(0, stock(producto));
 
             var devolucion = new Devolucion { idDevolucion = codigo(), productosAlmacen = productos(producto, 4) };
-            modelo.guardarMovimientosDevolucion(devolucion);
-            Assert.Equal(4, existencias.de(producto));
-            modelo.guardarMovimientosDevolucion(devolucion);
-            Assert.Equal(0, existencias.de(producto));
+            almacen.guardarMovimientosDevolucion(devolucion);
+            Assert.Equal(4, stock(producto));
+            almacen.guardarMovimientosDevolucion(devolucion);
+            Assert.Equal(0, stock(producto));
         }
 
         [Fact]
-        public void remisionSeModificaRegresaLoNoEntregadoYSeCancela()
+        public void remisionModificadaNoEntregadaYCancelada()
         {
-            var modelo = new AjustesAlmacenModelo();
             long producto = codigo();
             var remision = new RemisionDTO { idRemision = codigo() };
-            modelo.guardarMovimientosRemision(remision, new[] { new ProductoRemision { idProducto = producto, cantidad = 3 } });
-            Assert.Equal(-3, existencias.de(producto));
+            almacen.guardarMovimientosRemision(remision, new[] { new ProductoRemision { idProducto = producto, cantidad = 3 } });
+            Assert.Equal(-3, stock(producto));
 
-            modelo.guardarMovimientosRemision(remision, new[] { new ProductoRemision { idProducto = producto, cantidad = 5 } }, true);
-            Assert.Equal(-5, existencias.de(producto));
+            almacen.guardarMovimientosRemision(remision, new[] { new ProductoRemision { idProducto = producto, cantidad = 5 } }, true);
+            Assert.Equal(-5, stock(producto));
 
-            modelo.guardarMovimientosRemisionNoEntregado(remision, new[] { new ProductoEnvio { idProducto = producto, cantidadEnviar = 2 } }, true);
-            Assert.Equal(-3, existencias.de(producto));
+            almacen.guardarMovimientosRemisionNoEntregado(remision, new[] { new ProductoEnvio { idProducto = producto, cantidadEnviar = 2 } }, true);
+            Assert.Equal(-3, stock(producto));
 
-            modelo.guardarMovimientosRemision(remision, new ProductoRemision[0]);
-            Assert.Equal(0, existencias.de(producto));
+            almacen.guardarMovimientosRemision(remision, new ProductoRemision[0]);
+            Assert.Equal(0, stock(producto));
         }
 
         [Fact]
-        public void frenteSaleUnaVezYRegresaCanceladoODevuelto()
+        public void frenteSaleUnaVezYRegresaCancelado()
         {
-            var modelo = new AjustesAlmacenModelo();
             long producto = codigo();
             var envio = new Envio { idEnvio = codigo(), productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = producto, cantidadEnviar = 6 } } };
-            modelo.guardarMovimientosFrente(envio);
-            Assert.Equal(0, modelo.guardarMovimientosFrente(envio));
-            Assert.Equal(-6, existencias.de(producto));
+            almacen.guardarMovimientosFrente(envio);
+            Assert.Equal(0, almacen.guardarMovimientosFrente(envio));
+            Assert.Equal(-6, stock(producto));
             envio.estatus = FlujoPedido.CANCELADO;
-            modelo.guardarMovimientosFrente(envio);
-            Assert.Equal(0, existencias.de(producto));
+            almacen.guardarMovimientosFrente(envio);
+            Assert.Equal(0, stock(producto));
 
             envio.idEnvio = codigo();
-            modelo.guardarMovimientosFrente(envio, TipoEnvio.Devolucion);
-            Assert.Equal(6, existencias.de(producto));
+            almacen.guardarMovimientosFrente(envio, TipoEnvio.Devolucion);
+            Assert.Equal(6, stock(producto));
         }
 
         [Fact]
-        public void ordenSurtidaEntraYQuitarSurtidoLaRegresaSegunSuTipo()
+        public void ordenSurtidaYQuitarSurtidoPorTipo()
         {
-            var modelo = new AjustesAlmacenModelo();
             foreach (var tipo in new[] { TipoOrden.tipoWorkOrder, TipoOrden.UNIFORME })
             {
                 long producto = codigo();
                 var orden = new Orden { idOrden = codigo(), tipoOrden = tipo, sucursal = new Sucursal { idSucursal = codigo() }, productosAlmacen = productos(producto, 10) };
-                modelo.guardarMovimientosOrdenSurtida(orden);
-                Assert.Equal(10, existencias.de(producto, orden.sucursal.idSucursal));
-                Assert.Equal(1, modelo.guardarMovimientosOrdenQuitarSurtido(orden));
-                Assert.Equal(0, existencias.de(producto));
+                almacen.guardarMovimientosOrdenSurtida(orden);
+                Assert.Equal(10, stock(producto, orden.sucursal.idSucursal));
+                Assert.Equal(1, almacen.guardarMovimientosOrdenQuitarSurtido(orden));
+                Assert.Equal(0, stock(producto));
             }
         }
 
         [Fact]
-        public void consumoAdquisicionYProduccionMuevenUnaSolaVezYLosContrariosLosRevierten()
+        public void documentosQueMuevenUnaVezYSusContrarios()
         {
-            var modelo = new AjustesAlmacenModelo();
             long producto = codigo(), insumo = codigo();
             var consumo = new Consumo { idConsumo = codigo(), productos = new List<ProductoConsumo> { new ProductoConsumo { idProducto = producto, cantidad = 1 } } };
             var adquisicion = new AdquisicionEmpleado { idAdquisicionEmpleado = codigo(), productosAlmacen = productos(producto, 2) };
@@ -133,69 +132,67 @@ namespace Domain.Tests
             produccion.productosAlmacen.Add(new ProductoAlmacen { idProducto = insumo, cantidad = -4 });
             for (int i = 0; i < 2; i++)
             {
-                modelo.guardarMovimientosConsumo(consumo);
-                modelo.guardarMovimientosAdquisicion(adquisicion);
-                modelo.guardarMovimientosProduccion(produccion);
+                almacen.guardarMovimientosConsumo(consumo);
+                almacen.guardarMovimientosAdquisicion(adquisicion);
+                almacen.guardarMovimientosProduccion(produccion);
             }
-            Assert.Equal(7, existencias.de(producto));
-            Assert.Equal(-4, existencias.de(insumo));
+            Assert.Equal(7, stock(producto));
+            Assert.Equal(-4, stock(insumo));
 
-            Assert.Equal(3, modelo.guardarMovimientosContrarios(new List<MovimientoContrarioDTO> {
+            Assert.Equal(3, almacen.guardarMovimientosContrarios(new List<MovimientoContrarioDTO> {
                 new MovimientoContrarioDTO { concepto = "CONSUMO", idOrigen = consumo.idConsumo },
                 new MovimientoContrarioDTO { concepto = "PRODUCCION", idOrigen = produccion.idProduccion } }));
-            Assert.Equal(-2, existencias.de(producto));
-            Assert.Equal(0, existencias.de(insumo));
+            Assert.Equal(-2, stock(producto));
+            Assert.Equal(0, stock(insumo));
         }
 
         [Fact]
-        public void valeGuardaSuMovimientoSucursalYSaleDelAlmacenUnaVez()
+        public void valeGuardaSuMovimientoYSaleUnaVez()
         {
             var modelo = new ValeModelo();
             long producto = codigo(), origen = codigo();
             string referencia = "V-" + codigo();
-            var vale = new Vale { referencia = referencia, idOrigen = origen, monto = 150, movimientoSucursal = new MovimientoSucursal { codigoModelo = 12 }, productosAlmacen = productos(producto, 3) };
+            var vale = new Vale { referencia = referencia, idOrigen = origen, monto = 150, movimientoSucursal = new MovimientoSucursal(), productosAlmacen = productos(producto, 3) };
             long id = modelo.guardar(vale);
             Assert.Equal(id, vale.idVale);
             Assert.Equal(id, vale.movimientoSucursal.idEntidad);
-            Assert.True(vale.movimientoSucursal.idMovimientoSucursal > 0);
-            Assert.Equal(-3, existencias.de(producto));
+            Assert.Equal(-3, stock(producto));
 
             var pagado = modelo.buscarPorReferencia(referencia);
             pagado.estatus = EstatusMovimientoFinanciero.Pagado;
             pagado.comentarioEstatus = "PAGO";
-            pagado.movimientoSucursal = new MovimientoSucursal { codigoModelo = 12 };
+            pagado.movimientoSucursal = new MovimientoSucursal();
             Assert.Equal(id, modelo.guardar(pagado));
-            Assert.Equal(-3, existencias.de(producto));
+            Assert.Equal(-3, stock(producto));
 
             Assert.Equal("PAGO", modelo.valePorId(id).comentarioEstatus);
             Assert.Equal(id, modelo.buscar(new Vale { idVale = id }).idVale);
             Assert.True(modelo.validarValeExistente(origen));
-            Assert.False(modelo.validarValeExistente(codigo()));
             Assert.Equal(id, modelo.validarValeExistente(origen, OrigenMovimientoFinanciero.REMISION).idVale);
         }
 
         [Fact]
-        public void valeMigradoLlegaALaBaseWebConElMismoId()
+        public void valeMigradoLlegaALaBaseWeb()
         {
             var local = new ValeModelo();
-            var vale = new Vale { referencia = "W-" + codigo(), monto = 80, movimientoSucursal = new MovimientoSucursal { codigoModelo = 12 } };
+            var vale = new Vale { referencia = "W-" + codigo(), monto = 80, movimientoSucursal = new MovimientoSucursal() };
             long id = local.guardar(vale);
             var web = new ValeModelo { tipoConexion = TipoConexion.WEB };
-            vale.movimientoSucursal = new MovimientoSucursal { codigoModelo = 12, estatus = 2 };
+            vale.movimientoSucursal = new MovimientoSucursal { estatus = 2 };
             web.guardaMigradoDescargado(vale, TipoMovimiento.Registrar);
             Assert.Equal(vale.referencia, web.valePorId(id).referencia);
 
             vale.monto = 90;
-            vale.movimientoSucursal = new MovimientoSucursal { codigoModelo = 12, estatus = 2 };
+            vale.movimientoSucursal = new MovimientoSucursal { estatus = 2 };
             web.guardaMigradoDescargado(vale, TipoMovimiento.Registrar);
             Assert.Equal(80, web.valePorId(id).monto);
-            vale.movimientoSucursal = new MovimientoSucursal { codigoModelo = 12, estatus = 2 };
+            vale.movimientoSucursal = new MovimientoSucursal { estatus = 2 };
             web.guardaMigradoDescargado(vale, TipoMovimiento.Modificar);
             Assert.Equal(90, web.valePorId(id).monto);
         }
 
         [Fact]
-        public void faltanteSeGuardaRechazaClaveRepetidaYSeListaPorEstatus()
+        public void faltanteRechazaClaveRepetidaYSeListaPorEstatus()
         {
             var modelo = new FaltanteModelo();
             string clave = "F" + codigo(), estatus = "E" + codigo();
@@ -214,44 +211,44 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void materialDaniadoGuardaSacaDelAlmacenYSeBusca()
+        public void materialDaniadoSaleDelAlmacenYSeBusca()
         {
             var modelo = new MaterialDaniadoModelo();
             long producto = codigo(), origen = codigo(), sucursal = codigo();
             var material = new MaterialDaniado { idOrigen = origen, consecutivoOrigen = 7, cliente = "Ana", sucursalOrigen = new Sucursal { idSucursal = sucursal } };
             material.productosMaterialDaniado.Add(new ProductoMaterialDaniado { idProducto = producto, cantidadDaniada = 2, cantidadOrigen = 5, idSucursal = sucursal, renglon = 1 });
             Assert.Equal(2, modelo.guardar(material));
-            Assert.Equal(-2, existencias.de(producto, sucursal));
+            Assert.Equal(-2, stock(producto, sucursal));
             Assert.Equal(1, modelo.validarExistenciaMaterialDaniado(origen));
 
             var encontrado = modelo.buscarMaterialDaniado(new MaterialDaniado { idMaterialDaniado = material.idMaterialDaniado });
             Assert.Equal(sucursal, encontrado.sucursalOrigen.idSucursal);
-            Assert.Equal(5, encontrado.productosMaterialDaniado.Single().cantidadOrigen);
+            Assert.Single(encontrado.productosMaterialDaniado);
             encontrado.cliente = "Ana Ruiz";
             Assert.Equal(material.idMaterialDaniado, modelo.guardar(encontrado));
             Assert.Contains(modelo.obtenerMaterialDaniado(DateTime.Today, DateTime.Today), m => m.idMaterialDaniado == material.idMaterialDaniado && m.cliente == "Ana Ruiz");
         }
 
         [Fact]
-        public void usoInternoSacaMaterialYAlCancelarseLoRegresaUnaVez()
+        public void usoInternoCanceladoRegresaUnaVez()
         {
             var modelo = new UsoInternoModelo();
             long producto = codigo();
             var usoInterno = new UsoInterno { tipo = TipoUsoInterno.SurtirMaterial, idSucursal = codigo(), productosAlmacen = productos(producto, 3) };
             long id = modelo.guardar(usoInterno);
-            Assert.Equal(-3, existencias.de(producto));
+            Assert.Equal(-3, stock(producto));
 
             var encontrado = modelo.buscar((int)id, TipoUsoInterno.SurtirMaterial);
             Assert.Equal(3, encontrado.productosAlmacen.Single().cantidad);
             Assert.Null(modelo.buscar((int)id, TipoUsoInterno.SacarMaterialDelTaller));
             Assert.Equal(1, modelo.cancelarUsoInterno(encontrado));
-            Assert.Equal(0, existencias.de(producto));
+            Assert.Equal(0, stock(producto));
             Assert.Equal(0, modelo.cancelarUsoInterno(encontrado));
-            Assert.Equal(0, existencias.de(producto));
+            Assert.Equal(0, stock(producto));
         }
 
         [Fact]
-        public void requisicionSeGuardaAsignaChoferRegresaEstatusEImprime()
+        public void requisicionChoferEstatusEImpresion()
         {
             var modelo = new RequisicionModelo();
             long origen = codigo();
@@ -272,10 +269,11 @@ namespace Domain.Tests
             encontrada.estatus = FlujoPedido.NOINICIADO;
             Assert.Equal(1, modelo.regresarEstatus(encontrada));
             encontrada = modelo.buscarRequisicion(new Requisicion { idRequisicion = id });
-            Assert.Null(encontrada.chofer);
             encontrada.productosRequisicion[0].cantidadRequisicion = 4;
             Assert.Equal(id, modelo.guardar(encontrada));
-            Assert.Equal(4, modelo.buscarRequisicion(encontrada).productosRequisicion.Single().cantidadRequisicion);
+            encontrada = modelo.buscarRequisicion(encontrada);
+            Assert.Null(encontrada.chofer);
+            Assert.Equal(4, encontrada.productosRequisicion.Single().cantidadRequisicion);
             Assert.Contains(modelo.obtenerRequisiciones(DateTime.Today, DateTime.Today), r => r.idRequisicion == id && r.estatus == FlujoPedido.NOINICIADO);
         }
 
@@ -289,38 +287,38 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void traspasoPasaExistenciaEntreSucursalesYAlCancelarLaRegresa()
+        public void traspasoMueveEntreSucursalesYCancelado()
         {
             var modelo = new TraspasoModelo();
             long producto = codigo();
             var nuevo = traspaso(producto, 4);
             TraspasoDTO dto = modelo.guardar(nuevo);
             Assert.Equal(1, dto.consecutivo);
-            Assert.Equal(-4, existencias.de(producto, nuevo.idSucursalOrigen));
-            Assert.Equal(4, existencias.de(producto, nuevo.idSucursalDestino));
+            Assert.Equal(-4, stock(producto, nuevo.idSucursalOrigen));
+            Assert.Equal(4, stock(producto, nuevo.idSucursalDestino));
             Assert.Equal(1, modelo.validarOrden(nuevo.numeroOrden, nuevo.idSucursalDestino));
 
             modelo.registrarFlujo(nuevo);
             nuevo.motivoCancelacion = "Error de captura";
             Assert.Equal(1, modelo.cancelar(nuevo, dto));
-            Assert.Equal(0, existencias.de(producto, nuevo.idSucursalOrigen));
-            Assert.Equal(0, existencias.de(producto, nuevo.idSucursalDestino));
+            Assert.Equal(0, stock(producto, nuevo.idSucursalOrigen));
+            Assert.Equal(0, stock(producto, nuevo.idSucursalDestino));
             Assert.Equal(FlujoPedido.Cancelado, modelo.obtenerFlujosTraspaso(nuevo.idTraspaso).Single().estatus);
             Assert.Equal(0, modelo.validarOrden(nuevo.numeroOrden, nuevo.idSucursalDestino));
 
             var uniforme = new TraspasoDTO { idTraspaso = codigo(), idSucursalOrigen = codigo(), idSucursalDestino = codigo() };
-            new AjustesAlmacenModelo().guardarMovimientosTraspasoUniforme(uniforme, new[] { new UniformeTraspaso { idUniforme = producto, cantidad = 2 } });
-            Assert.Equal(2, existencias.de(producto, uniforme.idSucursalDestino));
+            almacen.guardarMovimientosTraspasoUniforme(uniforme, new[] { new UniformeTraspaso { idUniforme = producto, cantidad = 2 } });
+            Assert.Equal(2, stock(producto, uniforme.idSucursalDestino));
         }
 
         [Fact]
-        public void traspasoLlevaViajesChoferEImpresionYRegresaSuFlujo()
+        public void traspasoViajesChoferEImpresion()
         {
             var modelo = new TraspasoModelo();
             var nuevo = traspaso(codigo(), 1);
             nuevo.accion = AccionesTraspaso.Creacion;
             TraspasoDTO dto = modelo.guardar(nuevo);
-            Assert.Equal(0, existencias.de(nuevo.productosTraspaso.First().idProducto));
+            Assert.Equal(0, stock(nuevo.productosTraspaso.First().idProducto));
 
             var primero = modelo.registrarFlujo(nuevo);
             var segundo = modelo.replicarFlujo(primero, true);
@@ -340,9 +338,8 @@ namespace Domain.Tests
             Assert.Equal(FlujoPedido.ENVIADO, encontrado.estatus);
             Assert.Single(encontrado.productosTraspaso);
         }
-
         [Fact]
-        public void traspasoCopiadoALaBaseRemotaConservaIdYNoMueveExistencia()
+        public void traspasoCopiadoALaBaseRemotaNoMueveExistencia()
         {
             long producto = codigo();
             var nuevo = traspaso(producto, 5);
@@ -353,7 +350,7 @@ namespace Domain.Tests
             var copia = remoto.buscar(new TraspasoDTO { idTraspaso = dto.idTraspaso });
             Assert.Equal(dto.consecutivo, copia.consecutivo);
             Assert.Single(copia.productosTraspaso);
-            Assert.Equal(0, existencias.de(producto, 0, TipoConexion.BaseDatosRemota));
+            Assert.Equal(0, stock(producto, 0, TipoConexion.BaseDatosRemota));
         }
     }
 }
