@@ -328,6 +328,7 @@ namespace Domain.Tests
             Assert.Equal(FlujoPedido.ENVIADO, modelo.updateFlujoTraspaso(primero).estatus);
             Assert.Equal(2, modelo.regresarFlujoTraspasos(nuevo.idTraspaso, FlujoPedido.NOINICIADO, 1));
             Assert.Equal(FlujoPedido.NOINICIADO, modelo.obtenerFlujosTraspaso(nuevo.idTraspaso).Single().estatus);
+            Assert.Null(modelo.obtenerFlujoTraspaso(nuevo.idTraspaso, 2));
 
             nuevo.chofer = "Pedro";
             Assert.Equal(1, modelo.asignarChofer(nuevo));
