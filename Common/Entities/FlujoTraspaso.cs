@@ -9,5 +9,8 @@ namespace Common.Entities
         public string motivoCancelacion { get; set; }
         public FlujoPedido estatus { get; set; }
         public List<ProductoEnvio> productosViaje { get; set; }
+        public long idFlujoTraspaso { get; set; }
+        public int numeroViaje { get; set; }
+        public bool esFaltante { get; set; }
     }
 }

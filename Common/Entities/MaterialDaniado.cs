@@ -13,6 +13,8 @@ namespace Common.Entities
         public long idOrigen { get; set; }
         public Sucursal sucursalOrigen { get; set; }
         public string cliente { get; set; }
-        public System.Collections.Generic.List<ProductoMaterialDaniado> productosMaterialDaniado { get; set; }
+        public System.Collections.Generic.List<ProductoMaterialDaniado> productosMaterialDaniado { get; set; } = new System.Collections.Generic.List<ProductoMaterialDaniado>();
+        public int consecutivo { get; set; }
+        public System.DateTime fechaCreacion { get; set; }
     }
 }
