@@ -1,3 +1,6 @@
+using Common.ValueObjects;
+using System;
+
 namespace Common.Entities
 {
     public class Notificacion
@@ -5,5 +8,8 @@ namespace Common.Entities
         public long idNotificacion { get; set; }
         public Remision remision { get; set; }
         public string usuarioCreacion { get; set; }
+        public TipoNotificacion tipo { get; set; }
+        public string mensaje { get; set; }
+        public DateTime fecha { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace Common.Entities
         public Sucursal sucursal { get; set; }
         public string usuarioCreacion { get; set; }
         public AccionesRemision accion { get; set; }
-        public IEnumerable<ProductoRemision> productosRemision { get; set; }
+        public IEnumerable<ProductoRemision> productosRemision { get; set; } = new List<ProductoRemision>();
         public CatalogoTipoRemision tipo { get; set; }
         public CodigoFactura codigoFactura { get; set; }
         public Cliente cliente { get; set; }

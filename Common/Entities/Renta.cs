@@ -1,3 +1,4 @@
+using Common.ValueObjects;
 using System;
 
 namespace Common.Entities
@@ -10,5 +11,8 @@ namespace Common.Entities
         public double total { get; set; }
         public int consecutivo { get; set; }
         public DateTime fechaCreacion { get; set; }
+        public EstatusVentas estatus { get; set; }
+        public int numeroImpresion { get; set; }
+        public bool pagado { get; set; }
     }
 }

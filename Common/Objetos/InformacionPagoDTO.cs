@@ -4,5 +4,6 @@ namespace Common.Objetos
     {
         public bool pagado { get; set; }
         public string sucursalPago { get; set; }
+        public string usuarioPago { get; set; }
     }
 }

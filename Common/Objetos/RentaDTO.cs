@@ -3,5 +3,6 @@ namespace Common.Objetos
     public class RentaDTO
     {
         public long idRenta { get; set; }
+        public int consecutivo { get; set; }
     }
 }

@@ -2,40 +2,42 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioFolioRojo : IRepositorioFolioRojo
+    public class RepositorioFolioRojo : RepositorioBase, IRepositorioFolioRojo
     {
         public long entityAdd(FolioRojo folioRojo, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(folioRojo, tipoConexion);
         }
 
         public long entityUpdate(FolioRojo folioRojo, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(folioRojo, tipoConexion);
         }
 
         public IEnumerable<FolioRojo> obtenerFoliosRemision(long idElemento, Elemento elemento, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leer<FolioRojo>("SELECT * FROM FolioRojo WHERE idElemento = @idElemento AND elemento = @elemento ORDER BY folio",
+                new { idElemento, elemento }, tipoConexion);
         }
 
         public int validarFolioCapturado(long idElemento, Elemento elemento, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return primero<int>("SELECT COUNT(*) FROM FolioRojo WHERE idElemento = @idElemento AND elemento = @elemento AND folio > 0",
+                new { idElemento, elemento }, tipoConexion);
         }
 
         public int validarFolioRojo(long idElemento, Elemento elemento, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return primero<int>("SELECT COUNT(*) FROM FolioRojo WHERE idElemento = @idElemento AND elemento = @elemento",
+                new { idElemento, elemento }, tipoConexion);
         }
 
         public int validarFolioRojoExistente(int folioRojo, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return primero<int>("SELECT COUNT(*) FROM FolioRojo WHERE folio = @folioRojo", new { folioRojo }, tipoConexion);
         }
     }
 }

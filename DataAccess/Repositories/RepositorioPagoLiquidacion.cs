@@ -3,30 +3,31 @@ using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioPagoLiquidacion : IRepositorioPagoLiquidacion
+    public class RepositorioPagoLiquidacion : RepositorioBase, IRepositorioPagoLiquidacion
     {
         public PagoLiquidacion buscarPagoLiquidacionPorId(long idPagoLiquidacion, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<PagoLiquidacion>("SELECT * FROM PagoLiquidacion WHERE idPagoLiquidacion = @idPagoLiquidacion",
+                new { idPagoLiquidacion }, tipoConexion);
         }
 
         public long entityAdd(PagoLiquidacion pagoLiquidacion, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(pagoLiquidacion, tipoConexion);
         }
 
         public long entityUpdate(PagoLiquidacion pagoLiquidacion, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(pagoLiquidacion, tipoConexion);
         }
 
         public IEnumerable<PagoLiquidacion> listadoFaturas(ReporteDTO reporteDTO, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leer<PagoLiquidacion>("SELECT * FROM PagoLiquidacion WHERE DATE(fechaPago) BETWEEN DATE(@fechaInicio) AND DATE(@fechaFin) ORDER BY fechaPago",
+                new { reporteDTO.fechaInicio, reporteDTO.fechaFin }, tipoConexion);
         }
     }
 }

@@ -1,0 +1,313 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Common.Catalogs;
+using Common.Entities;
+using Common.Objetos;
+using Common.ValueObjects;
+using DataAccess.Repositories;
+using Domain.Models;
+using Xunit;
+
+namespace Domain.Tests
+{
+    public class RemisionesPruebas
+    {
+        static RemisionesPruebas()
+        {
+            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.Remota);
+        }
+
+        static int codigoUnico()
+        {
+            return new Random(Guid.NewGuid().GetHashCode()).Next(1000000, int.MaxValue);
+        }
+
+        static Remision nueva(AccionesRemision accion, int codigo)
+        {
+            return new Remision
+            {
+                accion = accion,
+                numeroCotizacion = codigo,
+                comentarios = "Prueba " + codigo,
+                cliente = new Cliente { idCliente = codigo },
+                sucursal = new Sucursal { idSucursal = 10001 },
+                tipo = new CatalogoTipoRemision { idTipo = 1 },
+                estatus = EstatusVentas.EMISION,
+                fechaCreacion = DateTime.Now,
+                total = 150,
+                productosRemision = new List<ProductoRemision>
+                {
+                    new ProductoRemision { idProducto = 7, codigoInterno = "P-" + codigo, descripcion = "Playera", cantidad = 3, precio = 50 }
+                }
+            };
+        }
+
+        static Remision cotizacionLocal(RemisionModelo modelo)
+        {
+            var remision = nueva(AccionesRemision.COTIZA, codigoUnico());
+            modelo.guardar(remision);
+            return remision;
+        }
+
+        [Fact]
+        public void cotizacionVigenteSeVuelveRemisionDelPresupuesto()
+        {
+            var modelo = new RemisionModelo();
+            var remision = cotizacionLocal(modelo);
+            Assert.Equal(0, remision.consecutivo);
+
+            var encontrada = modelo.buscar(new RemisionDTO { idRemision = remision.idRemision, soloRemision = true });
+            Assert.Equal("P-" + remision.numeroCotizacion, encontrada.productosRemision.Single().codigoInterno);
+            Assert.Equal(remision.idRemision, modelo.buscarCotizacionesVigentes(remision.cliente.idCliente).Single().idRemision);
+            Assert.Equal(150m, modelo.conceptosFacturarRemision(remision.idRemision).Single().importe);
+
+            int consecutivo = new RemisionModelo(TipoConexion.INTERNET).generarRemision(remision);
+            Assert.True(consecutivo > 0);
+            Assert.Equal(0, new RemisionModelo(TipoConexion.INTERNET).generarRemision(remision));
+            Assert.Empty(modelo.buscarCotizacionesVigentes(remision.cliente.idCliente));
+            var presupuesto = modelo.listaPresupuestosRemisiones(new RemisionDTO { numeroCotizacion = remision.numeroCotizacion }).Single();
+            Assert.Equal(consecutivo, presupuesto.consecutivo);
+            Assert.Equal(EstatusVentas.EMISION, presupuesto.estatus);
+        }
+
+        [Fact]
+        public void remisionGeneradaEnInternetSoloLlegaALaSegundaBase()
+        {
+            int codigo = codigoUnico();
+            RemisionDTO dto = new RemisionModelo(TipoConexion.INTERNET).guardar(nueva(AccionesRemision.GENERA, codigo));
+            Assert.True(dto.consecutivo > 0);
+
+            var web = new RemisionModelo().buscar(new RemisionDTO { idRemision = dto.idRemision, soloLectura = true, soloRemision = true });
+            Assert.Equal("Prueba " + codigo, web.comentarios);
+            Assert.Equal(dto.consecutivo, web.consecutivo);
+            Assert.Single(web.productosRemision);
+            var local = new RemisionModelo().buscar(new RemisionDTO { idRemision = dto.idRemision, soloRemision = true });
+            Assert.NotEqual("Prueba " + codigo, local?.comentarios);
+        }
+
+        [Fact]
+        public void pagaYDespagaRemision()
+        {
+            var modelo = new RemisionModelo();
+            var remision = cotizacionLocal(modelo);
+            long id = remision.idRemision;
+            Assert.False(modelo.obtenerInformacionPago(id, 10001).pagado);
+
+            Assert.True(modelo.pagar(id, "CAJA", 10002, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.REMISION));
+            Assert.Equal(EstatusVentas.PAGADO, modelo.obtenerEstatusRemision(id, 10001));
+
+            Assert.True(modelo.pagar(id, "CAJA", 10002, EstatusVentas.EMISION, Elemento.REMISION, TipoElemento.REMISION));
+            var informacion = modelo.obtenerInformacionPago(id, 10001);
+            Assert.False(informacion.pagado);
+            Assert.Equal("10002", informacion.sucursalPago);
+            Assert.False(modelo.pagar(long.MaxValue, "CAJA", 10002, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.REMISION));
+        }
+
+        [Fact]
+        public void cancelarRehabilitarYCambiarDatosRechazanRemisionesQueNoAplican()
+        {
+            var modelo = new RemisionModelo();
+            var remision = cotizacionLocal(modelo);
+            Assert.Equal(0, modelo.rehabilitar(remision));
+            Assert.Equal(0, modelo.cancelar(new Remision { idRemision = long.MaxValue }, new RemisionDTO()));
+            Assert.Equal(0, modelo.cambiarDatos(new Remision { idRemision = long.MaxValue }, "nada", false, false));
+            Assert.Equal(EstatusVentas.EMISION, modelo.obtenerEstatusRemision(remision.idRemision, 10001));
+        }
+
+        [Fact]
+        public void imprimeRemisionYCuentaImpresiones()
+        {
+            var modelo = new RemisionModelo();
+            var remision = cotizacionLocal(modelo);
+            Assert.False(modelo.remisionImpresa(remision.idRemision));
+
+            modelo.actualizarNumeroImpresion(remision.idRemision, "IMPRESORA", EstatusVentas.EMISION);
+            modelo.actualizarNumeroImpresion(remision.idRemision, "IMPRESORA", EstatusVentas.EMISION, 2);
+            Assert.True(modelo.remisionImpresa(remision.idRemision));
+            var impresa = modelo.buscar(new RemisionDTO { idRemision = remision.idRemision, soloRemision = true });
+            Assert.Equal(2, impresa.numeroImpresion);
+            Assert.Equal(2, impresa.tipo.idTipo);
+        }
+
+        [Fact]
+        public void flujoDeEntregaPorViajes()
+        {
+            var modelo = new RemisionModelo();
+            var remision = cotizacionLocal(modelo);
+            long id = remision.idRemision;
+            Assert.Equal(FlujoPedido.NOINICIADO, modelo.obtenerFlujoRemision(id));
+
+            Assert.Equal(1, modelo.registrarFlujo(remision, false).numeroViaje);
+            var enviado = modelo.registrarFlujo(remision, true);
+            Assert.Equal(2, enviado.numeroViaje);
+            Assert.Equal(FlujoPedido.ENVIADO, modelo.obtenerFlujoRemision(id));
+            Assert.Equal(2, modelo.numeroViajesActual(id));
+
+            var productos = new List<ProductoEnvio>
+            {
+                new ProductoEnvio { idProducto = 7, codigoInterno = "A", cantidad = 3, cantidadEnviar = 1 },
+                new ProductoEnvio { idProducto = 7, codigoInterno = "A", cantidad = 3, cantidadEnviar = 2 }
+            };
+            Assert.Equal(2, modelo.guardarProductosEnvioRemision(id, 2, productos, TipoElemento.REMISION, 150, 50, 100));
+            Assert.Equal(3, modelo.productosEnvioTotales(id, 2).Single().cantidadEnviar);
+            Assert.Equal(1, modelo.pagarNoPagarViaje(id, 2, TipoElemento.REMISION, true));
+            Assert.Equal(1, modelo.marcarIncompletoFlujoEnvio(id, 2, TipoElemento.REMISION));
+
+            var viaje = modelo.obtenerFlujoRemision(id, 2, false);
+            Assert.True(viaje.pagado && viaje.incompleto);
+            Assert.Equal(50, viaje.abono);
+            Assert.Equal(2, viaje.productosViaje.Count);
+
+            Assert.Equal(1, modelo.regresarFlujoRemisiones(id, FlujoPedido.NOINICIADO, 2));
+            Assert.Equal(FlujoPedido.NOINICIADO, modelo.obtenerFlujoRemision(id));
+            modelo.updateFlujoPedido(new FlujoRemision { idRemision = id, estatus = FlujoPedido.ENVIADO });
+            Assert.All(modelo.obtenerFlujosRemision(id, 10001), f => Assert.Equal(FlujoPedido.ENVIADO, f.estatus));
+            Assert.Empty(modelo.obtenerFlujosRemision(id, 99));
+
+            Assert.Equal(1, modelo.guardarProductosEnvioRemision(id, 1, productos.Take(1).ToList()));
+            Assert.True(modelo.eliminarFlujoEnvio(id, 2, TipoElemento.REMISION) > 0);
+            Assert.Equal(1, modelo.numeroViajesActual(id));
+            Assert.True(modelo.eliminarTodoFlujoEnvio(id, TipoElemento.REMISION) > 0);
+            Assert.Equal(0, modelo.numeroViajesActual(id));
+            Assert.Empty(modelo.productosEnvioTotales(id, 1));
+        }
+
+        [Fact]
+        public void flujoReplicadoLlegaALaSegundaBase()
+        {
+            var remision = cotizacionLocal(new RemisionModelo());
+            var flujo = new RemisionModelo().registrarFlujo(remision, true);
+
+            new RemisionModelo(TipoConexion.INTERNET).replicarFlujo(flujo);
+            var web = new RemisionModelo().obtenerFlujoRemision(remision.idRemision, flujo.numeroViaje, true);
+            Assert.Equal(FlujoPedido.ENVIADO, web.estatus);
+        }
+
+        [Fact]
+        public void asignacionDeViajeAUnUsuario()
+        {
+            var modelo = new RemisionModelo();
+            var remision = cotizacionLocal(modelo);
+            string usuario = "CHOFER" + remision.numeroCotizacion, otro = "OTRO" + remision.numeroCotizacion;
+            Assert.Null(modelo.validarAsignacion(TipoElemento.REMISION, remision.idRemision, 1));
+
+            Assert.Equal(1, modelo.asignarRemision(TipoElemento.REMISION, remision.idRemision, 1, usuario));
+            Assert.Equal(usuario, modelo.validarAsignacion(TipoElemento.REMISION, remision.idRemision, 1));
+            var tarjeta = modelo.asignacionesUsuario(usuario).Single();
+            Assert.Equal(remision.idRemision, tarjeta.idElemento);
+            Assert.Equal("Remisión 00000 viaje 1", tarjeta.titulo);
+
+            modelo.asignarRemision(TipoElemento.REMISION, remision.idRemision, 1, otro);
+            Assert.Equal(otro, modelo.validarAsignacion(TipoElemento.REMISION, remision.idRemision, 1));
+            Assert.Empty(modelo.asignacionesUsuario(usuario));
+        }
+
+        [Fact]
+        public void comentariosDeRemision()
+        {
+            var modelo = new RemisionModelo();
+            long idRemision = codigoUnico();
+            int id = modelo.guardarComentarios(new ComentarioRemision { idRemision = idRemision, elemento = Elemento.REMISION, comentario = "Entregar temprano", fechaCreacion = DateTime.Now });
+            Assert.True(id > 0);
+            Assert.Equal("Entregar temprano", modelo.listaComentarios(idRemision, Elemento.REMISION).Single().comentario);
+            Assert.Empty(modelo.listaComentarios(idRemision, Elemento.Renta));
+
+            Assert.Equal(1, modelo.eliminarComentarios(id));
+            Assert.Empty(modelo.listaComentarios(idRemision, Elemento.REMISION));
+        }
+
+        [Fact]
+        public void rentaSeGuardaUnaVezSePagaImprimeYRegistraFlujo()
+        {
+            var modelo = new RentaModelo();
+            var renta = new Renta { cliente = new Cliente { idCliente = 5 }, total = 300, fechaCreacion = DateTime.Now, estatus = EstatusVentas.EMISION };
+            RentaDTO dto = modelo.guardar(renta);
+            Assert.True(dto.idRenta > 0 && dto.consecutivo > 0);
+            Assert.Null(modelo.guardar(renta));
+
+            Assert.True(modelo.pagar(dto.idRenta, "CAJA", 10001, EstatusVentas.PAGADO, Elemento.Renta, TipoElemento.REMISION));
+            modelo.actualizarNumeroImpresion(dto.idRenta, "IMPRESORA", EstatusVentas.PAGADO);
+            Assert.Equal(1, modelo.registrarFlujo(renta).numeroViaje);
+            Assert.Equal(2, modelo.registrarFlujo(renta).numeroViaje);
+            Assert.Equal(0, modelo.cancelar(new Renta { idRenta = long.MaxValue }, new RentaDTO()));
+
+            var guardada = new RepositorioRenta().buscar(dto, TipoConexion.LOCAL);
+            Assert.True(guardada.pagado);
+            Assert.Equal(1, guardada.numeroImpresion);
+            Assert.Equal(5, guardada.cliente.idCliente);
+        }
+
+        [Fact]
+        public void pagoLiquidacionSeGuardaActualizaYListaPorFechas()
+        {
+            var modelo = new PagoLiquidacionModelo();
+            var fecha = new DateTime(1990, 1, 1).AddDays(codigoUnico() % 3000);
+            var pago = new PagoLiquidacion { folioFactura = "F-1", monto = 100, fechaPago = fecha, usuarioCreacion = "PRUEBA" };
+            long id = modelo.guardar(pago);
+            Assert.True(id > 0);
+
+            pago.monto = 120;
+            Assert.Equal(id, modelo.guardar(pago));
+            Assert.Equal(120, modelo.buscarPagoLiquidacionPorId(id).monto);
+            Assert.Equal(id, modelo.listadoFaturas(new ReporteDTO { fechaInicio = fecha, fechaFin = fecha }).Single().idPagoLiquidacion);
+            Assert.Empty(modelo.listadoFaturas(new ReporteDTO { fechaInicio = fecha.AddDays(1), fechaFin = fecha.AddDays(1) }));
+        }
+
+        [Fact]
+        public void folioRojoDeRemisionYSusValidaciones()
+        {
+            var modelo = new FolioRojoModelo();
+            long idRemision = codigoUnico();
+            var folio = new FolioRojo { elemento = Elemento.REMISION, idElemento = idRemision, fechaCreacion = DateTime.Now };
+            Assert.True(modelo.guardar(folio) > 0);
+            Assert.Equal(1, modelo.validarFolioRojo(idRemision, Elemento.REMISION));
+            Assert.Equal(0, modelo.validarFolioCapturado(idRemision, Elemento.REMISION));
+
+            folio.folio = (int)idRemision;
+            Assert.Equal(folio.idFolioRojo, modelo.guardar(folio));
+            Assert.Equal(1, modelo.validarFolioCapturado(idRemision, Elemento.REMISION));
+            Assert.Equal(1, modelo.validarFolioRojoExistente(folio.folio));
+            Assert.Equal(folio.folio, modelo.obtenerFoliosRemision(idRemision, Elemento.REMISION).Single().folio);
+            Assert.Equal(0, modelo.validarFolioRojo(idRemision, Elemento.Renta));
+        }
+
+        [Fact]
+        public void notificacionPagaLaRemisionEnLaBaseRemota()
+        {
+            var remision = nueva(AccionesRemision.GENERA, codigoUnico());
+            new RemisionModelo(TipoConexion.INTERNET).guardar(remision);
+            remision.estatus = EstatusVentas.PAGADO;
+
+            var modelo = new NotificacionModelo();
+            var notificacion = new Notificacion { remision = remision, tipo = TipoNotificacion.PAGO, fecha = DateTime.Now, usuarioCreacion = "CAJA", mensaje = "Pago" };
+            long id = modelo.guardar(notificacion);
+            Assert.True(id > 0);
+
+            var web = new RemisionModelo().buscar(new RemisionDTO { idRemision = remision.idRemision, soloLectura = true, soloRemision = true });
+            Assert.True(web.pagado);
+            Assert.Contains(modelo.notificaciones(DateTime.Now, new List<TipoNotificacion> { TipoNotificacion.PAGO }), n => n.idNotificacion == id && n.remision.idRemision == remision.idRemision);
+            Assert.DoesNotContain(modelo.notificaciones(DateTime.Now, new List<TipoNotificacion> { TipoNotificacion.CANCELACION }), n => n.idNotificacion == id);
+
+            notificacion.mensaje = "Pago revisado";
+            Assert.Equal(id, modelo.guardar(notificacion));
+        }
+
+        [Fact]
+        public void solicitudDeCancelacionSeGuardaYSeAutoriza()
+        {
+            var modelo = new NotificacionModelo();
+            long idElemento = codigoUnico();
+            var solicitud = new SolicitudCancelacion { elemento = Elemento.REMISION, idElemento = idElemento, motivo = "Error de captura", fechaCreacion = DateTime.Now };
+            int id = modelo.guardarSolicitudCancelacion(solicitud);
+            Assert.True(id > 0);
+            Assert.False(modelo.obtenerSolicitudCancelacion(Elemento.REMISION, idElemento).autorizada);
+
+            solicitud.autorizada = true;
+            Assert.Equal(id, modelo.guardarSolicitudCancelacion(solicitud));
+            Assert.True(modelo.obtenerSolicitudCancelacion(Elemento.REMISION, idElemento).autorizada);
+            Assert.Null(modelo.obtenerSolicitudCancelacion(Elemento.Renta, idElemento));
+            Assert.Contains(modelo.listaSolicitudesCancelacion(), s => s.idSolicitudCancelacion == id);
+        }
+    }
+}
