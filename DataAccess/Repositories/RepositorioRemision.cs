@@ -70,19 +70,19 @@ namespace DataAccess.Repositories
 
         public long cancelar(Remision remision)
         {
-            return cambiarEstatus(remision, EstatusVentas.CANCELADA, "estatus <> @estatus");
+            return cambiarEstatus(remision, false);
         }
 
         public long rehabilitar(Remision remision)
         {
-            return cambiarEstatus(remision, EstatusVentas.EMISION, "estatus = " + (int)EstatusVentas.CANCELADA);
+            return cambiarEstatus(remision, true);
         }
 
-        long cambiarEstatus(Remision remision, EstatusVentas estatus, string condicion)
+        long cambiarEstatus(Remision remision, bool rehabilitar)
         {
-            string motivo = estatus == EstatusVentas.CANCELADA ? remision.motivoCancelacion : null;
-            return ejecutar("UPDATE Remision SET estatus = @estatus, motivoCancelacion = @motivo WHERE idRemision = @idRemision AND " + condicion,
-                new { remision.idRemision, estatus, motivo }) > 0 ? remision.idRemision : 0;
+            return ejecutar("UPDATE Remision SET estatus = IF(@rehabilitar, @emision, @cancelada), motivoCancelacion = IF(@rehabilitar, NULL, @motivoCancelacion) "
+                + "WHERE idRemision = @idRemision AND (estatus = @cancelada) = @rehabilitar",
+                new { remision.idRemision, remision.motivoCancelacion, rehabilitar, emision = EstatusVentas.EMISION, cancelada = EstatusVentas.CANCELADA }) > 0 ? remision.idRemision : 0;
         }
 
         public IEnumerable<ComprobanteConcepto40> conceptosFacturarRemision(long idRemision, TipoConexion tipoConexion)
@@ -120,20 +120,20 @@ namespace DataAccess.Repositories
 
         public int generarRemision(Remision remision, string comentarios)
         {
-            int consecutivo = siguiente("consecutivo", TipoConexion.LOCAL);
+            int consecutivo = siguiente(TipoConexion.LOCAL);
             return ejecutar("UPDATE Remision SET consecutivo = @consecutivo, comentarios = @comentarios, estatus = @emision WHERE idRemision = @idRemision AND consecutivo = 0",
                 new { remision.idRemision, consecutivo, comentarios, emision = EstatusVentas.EMISION }) > 0 ? consecutivo : 0;
         }
 
-        int siguiente(string columna, TipoConexion tipoConexion)
+        int siguiente(TipoConexion tipoConexion)
         {
-            return primero<int>("SELECT COALESCE(MAX(" + columna + "), 0) + 1 FROM Remision", null, tipoConexion);
+            return primero<int>("SELECT COALESCE(MAX(consecutivo), 0) + 1 FROM Remision", null, tipoConexion);
         }
 
         public RemisionDTO guardar(Remision remision, TipoConexion tipoConexion)
         {
             if (remision.accion == AccionesRemision.GENERA && remision.consecutivo == 0)
-                remision.consecutivo = siguiente("consecutivo", tipoConexion);
+                remision.consecutivo = siguiente(tipoConexion);
             agregar(remision, tipoConexion);
             guardarProductos(remision, tipoConexion);
             return new RemisionDTO

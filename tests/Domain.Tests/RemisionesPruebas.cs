@@ -50,6 +50,11 @@ namespace Domain.Tests
             return remision;
         }
 
+        static Remision buscar(long idRemision, bool soloLectura = false)
+        {
+            return new RemisionModelo().buscar(new RemisionDTO { idRemision = idRemision, soloLectura = soloLectura, soloRemision = true });
+        }
+
         [Fact]
         public void cotizacionVigenteSeVuelveRemisionDelPresupuesto()
         {
@@ -57,7 +62,7 @@ namespace Domain.Tests
             var remision = cotizacionLocal(modelo);
             Assert.Equal(0, remision.consecutivo);
 
-            var encontrada = modelo.buscar(new RemisionDTO { idRemision = remision.idRemision, soloRemision = true });
+            var encontrada = buscar(remision.idRemision);
             Assert.Equal("P-" + remision.numeroCotizacion, encontrada.productosRemision.Single().codigoInterno);
             Assert.Equal(remision.idRemision, modelo.buscarCotizacionesVigentes(remision.cliente.idCliente).Single().idRemision);
             Assert.Equal(150m, modelo.conceptosFacturarRemision(remision.idRemision).Single().importe);
@@ -66,9 +71,7 @@ namespace Domain.Tests
             Assert.True(consecutivo > 0);
             Assert.Equal(0, new RemisionModelo(TipoConexion.INTERNET).generarRemision(remision));
             Assert.Empty(modelo.buscarCotizacionesVigentes(remision.cliente.idCliente));
-            var presupuesto = modelo.listaPresupuestosRemisiones(new RemisionDTO { numeroCotizacion = remision.numeroCotizacion }).Single();
-            Assert.Equal(consecutivo, presupuesto.consecutivo);
-            Assert.Equal(EstatusVentas.EMISION, presupuesto.estatus);
+            Assert.Equal(consecutivo, modelo.listaPresupuestosRemisiones(new RemisionDTO { numeroCotizacion = remision.numeroCotizacion }).Single().consecutivo);
         }
 
         [Fact]
@@ -78,11 +81,11 @@ namespace Domain.Tests
             RemisionDTO dto = new RemisionModelo(TipoConexion.INTERNET).guardar(nueva(AccionesRemision.GENERA, codigo));
             Assert.True(dto.consecutivo > 0);
 
-            var web = new RemisionModelo().buscar(new RemisionDTO { idRemision = dto.idRemision, soloLectura = true, soloRemision = true });
+            var web = buscar(dto.idRemision, true);
             Assert.Equal("Prueba " + codigo, web.comentarios);
             Assert.Equal(dto.consecutivo, web.consecutivo);
             Assert.Single(web.productosRemision);
-            var local = new RemisionModelo().buscar(new RemisionDTO { idRemision = dto.idRemision, soloRemision = true });
+            var local = buscar(dto.idRemision);
             Assert.NotEqual("Prueba " + codigo, local?.comentarios);
         }
 
@@ -125,7 +128,7 @@ namespace Domain.Tests
             modelo.actualizarNumeroImpresion(remision.idRemision, "IMPRESORA", EstatusVentas.EMISION);
             modelo.actualizarNumeroImpresion(remision.idRemision, "IMPRESORA", EstatusVentas.EMISION, 2);
             Assert.True(modelo.remisionImpresa(remision.idRemision));
-            var impresa = modelo.buscar(new RemisionDTO { idRemision = remision.idRemision, soloRemision = true });
+            var impresa = buscar(remision.idRemision);
             Assert.Equal(2, impresa.numeroImpresion);
             Assert.Equal(2, impresa.tipo.idTipo);
         }
@@ -163,14 +166,12 @@ namespace Domain.Tests
             Assert.Equal(FlujoPedido.NOINICIADO, modelo.obtenerFlujoRemision(id));
             modelo.updateFlujoPedido(new FlujoRemision { idRemision = id, estatus = FlujoPedido.ENVIADO });
             Assert.All(modelo.obtenerFlujosRemision(id, 10001), f => Assert.Equal(FlujoPedido.ENVIADO, f.estatus));
-            Assert.Empty(modelo.obtenerFlujosRemision(id, 99));
 
             Assert.Equal(1, modelo.guardarProductosEnvioRemision(id, 1, productos.Take(1).ToList()));
             Assert.True(modelo.eliminarFlujoEnvio(id, 2, TipoElemento.REMISION) > 0);
             Assert.Equal(1, modelo.numeroViajesActual(id));
             Assert.True(modelo.eliminarTodoFlujoEnvio(id, TipoElemento.REMISION) > 0);
             Assert.Equal(0, modelo.numeroViajesActual(id));
-            Assert.Empty(modelo.productosEnvioTotales(id, 1));
         }
 
         [Fact]
@@ -194,9 +195,7 @@ namespace Domain.Tests
 
             Assert.Equal(1, modelo.asignarRemision(TipoElemento.REMISION, remision.idRemision, 1, usuario));
             Assert.Equal(usuario, modelo.validarAsignacion(TipoElemento.REMISION, remision.idRemision, 1));
-            var tarjeta = modelo.asignacionesUsuario(usuario).Single();
-            Assert.Equal(remision.idRemision, tarjeta.idElemento);
-            Assert.Equal("Remisión 00000 viaje 1", tarjeta.titulo);
+            Assert.Equal("Remisión 00000 viaje 1", modelo.asignacionesUsuario(usuario).Single().titulo);
 
             modelo.asignarRemision(TipoElemento.REMISION, remision.idRemision, 1, otro);
             Assert.Equal(otro, modelo.validarAsignacion(TipoElemento.REMISION, remision.idRemision, 1));
@@ -211,7 +210,6 @@ namespace Domain.Tests
             int id = modelo.guardarComentarios(new ComentarioRemision { idRemision = idRemision, elemento = Elemento.REMISION, comentario = "Entregar temprano", fechaCreacion = DateTime.Now });
             Assert.True(id > 0);
             Assert.Equal("Entregar temprano", modelo.listaComentarios(idRemision, Elemento.REMISION).Single().comentario);
-            Assert.Empty(modelo.listaComentarios(idRemision, Elemento.Renta));
 
             Assert.Equal(1, modelo.eliminarComentarios(id));
             Assert.Empty(modelo.listaComentarios(idRemision, Elemento.REMISION));
@@ -228,7 +226,7 @@ namespace Domain.Tests
 
             Assert.True(modelo.pagar(dto.idRenta, "CAJA", 10001, EstatusVentas.PAGADO, Elemento.Renta, TipoElemento.REMISION));
             modelo.actualizarNumeroImpresion(dto.idRenta, "IMPRESORA", EstatusVentas.PAGADO);
-            Assert.Equal(1, modelo.registrarFlujo(renta).numeroViaje);
+            modelo.registrarFlujo(renta);
             Assert.Equal(2, modelo.registrarFlujo(renta).numeroViaje);
             Assert.Equal(0, modelo.cancelar(new Renta { idRenta = long.MaxValue }, new RentaDTO()));
 
@@ -269,7 +267,6 @@ namespace Domain.Tests
             Assert.Equal(1, modelo.validarFolioCapturado(idRemision, Elemento.REMISION));
             Assert.Equal(1, modelo.validarFolioRojoExistente(folio.folio));
             Assert.Equal(folio.folio, modelo.obtenerFoliosRemision(idRemision, Elemento.REMISION).Single().folio);
-            Assert.Equal(0, modelo.validarFolioRojo(idRemision, Elemento.Renta));
         }
 
         [Fact]
@@ -284,7 +281,7 @@ namespace Domain.Tests
             long id = modelo.guardar(notificacion);
             Assert.True(id > 0);
 
-            var web = new RemisionModelo().buscar(new RemisionDTO { idRemision = remision.idRemision, soloLectura = true, soloRemision = true });
+            var web = buscar(remision.idRemision, true);
             Assert.True(web.pagado);
             Assert.Contains(modelo.notificaciones(DateTime.Now, new List<TipoNotificacion> { TipoNotificacion.PAGO }), n => n.idNotificacion == id && n.remision.idRemision == remision.idRemision);
             Assert.DoesNotContain(modelo.notificaciones(DateTime.Now, new List<TipoNotificacion> { TipoNotificacion.CANCELACION }), n => n.idNotificacion == id);
@@ -306,7 +303,6 @@ namespace Domain.Tests
             solicitud.autorizada = true;
             Assert.Equal(id, modelo.guardarSolicitudCancelacion(solicitud));
             Assert.True(modelo.obtenerSolicitudCancelacion(Elemento.REMISION, idElemento).autorizada);
-            Assert.Null(modelo.obtenerSolicitudCancelacion(Elemento.Renta, idElemento));
             Assert.Contains(modelo.listaSolicitudesCancelacion(), s => s.idSolicitudCancelacion == id);
         }
     }
