@@ -7,6 +7,13 @@ if ! mysqladmin ping --silent 2>/dev/null; then
   (mysqld_safe --user=mysql >/dev/null 2>&1 &)
   for i in $(seq 1 60); do mysqladmin ping --silent 2>/dev/null && break; sleep 1; done
 fi
+# Servidor FTP de las imágenes de productos (usuario y carpeta por defecto de Common.Utils: pos/pos, imagenes)
+if ! (echo > /dev/tcp/127.0.0.1/21) 2>/dev/null; then
+  id pos >/dev/null 2>&1 || useradd -m -s /bin/bash pos
+  echo pos:pos | chpasswd
+  mkdir -p /var/run/vsftpd/empty /home/pos/imagenes && chown pos /home/pos/imagenes
+  vsftpd /etc/vsftpd.conf -olisten=YES -olisten_ipv6=NO -olisten_address=127.0.0.1 -owrite_enable=YES -obackground=YES
+fi
 for base in pos pos_web contpaqi; do
   mysql -uroot -e "DROP DATABASE IF EXISTS $base; CREATE DATABASE $base CHARACTER SET utf8mb4;"
 done

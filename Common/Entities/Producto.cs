@@ -17,6 +17,8 @@ namespace Common.Entities
         public double precioCompra { get; set; }
         public DateTime fechaModificacion { get; set; }
         public double peso { get; set; }
+        public string codigoBarra { get; set; }
+        public bool activo { get; set; }
         public string CODIGO_MODELO { get { return "9"; } }
     }
 }

@@ -4,5 +4,9 @@ namespace Common.Entities
     {
         public long idProducto { get; set; }
         public bool vieneDeActualizacionInternet { get; set; }
+        public long idProductoSucursal { get; set; }
+        public long idSucursal { get; set; }
+        public double existencia { get; set; }
+        public string clasificacion { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Common.Entities
         public Persona persona { get; set; }
         public long idProveedor { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
+        public bool activo { get; set; }
     }
 }

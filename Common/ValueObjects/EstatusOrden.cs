@@ -2,6 +2,7 @@ namespace Common.ValueObjects
 {
     public enum EstatusOrden
     {
+        Pendiente,
         Surtida,
         Cancelada
     }

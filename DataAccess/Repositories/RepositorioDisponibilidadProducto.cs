@@ -2,30 +2,29 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioDisponibilidadProducto : IRepositorioDisponibilidadProducto
+    public class RepositorioDisponibilidadProducto : RepositorioBase, IRepositorioDisponibilidadProducto
     {
         public IEnumerable<DisponibilidadProducto> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            return leer<DisponibilidadProducto>("SELECT * FROM DisponibilidadProducto " + (esCombo ? "WHERE activo = 1 " : "") + "ORDER BY descripcion");
         }
 
         public long entityAdd(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(disponibilidadProducto, tipoConexion);
         }
 
         public IEnumerable<DisponibilidadProducto> entityList()
         {
-            throw new System.NotImplementedException();
+            return catalogo(false);
         }
 
         public long entityUpdate(DisponibilidadProducto disponibilidadProducto, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(disponibilidadProducto, tipoConexion);
         }
     }
 }

@@ -2,35 +2,57 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioPaquete : IRepositorioPaquete
+    public class RepositorioPaquete : RepositorioBase, IRepositorioPaquete
     {
         public Paquete buscarPaquetePorIdCodigo(long idPaquete, string codigo, bool esPorCodigo, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            Paquete paquete = leerPrimero<Paquete>("SELECT * FROM Paquete WHERE " + (esPorCodigo ? "codigo = @codigo" : "idPaquete = @idPaquete"),
+                new { idPaquete, codigo }, tipoConexion);
+            if (paquete != null)
+                paquete.productos.AddRange(productosPaquete(paquete.idPaquete, tipoConexion));
+            return paquete;
         }
 
         public long entityAdd(Paquete paquete, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            long idPaquete = agregar(paquete, tipoConexion);
+            guardarProductos(paquete, tipoConexion);
+            return idPaquete;
         }
 
         public IEnumerable<Paquete> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<Paquete>("SELECT * FROM Paquete ORDER BY descripcion");
         }
 
         public long entityUpdate(Paquete paquete, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            long idPaquete = actualizar(paquete, tipoConexion);
+            if (idPaquete > 0)
+            {
+                ejecutar("DELETE FROM ProductoPaquete WHERE idPaquete = @idPaquete", new { idPaquete }, tipoConexion);
+                guardarProductos(paquete, tipoConexion);
+            }
+            return idPaquete;
+        }
+
+        void guardarProductos(Paquete paquete, TipoConexion tipoConexion)
+        {
+            foreach (ProductoPaquete productoPaquete in paquete.productos)
+            {
+                productoPaquete.idProductoPaquete = 0;
+                productoPaquete.idPaquete = paquete.idPaquete;
+                agregar(productoPaquete, tipoConexion);
+            }
         }
 
         public IEnumerable<ProductoPaquete> productosPaquete(long idPaquete, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leer<ProductoPaquete>("SELECT pp.idProductoPaquete, pp.idPaquete, pp.idProducto, pp.cantidad, p.descripcion FROM ProductoPaquete pp "
+                + "LEFT JOIN Producto p ON p.idProducto = pp.idProducto WHERE pp.idPaquete = @idPaquete", new { idPaquete }, tipoConexion);
         }
     }
 }

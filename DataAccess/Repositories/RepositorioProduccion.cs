@@ -6,26 +6,31 @@ using DataAccess.Contracts;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioProduccion : IRepositorioProduccion
+    public class RepositorioProduccion : RepositorioBase, IRepositorioProduccion
     {
         public Produccion buscarProduccion(int consecutivo, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return leerPrimero<Produccion>("SELECT * FROM Produccion WHERE consecutivo = @consecutivo", new { consecutivo }, tipoConexion);
         }
 
         public long entityAdd(Produccion produccion, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            if (produccion.consecutivo == 0)
+                produccion.consecutivo = primero<int>("SELECT COALESCE(MAX(consecutivo), 0) + 1 FROM Produccion", null, tipoConexion);
+            return agregar(produccion, tipoConexion);
         }
 
         public List<ProduccionReporte> reporte(DateTime fechaInicio, DateTime fechaFin, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return leer<ProduccionReporte>("SELECT pr.consecutivo, p.codigoInterno, p.descripcion, pr.cantidad, pr.fecha, pr.estatus FROM Produccion pr "
+                + "LEFT JOIN Producto p ON p.idProducto = pr.idProducto WHERE pr.fecha BETWEEN @fechaInicio AND @fechaFin ORDER BY pr.consecutivo",
+                new { fechaInicio, fechaFin }, tipoConexion);
         }
 
         public Produccion surtirCancelarProduccion(Produccion produccion, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            ejecutar("UPDATE Produccion SET estatus = @estatus WHERE idProduccion = @idProduccion", new { estatus = (int)produccion.estatus, produccion.idProduccion }, tipoConexion);
+            return leerPrimero<Produccion>("SELECT * FROM Produccion WHERE idProduccion = @idProduccion", new { produccion.idProduccion }, tipoConexion);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Common.Catalogs;
 using Common.Entities;
 using Common.ValueObjects;
@@ -8,96 +9,104 @@ using DataAccess.Contracts;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioProducto : IRepositorioProductos
+    public class RepositorioProducto : RepositorioBase, IRepositorioProductos
     {
-        public void actualizarPesoProducto(long idProducto, object peso, TipoConexion tipoConexion)
-        {
-            throw new NotImplementedException();
-        }
+        const string CATALOGO = "SELECT idProducto, codigoInterno, descripcion, precioVenta, precioCompra FROM Producto ";
 
         public void actualizarPesoProducto(long idProducto, double peso, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            ejecutar("UPDATE Producto SET peso = @peso WHERE idProducto = @idProducto", new { idProducto, peso }, tipoConexion);
         }
 
         public void actualizarPrecioCompraProducto(long idProducto, double precioCompra, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            ejecutar("UPDATE Producto SET precioCompra = @precioCompra WHERE idProducto = @idProducto", new { idProducto, precioCompra }, tipoConexion);
         }
 
         public void actualizarPrecioProducto(long idProducto, double precioVenta, double precioCompra, DateTime fechaModificacion, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            ejecutar("UPDATE Producto SET precioVenta = @precioVenta, precioCompra = @precioCompra, fechaModificacion = @fechaModificacion WHERE idProducto = @idProducto",
+                new { idProducto, precioVenta, precioCompra, fechaModificacion }, tipoConexion);
         }
 
         public int actualizarProductoContpaqi(long idProducto, long idUnidad, string codigoFiscal, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return ejecutar("UPDATE Producto SET idUnidad = @idUnidad, codigoFiscal = @codigoFiscal WHERE idProducto = @idProducto",
+                new { idProducto, idUnidad, codigoFiscal }, tipoConexion);
         }
 
         public long actualizarProductoSucursal(ProductoSucursal productoSucursal, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            int filas = ejecutar("UPDATE ProductoSucursal SET existencia = @existencia WHERE idProducto = @idProducto AND idSucursal = @idSucursal",
+                productoSucursal, tipoConexion);
+            return filas > 0 ? productoSucursal.idProducto : 0;
         }
 
         public bool buscarProductoCodigo(string codigoInternoBarra, bool validarCodigoInterno, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return primero<int>("SELECT COUNT(*) FROM Producto WHERE " + (validarCodigoInterno ? "codigoInterno" : "codigoBarra") + " = @codigoInternoBarra",
+                new { codigoInternoBarra }, tipoConexion) > 0;
         }
 
         public IEnumerable<CatalogoProducto> catalogo(bool esCombo)
         {
-            throw new NotImplementedException();
+            return consultar<CatalogoProducto>(CATALOGO + (esCombo ? "WHERE activo = 1 " : "") + "ORDER BY descripcion");
         }
 
         public List<ComentarioProducto> comentariosProducto(long idProducto, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return leer<ComentarioProducto>("SELECT * FROM ComentarioProducto WHERE idProducto = @idProducto ORDER BY fecha DESC", new { idProducto }, tipoConexion);
         }
 
         public int eliminarComentarioProducto(long idComentarioProducto, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return ejecutar("DELETE FROM ComentarioProducto WHERE idComentarioProducto = @idComentarioProducto", new { idComentarioProducto }, tipoConexion);
         }
 
         public long entityAdd(Producto producto, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return agregar(producto, tipoConexion);
         }
 
         public long entityUpdate(Producto producto, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return actualizar(producto, tipoConexion);
         }
 
         public List<EntregaPendiente> entregasPendientes(long idProducto, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return leer<EntregaPendiente>("SELECT * FROM EntregaPendiente WHERE idProducto = @idProducto AND entregado = 0 ORDER BY fecha", new { idProducto }, tipoConexion);
         }
 
         public long guardarComentarioProducto(ComentarioProducto comentarioProducto, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return agregar(comentarioProducto, tipoConexion);
         }
 
         public long guardarProductoSucursal(ProductoSucursal productoSucursal, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return agregar(productoSucursal, tipoConexion);
         }
 
         public Producto productoPorId(long idProducto, TipoConexion tipoConexion, long idSucursalOrigen)
         {
-            throw new NotImplementedException();
+            Producto producto = leerPrimero<Producto>("SELECT * FROM Producto WHERE idProducto = @idProducto", new { idProducto }, tipoConexion);
+            if (producto != null)
+                producto.productoSucursal = leerPrimero<ProductoSucursal>("SELECT * FROM ProductoSucursal WHERE idProducto = @idProducto AND idSucursal = @idSucursalOrigen",
+                    new { idProducto, idSucursalOrigen }, tipoConexion);
+            return producto;
         }
 
         public ProductoVenta productoVenta(string codigoBarra, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return leerPrimero<ProductoVenta>("SELECT idProducto, codigoInterno, codigoBarra, descripcion, precioVenta FROM Producto WHERE activo = 1 AND (codigoBarra = @codigoBarra OR codigoInterno = @codigoBarra)",
+                new { codigoBarra }, tipoConexion);
         }
 
         public List<CatalogoProducto> validacionPrecios(List<string> idProductos, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return consultar<CatalogoProducto>(CATALOGO + "WHERE idProducto IN @idProductos AND precioVenta <= precioCompra",
+                new { idProductos = idProductos.Select(long.Parse) }, tipoConexion);
         }
     }
 }

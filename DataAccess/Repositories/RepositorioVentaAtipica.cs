@@ -1,20 +1,19 @@
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioVentaAtipica : IRepositorioVentaAtipica
+    public class RepositorioVentaAtipica : RepositorioBase, IRepositorioVentaAtipica
     {
         public long entityAdd(VentaAtipica ventaAtipica, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(ventaAtipica, tipoConexion);
         }
 
         public VentaAtipica validarVentaAtipicaExistente(long idElemento, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<VentaAtipica>("SELECT * FROM VentaAtipica WHERE idElemento = @idElemento", new { idElemento }, tipoConexion);
         }
     }
 }
