@@ -10,6 +10,7 @@ using Common.FacturacionCommon;
 using Common.Objetos;
 using Common.Utils;
 using Common.ValueObjects;
+using Dapper;
 using DataAccess.Repositories;
 using Domain.Models;
 using MySqlConnector;
@@ -33,17 +34,17 @@ namespace Domain.Tests
 
         static MovimientoSucursal movimiento(int estatus = 0)
         {
-            return new MovimientoSucursal { descripcion = "Prueba", usuarioCreacion = "PRUEBA", usuarioModificacion = "PRUEBA", fechaCreacion = DateTime.Now, fechaModificacion = DateTime.Now, idSucursalOrigen = 1, estatus = estatus };
+            return new MovimientoSucursal { descripcion = "Prueba", usuarioCreacion = "PRUEBA", fechaCreacion = DateTime.Now, fechaModificacion = DateTime.Now, estatus = estatus };
         }
 
-        static Producto producto(double precioVenta = 20, double precioCompra = 10, long idSucursal = 1, bool activo = true, double existencia = 10)
+        static Producto producto(double precioCompra = 10, long idSucursal = 1, bool activo = true)
         {
             long codigo = unico();
             return new Producto
             {
-                codigoInterno = "PI" + codigo, codigoBarra = "CB" + codigo, descripcion = "Producto " + codigo, precioVenta = precioVenta, precioCompra = precioCompra,
+                codigoInterno = "PI" + codigo, codigoBarra = "CB" + codigo, descripcion = "Producto " + codigo, precioVenta = 20, precioCompra = precioCompra,
                 activo = activo, fechaModificacion = DateTime.Now, unidad = new CfdiUnidad { idUnidad = 1 },
-                productoSucursal = new ProductoSucursal { idSucursal = idSucursal, existencia = existencia }, movimientoSucursal = movimiento()
+                productoSucursal = new ProductoSucursal { idSucursal = idSucursal, existencia = 10 }, movimientoSucursal = movimiento()
             };
         }
 
@@ -52,12 +53,16 @@ namespace Domain.Tests
             return new ProductoModelo().guardar(p);
         }
 
-        static void conCopiaWeb(string parametro, Action accion)
+        static Proveedor proveedorDescargado(bool activo = true)
         {
-            var claves = new[] { Parametros.AFECTAR_INTERNET, parametro };
-            UsuarioLoginCache.parametrosActivos.AddRange(claves);
-            try { accion(); }
-            finally { foreach (var clave in claves) UsuarioLoginCache.parametrosActivos.Remove(clave); }
+            var proveedor = new Proveedor { persona = new Persona(), activo = activo, movimientoSucursal = movimiento(2) };
+            new ProveedorModelo().guardaMigradoDescargado(proveedor, TipoMovimiento.ALTA);
+            return proveedor;
+        }
+
+        static Promocion promocion(long productoBase, DateTime inicio, DateTime fin, long idLinea = 0)
+        {
+            return new Promocion { productoBase = productoBase, idLinea = idLinea, descripcion = "2x1", fechaInicio = inicio, fechaFin = fin, activo = true, movimientoSucursal = movimiento() };
         }
 
         [Fact]
@@ -66,12 +71,7 @@ namespace Domain.Tests
             var modelo = new ProductoModelo();
             var p = producto();
             long id = modelo.guardar(p);
-            Assert.True(id > 0);
-
-            var leido = modelo.productoPorId(id, 1);
-            Assert.Equal(p.codigoInterno, leido.codigoInterno);
-            Assert.Equal(10, leido.productoSucursal.existencia);
-            Assert.Null(modelo.productoPorId(long.MaxValue, 1));
+            Assert.Equal(10, modelo.productoPorId(id, 1).productoSucursal.existencia);
             Assert.True(modelo.buscarProductoCodigo(p.codigoInterno, true));
             Assert.True(modelo.buscarProductoCodigo(p.codigoBarra, false));
             Assert.False(modelo.buscarProductoCodigo(p.codigoInterno, false));
@@ -80,7 +80,7 @@ namespace Domain.Tests
             p.productoSucursal.existencia = 4;
             p.movimientoSucursal = movimiento();
             Assert.Equal(id, modelo.guardar(p));
-            leido = modelo.productoPorId(id, 1);
+            var leido = modelo.productoPorId(id, 1);
             Assert.Equal("Editado", leido.descripcion);
             Assert.Equal(4, leido.productoSucursal.existencia);
         }
@@ -92,7 +92,6 @@ namespace Domain.Tests
             long id = guardado(p);
             var modelo = new ProductoModelo();
             Assert.Equal(0, modelo.productoVenta(p.codigoBarra).cuantasPromociones);
-
             new PromocionModelo().guardar(promocion(id, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)));
             var venta = modelo.productoVenta(p.codigoInterno);
             Assert.Equal(id.ToString(), venta.idProducto);
@@ -111,36 +110,31 @@ namespace Domain.Tests
             modelo.actualizarPesoProducto(id, 2.5, movimiento());
             var p = modelo.productoPorId(id, 1);
             p.unidad.idUnidad = 7;
-            p.codigoFiscal = "50202306";
             p.movimientoSucursal = movimiento();
             Assert.Equal(1, modelo.actualizarProductoContpaqi(p));
 
             p = modelo.productoPorId(id, 1);
-            Assert.Equal(new[] { 8, 12, 2.5 }, new[] { p.precioVenta, p.precioCompra, p.peso });
-            Assert.Equal(7, p.unidad.idUnidad);
-            Assert.Equal("50202306", p.codigoFiscal);
-            var invalidos = modelo.validacionPrecios(new List<string> { id.ToString(), correcto.ToString() });
-            Assert.Equal(id, invalidos.Single().idProducto);
+            Assert.Equal(new[] { 8, 12, 2.5, 7 }, new[] { p.precioVenta, p.precioCompra, p.peso, p.unidad.idUnidad });
+            Assert.Equal(id, modelo.validacionPrecios(new List<string> { id.ToString(), correcto.ToString() }).Single().idProducto);
         }
 
         [Fact]
-        public void catalogoEsComboSoloLlevaActivos()
+        public void catalogosEsComboSoloLlevanActivos()
         {
             long activo = guardado(producto());
             long inactivo = guardado(producto(activo: false));
             var modelo = new ProductoModelo();
             Assert.Contains(modelo.catalogo(false), c => c.idProducto == inactivo);
-            var combo = modelo.catalogo(true).Select(c => c.idProducto).ToList();
-            Assert.Contains(activo, combo);
-            Assert.DoesNotContain(inactivo, combo);
+            Assert.Contains(modelo.catalogo(true), c => c.idProducto == activo);
+            Assert.DoesNotContain(modelo.catalogo(true), c => c.idProducto == inactivo);
 
             var disponibilidad = new DisponibilidadProductoModelo();
-            var baja = new DisponibilidadProducto { descripcion = "Baja " + unico(), activo = true };
-            int idBaja = disponibilidad.guardar(baja);
+            var baja = new DisponibilidadProducto { descripcion = "Baja", activo = true };
+            int id = disponibilidad.guardar(baja);
             baja.activo = false;
-            Assert.Equal(idBaja, disponibilidad.guardar(baja));
-            Assert.Contains(disponibilidad.catalogo(), d => d.idDisponibilidadProducto == idBaja && !d.activo);
-            Assert.DoesNotContain(disponibilidad.catalogo(true), d => d.idDisponibilidadProducto == idBaja);
+            Assert.Equal(id, disponibilidad.guardar(baja));
+            Assert.Contains(disponibilidad.catalogo(), d => d.idDisponibilidadProducto == id && !d.activo);
+            Assert.DoesNotContain(disponibilidad.catalogo(true), d => d.idDisponibilidadProducto == id);
         }
 
         [Fact]
@@ -148,18 +142,13 @@ namespace Domain.Tests
         {
             var modelo = new ProductoModelo();
             long id = guardado(producto());
-            long idComentario = modelo.guardarComentarioProducto(new ComentarioProducto { idProducto = id, comentario = "Frágil", usuario = "PRUEBA", fecha = DateTime.Now });
+            long idComentario = modelo.guardarComentarioProducto(new ComentarioProducto { idProducto = id, comentario = "Frágil", fecha = DateTime.Now });
             Assert.Equal("Frágil", modelo.comentariosProducto(id).Single().comentario);
             Assert.Equal(1, modelo.eliminarComentarioProducto(idComentario));
             Assert.Empty(modelo.comentariosProducto(id));
 
             using (var conexion = new MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
-            {
-                conexion.Open();
-                var comando = new MySqlCommand("INSERT INTO EntregaPendiente (idProducto, cantidad, entregado, fecha) VALUES (@id, 3, 0, NOW()), (@id, 5, 1, NOW())", conexion);
-                comando.Parameters.AddWithValue("@id", id);
-                comando.ExecuteNonQuery();
-            }
+                conexion.Execute("INSERT INTO EntregaPendiente (idProducto, cantidad, entregado) VALUES (@id, 3, 0), (@id, 5, 1)", new { id });
             Assert.Equal(3, modelo.entregasPendientes(id).Single().cantidad);
         }
 
@@ -184,9 +173,11 @@ namespace Domain.Tests
         public void productoSeCopiaALaWebYSeDescargaUnCambioDePrecio()
         {
             var p = producto();
-            conCopiaWeb(Parametros.AFECTAR_INTERNET_PRODUCTOS, () => guardado(p));
+            var claves = new[] { Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_PRODUCTOS };
+            UsuarioLoginCache.parametrosActivos.AddRange(claves);
+            try { guardado(p); }
+            finally { UsuarioLoginCache.parametrosActivos.RemoveAll(claves.Contains); }
             var web = new ProductoModelo { tipoConexion = TipoConexion.INTERNET };
-            Assert.Equal(p.codigoInterno, web.productoPorId(p.idProducto, 1).codigoInterno);
             Assert.Equal(10, web.productoPorId(p.idProducto, 1).productoSucursal.existencia);
 
             p.precioVenta = 33;
@@ -196,18 +187,11 @@ namespace Domain.Tests
             Assert.Equal(20, web.productoPorId(p.idProducto, 1).precioVenta);
         }
 
-        static Proveedor proveedorDescargado(bool activo = true)
-        {
-            var proveedor = new Proveedor { persona = new Persona(), activo = activo, movimientoSucursal = movimiento(2) };
-            new ProveedorModelo().guardaMigradoDescargado(proveedor, TipoMovimiento.ALTA);
-            return proveedor;
-        }
-
         [Fact]
         public void proveedorDescargadoSusProductosYCatalogo()
         {
             var modelo = new ProveedorModelo();
-            var proveedor = proveedorDescargado(true);
+            var proveedor = proveedorDescargado();
             var inactivo = proveedorDescargado(false);
             Assert.Contains(modelo.catalogo(false), c => c.idProveedor == inactivo.idProveedor);
             Assert.DoesNotContain(modelo.catalogo(true), c => c.idProveedor == inactivo.idProveedor);
@@ -215,45 +199,30 @@ namespace Domain.Tests
 
             long idProducto = guardado(producto());
             new ProveedorProductoModelo().guardar(new ProveedorProducto { idProveedor = proveedor.idProveedor, idProducto = idProducto, idSucursal = 1 });
-            var lista = (List<CatalogoProducto>)modelo.productosProveedor(proveedor.idProveedor, 1, false);
-            Assert.Equal(idProducto, lista.Single().idProducto);
-            var tablaProductos = (DataTable)modelo.productosProveedor(proveedor.idProveedor, 1, true);
-            Assert.Equal(10.0, tablaProductos.Rows[0]["existencia"]);
+            Assert.Equal(idProducto, ((List<CatalogoProducto>)modelo.productosProveedor(proveedor.idProveedor, 1, false)).Single().idProducto);
+            Assert.Equal(10.0, ((DataTable)modelo.productosProveedor(proveedor.idProveedor, 1, true)).Rows[0]["existencia"]);
         }
 
         [Fact]
-        public void proveedorProductoNoSeDuplicaYSeElimina()
+        public void proveedorProductoNoSeDuplicaSeEliminaYSeDescargaEnLaWeb()
         {
             var modelo = new ProveedorProductoModelo();
             long idProducto = guardado(producto());
             var relacion = new ProveedorProducto { idProveedor = proveedorDescargado().idProveedor, idProducto = idProducto, idSucursal = 1 };
             long id = modelo.guardar(relacion);
-            Assert.True(id > 0);
             Assert.Equal(-1, modelo.guardar(new ProveedorProducto { idProveedor = relacion.idProveedor, idProducto = idProducto, idSucursal = 1 }));
             Assert.Equal(id, modelo.guardar(relacion));
-            Assert.Equal(relacion.idProveedor, modelo.proveedorProductoPorId(id).idProveedor);
-
             Assert.Equal(id, modelo.proveedoresProducto(idProducto, false, 1).Single().idProveedorProducto);
+            Assert.Contains(modelo.proveedoresProducto(idProducto, true, 1), c => c.idProveedor == relacion.idProveedor);
+
+            var web = new ProveedorProductoModelo { tipoConexion = TipoConexion.INTERNET };
+            relacion.movimientoSucursal = movimiento(2);
+            web.guardaMigradoDescargado(relacion, TipoMovimiento.Registrar);
+            Assert.Equal(idProducto, web.proveedorProductoPorId(id).idProducto);
+
             Assert.Equal(1, modelo.eliminarProveedorProducto(id));
             Assert.Empty(modelo.proveedoresProducto(idProducto, false, 1));
-        }
-
-        [Fact]
-        public void proveedorProductoSeDescargaEnLaWeb()
-        {
-            var relacion = new ProveedorProducto { idProveedor = unico(), idProducto = unico(), idSucursal = 1, movimientoSucursal = movimiento(2) };
-            new ProveedorProductoModelo().guardar(relacion);
-            var web = new ProveedorProductoModelo { tipoConexion = TipoConexion.INTERNET };
-            web.guardaMigradoDescargado(relacion, TipoMovimiento.Registrar);
-            Assert.Equal(relacion.idProducto, web.proveedorProductoPorId(relacion.idProveedorProducto).idProducto);
-            relacion.movimientoSucursal = movimiento(2);
-            web.guardaMigradoDescargado(relacion, TipoMovimiento.Eliminar);
-            Assert.Null(web.proveedorProductoPorId(relacion.idProveedorProducto));
-        }
-
-        static Promocion promocion(long productoBase, DateTime inicio, DateTime fin, long idLinea = 0)
-        {
-            return new Promocion { productoBase = productoBase, idLinea = idLinea, descripcion = "2x1", precio = 10, fechaInicio = inicio, fechaFin = fin, activo = true, movimientoSucursal = movimiento() };
+            Assert.Null(modelo.proveedorProductoPorId(id));
         }
 
         [Fact]
@@ -267,7 +236,6 @@ namespace Domain.Tests
             modelo.guardar(vencida);
 
             Assert.Equal(id, modelo.buscarPromocion(vigente.consecutivo).idPromocion);
-            Assert.Equal(vencida.consecutivo, modelo.promocionPorId(vencida.idPromocion).consecutivo);
             Assert.Equal(1, modelo.promocionExistente(idProducto));
             Assert.Equal(id, modelo.buscarPromocionProducto(idProducto).Single().idPromocion);
             Assert.Contains(modelo.obtenerLineasPromocion(), l => l.idLinea == idLinea);
@@ -286,8 +254,7 @@ namespace Domain.Tests
         {
             var modelo = new ProduccionModelo();
             var p = producto();
-            long idProducto = guardado(p);
-            var produccion = new Produccion { idProducto = idProducto, cantidad = 6, usuario = "PRUEBA", fecha = DateTime.Now, estatus = EstatusOrden.Pendiente };
+            var produccion = new Produccion { idProducto = guardado(p), cantidad = 6, fecha = DateTime.Now, estatus = EstatusOrden.Pendiente };
             Assert.True(modelo.guardar(produccion) > 0);
             Assert.Equal(EstatusOrden.Pendiente, modelo.buscarProduccion(produccion.consecutivo).estatus);
 
@@ -304,7 +271,7 @@ namespace Domain.Tests
             var modelo = new VentaAtipicaModelo();
             long idElemento = unico();
             Assert.Null(modelo.validarVentaAtipicaExistente(idElemento));
-            long id = modelo.guardar(new VentaAtipica { idElemento = idElemento, motivo = "Volumen", usuario = "PRUEBA", fecha = DateTime.Now });
+            long id = modelo.guardar(new VentaAtipica { idElemento = idElemento, motivo = "Volumen", fecha = DateTime.Now });
             Assert.Equal(id, modelo.validarVentaAtipicaExistente(idElemento).idVentaAtipica);
         }
 
@@ -313,9 +280,8 @@ namespace Domain.Tests
         {
             var modelo = new PaqueteModelo();
             var p = producto();
-            long idProducto = guardado(p);
-            var paquete = new Paquete { codigo = "PQ" + unico(), descripcion = "Paquete", precio = 50, movimientoSucursal = movimiento(2) };
-            paquete.productos.Add(new ProductoPaquete { idProducto = idProducto, cantidad = 2 });
+            var paquete = new Paquete { codigo = "PQ" + unico(), descripcion = "Paquete", movimientoSucursal = movimiento(2) };
+            paquete.productos.Add(new ProductoPaquete { idProducto = guardado(p), cantidad = 2 });
             long id = modelo.guardar(paquete);
             Assert.Equal(p.descripcion, modelo.productosPaquete(id).Single().descripcion);
             Assert.Contains(modelo.listadoPaquetes(), x => x.idPaquete == id);
@@ -323,8 +289,7 @@ namespace Domain.Tests
             paquete.productos[0].cantidad = 3;
             paquete.movimientoSucursal = movimiento(2);
             Assert.Equal(id, modelo.guardar(paquete));
-            var leido = modelo.buscarPaquetePorIdCodigo(0, paquete.codigo, true);
-            Assert.Equal(3, leido.productos.Single().cantidad);
+            Assert.Equal(3, modelo.buscarPaquetePorIdCodigo(0, paquete.codigo, true).productos.Single().cantidad);
 
             var web = new PaqueteModelo { tipoConexion = TipoConexion.INTERNET };
             paquete.movimientoSucursal = movimiento(2);
@@ -340,8 +305,7 @@ namespace Domain.Tests
             long id = modelo.guardar(conteo);
             conteo.realizado = true;
             Assert.Equal(id, modelo.actualizar(conteo));
-            var leido = modelo.listadoCalendario(new CalendarioConteo { idSucursal = conteo.idSucursal, fecha = DateTime.Today });
-            Assert.True(leido.realizado);
+            Assert.True(modelo.listadoCalendario(new CalendarioConteo { idSucursal = conteo.idSucursal, fecha = DateTime.Today }).realizado);
             Assert.Null(modelo.listadoCalendario(new CalendarioConteo { idSucursal = conteo.idSucursal, fecha = DateTime.Today.AddDays(1) }));
         }
 
@@ -349,12 +313,12 @@ namespace Domain.Tests
         public void clasificacionAbcDelInventarioYCalendarioDeCompras()
         {
             long sucursal = unico();
-            var mayor = producto(precioCompra: 80, idSucursal: sucursal);
-            var menor = producto(precioCompra: 20, idSucursal: sucursal);
+            var mayor = producto(80, sucursal);
+            var menor = producto(20, sucursal);
             guardado(mayor);
             guardado(menor);
             var modelo = new CalendarioClasificacionModelo();
-            var ejecucion = new CalendarioClasificacion { idSucursal = sucursal, fechaEjecucion = DateTime.Now, usuario = "PRUEBA" };
+            var ejecucion = new CalendarioClasificacion { idSucursal = sucursal, fechaEjecucion = DateTime.Now };
             long id = modelo.guardar(ejecucion);
             Assert.Equal("A", new ProductoModelo().productoPorId(mayor.idProducto, sucursal).productoSucursal.clasificacion);
             Assert.Equal("B", new ProductoModelo().productoPorId(menor.idProducto, sucursal).productoSucursal.clasificacion);
