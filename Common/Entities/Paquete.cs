@@ -8,7 +8,7 @@ namespace Common.Entities
         public string codigo { get; set; }
         public string descripcion { get; set; }
         public double precio { get; set; }
-        public MovimientoSucursal movimientoSucursal { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; } = new MovimientoSucursal();
         public List<ProductoPaquete> productos { get; set; } = new List<ProductoPaquete>();
     }
 }

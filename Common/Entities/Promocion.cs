@@ -13,6 +13,6 @@ namespace Common.Entities
         public DateTime fechaInicio { get; set; }
         public DateTime fechaFin { get; set; }
         public bool activo { get; set; }
-        public MovimientoSucursal movimientoSucursal { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; } = new MovimientoSucursal();
     }
 }

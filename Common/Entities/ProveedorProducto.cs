@@ -7,6 +7,6 @@ namespace Common.Entities
         public long idProducto { get; set; }
         public long idSucursal { get; set; }
         public string CODIGO_MODELO { get { return "10"; } }
-        public MovimientoSucursal movimientoSucursal { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; } = new MovimientoSucursal();
     }
 }
