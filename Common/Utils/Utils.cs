@@ -28,7 +28,7 @@ namespace Common.Utils
         /// </summary>
         static FtpWebRequest peticionFtp(string nombreArchivo, string metodo)
         {
-            var peticion = (FtpWebRequest)WebRequest.Create(string.Format("ftp://{0}/{1}/{2}", ajuste("FTP_SERVIDOR", "127.0.0.1"), ajuste("FTP_CARPETA", "imagenes"), nombreArchivo));
+            var peticion = (FtpWebRequest)WebRequest.Create(string.Format("ftp://{0}/{1}/{2}", ajuste("FTP_SERVIDOR", "localhost"), ajuste("FTP_CARPETA", "imagenes"), nombreArchivo));
             peticion.Method = metodo;
             peticion.Credentials = new NetworkCredential(ajuste("FTP_USUARIO", "pos"), ajuste("FTP_CONTRASENA", "pos"));
             peticion.UsePassive = true;
