@@ -15,4 +15,4 @@ mysql -uroot pos < DataAccess/Esquema.sql
 mysql -uroot pos_web < DataAccess/Esquema.sql
 export CONEXION="Server=localhost;Database=pos;User ID=pos;Password=pos"
 dotnet build Program.sln -nologo -v q
-dotnet test tests/Domain.Tests/Domain.Tests.csproj --no-build -nologo
+xvfb-run -a dotnet test tests/Domain.Tests/Domain.Tests.csproj --no-build -nologo

@@ -9,6 +9,6 @@ namespace Common.Cache
         public static string username { get; set; }
         public static Sucursal sucursalActual { get; set; }
         public static string VERSION_APP { get; set; }
-        public static List<string> listaMenuSiempreActivos { get; set; }
+        public static List<string> listaMenuSiempreActivos { get; set; } = new List<string>();
     }
 }

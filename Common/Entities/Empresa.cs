@@ -3,5 +3,6 @@ namespace Common.Entities
     public class Empresa
     {
         public long idEmpresa { get; set; }
+        public string descripcion { get; set; }
     }
 }

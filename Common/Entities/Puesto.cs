@@ -3,5 +3,6 @@ namespace Common.Entities
     public class Puesto
     {
         public long idPuesto { get; set; }
+        public string descripcion { get; set; }
     }
 }

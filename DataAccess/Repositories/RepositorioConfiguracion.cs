@@ -1,40 +1,42 @@
 using Common.Entities;
+using Common.ValueObjects;
 using DataAccess.Contracts;
-using System.Collections.Generic;
 using System;
+using System.Collections.Generic;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioConfiguracion : IRepositorioConfiguracion
+    public class RepositorioConfiguracion : RepositorioBase, IRepositorioConfiguracion
     {
         public int actualizarTipoEquipo(TipoEquipo tipoEquipo)
         {
-            throw new System.NotImplementedException();
+            return (int)actualizar(tipoEquipo, TipoConexion.LOCAL);
         }
 
         public ConfiguracionCorreo configuracionCorreo(string codigo)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<ConfiguracionCorreo>("SELECT * FROM ConfiguracionCorreo WHERE codigo = @codigo", new { codigo });
         }
 
         public List<CorreoSucursal> correosSucursal(long idSucursal)
         {
-            throw new System.NotImplementedException();
+            return leer<CorreoSucursal>("SELECT * FROM CorreoSucursal WHERE idSucursal = @idSucursal ORDER BY correo", new { idSucursal });
         }
 
         public int guardarTipoEquipo(TipoEquipo tipoEquipo)
         {
-            throw new System.NotImplementedException();
+            return (int)agregar(tipoEquipo, TipoConexion.LOCAL);
         }
 
         public TipoEquipo obtenerServidor()
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<TipoEquipo>("SELECT * FROM TipoEquipo WHERE tipo = 'SERVIDOR' ORDER BY idTipoEquipo DESC");
         }
 
         public TipoEquipo obtenerTipoEquipo()
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<TipoEquipo>("SELECT * FROM TipoEquipo WHERE nombreEquipo = @nombreEquipo ORDER BY idTipoEquipo DESC",
+                new { nombreEquipo = Environment.MachineName });
         }
     }
 }

@@ -2,30 +2,37 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioConfiguracionImpresoras : IRepositorioConfiguracionImpresoras
+    /// <summary>
+    /// La llave de la entidad es idConfiguracion; la de la tabla, idConfiguracionImpresoras.
+    /// </summary>
+    public class RepositorioConfiguracionImpresoras : RepositorioBase, IRepositorioConfiguracionImpresoras
     {
         public bool eliminiarImpresora(long idConfiguracion, string elementoImpresion)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("DELETE FROM ConfiguracionImpresoras WHERE idConfiguracionImpresoras = @idConfiguracion AND elementoImpresion = @elementoImpresion",
+                new { idConfiguracion, elementoImpresion }) > 0;
         }
 
         public long entityAdd(ConfiguracionImpresoras configuracionImpresoras, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            configuracionImpresoras.idConfiguracion = insertar("INSERT INTO ConfiguracionImpresoras (nombreEquipo, elementoImpresion, impresora)"
+                + " VALUES (@nombreEquipo, @elementoImpresion, @impresora)", configuracionImpresoras, tipoConexion);
+            return configuracionImpresoras.idConfiguracion;
         }
 
         public long entityUpdate(ConfiguracionImpresoras configuracionImpresoras, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("UPDATE ConfiguracionImpresoras SET nombreEquipo = @nombreEquipo, elementoImpresion = @elementoImpresion, impresora = @impresora"
+                + " WHERE idConfiguracionImpresoras = @idConfiguracion", configuracionImpresoras, tipoConexion) > 0 ? configuracionImpresoras.idConfiguracion : 0;
         }
 
         public IEnumerable<ConfiguracionImpresoras> impresorasEquipo(string nombreEquipo)
         {
-            throw new System.NotImplementedException();
+            return consultar<ConfiguracionImpresoras>("SELECT idConfiguracionImpresoras AS idConfiguracion, nombreEquipo, elementoImpresion, impresora"
+                + " FROM ConfiguracionImpresoras WHERE nombreEquipo = @nombreEquipo ORDER BY elementoImpresion", new { nombreEquipo });
         }
     }
 }

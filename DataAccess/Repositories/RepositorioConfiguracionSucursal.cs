@@ -1,25 +1,25 @@
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioConfiguracionSucursal : IRepositorioConfiguracionSucursal
+    public class RepositorioConfiguracionSucursal : RepositorioBase, IRepositorioConfiguracionSucursal
     {
         public long entityAdd(ConfiguracionSucursal configuracionSucursal, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(configuracionSucursal, tipoConexion);
         }
 
         public long entityUpdate(ConfiguracionSucursal configuracionSucursal, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(configuracionSucursal, tipoConexion);
         }
 
         public ConfiguracionSucursal obtenerConfiguracionPorId(string codigo, long idSucursal)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<ConfiguracionSucursal>("SELECT * FROM ConfiguracionSucursal WHERE codigo = @codigo AND idSucursal = @idSucursal",
+                new { codigo, idSucursal });
         }
     }
 }

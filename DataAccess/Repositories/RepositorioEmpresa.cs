@@ -2,30 +2,32 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioEmpresa : IRepositorioEmpresa
+    public class RepositorioEmpresa : RepositorioBase, IRepositorioEmpresa
     {
         public IEnumerable<Empresa> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            var lista = leer<Empresa>("SELECT * FROM Empresa ORDER BY descripcion");
+            if (esCombo)
+                lista.Insert(0, new Empresa { descripcion = "SELECCIONE" });
+            return lista;
         }
 
         public long entityAdd(Empresa empresa, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(empresa, tipoConexion);
         }
 
         public IEnumerable<Empresa> entityList()
         {
-            throw new System.NotImplementedException();
+            return catalogo(false);
         }
 
         public long entityUpdate(Empresa empresa, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(empresa, tipoConexion);
         }
     }
 }

@@ -1,20 +1,19 @@
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioImpresionSucursal : IRepositorioImpresionSucursal
+    public class RepositorioImpresionSucursal : RepositorioBase, IRepositorioImpresionSucursal
     {
         public ImpresionSucursal datosImpresionSucursal(long idSucursal)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<ImpresionSucursal>("SELECT * FROM ImpresionSucursal WHERE idSucursal = @idSucursal", new { idSucursal });
         }
 
         public long entityUpdate(ImpresionSucursal impresionSucursal, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(impresionSucursal, tipoConexion);
         }
     }
 }

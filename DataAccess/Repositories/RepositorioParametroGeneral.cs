@@ -2,25 +2,24 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioParametroGeneral : IRepositorioParametroGeneral
+    public class RepositorioParametroGeneral : RepositorioBase, IRepositorioParametroGeneral
     {
         public IEnumerable<ParametroGeneral> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<ParametroGeneral>("SELECT * FROM ParametroGeneral ORDER BY clave");
         }
 
         public long entityUpdate(ParametroGeneral parametroGeneral, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(parametroGeneral, tipoConexion);
         }
 
         public List<string> parametrosActivos()
         {
-            throw new System.NotImplementedException();
+            return consultar<string>("SELECT clave FROM ParametroGeneral WHERE activo = 1");
         }
     }
 }

@@ -1,25 +1,24 @@
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioPersona : IRepositorioPersona
+    public class RepositorioPersona : RepositorioBase, IRepositorioPersona
     {
         public long entityAdd(Persona persona, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(persona, tipoConexion);
         }
 
         public long entityUpdate(Persona persona, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(persona, tipoConexion);
         }
 
         public Persona personaPorId(long idPersona, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Persona>("SELECT * FROM Persona WHERE idPersona = @idPersona", new { idPersona }, tipoConexion);
         }
     }
 }

@@ -2,30 +2,32 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioPuesto : IRepositorioPuesto
+    public class RepositorioPuesto : RepositorioBase, IRepositorioPuesto
     {
         public IEnumerable<Puesto> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            var lista = leer<Puesto>("SELECT * FROM Puesto ORDER BY descripcion");
+            if (esCombo)
+                lista.Insert(0, new Puesto { descripcion = "SELECCIONE" });
+            return lista;
         }
 
         public long entityAdd(Puesto puesto, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(puesto, tipoConexion);
         }
 
         public IEnumerable<Puesto> entityList()
         {
-            throw new System.NotImplementedException();
+            return catalogo(false);
         }
 
         public long entityUpdate(Puesto puesto, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(puesto, tipoConexion);
         }
     }
 }

@@ -2,35 +2,37 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioSucursal : IRepositorioSucursal
+    public class RepositorioSucursal : RepositorioBase, IRepositorioSucursal
     {
         public IEnumerable<Sucursal> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            var lista = leer<Sucursal>("SELECT * FROM Sucursal ORDER BY descripcion");
+            if (esCombo)
+                lista.Insert(0, new Sucursal { descripcion = "SELECCIONE" });
+            return lista;
         }
 
         public long entityAdd(Sucursal sucursal, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(sucursal, tipoConexion);
         }
 
         public IEnumerable<Sucursal> entityList()
         {
-            throw new System.NotImplementedException();
+            return catalogo(false);
         }
 
         public long entityUpdate(Sucursal sucursal, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(sucursal, tipoConexion);
         }
 
         public Sucursal sucursalPorId(long idSucursal)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Sucursal>("SELECT * FROM Sucursal WHERE idSucursal = @idSucursal", new { idSucursal });
         }
     }
 }

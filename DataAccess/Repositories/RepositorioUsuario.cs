@@ -2,45 +2,48 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioUsuario : IRepositorioUsuario
+    public class RepositorioUsuario : RepositorioBase, IRepositorioUsuario
     {
         public bool actualizarAtiende(long idUsuario, string atiende)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("UPDATE Usuario SET atiende = @atiende WHERE idUsuario = @idUsuario", new { idUsuario, atiende }) > 0;
         }
 
         public bool actualizarPassword(long idUsuario, string password)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("UPDATE Usuario SET password = @password, cambiarPassword = 0 WHERE idUsuario = @idUsuario", new { idUsuario, password }) > 0;
         }
 
         public long entityAdd(Usuario usuario, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(usuario, tipoConexion);
         }
 
         public IEnumerable<Usuario> entityList()
         {
-            throw new System.NotImplementedException();
+            return leer<Usuario>("SELECT * FROM Usuario ORDER BY username");
         }
 
         public long entityUpdate(Usuario usuario, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(usuario, tipoConexion);
         }
 
         public Usuario usuarioPorId(long idUsuario, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Usuario>("SELECT * FROM Usuario WHERE idUsuario = @idUsuario", new { idUsuario }, tipoConexion);
         }
 
         public IEnumerable<string> usuariosPorPuesto(List<int> puestos, bool esCombo)
         {
-            throw new System.NotImplementedException();
+            var lista = consultar<string>("SELECT u.username FROM Usuario u JOIN Empleado e ON e.idEmpleado = u.idEmpleado"
+                + " WHERE e.idPuesto IN @puestos ORDER BY u.username", new { puestos });
+            if (esCombo)
+                lista.Insert(0, "SELECCIONE");
+            return lista;
         }
     }
 }
