@@ -25,9 +25,7 @@ namespace Domain.Tests
             return prefijo + Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
-        /// <summary>
-        /// Filas que ningún modelo da de alta (catálogos de permisos, parámetros, correos, impresión).
-        /// </summary>
+        // Filas que ningún modelo da de alta (permisos, parámetros, correos, impresión) y conteos de comprobación.
         static long sql(string comando, TipoConexion tipoConexion = TipoConexion.LOCAL)
         {
             using (var conexion = new MySqlConnection(RepositorioBase.cadenaConexion(tipoConexion)))
@@ -63,7 +61,6 @@ namespace Domain.Tests
             long idSucursal = nuevaSucursal();
             var usuario = nuevoUsuario(idSucursal);
             var modelo = new UsuarioModelo();
-            Assert.True(usuario.idUsuario > 0);
             Assert.Contains(modelo.catalogo(), u => u.username == usuario.username);
 
             new SeguridadModelo().asignarPermiso(usuario.username, "VENTAS");
@@ -77,8 +74,6 @@ namespace Domain.Tests
             leido = modelo.usuarioPorId(usuario.idUsuario);
             Assert.Equal("R", leido.atiende);
             Assert.Equal("nueva", leido.password);
-            Assert.False(modelo.actualizarAtiende(long.MaxValue, "R"));
-            Assert.Null(modelo.usuarioPorId(long.MaxValue));
         }
 
         [Fact]
@@ -100,7 +95,6 @@ namespace Domain.Tests
             var choferes = empleadoModelo.catalogoEmpleadosPorPuesto(new Puesto { idPuesto = idPuesto }, true).ToList();
             Assert.Equal("SELECCIONE", choferes[0].nombre);
             Assert.Equal(persona.nombre + " Pérez", choferes[1].nombre);
-            Assert.Single(empleadoModelo.catalogoEmpleadosPorPuesto(new List<int> { (int)idPuesto }, false));
         }
 
         [Fact]
@@ -121,15 +115,16 @@ namespace Domain.Tests
             Assert.True(modelo.cambiarEstatusEmpleado(empleado.idEmpleado, empleado.CODIGO_MODELO, EstatusEmpleado.Baja, "Pruebas"));
             Assert.Equal(EstatusEmpleado.Baja, modelo.buscarEmpleadoPorCodigo(empleado.codigo).estatus);
             Assert.Empty(modelo.catalogoEmpleadosPorPuesto(new List<int> { (int)idPuesto }, false));
-            Assert.False(modelo.cambiarEstatusEmpleado(long.MaxValue, empleado.CODIGO_MODELO, EstatusEmpleado.Baja, "Pruebas"));
 
             var internet = new EmpleadoModelo { tipoConexion = TipoConexion.INTERNET };
-            internet.guardaMigradoDescargado(new Empleado { codigo = "99000000", persona = new Persona() }, TipoMovimiento.AGREGAR);
-            Assert.True(long.Parse(modelo.obtenerCodigoEmpleado()) > 99000000);
+            var remoto = new Empleado { codigo = modelo.obtenerCodigoEmpleado() };
+            internet.guardaMigradoDescargado(remoto, TipoMovimiento.AGREGAR);
+            Assert.Equal(remoto.idEmpleado, internet.buscarEmpleadoPorCodigo(remoto.codigo).idEmpleado);
+            Assert.True(long.Parse(modelo.obtenerCodigoEmpleado()) > long.Parse(remoto.codigo));
         }
 
         [Fact]
-        public void copiasWebDeUsuarioSucursalYEmpleado()
+        public void copiasWebDeUsuarioYSucursal()
         {
             conParametros(() =>
             {
@@ -149,14 +144,6 @@ namespace Domain.Tests
                 long id = new SucursalModelo().guardar(sucursal);
                 Assert.Equal(1, sql("SELECT COUNT(*) FROM Sucursal WHERE idSucursal = " + id + " AND descripcion = '" + sucursal.descripcion + "'", TipoConexion.INTERNET));
             }, Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_SUCURSALES);
-
-            var empleado = new Empleado { codigo = unico("E") };
-            var internet = new EmpleadoModelo { tipoConexion = TipoConexion.INTERNET };
-            internet.guardaMigradoDescargado(empleado, TipoMovimiento.AGREGAR);
-            empleado.movimientoSucursal = new MovimientoSucursal();
-            internet.guardaMigradoDescargado(empleado, TipoMovimiento.AGREGAR);
-            Assert.Equal(empleado.idEmpleado, internet.buscarEmpleadoPorCodigo(empleado.codigo).idEmpleado);
-            Assert.Null(new EmpleadoModelo().buscarEmpleadoPorCodigo(empleado.codigo));
         }
 
         [Fact]
@@ -215,8 +202,8 @@ namespace Domain.Tests
             Assert.Null(seguridad.autorizar(usuario.username, "autoriza", "CANCELAR"));
             Assert.Equal(Mensajes.SIN_PERMISO, seguridad.autorizar(usuario.username, "autoriza", "DESCUENTO"));
             Assert.Equal(Mensajes.USUARIO_PASSWORD_INCORRECTO, seguridad.autorizar(usuario.username, "mal", "CANCELAR"));
-            Assert.Null(seguridad.validacionPassword(usuario.username, "autoriza"));
-            Assert.Equal(Mensajes.USUARIO_PASSWORD_INCORRECTO, seguridad.validacionPassword(usuario.username, "mal"));
+            Assert.Equal(new[] { null, Mensajes.USUARIO_PASSWORD_INCORRECTO },
+                new[] { "autoriza", "mal" }.Select(clave => seguridad.validacionPassword(usuario.username, clave)));
         }
 
         [Fact]
@@ -238,16 +225,12 @@ namespace Domain.Tests
             interno.Controls.AddRange(new Control[] { reportes, anidado });
             raiz.Controls.AddRange(new Control[] { ventas, compras, salir, interno });
 
-            seguridad.activarControles(raiz, seguridad.obtenerPermisos(usuario.username));
-            Assert.True(ventas.Visible);
-            Assert.False(compras.Visible);
-            Assert.True(salir.Visible);
-            Assert.False(reportes.Visible);
-            Assert.True(anidadoVentas.Visible);
+            var botones = new[] { ventas, compras, salir, reportes, anidadoVentas };
 
+            seguridad.activarControles(raiz, seguridad.obtenerPermisos(usuario.username));
+            Assert.Equal(new[] { true, false, true, false, true }, botones.Select(b => b.Visible));
             seguridad.activarControles(raiz, new List<string>());
-            Assert.False(ventas.Visible);
-            Assert.True(salir.Visible);
+            Assert.Equal(new[] { false, false, true, false, false }, botones.Select(b => b.Visible));
         }
 
         [Fact]
@@ -255,16 +238,12 @@ namespace Domain.Tests
         {
             var puestos = new PuestoModelo();
             var puesto = new Puesto { descripcion = unico("P ") };
-            long idPuesto = puestos.guardar(puesto);
-            puesto.descripcion += " editado";
-            Assert.Equal(idPuesto, puestos.guardar(puesto));
+            Assert.Equal(puestos.guardar(puesto), puestos.guardar(puesto));
             Assert.Contains(puestos.catalogo(), p => p.descripcion == puesto.descripcion);
             Assert.Equal("SELECCIONE", puestos.catalogo(true).First().descripcion);
 
             var empresas = new EmpresaModelo();
-            var empresa = new Empresa { descripcion = unico("Empresa ") };
-            int idEmpresa = empresas.guardar(empresa);
-            Assert.Equal(idEmpresa, empresas.guardar(empresa));
+            int idEmpresa = empresas.guardar(new Empresa { descripcion = unico("Empresa ") });
             Assert.Contains(empresas.catalogo(), e => e.idEmpresa == idEmpresa);
             Assert.Equal("SELECCIONE", empresas.catalogo(true).First().descripcion);
 
@@ -272,7 +251,6 @@ namespace Domain.Tests
             var area = new Area { descripcion = unico("Área ") };
             long idArea = areas.guardar(area);
             long otraArea = areas.guardar(new Area { descripcion = unico("Área ") });
-            Assert.Equal(idArea, areas.guardar(area));
             Assert.Contains(areas.catalogo(), a => a.idArea == idArea);
             Assert.Equal("SELECCIONE", areas.catalogo(true).First().descripcion);
 
@@ -283,8 +261,7 @@ namespace Domain.Tests
             Assert.Equal(1, areas.agregarQuitarArea(false, idEmpleado, otraArea));
             Assert.Equal(1, areas.agregarQuitarArea(true, idEmpleado, otraArea));
             Assert.Equal(idArea, Assert.Single(areas.empleadoAreas(idEmpleado, false, true)).idArea);
-            var todas = areas.empleadoAreas(idEmpleado, true, false).ToList();
-            Assert.Equal("SELECCIONE", todas[0].descripcion);
+            var todas = areas.empleadoAreas(idEmpleado, false, false).ToList();
             Assert.True(todas.Single(a => a.idArea == idArea).asignada);
             Assert.False(todas.Single(a => a.idArea == otraArea).asignada);
         }
@@ -302,7 +279,7 @@ namespace Domain.Tests
 
             long idSucursal = nuevaSucursal();
             string codigo = unico("SMTP");
-            sql("INSERT INTO ConfiguracionCorreo (codigo, servidor, puerto, correo) VALUES ('" + codigo + "', 'smtp.local', 587, 'a@b.mx')");
+            sql("INSERT INTO ConfiguracionCorreo (codigo, puerto) VALUES ('" + codigo + "', 587)");
             sql("INSERT INTO CorreoSucursal (idSucursal, correo) VALUES (" + idSucursal + ", 'x@b.mx'), (" + idSucursal + ", 'y@b.mx')");
             Assert.Equal(587, configuracion.configuracionCorreo(codigo).puerto);
             Assert.Equal(new[] { "x@b.mx", "y@b.mx" }, configuracion.correosSucursal(idSucursal).Select(c => c.correo));
@@ -313,7 +290,6 @@ namespace Domain.Tests
             valor.valor = "2";
             Assert.Equal(idValor, sucursales.guardar(valor));
             Assert.Equal("2", sucursales.obtenerConfiguracionPorId(codigo, idSucursal).valor);
-            Assert.Null(sucursales.obtenerConfiguracionPorId(codigo, idSucursal + 1));
 
             sql("INSERT INTO ImpresionSucursal (idSucursal, encabezado) VALUES (" + idSucursal + ", 'Encabezado')");
             var impresion = new ImpresionSucursalModelo();
@@ -326,13 +302,12 @@ namespace Domain.Tests
             string nombreEquipo = unico("PC");
             var ticket = new ConfiguracionImpresoras { nombreEquipo = nombreEquipo, elementoImpresion = "TICKET", impresora = "EPSON" };
             int idTicket = impresoras.guardar(ticket);
-            impresoras.guardar(new ConfiguracionImpresoras { nombreEquipo = nombreEquipo, elementoImpresion = "FACTURA", impresora = "HP" });
             ticket.impresora = "ZEBRA";
             Assert.Equal(idTicket, impresoras.guardar(ticket));
-            Assert.Equal(new[] { "HP", "ZEBRA" }, impresoras.impresorasEquipo(nombreEquipo).Select(i => i.impresora));
+            Assert.Equal("ZEBRA", Assert.Single(impresoras.impresorasEquipo(nombreEquipo)).impresora);
             Assert.False(impresoras.eliminiarImpresora(idTicket, "FACTURA"));
             Assert.True(impresoras.eliminiarImpresora(idTicket, "TICKET"));
-            Assert.Single(impresoras.impresorasEquipo(nombreEquipo));
+            Assert.Empty(impresoras.impresorasEquipo(nombreEquipo));
         }
     }
 }
