@@ -25,7 +25,7 @@ namespace Domain.Tests
             return prefijo + Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
-        // Filas que ningún modelo da de alta (permisos, parámetros, correos, impresión) y conteos de comprobación.
+        // Filas que ningún modelo da de alta, y conteos.
         static long sql(string comando, TipoConexion tipoConexion = TipoConexion.LOCAL)
         {
             using (var conexion = new MySqlConnection(RepositorioBase.cadenaConexion(tipoConexion)))
@@ -80,7 +80,7 @@ namespace Domain.Tests
         public void usuariosPorPuestoYCatalogoDeEmpleadosConCombo()
         {
             long idPuesto = new PuestoModelo().guardar(new Puesto { descripcion = unico("Chofer ") });
-            var persona = new Persona { idPersona = 0, nombre = unico("N"), apellidoPaterno = "Pérez" };
+            var persona = new Persona { nombre = unico("N"), apellidoPaterno = "Pérez" };
             new PersonaModelo().guardaMigradoDescargado(persona, TipoMovimiento.altaELEMENTO);
             var empleado = new Empleado { codigo = unico("E"), persona = persona, puesto = new Puesto { idPuesto = idPuesto } };
             var empleadoModelo = new EmpleadoModelo();
@@ -213,19 +213,13 @@ namespace Domain.Tests
             var seguridad = new SeguridadModelo();
             seguridad.asignarPermiso(usuario.username, "VENTAS");
             UsuarioLoginCache.listaMenuSiempreActivos = new List<string> { "SALIR" };
-            var raiz = new Panel();
-            var ventas = new Button { Tag = "VENTAS" };
-            var compras = new Button { Tag = "COMPRAS" };
-            var salir = new Button { Tag = "SALIR", Visible = false };
-            var interno = new FlowLayoutPanel();
-            var reportes = new Button { Tag = "REPORTES" };
+            var botones = new[] { "VENTAS", "COMPRAS", "SALIR", "REPORTES", "VENTAS" }.Select(tag => new Button { Tag = tag, Visible = false }).ToArray();
             var anidado = new FlowLayoutPanel();
-            var anidadoVentas = new Button { Tag = "VENTAS", Visible = false };
-            anidado.Controls.Add(anidadoVentas);
-            interno.Controls.AddRange(new Control[] { reportes, anidado });
-            raiz.Controls.AddRange(new Control[] { ventas, compras, salir, interno });
-
-            var botones = new[] { ventas, compras, salir, reportes, anidadoVentas };
+            anidado.Controls.Add(botones[4]);
+            var interno = new FlowLayoutPanel();
+            interno.Controls.AddRange(new Control[] { botones[3], anidado });
+            var raiz = new Panel();
+            raiz.Controls.AddRange(new Control[] { botones[0], botones[1], botones[2], interno });
 
             seguridad.activarControles(raiz, seguridad.obtenerPermisos(usuario.username));
             Assert.Equal(new[] { true, false, true, false, true }, botones.Select(b => b.Visible));
