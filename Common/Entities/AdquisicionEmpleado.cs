@@ -1,7 +1,15 @@
+using Common.ValueObjects;
+using System;
+
 namespace Common.Entities
 {
     public class AdquisicionEmpleado
     {
         public long idAdquisicionEmpleado { get; set; }
+        public Empleado empleado { get; set; } = new Empleado();
+        public EstatusAdquisicion estatus { get; set; }
+        public string descripcion { get; set; }
+        public double monto { get; set; }
+        public DateTime fechaAdquisicion { get; set; }
     }
 }

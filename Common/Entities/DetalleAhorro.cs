@@ -6,13 +6,13 @@ namespace Common.Entities
     {
         public long idDetalleAhorro { get; set; }
         public long idAhorro { get; set; }
-        public Nomina nomina { get; set; }
-        public double montoFinal { get; set; }
-        public string usuarioCreacion { get; set; }
-        public DateTime fechaCreacion { get; set; }
-        public string comentarios { get; set; }
+        public Nomina nomina { get; set; } = new Nomina();
+        public long idMovimientoNomina { get; set; }
         public double montoInicial { get; set; }
         public double montoAhorro { get; set; }
-        public long idMovimientoNomina { get; set; }
+        public double montoFinal { get; set; }
+        public string comentarios { get; set; }
+        public string usuarioCreacion { get; set; }
+        public DateTime fechaCreacion { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace Common.Objetos
 {
     public class TraspasoDTO
     {
+        public long idTraspaso { get; set; }
     }
 }

@@ -13,12 +13,12 @@ namespace Common.Utils
 
         public static bool isBetweenDateEqual(DateTime fecha, DateTime fechaInicio, DateTime fechaFin)
         {
-            throw new NotImplementedException();
+            return fecha.Date >= fechaInicio.Date && fecha.Date <= fechaFin.Date;
         }
 
         public static int numeroDiasEntreFechas(DateTime fechaInicio, DateTime fechaFin)
         {
-            throw new NotImplementedException();
+            return (fechaFin.Date - fechaInicio.Date).Days;
         }
 
         public static void obtenerArchivoSqlFtp(ArchivoFTP archivo, string nombreArchivo)
@@ -26,9 +26,12 @@ namespace Common.Utils
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Semana de nómina (de lunes a domingo) de la fecha: la fecha y los días hacia atrás hasta el lunes.
+        /// </summary>
         public static ProcesoDiasPeriodoNomina periodoNominaCalcular(DateTime fecha)
         {
-            throw new NotImplementedException();
+            return new ProcesoDiasPeriodoNomina { fecha = fecha.Date, atras = -(((int)fecha.DayOfWeek + 6) % 7) };
         }
 
         public static bool subirImagenFtp(long idProducto)

@@ -2,5 +2,7 @@ namespace Common.ValueObjects
 {
     public enum EstatusAdquisicion
     {
+        Pendiente,
+        Descontada
     }
 }

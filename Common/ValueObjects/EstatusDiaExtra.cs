@@ -5,6 +5,6 @@ namespace Common.ValueObjects
         Procesado,
         Capturado,
         PENDIENTE,
-        PROCESADO
+        PROCESADO = Procesado
     }
 }

@@ -2,30 +2,31 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioAdquisicionEmpleado : IRepositorioAdquisicionEmpleado
+    public class RepositorioAdquisicionEmpleado : RepositorioBase, IRepositorioAdquisicionEmpleado
     {
         public AdquisicionEmpleado buscarAdquisicionPorId(long idAdquisicionEmpleado, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<AdquisicionEmpleado>("SELECT * FROM AdquisicionEmpleado WHERE idAdquisicionEmpleado = @idAdquisicionEmpleado",
+                new { idAdquisicionEmpleado }, tipoConexion);
         }
 
         public long entityAdd(AdquisicionEmpleado adquisicionEmpleado, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(adquisicionEmpleado, tipoConexion);
         }
 
         public long entityUpdate(AdquisicionEmpleado adquisicionEmpleado, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(adquisicionEmpleado, tipoConexion);
         }
 
         public IEnumerable<AdquisicionEmpleado> listadoAdquisicion(long idEmpleado, EstatusAdquisicion estatusAdquisicion, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leer<AdquisicionEmpleado>("SELECT * FROM AdquisicionEmpleado WHERE (@idEmpleado = 0 OR idEmpleado = @idEmpleado) AND estatus = @estatus ORDER BY fechaAdquisicion",
+                new { idEmpleado, estatus = (int)estatusAdquisicion }, tipoConexion);
         }
     }
 }

@@ -3,75 +3,114 @@ using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioTraspasoUniforme : IRepositorioTraspasoUniforme
+    public class RepositorioTraspasoUniforme : RepositorioBase, IRepositorioTraspasoUniforme
     {
         public void actualizarNumeroImpresion(long idTraspaso, string impresora, EstatusVentas estatusTraspaso)
         {
-            throw new System.NotImplementedException();
+            ejecutar("UPDATE TraspasoUniforme SET numeroImpresion = numeroImpresion + 1, impresora = @impresora, estatus = @estatus WHERE idTraspasoUniforme = @idTraspaso",
+                new { idTraspaso, impresora, estatus = (int)estatusTraspaso });
         }
 
         public int asignarChofer(TraspasoUniforme traspaso, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("UPDATE TraspasoUniforme SET chofer = @chofer WHERE idTraspasoUniforme = @idTraspasoUniforme",
+                new { traspaso.chofer, traspaso.idTraspasoUniforme }, tipoConexion);
         }
 
         public TraspasoUniforme buscar(TraspasoDTO traspasoDTO, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            TraspasoUniforme traspaso = leerPrimero<TraspasoUniforme>("SELECT * FROM TraspasoUniforme WHERE idTraspasoUniforme = @idTraspaso",
+                new { traspasoDTO.idTraspaso }, tipoConexion);
+            if (traspaso != null)
+            {
+                traspaso.productosTraspaso = leer<UniformeTraspaso>("SELECT * FROM UniformeTraspaso WHERE idTraspasoUniforme = @idTraspaso",
+                    new { traspasoDTO.idTraspaso }, tipoConexion);
+            }
+            return traspaso;
         }
 
         public long cancelar(TraspasoUniforme traspaso)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("UPDATE TraspasoUniforme SET estatus = @cancelada, motivoCancelacion = @motivoCancelacion WHERE idTraspasoUniforme = @idTraspasoUniforme",
+                new { cancelada = (int)EstatusVentas.CANCELADA, traspaso.motivoCancelacion, traspaso.idTraspasoUniforme }) > 0 ? traspaso.idTraspasoUniforme : 0;
         }
 
+        /// <summary>
+        /// Guarda el traspaso con sus uniformes.
+        /// </summary>
         public TraspasoDTO guardar(TraspasoUniforme traspaso, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            long id = agregar(traspaso, tipoConexion);
+            foreach (UniformeTraspaso uniforme in traspaso.productosTraspaso)
+            {
+                uniforme.idTraspasoUniforme = id;
+                agregar(uniforme, tipoConexion);
+            }
+            return new TraspasoDTO { idTraspaso = id };
         }
 
         public int numeroViajesActual(long idTraspaso, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return primero<int>("SELECT COALESCE(MAX(numeroViaje), 0) FROM FlujoTraspasoUniforme WHERE idTraspasoUniforme = @idTraspaso", new { idTraspaso }, tipoConexion);
         }
 
         public List<FlujoTraspasoUniforme> obtenerFlujosTraspaso(long idTraspaso, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leer<FlujoTraspasoUniforme>("SELECT * FROM FlujoTraspasoUniforme WHERE idTraspasoUniforme = @idTraspaso ORDER BY numeroViaje",
+                new { idTraspaso }, tipoConexion);
         }
 
         public FlujoTraspasoUniforme obtenerFlujoTraspaso(long idTraspaso, int numeroViaje, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<FlujoTraspasoUniforme>("SELECT * FROM FlujoTraspasoUniforme WHERE idTraspasoUniforme = @idTraspaso AND numeroViaje = @numeroViaje",
+                new { idTraspaso, numeroViaje }, tipoConexion);
         }
 
         public FlujoTraspasoUniforme registrarFlujo(TraspasoUniforme traspaso, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return replicarFlujo(new FlujoTraspasoUniforme { idTraspasoUniforme = traspaso.idTraspasoUniforme }, false, tipoConexion);
         }
 
         public int regresarFlujoTraspasos(long idTraspaso, FlujoPedido estatus, int numeroViaje, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("UPDATE FlujoTraspasoUniforme SET estatus = @estatus WHERE idTraspasoUniforme = @idTraspaso AND numeroViaje = @numeroViaje",
+                new { idTraspaso, estatus = (int)estatus, numeroViaje }, tipoConexion);
         }
 
+        /// <summary>
+        /// Abre el siguiente viaje del traspaso, sin iniciar; esFaltante marca el viaje que lleva lo que faltó.
+        /// </summary>
         public FlujoTraspasoUniforme replicarFlujo(FlujoTraspasoUniforme flujoTraspaso, bool esFaltante, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            FlujoTraspasoUniforme flujo = new FlujoTraspasoUniforme
+            {
+                idTraspasoUniforme = flujoTraspaso.idTraspasoUniforme,
+                numeroViaje = numeroViajesActual(flujoTraspaso.idTraspasoUniforme, tipoConexion) + 1,
+                estatus = FlujoPedido.NOINICIADO,
+                esFaltante = esFaltante
+            };
+            agregar(flujo, tipoConexion);
+            return flujo;
         }
 
+        /// <summary>
+        /// Cambia el estatus y el motivo del viaje indicado, o de todos los viajes del traspaso si no trae número de viaje.
+        /// </summary>
         public FlujoTraspasoUniforme updateFlujoTraspaso(FlujoTraspasoUniforme flujoTraspaso, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            ejecutar("UPDATE FlujoTraspasoUniforme SET estatus = @estatus, motivoCancelacion = @motivoCancelacion"
+                + " WHERE idTraspasoUniforme = @idTraspasoUniforme AND (@numeroViaje = 0 OR numeroViaje = @numeroViaje)",
+                new { estatus = (int)flujoTraspaso.estatus, flujoTraspaso.motivoCancelacion, flujoTraspaso.idTraspasoUniforme, flujoTraspaso.numeroViaje }, tipoConexion);
+            return flujoTraspaso;
         }
 
         public int validarOrden(long numeroOrden, long idSucursalDestino)
         {
-            throw new System.NotImplementedException();
+            return primero<int>("SELECT COUNT(*) FROM TraspasoUniforme WHERE numeroOrden = @numeroOrden AND idSucursalDestino = @idSucursalDestino AND estatus <> @cancelada",
+                new { numeroOrden, idSucursalDestino, cancelada = (int)EstatusVentas.CANCELADA });
         }
     }
 }

@@ -2,35 +2,39 @@ using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioUniformes : IRepositorioUniformes
+    public class RepositorioUniformes : RepositorioBase, IRepositorioUniformes
     {
         public IEnumerable<Uniforme> catalogo(bool esCombo)
         {
-            throw new System.NotImplementedException();
+            List<Uniforme> lista = leer<Uniforme>("SELECT * FROM Uniforme ORDER BY descripcion");
+            if (esCombo)
+            {
+                lista.Insert(0, new Uniforme { codigo = "", descripcion = "--SELECCIONE--" });
+            }
+            return lista;
         }
 
         public long entityAdd(Uniforme uniforme, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return agregar(uniforme, tipoConexion);
         }
 
         public long entityUpdate(Uniforme uniforme, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return actualizar(uniforme, tipoConexion);
         }
 
         public Uniforme uniformePorCodigo(string codigo, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Uniforme>("SELECT * FROM Uniforme WHERE codigo = @codigo", new { codigo }, tipoConexion);
         }
 
         public Uniforme uniformePorId(long idUniforme, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Uniforme>("SELECT * FROM Uniforme WHERE idUniforme = @idUniforme", new { idUniforme }, tipoConexion);
         }
     }
 }

@@ -6,26 +6,40 @@ using DataAccess.Contracts;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioVacacionesIncapacidad : IRepositorioVacacionesIncapacidad
+    public class RepositorioVacacionesIncapacidad : RepositorioBase, IRepositorioVacacionesIncapacidad
     {
         public long entityAdd(VacacionesIncapacidad vacacionesIncapacidad, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return agregar(vacacionesIncapacidad, tipoConexion);
         }
 
         public long entityUpdate(VacacionesIncapacidad vacacionesIncapacidad, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return actualizar(vacacionesIncapacidad, tipoConexion);
         }
 
+        /// <summary>
+        /// Vacaciones e incapacidades del empleado (0: todos) y de la sucursal (0: todas); con nómina, las que tocan su periodo;
+        /// como validación, las que cubren la fecha de inicio.
+        /// </summary>
         public List<VacacionesIncapacidad> listadoVacaciones(long idVacacionesIncapacidad, long idSucursal, DateTime fechaInicio, bool esValidacion, Nomina nomina, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return leer<VacacionesIncapacidad>("SELECT * FROM VacacionesIncapacidad WHERE (@idEmpleado = 0 OR idEmpleado = @idEmpleado)"
+                + " AND (@idSucursal = 0 OR idSucursal = @idSucursal)"
+                + " AND (@esValidacion = 0 OR DATE(@fechaInicio) BETWEEN DATE(fechaInicio) AND DATE(fechaReincorporacion))"
+                + " AND (@conNomina = 0 OR (DATE(fechaInicio) <= DATE(@nominaFin) AND DATE(fechaReincorporacion) >= DATE(@nominaInicio)))"
+                + " ORDER BY fechaInicio",
+                new
+                {
+                    idEmpleado = idVacacionesIncapacidad, idSucursal, fechaInicio, esValidacion, conNomina = nomina != null,
+                    nominaInicio = nomina?.fechaInicio, nominaFin = nomina?.fechaFin
+                }, tipoConexion);
         }
 
         public VacacionesIncapacidad vacacionesIncapacidadPorId(long idPrestamo, TipoConexion tipoConexion)
         {
-            throw new NotImplementedException();
+            return leerPrimero<VacacionesIncapacidad>("SELECT * FROM VacacionesIncapacidad WHERE idVacacionesIncapacidad = @idPrestamo",
+                new { idPrestamo }, tipoConexion);
         }
     }
 }
