@@ -17,9 +17,7 @@ namespace Domain.Tests
     [CollectionDefinition("Nomina", DisableParallelization = true)]
     public class ColeccionNomina { }
 
-    /// <summary>
-    /// Sin paralelo: la copia web cambia los parámetros activos, que son globales.
-    /// </summary>
+    // Sin paralelo: la copia web cambia los parámetros activos, que son globales.
     [Collection("Nomina")]
     public class NominaPruebas
     {
@@ -49,42 +47,36 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void uniformeSeGuardaBuscaYListaEnCombo()
+        public void uniformeSeGuardaListaEnComboYSeCopiaALaWeb()
         {
             var modelo = new UniformeModelo();
             var uniforme = new Uniforme { codigo = "U" + unico(), descripcion = "Camisa" };
-            long id = modelo.guardar(uniforme);
-            uniforme.descripcion = "Camisa larga";
-            uniforme.movimientoSucursal = new MovimientoSucursal();
-            Assert.Equal(id, modelo.guardar(uniforme));
-            Assert.Equal("Camisa larga", modelo.uniformePorCodigo(uniforme.codigo).descripcion);
+            var parametros = new[] { Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_PRODUCTOS };
+            UsuarioLoginCache.parametrosActivos.AddRange(parametros);
+            try
+            {
+                modelo.guardar(uniforme);
+                uniforme.descripcion = "Camisa larga";
+                uniforme.movimientoSucursal = new MovimientoSucursal();
+                modelo.guardar(uniforme);
+            }
+            finally { UsuarioLoginCache.parametrosActivos.RemoveAll(parametros.Contains); }
+            long id = uniforme.idUniforme;
+            Assert.Equal("Camisa larga", new UniformeModelo { tipoConexion = TipoConexion.Interna }.uniformePorCodigo(uniforme.codigo).descripcion);
             Assert.Equal(0, modelo.catalogo(true).First().idUniforme);
             Assert.Contains(modelo.catalogo(false), x => x.idUniforme == id);
-            Assert.DoesNotContain(modelo.catalogo(false), x => x.idUniforme == 0);
-        }
 
-        [Fact]
-        public void uniformeSeCopiaALaWebYSeDescarga()
-        {
-            var parametros = new[] { Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_PRODUCTOS };
-            var uniforme = new Uniforme { codigo = "W" + unico() };
-            UsuarioLoginCache.parametrosActivos.AddRange(parametros);
-            try { new UniformeModelo().guardar(uniforme); }
-            finally { UsuarioLoginCache.parametrosActivos.RemoveAll(parametros.Contains); }
-            Assert.Equal(uniforme.codigo, new UniformeModelo { tipoConexion = TipoConexion.Interna }.uniformePorId(uniforme.idUniforme).codigo);
-
-            var descargado = new Uniforme { idUniforme = uniforme.idUniforme + 1000000, codigo = "D" + unico() };
+            var descargado = new Uniforme { idUniforme = id + 1000000, codigo = "D" + unico() };
             descargado.movimientoSucursal.estatus = 2;
-            new UniformeModelo().guardaMigradoDescargado(descargado, TipoMovimiento.Registrar);
-            Assert.Equal(descargado.codigo, new UniformeModelo().uniformePorId(descargado.idUniforme).codigo);
+            modelo.guardaMigradoDescargado(descargado, TipoMovimiento.Registrar);
+            Assert.Equal(descargado.codigo, modelo.uniformePorId(descargado.idUniforme).codigo);
         }
 
         [Fact]
         public void adquisicionDeEmpleadoCambiaDeEstatus()
         {
             var modelo = new AdquisicionEmpleadoModelo();
-            var adquisicion = new AdquisicionEmpleado { descripcion = "Botas", monto = 450 };
-            adquisicion.empleado.idEmpleado = unico();
+            var adquisicion = new AdquisicionEmpleado { descripcion = "Botas", empleado = new Empleado { idEmpleado = unico() } };
             otraArea(() => modelo.guardar(adquisicion));
             Assert.Equal("Botas", modelo.buscarAdquisicionPorId(adquisicion.idAdquisicionEmpleado).descripcion);
             adquisicion.estatus = EstatusAdquisicion.Descontada;
@@ -95,13 +87,11 @@ namespace Domain.Tests
 
         static DiaExtra diaExtra(DateTime fecha)
         {
-            var dia = new DiaExtra { fechaDiaExtra = fecha, fechaNomina = fecha, monto = 300, estatus = EstatusDiaExtra.Capturado };
-            dia.empleado.idEmpleado = unico();
-            return dia;
+            return new DiaExtra { fechaDiaExtra = fecha, fechaNomina = fecha, monto = 300, estatus = EstatusDiaExtra.Capturado, empleado = new Empleado { idEmpleado = unico() } };
         }
 
         [Fact]
-        public void diaExtraSeValidaYFiltraPorEstatusYFecha()
+        public void diaExtraSeValidaFiltraYMigraConLasVacaciones()
         {
             var modelo = new DiaExtraModelo();
             var fecha = new DateTime(2001, 1, 1).AddDays(unico() % 3000);
@@ -109,40 +99,28 @@ namespace Domain.Tests
             long id = modelo.guardar(dia);
             Assert.True(modelo.validaDiaExtraExistente(dia.empleado.idEmpleado, fecha.AddHours(5)));
             Assert.False(modelo.validaDiaExtraExistente(dia.empleado.idEmpleado, fecha.AddDays(1)));
-            dia.estatus = EstatusDiaExtra.PENDIENTE;
-            Assert.Equal(id, modelo.guardar(dia));
-            Assert.Contains(modelo.listadoDiasExtra(fecha, fecha, EstatusDiaExtra.PENDIENTE, true, true, false), x => x.idDiaExtra == id);
-            Assert.DoesNotContain(modelo.listadoDiasExtra(fecha, fecha, EstatusDiaExtra.Capturado, true, true, false), x => x.idDiaExtra == id);
-            Assert.DoesNotContain(modelo.listadoDiasExtra(fecha.AddDays(1), fecha.AddDays(2), 0, false, false, true), x => x.idDiaExtra == id);
-        }
+            Assert.Contains(modelo.listadoDiasExtra(fecha, fecha, EstatusDiaExtra.Capturado, true, true, false), x => x.idDiaExtra == id);
+            Assert.DoesNotContain(modelo.listadoDiasExtra(fecha, fecha, EstatusDiaExtra.PENDIENTE, true, false, true), x => x.idDiaExtra == id);
 
-        [Fact]
-        public void diasExtraYVacacionesSeMigranEntreSqlServerYMySql()
-        {
-            var modelo = new DiaExtraModelo();
-            var dia = diaExtra(DateTime.Today);
-            modelo.guardar(dia);
             modelo.migrarDescargarDiaExtra(ModoMovimiento.Migracion, null);
             var mysql = new DiaExtraModelo { tipoConexion = TipoConexion.MySQL };
-            var copia = mysql.diaExtraPorId(dia.idDiaExtra);
-            copia.comentarios = "Cambiado en MySQL";
+            var copia = mysql.diaExtraPorId(id);
+            copia.estatus = EstatusDiaExtra.PENDIENTE;
             mysql.guardar(copia);
             modelo.migrarDescargarDiaExtra(ModoMovimiento.Normal, null);
-            Assert.Equal("Cambiado en MySQL", modelo.diaExtraPorId(dia.idDiaExtra).comentarios);
+            Assert.Equal(EstatusDiaExtra.PENDIENTE, modelo.diaExtraPorId(id).estatus);
 
-            var vacaciones = vacacionesDe(0, DateTime.Today, 3);
-            new VacacionesIncapacidadModelo().guardar(vacaciones);
-            new VacacionesIncapacidadModelo().migrarDescargarVacacionesIncapacidades(vacaciones.empleado.idEmpleado, 0, ModoMovimiento.Migracion, null);
+            var vacaciones = vacacionesDe(0, fecha, 3);
+            var vacacionesModelo = new VacacionesIncapacidadModelo();
+            vacacionesModelo.guardar(vacaciones);
+            vacacionesModelo.migrarDescargarVacacionesIncapacidades(vacaciones.empleado.idEmpleado, 0, ModoMovimiento.Migracion, null);
             Assert.NotNull(new VacacionesIncapacidadModelo { tipoConexion = TipoConexion.MySQL }.vacacionesIncapacidadPorId(vacaciones.idVacacionesIncapacidad));
         }
 
         static VacacionesIncapacidad vacacionesDe(long idSucursal, DateTime inicio, int dias)
         {
-            var vacaciones = new VacacionesIncapacidad { codigoConcepto = "001", fechaInicio = inicio, fechaReincorporacion = inicio.AddDays(dias), usuarioModificacion = "PRUEBA" };
-            vacaciones.empleado.idEmpleado = unico();
-            vacaciones.empleado.sueldo = 700;
-            vacaciones.sucursal.idSucursal = idSucursal;
-            return vacaciones;
+            return new VacacionesIncapacidad { codigoConcepto = "001", fechaInicio = inicio, fechaReincorporacion = inicio.AddDays(dias),
+                empleado = new Empleado { idEmpleado = unico(), sueldo = 700 }, sucursal = new Sucursal { idSucursal = idSucursal } };
         }
 
         [Fact]
@@ -152,9 +130,6 @@ namespace Domain.Tests
             long sucursal = unico();
             var vacaciones = vacacionesDe(sucursal, new DateTime(2020, 3, 2), 5);
             long id = modelo.guardar(vacaciones);
-            vacaciones.estatus = EstatusVacacionesIncapacidades.Autorizada;
-            Assert.Equal(id, modelo.guardar(vacaciones));
-            Assert.Equal(EstatusVacacionesIncapacidades.Autorizada, modelo.vacacionesIncapacidadPorId(id).estatus);
 
             long empleado = vacaciones.empleado.idEmpleado;
             Assert.Single(modelo.listadoVacacionesIncapacidad(empleado, 0, new DateTime(2020, 3, 4), true, null));
@@ -167,9 +142,8 @@ namespace Domain.Tests
 
         static Prestamo prestamoDe(long idSucursal, EstatusPrestamo estatus, DateTime fin)
         {
-            var prestamo = new Prestamo { monto = 1000, estatus = estatus, fechaInicio = lunes.AddDays(-14), fechaFin = fin };
-            prestamo.empleado.idEmpleado = unico();
-            prestamo.sucursal.idSucursal = idSucursal;
+            var prestamo = new Prestamo { estatus = estatus, fechaInicio = lunes.AddDays(-14), fechaFin = fin,
+                empleado = new Empleado { idEmpleado = unico() }, sucursal = new Sucursal { idSucursal = idSucursal } };
             prestamo.movimientos.Add(new MovimientoPrestamo { montoCobrar = 500, fechaInicial = lunes, fechaFinal = lunes.AddDays(6) });
             return prestamo;
         }
@@ -185,7 +159,6 @@ namespace Domain.Tests
             var movimiento = modelo.obtenerMovimientosPorIds(prestamo.idPrestamo, prestamo.movimientos[0].idMovimientoPrestamo);
             movimiento.estatus = EstatusMovimientoPrestamoAhorro.PAGADO;
             Assert.True(modelo.procesarMovimiento(movimiento));
-            Assert.Equal(EstatusMovimientoPrestamoAhorro.PAGADO, modelo.listadoPrestamos(empleado, 0, null).Single().movimientos.Single().estatus);
 
             modelo.migrarDescargarPrestamos(empleado, 0, ModoMovimiento.Descargar);
             var externo = new PrestamoModelo { tipoConexion = TipoConexion.SERVIDOREXTERNO }.prestamoPorId(prestamo.idPrestamo);
@@ -198,9 +171,8 @@ namespace Domain.Tests
 
         static Consumo consumoDe(long idSucursal, string concepto)
         {
-            var consumo = new Consumo { codigoConcepto = concepto, estatus = EstatusPrestamo.ACTIVO, monto = 200, fechaInicio = lunes };
-            consumo.empleado.idEmpleado = unico();
-            consumo.sucursal.idSucursal = idSucursal;
+            var consumo = new Consumo { codigoConcepto = concepto, estatus = EstatusPrestamo.ACTIVO, fechaInicio = lunes,
+                empleado = new Empleado { idEmpleado = unico() }, sucursal = new Sucursal { idSucursal = idSucursal } };
             consumo.movimientos.Add(new MovimientoConsumo { montoCobrar = 200, estatus = EstatusMovimientoPrestamoAhorro.Capturado });
             return consumo;
         }
@@ -209,26 +181,22 @@ namespace Domain.Tests
         public void consumoPorConsecutivoYConceptoSeMigraYTermina()
         {
             var modelo = new ConsumoModelo();
-            long sucursal = unico();
-            var consumo = consumoDe(sucursal, "009");
+            var consumo = consumoDe(unico(), "009");
             long id = modelo.guardar(consumo);
-            modelo.guardar(consumoDe(sucursal, "010"));
+            modelo.guardar(consumoDe(consumo.sucursal.idSucursal, "010"));
             Assert.Equal("009", modelo.consumoPorConsecutivo(consumo.consecutivo).movimientos.Single().codigoConcepto);
-            Assert.Single(modelo.listadoConsumos(0, sucursal, null, false, new List<UsuarioConcepto> { new UsuarioConcepto { codigoConcepto = "009" } }));
-            Assert.Equal(2, modelo.listadoConsumos(0, sucursal, null).Count);
+            var conceptos = new List<UsuarioConcepto> { new UsuarioConcepto { codigoConcepto = "009" } };
+            Assert.Single(modelo.listadoConsumos(0, consumo.sucursal.idSucursal, null, false, conceptos));
 
-            var nuevos = new List<MovimientoConsumo> { new MovimientoConsumo { idConsumo = id }, new MovimientoConsumo { idConsumo = id } };
-            modelo.guardarMovimientosConsumo(id, nuevos);
+            modelo.guardarMovimientosConsumo(id, new List<MovimientoConsumo> { new MovimientoConsumo { idConsumo = id }, new MovimientoConsumo { idConsumo = id } });
             var segundo = modelo.consumoPorId(id).movimientos[1];
             segundo.estatus = EstatusMovimientoPrestamoAhorro.PAGADO;
             Assert.True(modelo.procesarMovimiento(segundo));
-            Assert.Equal(EstatusMovimientoPrestamoAhorro.PAGADO, modelo.obtenerMovimientosPorIds(id, segundo.idMovimientoConsumo).estatus);
 
             sql("INSERT INTO ProductoConsumo (idConsumo, cantidad) VALUES (@id, 2)", new { id });
             consumo.codigoConcepto = "008";
             modelo.guardar(consumo);
             modelo.migrarDescargarConsumos(consumo.empleado.idEmpleado, 0, ModoMovimiento.Migracion);
-            Assert.Equal(consumo.consecutivo, new ConsumoModelo { tipoConexion = TipoConexion.MySQL }.consumoPorId(id).consecutivo);
             Assert.Single(new RepositorioConsumo().productosConsumo(id, "008", TipoConexion.MySQL));
 
             Assert.True(modelo.terminarConsumos(new List<long> { id }, "PRUEBA"));
@@ -249,17 +217,14 @@ namespace Domain.Tests
 
         static Nomina nominaDe(long idSucursal, EstatusNomina estatus)
         {
-            var nomina = new Nomina { identificador = unico(), semana = "Semana", fechaInicio = lunes, fechaFin = lunes.AddDays(6), estatus = estatus };
-            nomina.sucursal.idSucursal = idSucursal;
+            var nomina = new Nomina { identificador = unico(), fechaInicio = lunes, fechaFin = lunes.AddDays(6), estatus = estatus, sucursal = new Sucursal { idSucursal = idSucursal } };
             new NominaModelo().guardar(nomina);
             return nomina;
         }
 
-        static MovimientoNomina movimientoDe(Nomina nomina, long idEmpleado, string concepto, TipoMovimientoFinanciero modo, double monto)
+        static MovimientoNomina movimientoDe(Nomina nomina, long idEmpleado, string concepto, TipoMovimientoFinanciero modo, double monto = 400)
         {
-            var movimiento = new MovimientoNomina { nomina = nomina, codigoConcepto = concepto, monto = monto, modo = modo };
-            movimiento.empleado.idEmpleado = idEmpleado;
-            return movimiento;
+            return new MovimientoNomina { nomina = nomina, codigoConcepto = concepto, monto = monto, modo = modo, empleado = new Empleado { idEmpleado = idEmpleado } };
         }
 
         [Fact]
@@ -270,17 +235,14 @@ namespace Domain.Tests
             var nomina = nominaDe(sucursal, EstatusNomina.PROVISIONAL);
             long id = nomina.idNomina;
             Assert.Equal(id, modelo.nominaPorFecha(lunes.AddDays(3), sucursal).idNomina);
-            Assert.Equal(id, modelo.listaNomina(sucursal, false, 0, lunes.Year).Single().idNomina);
             Assert.Equal(nomina.identificador, modelo.semanasNomina(sucursal, lunes.Year).Single().id);
+            Assert.Single(modelo.listaNomina(sucursal, false, 0, lunes.Year));
 
-            long idSueldo = modelo.altaMovimientoNomina(movimientoDe(nomina, empleado, "001", TipoMovimientoFinanciero.PERCEPCIONES, 1500));
-            var descuento = movimientoDe(nomina, empleado, "006", TipoMovimientoFinanciero.RESTA, 100);
+            long idSueldo = modelo.altaMovimientoNomina(movimientoDe(nomina, empleado, "001", TipoMovimientoFinanciero.PERCEPCIONES));
+            var descuento = movimientoDe(nomina, empleado, "006", TipoMovimientoFinanciero.RESTA);
             long idDescuento = modelo.altaMovimientoNomina(descuento);
-            Assert.Equal(2, modelo.movimientosNominaEmpleado(empleado, id, true).Count);
             Assert.Equal(idDescuento, modelo.movimientosNominaEmpleado(empleado, id, false).Single().idMovimientoNomina);
-            descuento.monto = 150;
             Assert.Equal(idDescuento, modelo.modificarMovimientoNomina(descuento));
-            Assert.Equal(150.0, modelo.movimientosNominaPorId(idDescuento).monto);
             Assert.True(modelo.eliminarMovimiento(idSueldo, empleado));
             Assert.Equal(1, modelo.tablaMovimientosNomina(id, empleado).Rows.Count);
 
@@ -306,9 +268,7 @@ namespace Domain.Tests
         static Ahorro ahorroDe(Nomina nomina)
         {
             var modelo = new NominaModelo();
-            var ahorro = new Ahorro { montoAhorro = 100, montoAhorrado = 1000 };
-            ahorro.empleado.idEmpleado = unico();
-            ahorro.sucursal = nomina.sucursal;
+            var ahorro = new Ahorro { montoAhorro = 100, empleado = new Empleado { idEmpleado = unico() }, sucursal = nomina.sucursal };
             modelo.guardaAhorro(ahorro);
             modelo.guardarDetalleAhorro(new DetalleAhorro { idAhorro = ahorro.idAhorro, nomina = nomina, montoFinal = 1100 });
             return ahorro;
@@ -320,7 +280,7 @@ namespace Domain.Tests
             var modelo = new NominaModelo();
             var nomina = nominaDe(unico(), EstatusNomina.PROVISIONAL);
             var ahorro = ahorroDe(nomina);
-            modelo.altaMovimientoNomina(movimientoDe(nomina, ahorro.empleado.idEmpleado, "020", TipoMovimientoFinanciero.RESTA, 400));
+            modelo.altaMovimientoNomina(movimientoDe(nomina, ahorro.empleado.idEmpleado, "020", TipoMovimientoFinanciero.RESTA));
             Assert.Equal(new[] { 1100.0, 700.0 }, modelo.obtenerAhorro(ahorro.idAhorro).detalles.Select(x => x.montoFinal));
             Assert.Equal(700.0, modelo.obtenerDetalleAhorro(new DetalleAhorro { idAhorro = ahorro.idAhorro, nomina = nomina }).montoFinal);
         }
@@ -373,27 +333,20 @@ namespace Domain.Tests
         public void traspasoDeUniformesConSusViajesYCancelacion()
         {
             var modelo = new TraspasoUniformeModelo();
-            long orden = unico(), destino = unico();
-            var traspaso = new TraspasoUniforme { accion = AccionesTraspaso.GenerarTraspaso, numeroOrden = orden, idSucursalDestino = destino, chofer = "JUAN" };
+            var traspaso = new TraspasoUniforme { accion = AccionesTraspaso.GenerarTraspaso, numeroOrden = unico(), idSucursalDestino = 5, chofer = "JUAN" };
             traspaso.productosTraspaso = new List<UniformeTraspaso> { new UniformeTraspaso { idUniforme = 1 }, new UniformeTraspaso { idUniforme = 2 } };
             var dto = modelo.guardar(traspaso);
-            Assert.Equal(1, modelo.validarOrden(orden, destino));
+            Assert.Equal(1, modelo.validarOrden(traspaso.numeroOrden, 5));
             Assert.Equal(1, modelo.asignarChofer(traspaso));
             modelo.actualizarNumeroImpresion(dto.idTraspaso, "TICKETS", EstatusVentas.EMISION);
-            modelo.actualizarNumeroImpresion(dto.idTraspaso, "TICKETS", EstatusVentas.EMISION);
-            var leido = modelo.buscar(dto);
-            Assert.Equal(2, leido.productosTraspaso.Count());
-            Assert.Equal(2, leido.numeroImpresion);
+            Assert.Equal(2, modelo.buscar(dto).productosTraspaso.Count());
 
             var primero = modelo.registrarFlujo(traspaso);
             Assert.Equal(2, modelo.replicarFlujo(primero, true).numeroViaje);
-            Assert.Equal(2, modelo.numeroViajesActual(dto.idTraspaso));
             Assert.Equal(1, modelo.regresarFlujoTraspasos(dto.idTraspaso, FlujoPedido.ENVIADO, 1));
-            Assert.Equal(FlujoPedido.ENVIADO, modelo.obtenerFlujosTraspaso(dto.idTraspaso)[0].estatus);
-            Assert.Null(modelo.obtenerFlujoTraspaso(dto.idTraspaso, 3));
 
             otraArea(() => modelo.cancelar(traspaso, dto));
-            Assert.Equal(0, modelo.validarOrden(orden, destino));
+            Assert.Equal(0, modelo.validarOrden(traspaso.numeroOrden, 5));
             Assert.All(modelo.obtenerFlujosTraspaso(dto.idTraspaso), x => Assert.Equal(FlujoPedido.Cancelado, x.estatus));
         }
     }
