@@ -153,18 +153,14 @@ namespace DataAccess.Repositories
                 agregar(new MovimientoNomina
                 {
                     nomina = nomina,
-                    empleado = new Empleado { idEmpleado = empleado.idEmpleado, sueldo = empleado.sueldo },
+                    empleado = new Empleado { idEmpleado = empleado.idEmpleado },
                     codigoConcepto = "001",
                     descripcionConcepto = "SUELDO",
                     fechaMovimiento = DateTime.Now,
                     monto = empleado.sueldo,
-                    referencia = "Sueldo " + nomina.semana,
-                    periodoSemanas = PeriodoSemanas.SEMANAL,
                     modo = TipoMovimientoFinanciero.PERCEPCIONES,
                     usuarioCreacion = nomina.usuarioModificacion,
-                    fechaCreacion = DateTime.Now,
-                    usuarioModificacion = nomina.usuarioModificacion,
-                    fechaModificacion = DateTime.Now
+                    fechaCreacion = DateTime.Now
                 }, tipoConexion);
             }
             return primero<long>("SELECT COALESCE(MAX(idMovimientoNomina), 0) FROM MovimientoNomina", null, tipoConexion);

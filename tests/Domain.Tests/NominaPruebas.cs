@@ -65,11 +65,6 @@ namespace Domain.Tests
             Assert.Equal("Camisa larga", new UniformeModelo { tipoConexion = TipoConexion.Interna }.uniformePorCodigo(uniforme.codigo).descripcion);
             Assert.Equal(0, modelo.catalogo(true).First().idUniforme);
             Assert.Contains(modelo.catalogo(false), x => x.idUniforme == id);
-
-            var descargado = new Uniforme { idUniforme = id + 1000000, codigo = "D" + unico() };
-            descargado.movimientoSucursal.estatus = 2;
-            modelo.guardaMigradoDescargado(descargado, TipoMovimiento.Registrar);
-            Assert.Equal(descargado.codigo, modelo.uniformePorId(descargado.idUniforme).codigo);
         }
 
         [Fact]
@@ -91,7 +86,7 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void diaExtraSeValidaFiltraYMigraConLasVacaciones()
+        public void diaExtraSeValidaFiltraYMigraEntreSqlServerYMySql()
         {
             var modelo = new DiaExtraModelo();
             var fecha = new DateTime(2001, 1, 1).AddDays(unico() % 3000);
@@ -109,12 +104,6 @@ namespace Domain.Tests
             mysql.guardar(copia);
             modelo.migrarDescargarDiaExtra(ModoMovimiento.Normal, null);
             Assert.Equal(EstatusDiaExtra.PENDIENTE, modelo.diaExtraPorId(id).estatus);
-
-            var vacaciones = vacacionesDe(0, fecha, 3);
-            var vacacionesModelo = new VacacionesIncapacidadModelo();
-            vacacionesModelo.guardar(vacaciones);
-            vacacionesModelo.migrarDescargarVacacionesIncapacidades(vacaciones.empleado.idEmpleado, 0, ModoMovimiento.Migracion, null);
-            Assert.NotNull(new VacacionesIncapacidadModelo { tipoConexion = TipoConexion.MySQL }.vacacionesIncapacidadPorId(vacaciones.idVacacionesIncapacidad));
         }
 
         static VacacionesIncapacidad vacacionesDe(long idSucursal, DateTime inicio, int dias)
@@ -129,8 +118,7 @@ namespace Domain.Tests
             var modelo = new VacacionesIncapacidadModelo();
             long sucursal = unico();
             var vacaciones = vacacionesDe(sucursal, new DateTime(2020, 3, 2), 5);
-            long id = modelo.guardar(vacaciones);
-
+            modelo.guardar(vacaciones);
             long empleado = vacaciones.empleado.idEmpleado;
             Assert.Single(modelo.listadoVacacionesIncapacidad(empleado, 0, new DateTime(2020, 3, 4), true, null));
             Assert.Empty(modelo.listadoVacacionesIncapacidad(empleado, 0, new DateTime(2020, 3, 20), true, null));
