@@ -11,10 +11,10 @@ namespace Common.Entities
         public EstatusPrestamo estatus { get; set; }
         public double monto { get; set; }
         public string usuarioCorte { get; set; }
-        public Empleado empleado { get; set; } = new Empleado();
+        public Empleado empleado { get; set; }
         public DateTime fechaCreacion { get; set; }
-        public List<ProductoConsumo> productos { get; set; } = new List<ProductoConsumo>();
-        public Sucursal sucursal { get; set; } = new Sucursal();
+        public List<ProductoConsumo> productos { get; set; }
+        public Sucursal sucursal { get; set; }
         public List<MovimientoConsumo> movimientos { get; set; } = new List<MovimientoConsumo>();
         public string usuarioCreacion { get; set; }
         public string usuarioModificacion { get; set; }
