@@ -15,7 +15,7 @@ namespace Common.Entities
         public DateTime fechaCreacion { get; set; }
         public List<ProductoConsumo> productos { get; set; }
         public Sucursal sucursal { get; set; }
-        public List<MovimientoConsumo> movimientos { get; set; }
+        public List<MovimientoConsumo> movimientos { get; set; } = new List<MovimientoConsumo>();
         public string usuarioCreacion { get; set; }
         public string usuarioModificacion { get; set; }
         public string autoriza { get; set; }
