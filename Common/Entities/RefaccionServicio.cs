@@ -2,5 +2,11 @@ namespace Common.Entities
 {
     public class RefaccionServicio
     {
+        public long idRefaccionServicio { get; set; }
+        public long idServicioCamion { get; set; }
+        public long idRefaccion { get; set; }
+        public string codigo { get; set; }
+        public string descripcion { get; set; }
+        public double cantidad { get; set; }
     }
 }
