@@ -17,5 +17,6 @@ namespace Common.Entities
         public int numeroViaje { get; set; }
         public Sucursal sucursalDestino { get; set; }
         public DateTime fechaCreacion { get; set; }
+        public int numeroImpresion { get; set; }
     }
 }

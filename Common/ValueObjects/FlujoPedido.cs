@@ -9,6 +9,13 @@ namespace Common.ValueObjects
         NO_ENTREGADO,
         ENVIADO,
         CANCELADO,
-        NOINICIADO
+        NOINICIADO,
+        IMPRESO,
+        CARGADO,
+        EN_PROCESO,
+        BLOQUEADO,
+        EN_RUTA,
+        ENTREGADO,
+        CLIENTE
     }
 }

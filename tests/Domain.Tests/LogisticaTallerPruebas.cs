@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Common.Cache;
 using Common.Entities;
@@ -23,9 +24,9 @@ namespace Domain.Tests
             return Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
-        static long sql(string comando, object parametros = null)
+        static long sql(string comando, object parametros = null, TipoConexion tipoConexion = TipoConexion.LOCAL)
         {
-            using (var db = new MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
+            using (var db = new MySqlConnection(RepositorioBase.cadenaConexion(tipoConexion)))
                 return Dapper.SqlMapper.ExecuteScalar<long>(db, comando + "; SELECT LAST_INSERT_ID();", parametros);
         }
 
@@ -148,6 +149,113 @@ namespace Domain.Tests
             Assert.Equal("SELECCIONE", combo[0].descripcion);
             Assert.Contains(combo, r => r.idRefaccion == refaccion.idRefaccion);
             Assert.DoesNotContain(combo, r => r.idRefaccion == inactiva.idRefaccion);
+        }
+    
+        static Envio enviadoACobro(long idSucursalDestino)
+        {
+            var azar = new Random(Guid.NewGuid().GetHashCode());
+            var remision = new Remision { idRemision = azar.Next(1000000, int.MaxValue), consecutivo = azar.Next(1000000, int.MaxValue), sucursal = new Sucursal { idSucursal = idSucursalDestino + 1 } };
+            foreach (var modo in new[] { TipoConexion.LOCAL, TipoConexion.CLOUD })
+                sql("INSERT INTO Remision (idRemision, consecutivo, idSucursal, fechaCreacion) VALUES (@idRemision, @consecutivo, @idSucursal, NOW())",
+                    new { remision.idRemision, remision.consecutivo, remision.sucursal.idSucursal }, modo);
+            var envio = new Envio
+            {
+                remision = remision, tipo = TipoEnvio.COBRO, estatus = FlujoPedido.ENVIADO, numeroViaje = 1, fechaCreacion = DateTime.Now,
+                sucursalDestino = new Sucursal { idSucursal = idSucursalDestino },
+                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { codigoInterno = "P1", cantidadEnviar = 3 } }
+            };
+            using (var modelo = new EnvioModelo())
+                Assert.True(modelo.enviarParaCobro(envio) == envio.idEnvio && envio.idEnvio > 0);
+            return envio;
+        }
+
+        [Fact]
+        public void envioACobroSeCopiaALaWebSeConsultaYSeCobra()
+        {
+            long destino = new Random(Guid.NewGuid().GetHashCode()).Next(1000, int.MaxValue);
+            var envio = enviadoACobro(destino);
+            var local = new EnvioModelo();
+            var web = new EnvioModelo(TipoConexion.CLOUD);
+            Assert.Equal(FlujoPedido.ENVIADO, web.obtenerEstatusEnvio(envio.idEnvio));
+            Assert.Equal(3, sql("SELECT SUM(cantidadEnviar) FROM ProductoEnvio WHERE idEnvio = @idEnvio", new { envio.idEnvio }, TipoConexion.CLOUD));
+
+            var dto = new EnvioDTO { idRemision = envio.remision.idRemision, consecutivo = envio.remision.consecutivo, idSucursalOrigen = destino + 1 };
+            var existente = Assert.Single(local.buscarEnvioExistente(dto));
+            Assert.Equal(TipoEnvio.COBRO, existente.tipo);
+            Assert.Equal(destino.ToString(), existente.idSucursalPago);
+            dto.tipo = TipoEnvio.NORMAL;
+            Assert.Empty(local.buscarEnvioExistente(dto));
+            Assert.Equal(envio.idEnvio, (long)local.buscarEnviosCobro(destino, DateTime.Today, DateTime.Today).Rows[0]["idEnvio"]);
+            Assert.Equal(envio.idEnvio, Assert.Single(local.pedidosRecibidos(destino, DateTime.Today, DateTime.Today)).idEnvio);
+            Assert.Equal(envio.idEnvio, Assert.Single(local.pedidosEnviados(destino + 1, DateTime.Today, DateTime.Today, false, envio.remision.consecutivo)).idEnvio);
+            Assert.Equal(envio.remision.consecutivo, local.buscarRemisionEnvio(new RemisionDTO { idRemision = envio.remision.idRemision }).consecutivo);
+
+            envio.usuarioPago = "COBRADOR";
+            envio.estatus = FlujoPedido.PorFacturar;
+            Assert.True(local.cambiarEstatusPago(envio));
+            Assert.Equal(FlujoPedido.PorFacturar, web.obtenerEstatusEnvio(envio.idEnvio));
+            Assert.False(new EnvioModelo().cambiarEstatusPorEliminarEnvioCobro(envio, destino + 5, 1));
+            Assert.True(new EnvioModelo().cambiarEstatusPorEliminarEnvioCobro(envio, destino, 1));
+            Assert.Empty(web.pedidosEnviados(destino + 1, DateTime.Today, DateTime.Today));
+            Assert.Single(web.pedidosEnviados(destino + 1, DateTime.Today, DateTime.Today, true));
+        }
+
+        [Fact]
+        public void envioRecorreSusEstatusYRegresaEnElFlujo()
+        {
+            var envio = enviadoACobro(1);
+            var modelo = new EnvioModelo();
+            var pasos = new List<(Action<Envio> cambio, FlujoPedido estatus)>
+            {
+                (modelo.cambiarEstatusCargado, FlujoPedido.CARGADO), (modelo.cambiarEstatusProceso, FlujoPedido.EN_PROCESO),
+                (modelo.cambiarEstatusBloqueo, FlujoPedido.BLOQUEADO), (modelo.cambiarEstatusEnRuta, FlujoPedido.EN_RUTA),
+                (modelo.cambiarEstatusEntregado, FlujoPedido.ENTREGADO)
+            };
+            foreach (var paso in pasos)
+            {
+                paso.cambio(envio);
+                Assert.Equal(paso.estatus, modelo.obtenerEstatusEnvio(envio.idEnvio));
+            }
+            envio.estatus = FlujoPedido.NO_ENTREGADO;
+            modelo.cambiarEstatusEntregado(envio);
+            Assert.Equal(FlujoPedido.NO_ENTREGADO, modelo.obtenerEstatusEnvio(envio.idEnvio));
+            Assert.Equal(0, modelo.cambiarEstatusImpreso(envio));
+
+            Assert.Equal(1, modelo.regresarFlujoRemisiones(envio.idEnvio, FlujoPedido.ENVIADO));
+            Assert.Equal(FlujoPedido.ENVIADO, modelo.obtenerEstatusEnvio(envio.idEnvio));
+        }
+
+        [Fact]
+        public void viajesImpresionesYEliminacionDelEnvio()
+        {
+            var envio = enviadoACobro(1);
+            var modelo = new EnvioModelo();
+            long idRemision = envio.remision.idRemision;
+            Assert.Equal(1, modelo.numeroViajesActual(idRemision));
+            Assert.Equal(1, modelo.replicarEnvioViaje(envio.idEnvio, idRemision, 2, true));
+            Assert.Equal(2, modelo.numeroViajesActual(idRemision));
+            Assert.Equal(0, modelo.replicarEnvioViaje(envio.idEnvio, idRemision + 1, 3, false));
+
+            Assert.Equal(1, modelo.actualizarNumeroImpresionEnvioRemision(envio.idEnvio, idRemision));
+            Assert.Equal(1, modelo.actualizarNumeroImpresionEnvioRemision(envio.idEnvio, idRemision));
+            Assert.Equal(2, sql("SELECT numeroImpresion FROM Envio WHERE idEnvio = @idEnvio", new { envio.idEnvio }));
+
+            Assert.Equal(2, modelo.eliminarEnvioExistente(idRemision, TipoEnvio.COBRO));
+            Assert.Equal(0, modelo.numeroViajesActual(idRemision));
+        }
+
+        [Fact]
+        public void envioFaltanteSeValidaEnLaWeb()
+        {
+            var envio = enviadoACobro(1);
+            new EnvioModelo().eliminarEnvioExistente(envio.remision.idRemision, TipoEnvio.COBRO);
+            var modelo = new EnvioModelo(TipoConexion.CLOUD);
+            modelo.eliminarEnvioExistente(envio.remision.idRemision, TipoEnvio.COBRO);
+            Assert.Equal(envio.idEnvio, modelo.insertarEnvioValidacion(envio, true, false, TipoConexion.CLOUD));
+            Assert.Equal(0, sql("SELECT COUNT(*) FROM ProductoEnvio WHERE idEnvio = @idEnvio", new { envio.idEnvio }, TipoConexion.CLOUD));
+            modelo.insertarEnvioValidacion(envio, false, true, TipoConexion.CLOUD);
+            Assert.Equal(1, sql("SELECT COUNT(*) FROM ProductoEnvio WHERE idEnvio = @idEnvio", new { envio.idEnvio }, TipoConexion.CLOUD));
+            Assert.Equal(FlujoPedido.ENVIADO, modelo.obtenerEstatusEnvio(envio.idEnvio));
         }
     }
 }
