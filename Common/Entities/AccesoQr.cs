@@ -4,6 +4,8 @@ namespace Common.Entities
 {
     public class AccesoQr
     {
+        public long idAccesoQr { get; set; }
+        public string codigo { get; set; }
         public long idRemision { get; set; }
         public int consecutivo { get; set; }
         public int numeroViaje { get; set; }

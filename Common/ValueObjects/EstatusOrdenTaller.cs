@@ -2,5 +2,10 @@ namespace Common.ValueObjects
 {
     public enum EstatusOrdenTaller
     {
+        Registrada,
+        Revision,
+        EnTaller,
+        Finalizada,
+        Entregada
     }
 }

@@ -2,6 +2,9 @@ namespace Common.ValueObjects
 {
     public enum EstatusQr
     {
-        Creado
+        Creado,
+        Generado,
+        Validado,
+        Omitido
     }
 }

@@ -2,5 +2,7 @@ namespace Common.ValueObjects
 {
     public enum TipoEncuesta
     {
+        Remision = 1,
+        OrdenTaller = 2
     }
 }

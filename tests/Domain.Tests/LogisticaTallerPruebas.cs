@@ -257,5 +257,59 @@ namespace Domain.Tests
             Assert.Equal(1, sql("SELECT COUNT(*) FROM ProductoEnvio WHERE idEnvio = @idEnvio", new { envio.idEnvio }, TipoConexion.CLOUD));
             Assert.Equal(FlujoPedido.ENVIADO, modelo.obtenerEstatusEnvio(envio.idEnvio));
         }
+    
+        [Fact]
+        public void encuestaDeUnElementoSeGuardaValidaYReporta()
+        {
+            var modelo = new EncuestaModelo();
+            string codigoElemento = codigo();
+            long idElemento = sql("SELECT COALESCE(MAX(idElemento), 0) + 1 FROM EncuestaElemento");
+            long idPregunta = sql("INSERT INTO PreguntaEncuesta (tipoEncuesta, pregunta) VALUES (2, '¿Quedó reparado?')");
+            Assert.Null(modelo.listaPreguntas(TipoEncuesta.OrdenTaller, idElemento).Single(p => p.idPreguntaEncuesta == idPregunta).respuesta);
+            Assert.Equal(0, modelo.validarEncuesta(codigoElemento, (int)TipoEncuesta.OrdenTaller));
+
+            var encuesta = new EncuestaElemento { tipoEncuesta = TipoEncuesta.OrdenTaller, idElemento = idElemento, codigoElemento = codigoElemento };
+            encuesta.respuestas.Add(new RespuestaEncuesta { idPreguntaEncuesta = idPregunta, respuesta = "Sí" });
+            Assert.True(modelo.guardarPreguntaEncuesta(encuesta, "ENCUESTADOR"));
+            Assert.Equal(1, modelo.validarEncuesta(codigoElemento, (int)TipoEncuesta.OrdenTaller));
+            Assert.Equal(0, modelo.validarEncuesta(codigoElemento, (int)TipoEncuesta.Remision));
+            Assert.Equal("Sí", modelo.listaPreguntas(TipoEncuesta.OrdenTaller, idElemento).Single(p => p.idPreguntaEncuesta == idPregunta).respuesta);
+
+            var guardada = modelo.obtenerEncuestaElemento(TipoEncuesta.OrdenTaller, idElemento);
+            Assert.Equal("ENCUESTADOR", guardada.usuario);
+            Assert.Equal("¿Quedó reparado?", Assert.Single(guardada.respuestas).pregunta);
+            var reporte = modelo.reporteEncuesta(DateTime.Today, DateTime.Today, TipoEncuesta.OrdenTaller).Rows.Cast<System.Data.DataRow>();
+            Assert.Equal("Sí", reporte.Single(r => (string)r["codigoElemento"] == codigoElemento)["respuesta"]);
+        }
+
+        [Fact]
+        public void codigoQrSeGeneraValidaUnaVezYSeOmite()
+        {
+            var modelo = new AccesoQrModelo();
+            string vendedor = codigo();
+            long idSucursal = new Random(Guid.NewGuid().GetHashCode()).Next(1000, int.MaxValue);
+            Remision remision(int viaje) => new Remision { idRemision = idSucursal, consecutivo = 7, usuarioCreacion = vendedor,
+                sucursal = new Sucursal { idSucursal = idSucursal }, flujo = new FlujoRemision { numeroViaje = viaje } };
+            modelo.guardar(remision(1));
+            Assert.Equal(1, modelo.cuantosCodigosPendientes(vendedor, idSucursal, "REMISION"));
+            Assert.Equal(0, modelo.cuantosCodigosPendientes(vendedor, idSucursal, "TRASPASO"));
+
+            Assert.Equal(1, modelo.guardarCodigo(idSucursal, 1, "CHECADOR"));
+            Assert.Equal(0, modelo.guardarCodigo(idSucursal, 1, "CHECADOR"));
+            var acceso = Assert.Single(modelo.listadoNotificaciones(vendedor, idSucursal, new List<string> { "REMISION" }));
+            Assert.Equal(EstatusQr.Generado, acceso.estatus);
+            Assert.Empty(modelo.listadoNotificaciones(vendedor, idSucursal, new List<string> { "TRASPASO" }));
+
+            acceso.usuarioModificacion = "PORTERO";
+            Assert.Equal(EstatusQr.Validado, modelo.validacion(acceso).estatus);
+            Assert.Null(modelo.validacion(acceso));
+            Assert.Equal(0, modelo.cuantosCodigosPendientes(vendedor, idSucursal, "REMISION"));
+
+            modelo.guardar(remision(2));
+            long idAccesoQr = modelo.listadoNotificaciones(vendedor, idSucursal, new List<string> { "REMISION" }).Single().idAccesoQr;
+            Assert.Equal(0, modelo.omitirCodigo(idAccesoQr, "PORTERO", "TRASPASO"));
+            Assert.Equal(1, modelo.omitirCodigo(idAccesoQr, "PORTERO", "REMISION"));
+            Assert.Equal(0, modelo.cuantosCodigosPendientes(vendedor, idSucursal, "REMISION"));
+        }
     }
 }
