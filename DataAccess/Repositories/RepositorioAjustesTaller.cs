@@ -1,25 +1,30 @@
 using Common.Entities;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioAjustesTaller : IRepositorioAjustesTaller
+    public class RepositorioAjustesTaller : RepositorioBase, IRepositorioAjustesTaller
     {
-        public int guardarMovimientosEnTaller(OrdenTallerEnTaller tallerEnTaller, OrdenTaller ordenTaller, TipoConexion tipoConexion)
+        int movimiento(string origen, long idElemento, long idOrdenTaller, int tipo, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
-        }
-
-        public int guardarMovimientosEnTaller(UsoInterno usoInterno, TipoConexion tipoConexion)
-        {
-            throw new System.NotImplementedException();
+            return ejecutar("INSERT INTO MovimientoTaller (origen, idElemento, idOrdenTaller, tipo, fecha) VALUES (@origen, @idElemento, @idOrdenTaller, @tipo, NOW())",
+                new { origen, idElemento, idOrdenTaller, tipo }, tipoConexion);
         }
 
         public int guardarMovimientosOrdenSurtida(Orden orden, TipoConexion tipoConexion)
         {
-            throw new System.NotImplementedException();
+            return movimiento("ORDEN_SURTIDA", orden.idOrden, 0, (int)orden.tipoOrden, tipoConexion);
+        }
+
+        public int guardarMovimientosEnTaller(OrdenTallerEnTaller tallerEnTaller, OrdenTaller ordenTaller, TipoConexion tipoConexion)
+        {
+            return movimiento("EN_TALLER", tallerEnTaller.idOrdenTallerEnTaller, ordenTaller.idOrdenTaller, (int)ordenTaller.estatus, tipoConexion);
+        }
+
+        public int guardarMovimientosEnTaller(UsoInterno usoInterno, TipoConexion tipoConexion)
+        {
+            return movimiento("USO_INTERNO", 0, 0, (int)usoInterno.tipo, tipoConexion);
         }
     }
 }

@@ -311,5 +311,108 @@ namespace Domain.Tests
             Assert.Equal(1, modelo.omitirCodigo(idAccesoQr, "PORTERO", "REMISION"));
             Assert.Equal(0, modelo.cuantosCodigosPendientes(vendedor, idSucursal, "REMISION"));
         }
+    
+        static OrdenTaller nuevaOrden(bool esRapido = false)
+        {
+            var orden = new OrdenTaller { descripcion = codigo(), fecha = DateTime.Now, esRapido = esRapido };
+            orden.idOrdenTaller = new OrdenTallerModelo().guardar(orden);
+            return orden;
+        }
+
+        [Fact]
+        public void ordenTallerAvanzaPorSusEtapasYMueveElTaller()
+        {
+            var modelo = new OrdenTallerModelo();
+            var orden = nuevaOrden();
+            long movimientos() => sql("SELECT COUNT(*) FROM MovimientoTaller WHERE origen = 'EN_TALLER' AND idOrdenTaller = @idOrdenTaller", orden);
+
+            var revision = new OrdenTallerRevision { idOrdenTaller = orden.idOrdenTaller, comentarios = "Falla de motor", fecha = DateTime.Now };
+            revision.idOrdenTallerRevision = modelo.guardarTallerRevision(revision);
+            revision.comentarios = "Falla de bomba";
+            Assert.Equal(revision.idOrdenTallerRevision, modelo.guardarTallerRevision(revision));
+            Assert.Equal("Falla de bomba", modelo.obtenerTallerRevision(orden.idOrdenTaller).comentarios);
+
+            var enTaller = new OrdenTallerEnTaller { idOrdenTaller = orden.idOrdenTaller, usuario = "MECANICO" };
+            enTaller.idOrdenTallerEnTaller = modelo.guardarTallerEnTaller(enTaller, orden);
+            Assert.Equal(1, movimientos());
+            Assert.Equal("MECANICO", modelo.obtenerTallerEnTaller(orden.idOrdenTaller).usuario);
+            enTaller.idOrdenTallerEnTaller = long.MaxValue;
+            Assert.Equal(0, modelo.guardarTallerEnTaller(enTaller, orden));
+            Assert.Equal(1, movimientos());
+
+            Assert.True(modelo.guardarTallerFinalizado(new OrdenTallerFinalizado { idOrdenTaller = orden.idOrdenTaller, comentarios = "Listo" }) > 0);
+            Assert.Equal("Listo", modelo.obtenerTallerFinalizado(orden.idOrdenTaller).comentarios);
+            Assert.True(modelo.guardarTallerEntregado(new OrdenTallerEntregado { idOrdenTaller = orden.idOrdenTaller, usuario = "CLIENTE" }) > 0);
+            Assert.Equal("CLIENTE", modelo.obtenerTallerEntregado(orden.idOrdenTaller).usuario);
+
+            Assert.Equal(1, modelo.avanzarFlujo(new FlujoOrdenTaller { idOrdenTaller = orden.idOrdenTaller, estatus = EstatusOrdenTaller.Entregada }));
+            Assert.Equal(EstatusOrdenTaller.Entregada, modelo.obtenerFlujoOrdenTaller(orden.idOrdenTaller).estatus);
+        }
+
+        [Fact]
+        public void listasDeOrdenesFiltranRapidosEntregadosYEstatus()
+        {
+            var modelo = new OrdenTallerModelo();
+            var normal = nuevaOrden();
+            var rapida = nuevaOrden(true);
+            var entregada = nuevaOrden();
+            entregada.estatus = EstatusOrdenTaller.Entregada;
+            Assert.Equal(entregada.idOrdenTaller, modelo.guardar(entregada));
+
+            var hoy = modelo.ordenes(0, DateTime.Today, DateTime.Today, false);
+            Assert.Contains(hoy, o => o.idOrdenTaller == normal.idOrdenTaller);
+            Assert.DoesNotContain(hoy, o => o.idOrdenTaller == rapida.idOrdenTaller);
+            Assert.Contains(modelo.ordenes(0, DateTime.Today, DateTime.Today, false, true), o => o.idOrdenTaller == rapida.idOrdenTaller);
+            var pendientes = modelo.ordenes(0, DateTime.Today.AddYears(-1), DateTime.Today.AddYears(-1), true);
+            Assert.Contains(pendientes, o => o.idOrdenTaller == normal.idOrdenTaller);
+            Assert.DoesNotContain(pendientes, o => o.idOrdenTaller == entregada.idOrdenTaller);
+            Assert.Equal(normal.descripcion, Assert.Single(modelo.ordenes(normal.idOrdenTaller, DateTime.Today, DateTime.Today, false)).descripcion);
+
+            var registradas = modelo.ordenesTaller(DateTime.Today, DateTime.Today, EstatusOrdenTaller.Registrada).Rows.Cast<System.Data.DataRow>();
+            Assert.Contains(registradas, r => (long)r["idOrdenTaller"] == normal.idOrdenTaller);
+            Assert.DoesNotContain(registradas, r => (long)r["idOrdenTaller"] == entregada.idOrdenTaller);
+        }
+
+        [Fact]
+        public void fallasDelTallerSeGuardanBuscanYEliminan()
+        {
+            var modelo = new OrdenTallerModelo();
+            var falla = new FallaGeneralTaller { codigo = codigo(), descripcion = "Frenos" };
+            var otra = new FallaGeneralTaller { codigo = codigo(), descripcion = "Luces" };
+            Assert.Equal(1, modelo.guardarFallaTaller(falla));
+            Assert.Equal(1, modelo.guardarFallaTaller(otra));
+            falla.descripcion = "Frenos traseros";
+            Assert.Equal(1, modelo.guardarFallaTaller(falla));
+            Assert.Equal("Frenos traseros", Assert.Single(modelo.fallasTaller(falla.codigo)).descripcion);
+            Assert.Equal(2, modelo.fallasTaller(falla.codigo, otra.codigo).Count);
+            Assert.Contains(modelo.fallasTaller(), f => f.codigo == otra.codigo);
+            Assert.Equal(1, modelo.eliminarFallaTaller(modelo.fallaPorCodigo(falla.codigo)));
+            Assert.Null(modelo.fallaPorCodigo(falla.codigo));
+        }
+
+        [Fact]
+        public void reporteLogisticoSeAsignaAUnaOrden()
+        {
+            var modelo = new OrdenTallerModelo();
+            var orden = nuevaOrden();
+            var reporte = modelo.guardarReporteLogisticaTaller(new ReporteLogisticaTaller { fecha = DateTime.Now, chofer = "JUAN", idCamion = 3 });
+            Assert.Equal("JUAN", modelo.obtenerReporteLogisticaTaller((int)reporte.idReporteLogisticaTaller).chofer);
+            Assert.Empty(modelo.ordenesLogisticaTaller((int)orden.idOrdenTaller, DateTime.Today, DateTime.Today));
+            Assert.Equal(1, modelo.asignarOrdenTaller(orden.idOrdenTaller, reporte));
+            Assert.Equal(reporte.idReporteLogisticaTaller, Assert.Single(modelo.ordenesLogisticaTaller((int)orden.idOrdenTaller, DateTime.Today, DateTime.Today)).idReporteLogisticaTaller);
+            Assert.Contains(modelo.ordenesLogisticaTaller(0, DateTime.Today, DateTime.Today), r => r.idReporteLogisticaTaller == reporte.idReporteLogisticaTaller);
+            Assert.Contains(modelo.ordenesTaller(DateTime.Today, DateTime.Today, EstatusOrdenTaller.Registrada).Rows.Cast<System.Data.DataRow>(),
+                r => (long)r["idOrdenTaller"] == orden.idOrdenTaller && (string)r["chofer"] == "JUAN");
+        }
+
+        [Fact]
+        public void ajustesDelTallerRegistranOrdenSurtidaYUsoInterno()
+        {
+            var modelo = new AjustesTallerModelo();
+            long idOrden = new Random(Guid.NewGuid().GetHashCode()).Next(1000, int.MaxValue);
+            Assert.Equal(1, modelo.guardarMovimientosOrdenSurtida(new Orden { idOrden = idOrden, tipoOrden = TipoOrden.tipoWorkOrder }));
+            Assert.Equal(1, sql("SELECT COUNT(*) FROM MovimientoTaller WHERE origen = 'ORDEN_SURTIDA' AND idElemento = @idOrden", new { idOrden }));
+            Assert.Equal(1, modelo.guardarMovimientosEnTaller(new UsoInterno { tipo = TipoUsoInterno.SacarMaterialDelTaller }));
+        }
     }
 }
