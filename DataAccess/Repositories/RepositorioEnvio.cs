@@ -53,7 +53,7 @@ namespace DataAccess.Repositories
 
         Envio leerEnvio(string condicion, object parametros, TipoConexion tipoConexion)
         {
-            var envio = leerPrimero<Envio>("SELECT e.*, e.idSucursalDestino AS idSucursal" + envioRemision + " WHERE " + condicion + " ORDER BY e.idEnvio DESC LIMIT 1", parametros, tipoConexion);
+            var envio = leerPrimero<Envio>("SELECT e.*, e.idSucursalDestino AS idSucursal FROM Envio e LEFT JOIN Remision r ON r.idRemision = e.idRemision WHERE " + condicion + " ORDER BY e.idEnvio DESC LIMIT 1", parametros, tipoConexion);
             if (envio != null)
                 envio.productosEnvio = consultar<ProductoEnvio>("SELECT * FROM ProductoEnvio WHERE idEnvio = @idEnvio", new { envio.idEnvio }, tipoConexion);
             return envio;

@@ -86,6 +86,21 @@ namespace Domain.Tests
         }
 
         [Fact]
+        public void camionMigradoSeDescargaUnaSolaVez()
+        {
+            var modelo = new CamionModelo();
+            var camion = new Camion { idCamion = numero(), codigoInterno = codigo() };
+            modelo.guardaMigradoDescargado(camion, TipoMovimiento.INSERTADO);
+            camion.descripcion = "Migrado";
+            camion.movimientoSucursal = new MovimientoSucursal();
+            modelo.guardaMigradoDescargado(camion, TipoMovimiento.INSERTADO);
+            Assert.Null(modelo.camionPorId(camion.idCamion).descripcion);
+            camion.movimientoSucursal = new MovimientoSucursal { estatus = 2 };
+            modelo.guardaMigradoDescargado(camion, TipoMovimiento.Modificar);
+            Assert.Equal("Migrado", modelo.camionPorId(camion.idCamion).descripcion);
+        }
+
+        [Fact]
         public void refaccionesDeCamionYDeServicioConCantidades()
         {
             var camiones = new CamionModelo();
