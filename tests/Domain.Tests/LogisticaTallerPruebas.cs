@@ -171,6 +171,7 @@ namespace Domain.Tests
             Assert.Single(filas(local.buscarEnviosCobro(destino, hoy, hoy)));
             Assert.Single(local.pedidosRecibidos(destino, hoy, hoy));
             Assert.Single(local.pedidosEnviados(destino + 1, hoy, hoy, false, envio.remision.consecutivo));
+            Assert.Equal(destino + 1, local.buscarRemisionEnvio(new RemisionDTO { idRemision = envio.remision.idRemision }).sucursal.idSucursal);
 
             envio.estatus = FlujoPedido.PorFacturar;
             Assert.True(local.cambiarEstatusPago(envio));
