@@ -10,7 +10,9 @@ namespace DataAccess.Repositories
     {
         public int agregarQuitarArea(bool eliminar, long idEmpleado, long idArea, bool vieneDeEmpleado, TipoConexion tipoConexion)
         {
-            return ejecutar(eliminar ? "DELETE FROM EmpleadoArea WHERE idEmpleado = @idEmpleado AND idArea = @idArea"
+            if (vieneDeEmpleado && eliminar)
+                ejecutar("DELETE FROM EmpleadoArea WHERE idEmpleado = @idEmpleado", new { idEmpleado }, tipoConexion);
+            return ejecutar(eliminar && !vieneDeEmpleado ? "DELETE FROM EmpleadoArea WHERE idEmpleado = @idEmpleado AND idArea = @idArea"
                 : "INSERT INTO EmpleadoArea (idEmpleado, idArea) VALUES (@idEmpleado, @idArea)", new { idEmpleado, idArea }, tipoConexion);
         }
 

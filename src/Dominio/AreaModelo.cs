@@ -43,7 +43,7 @@ namespace Domain.Models
             return repositorioArea.empleadoAreas(idEmpleado, esCombo, soloAsignadas, tipoConexion);
         }
 
-        public int agregarQuitarArea(bool eliminar, long idEmpleado, long idArea, bool vieneDeEmpleado = false)
+        public int agregarQuitarArea(bool eliminar, long idEmpleado, long idArea, bool vieneDeEmpleado = true)
         {
             return repositorioArea.agregarQuitarArea(eliminar, idEmpleado, idArea, vieneDeEmpleado, tipoConexion);
         }

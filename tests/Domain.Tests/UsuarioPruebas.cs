@@ -251,13 +251,15 @@ namespace Domain.Tests
             var empleado = new Empleado { codigo = unico("E") };
             new EmpleadoModelo().guardaMigradoDescargado(empleado, TipoMovimiento.AGREGAR);
             long idEmpleado = empleado.idEmpleado;
-            Assert.Equal(1, areas.agregarQuitarArea(false, idEmpleado, idArea));
-            Assert.Equal(1, areas.agregarQuitarArea(false, idEmpleado, otraArea));
-            Assert.Equal(1, areas.agregarQuitarArea(true, idEmpleado, otraArea));
+            Assert.Equal(1, areas.agregarQuitarArea(false, idEmpleado, idArea, false));
+            Assert.Equal(1, areas.agregarQuitarArea(false, idEmpleado, otraArea, false));
+            Assert.Equal(1, areas.agregarQuitarArea(true, idEmpleado, otraArea, false));
             Assert.Equal(idArea, Assert.Single(areas.empleadoAreas(idEmpleado, false, true)).idArea);
             var todas = areas.empleadoAreas(idEmpleado, false, false).ToList();
             Assert.True(todas.Single(a => a.idArea == idArea).asignada);
             Assert.False(todas.Single(a => a.idArea == otraArea).asignada);
+            areas.agregarQuitarArea(true, idEmpleado, otraArea);
+            Assert.Equal(otraArea, Assert.Single(areas.empleadoAreas(idEmpleado, false, true)).idArea);
         }
 
         [Fact]

@@ -52,7 +52,7 @@ namespace Domain.Models
 
                 if (empleado.idEmpleado > 0)
                 {
-                    areaModelo.agregarQuitarArea(false, empleado.idEmpleado, empleado.area.idArea);
+                    areaModelo.agregarQuitarArea(true, empleado.idEmpleado, empleado.area.idArea);
                     empleadoId = empleado.idEmpleado;
                 }
 
