@@ -10,5 +10,6 @@ namespace Common.Entities
         public long idEmpleado { get; set; }
         public bool altaEmpleadoCliente { get; set; }
         public Empleado empleadoCliente { get; set; }
+        public string telefono { get; set; }
     }
 }

@@ -14,7 +14,7 @@ namespace Common.Entities
         public List<MovimientosCredito> movimientos { get; set; }
         public long idCredito { get; set; }
         public List<long> creditosProcesar { get; set; }
-        public List<Pago> pagos { get; set; }
+        public List<Pago> pagos { get; set; } = new List<Pago>();
         public MovimientoSucursal movimientoSucursal { get; set; }
         public string CODIGO_MODELO { get { return "2"; } }
     }

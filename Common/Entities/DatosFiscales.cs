@@ -4,7 +4,7 @@ namespace Common.Entities
     {
         public long idCliente { get; set; }
         public long idDatosFiscales { get; set; }
-        public MovimientoSucursal movimientoSucursal { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; } = new MovimientoSucursal();
         public string nombreRazonSocial { get; set; }
         public string rfc { get; set; }
         public string regimenFiscal { get; set; }

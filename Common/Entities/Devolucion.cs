@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Common.ValueObjects;
 using System;
 
@@ -17,5 +18,8 @@ namespace Common.Entities
         public DateTime fechaElemento { get; set; }
         public int consecutivo { get; set; }
         public DateTime fechaCreacion { get; set; }
+        public long idDevolucion { get; set; }
+        public int folio { get; set; }
+        public List<ProductoDevolucion> productos { get; set; } = new List<ProductoDevolucion>();
     }
 }

@@ -11,7 +11,9 @@ namespace Common.Entities
         public string usuarioModificacion { get; set; }
         public string comentarioEstatus { get; set; }
         public Sucursal sucursalEstatus { get; set; }
-        public MovimientoSucursal movimientoSucursal { get; set; }
+        public MovimientoSucursal movimientoSucursal { get; set; } = new MovimientoSucursal();
         public string CODIGO_MODELO { get { return "5"; } }
+        public long idCliente { get; set; }
+        public string descripcion { get; set; }
     }
 }

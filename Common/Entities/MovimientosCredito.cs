@@ -23,5 +23,6 @@ namespace Common.Entities
         public string CODIGO_MODELO { get { return "8"; } }
         public long idMovimientoCredito { get; set; }
         public long idCredito { get; set; }
+        public bool procesado { get; set; }
     }
 }

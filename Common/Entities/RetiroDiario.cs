@@ -14,5 +14,6 @@ namespace Common.Entities
         public DateTime fechaModificacion { get; set; }
         public string usuarioReportar { get; set; }
         public string descripcion { get; set; }
+        public long idRetiroDiario { get; set; }
     }
 }

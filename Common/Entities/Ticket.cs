@@ -1,3 +1,4 @@
+using Common.ValueObjects;
 using System;
 using System.Collections.Generic;
 
@@ -12,5 +13,7 @@ namespace Common.Entities
         public CodigoFactura codigoFactura { get; set; }
         public double monto { get; set; }
         public DateTime fechaCreacion { get; set; }
+        public EstatusVentas estatus { get; set; }
+        public int numeroImpresion { get; set; }
     }
 }

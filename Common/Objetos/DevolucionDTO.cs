@@ -7,5 +7,6 @@ namespace Common.Objetos
         public int consecutivo { get; set; }
         public int folio { get; set; }
         public EstatusVentas estatus { get; set; }
+        public long idDevolucion { get; set; }
     }
 }

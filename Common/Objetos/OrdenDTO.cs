@@ -7,5 +7,6 @@ namespace Common.Objetos
         public long idSucursal { get; set; }
         public int consecutivo { get; set; }
         public ValueObjects.TipoOrden tipoOrden { get; set; }
+        public long idOrden { get; set; }
     }
 }

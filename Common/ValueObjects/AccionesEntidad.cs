@@ -2,5 +2,7 @@ namespace Common.ValueObjects
 {
     public enum AccionesEntidad
     {
+        CONSULTAR,
+        GUARDAR
     }
 }

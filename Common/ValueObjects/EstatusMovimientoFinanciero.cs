@@ -2,6 +2,7 @@ namespace Common.ValueObjects
 {
     public enum EstatusMovimientoFinanciero
     {
-        Pagado
+        Pagado,
+        Pendiente
     }
 }

@@ -18,7 +18,6 @@ namespace DataAccess.Contracts
         long entityUpdate(Cliente cliente, TipoConexion tipoConexion);
         long guardarIncidencia(IncidenciaCliente incidenciaCliente, TipoConexion tipoConexion);
         IncidenciaCliente incidenciaClientePorId(long idIncidenciaCliente, TipoConexion tipoConexion);
-        DatosFiscales obtenerDatosFiscales(int v1, long idDatosFiscales, bool v2, string v3, bool v4, TipoConexion tipoConexion);
         List<CatalogoDatosFiscales> obtenerDatosFiscales(long idCliente, TipoConexion tipoConexion);
         DatosFiscales obtenerDatosFiscales(long idCliente, long idDatosFiscales, bool porIdDatosFiscales, string rfc, bool porRfc, TipoConexion tipoConexion);
         List<CorreoDatosFiscales> obtenerGuardarCorreosDatosFiscales(List<CorreoDatosFiscales> correos, long idDatosFiscales, AccionesEntidad accion, TipoConexion tipoConexion);

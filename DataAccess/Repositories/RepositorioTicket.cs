@@ -2,40 +2,43 @@ using Common.Entities;
 using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
-using System;
 
 namespace DataAccess.Repositories
 {
-    public class RepositorioTicket : IRepositorioTicket
+    public class RepositorioTicket : RepositorioBase, IRepositorioTicket
     {
-        public void actualizarNumeroImpresion(long idTicket)
+        public TicketDTO guardar(Ticket ticket)
         {
-            throw new System.NotImplementedException();
-        }
-
-        public long cancelar(Ticket ticket)
-        {
-            throw new System.NotImplementedException();
+            ticket.consecutivo = primero<int>("SELECT COALESCE(MAX(consecutivo), 0) + 1 FROM Ticket WHERE idSucursal = @idSucursal", new { ticket.idSucursal });
+            agregar(ticket, TipoConexion.LOCAL);
+            return new TicketDTO { idTicket = ticket.idTicket, idSucursal = ticket.idSucursal, consecutivo = ticket.consecutivo };
         }
 
         public Ticket getEntityByParameters(Ticket ticket)
         {
-            throw new System.NotImplementedException();
+            return leerPrimero<Ticket>("SELECT * FROM Ticket WHERE idTicket = @idTicket OR (@idTicket = 0 AND idSucursal = @idSucursal AND consecutivo = @consecutivo)",
+                new { ticket.idTicket, ticket.idSucursal, ticket.consecutivo });
         }
 
-        public TicketDTO guardar(Ticket ticket)
+        public void actualizarNumeroImpresion(long idTicket)
         {
-            throw new System.NotImplementedException();
+            ejecutar("UPDATE Ticket SET numeroImpresion = numeroImpresion + 1 WHERE idTicket = @idTicket", new { idTicket });
         }
 
-        public EstatusVentas obtenerEstatusTicket(long idTicket, long idSucursal, TipoConexion tipoConexion)
+        public long cancelar(Ticket ticket)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("UPDATE Ticket SET estatus = @cancelada WHERE idTicket = @idTicket AND estatus <> @cancelada",
+                new { ticket.idTicket, cancelada = EstatusVentas.CANCELADA }) > 0 ? ticket.idTicket : 0;
         }
 
         public bool pagar(long idTicket, EstatusVentas estatusVentas)
         {
-            throw new System.NotImplementedException();
+            return ejecutar("UPDATE Ticket SET estatus = @estatusVentas WHERE idTicket = @idTicket", new { idTicket, estatusVentas }) > 0;
+        }
+
+        public EstatusVentas obtenerEstatusTicket(long idTicket, long idSucursal, TipoConexion tipoConexion)
+        {
+            return primero<EstatusVentas>("SELECT estatus FROM Ticket WHERE idTicket = @idTicket AND idSucursal = @idSucursal", new { idTicket, idSucursal }, tipoConexion);
         }
     }
 }
