@@ -32,7 +32,8 @@ namespace DataAccess.Repositories
 
         public long guardarMovimiento(MovimientosCredito movimientosCredito, TipoConexion tipoConexion)
         {
-            return agregar(movimientosCredito, tipoConexion, tablaMovimiento);
+            return movimientosCredito.idMovimientoCredito > 0 && actualizarMovimiento(movimientosCredito, tipoConexion) > 0
+                ? movimientosCredito.idMovimientoCredito : agregar(movimientosCredito, tipoConexion, tablaMovimiento);
         }
 
         public long actualizarMovimiento(MovimientosCredito movimientosCredito, TipoConexion tipoConexion)

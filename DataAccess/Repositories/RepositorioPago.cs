@@ -9,7 +9,7 @@ namespace DataAccess.Repositories
 {
     public class RepositorioPago : RepositorioBase, IRepositorioPago
     {
-        const string retiroDiarioUsuario = " FROM RetiroDiario WHERE identificador = @identificador AND usuarioReportar = @usuarioCreacion";
+        const string retiroDiarioUsuario = " WHERE identificador = @identificador AND usuarioReportar = @usuarioCreacion";
 
         public bool pagar(IEnumerable<Pago> pagos, TipoConexion tipoConexion)
         {
@@ -76,7 +76,7 @@ namespace DataAccess.Repositories
 
         public double montoDisponibleRetiro(DateTime fechaRetiro, string usuarioCreacion)
         {
-            return primero<double>("SELECT COALESCE(SUM(montoActual), 0)" + retiroDiarioUsuario, new { identificador = identificador(fechaRetiro), usuarioCreacion });
+            return primero<double>("SELECT COALESCE(SUM(montoActual), 0) FROM RetiroDiario" + retiroDiarioUsuario, new { identificador = identificador(fechaRetiro), usuarioCreacion });
         }
 
         public double ajustarMontoDisponibleRetiro(DateTime fechaRetiro, string usuarioCreacion, double montoAjuste)
