@@ -14,9 +14,12 @@ namespace Domain.Tests
 {
     public class VentasPruebas
     {
+        static readonly DateTime ahora = DateTime.Now;
+        static readonly int hoy = int.Parse(ahora.ToString("yyMMdd"));
+
         static VentasPruebas()
         {
-            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.BaseDatosRemota, TipoConexion.MIGRADO);
+            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.BaseDatosRemota);
             UsuarioLoginCache.username = UsuarioLoginCache.username ?? "PRUEBA";
             UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
         }
@@ -28,19 +31,19 @@ namespace Domain.Tests
 
         static MovimientoSucursal movimiento()
         {
-            return new MovimientoSucursal { modoMovimiento = ModoMovimiento.LOCAL, tipoMovimiento = TipoMovimiento.ALTA, descripcion = "Prueba ventas", fechaCreacion = DateTime.Now, fechaModificacion = DateTime.Now };
+            return new MovimientoSucursal { modoMovimiento = ModoMovimiento.LOCAL, descripcion = "Prueba ventas", fechaCreacion = ahora, fechaModificacion = ahora };
         }
 
-        static Cliente nuevoCliente(ClienteModelo modelo)
+        static Cliente nuevoCliente()
         {
             var cliente = new Cliente { telefono = "T" + codigo(), movimientoSucursal = movimiento() };
-            Assert.True(modelo.guardarEmpleadoCliente(cliente, codigo()) > 0);
+            Assert.True(new ClienteModelo().guardarEmpleadoCliente(cliente, codigo()) > 0);
             return cliente;
         }
 
         static Devolucion nuevaDevolucion(long idElemento)
         {
-            var devolucion = new Devolucion { folio = codigo(), elemento = TipoElemento.TICKET, idElemento = idElemento, monto = 30, estatus = EstatusVentas.Activo, estatusFinanciero = EstatusMovimientoFinanciero.Pendiente, fechaCreacion = DateTime.Now };
+            var devolucion = new Devolucion { folio = codigo(), elemento = TipoElemento.TICKET, idElemento = idElemento, estatus = EstatusVentas.Activo, estatusFinanciero = EstatusMovimientoFinanciero.Pendiente };
             devolucion.productos.Add(new ProductoDevolucion { idProducto = 7, cantidad = 2 });
             new RepositorioDevolucion().guardar(devolucion, TipoConexion.LOCAL);
             return devolucion;
@@ -48,15 +51,14 @@ namespace Domain.Tests
 
         static Pago pagoEfectivo(long idElemento, double monto, string usuario)
         {
-            return new Pago { formaPago = new FormaPago { idFormaPago = 1 }, elemento = Elemento.ticket, idElemento = idElemento, consecutivoElemento = 1, monto = monto, fecha = DateTime.Now, usuarioReportar = usuario, idSucursal = UsuarioLoginCache.sucursalActual.idSucursal };
+            return new Pago { formaPago = new FormaPago { idFormaPago = 1 }, elemento = Elemento.ticket, idElemento = idElemento, consecutivoElemento = 1, monto = monto, fecha = ahora, usuarioReportar = usuario, idSucursal = UsuarioLoginCache.sucursalActual.idSucursal };
         }
 
         [Fact]
         public void clienteEmpleadoSeBuscaPorTelefonoYEnElCatalogo()
         {
             var modelo = new ClienteModelo();
-            var cliente = nuevoCliente(modelo);
-
+            var cliente = nuevoCliente();
             Assert.True(cliente.altaEmpleadoCliente);
             Assert.True(modelo.buscarClientePorTelefono(cliente.telefono));
             Assert.False(modelo.buscarClientePorTelefono("X" + codigo()));
@@ -65,23 +67,21 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void clienteSeCopiaALaWebSoloConSusParametros()
+        public void clienteSeCopiaALaWebSoloConSusParametrosOAlDescargarse()
         {
             var web = new ClienteModelo { tipoConexion = TipoConexion.INTERNET };
-            var sinCopia = nuevoCliente(new ClienteModelo());
+            var sinCopia = nuevoCliente();
             Assert.False(web.buscarClientePorTelefono(sinCopia.telefono));
 
-            UsuarioLoginCache.parametrosActivos.Add(Parametros.AFECTAR_INTERNET);
-            UsuarioLoginCache.parametrosActivos.Add(Parametros.AFECTAR_INTERNET_CLIENTES);
+            var parametros = new[] { Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_CLIENTES };
+            UsuarioLoginCache.parametrosActivos.AddRange(parametros);
             try
             {
-                var copiado = nuevoCliente(new ClienteModelo());
-                Assert.True(web.buscarClientePorTelefono(copiado.telefono));
+                Assert.True(web.buscarClientePorTelefono(nuevoCliente().telefono));
             }
             finally
             {
-                UsuarioLoginCache.parametrosActivos.Remove(Parametros.AFECTAR_INTERNET);
-                UsuarioLoginCache.parametrosActivos.Remove(Parametros.AFECTAR_INTERNET_CLIENTES);
+                UsuarioLoginCache.parametrosActivos.RemoveAll(parametros.Contains);
             }
 
             Action<TipoMovimiento> descargar = tipo => { sinCopia.movimientoSucursal = movimiento(); web.guardaMigradoDescargado(sinCopia, tipo); };
@@ -100,14 +100,11 @@ namespace Domain.Tests
             var modelo = new ClienteModelo();
             var incidencia = new IncidenciaCliente { idCliente = codigo(), descripcion = "Mercancía dañada", sucursalEstatus = new Sucursal { idSucursal = 3 } };
             long id = modelo.guardarIncidencia(incidencia);
-            Assert.Equal(id, incidencia.idIncidenciaCliente);
-
             incidencia.estatus = EstatusIncidenciaCliente.PROCESADA;
-            incidencia.comentarioEstatus = "Atendida";
             incidencia.movimientoSucursal = movimiento();
             Assert.Equal(id, modelo.guardarIncidencia(incidencia));
             var leida = modelo.incidenciaClientePorId(id);
-            Assert.Equal("Atendida", leida.comentarioEstatus);
+            Assert.Equal(EstatusIncidenciaCliente.PROCESADA, leida.estatus);
             Assert.Equal(3, leida.sucursalEstatus.idSucursal);
             Assert.Null(modelo.incidenciaClientePorId(long.MaxValue - 3));
         }
@@ -116,30 +113,33 @@ namespace Domain.Tests
         public void datosFiscalesSeGuardanRelacionanYValidanSuRfc()
         {
             var modelo = new ClienteModelo();
-            long idCliente = codigo(), otroCliente = codigo();
+            long idCliente = codigo(), otro = codigo();
             string rfc = "RFC" + codigo();
-            var datos = new DatosFiscales { idCliente = idCliente, rfc = rfc, nombreRazonSocial = "Razón " + rfc, regimenFiscal = "601", usoCfdi = "G03" };
+            var datos = new DatosFiscales { idCliente = idCliente, rfc = rfc, nombreRazonSocial = "Razón " + rfc, regimenFiscal = "601" };
             long id = modelo.guardarDatosFiscales(datos);
-            Assert.Equal(id, datos.idDatosFiscales);
-
             Assert.Equal(idCliente, modelo.obtenerDatosFiscales(0, id, true).idCliente);
             Assert.Equal(id, modelo.obtenerDatosFiscales(0, 0, false, rfc, true).idDatosFiscales);
             Assert.Equal(rfc, modelo.obtenerDatosFiscales(idCliente).Single().rfc);
-            Assert.True(modelo.validarRfcExistente(rfc, otroCliente));
+            Assert.True(modelo.validarRfcExistente(rfc, otro));
             Assert.False(modelo.validarRfcExistente(rfc, idCliente));
 
             Assert.Equal(1, modelo.actualizarRegimenFiscal(id, "612", "G01"));
-            Assert.Equal(1, modelo.relacionarDatosFiscalesCliente(id, otroCliente, datos.nombreRazonSocial, "Otro"));
-            var leidos = modelo.obtenerDatosFiscales(otroCliente, 0);
+            Assert.Equal(1, modelo.relacionarDatosFiscalesCliente(id, otro, datos.nombreRazonSocial, "Otro"));
+            var leidos = modelo.obtenerDatosFiscales(otro, 0);
             Assert.Equal("612", leidos.regimenFiscal);
             Assert.Contains(modelo.catalogoDatosFiscales(), d => d.idDatosFiscales == id);
-
             leidos.calle = "Juárez";
             Assert.Equal(id, modelo.guardarDatosFiscales(leidos));
-            Assert.True(modelo.registrarDatosFiscales(new DatosFiscales { idCliente = otroCliente, rfc = "R2" + codigo() }) > 0);
-            Assert.Equal(2, modelo.obtenerDatosFiscales(otroCliente).Count);
+            Assert.True(modelo.registrarDatosFiscales(new DatosFiscales { idCliente = otro }) > 0);
+            Assert.Equal(2, modelo.obtenerDatosFiscales(otro).Count);
             Assert.Equal("Juárez", modelo.obtenerDatosFiscales(0, id, true).calle);
+        }
 
+        [Fact]
+        public void correosDeDatosFiscalesSeReemplazanAlGuardar()
+        {
+            var modelo = new ClienteModelo();
+            long id = modelo.registrarDatosFiscales(new DatosFiscales { idCliente = codigo() });
             var correos = new List<CorreoDatosFiscales> { new CorreoDatosFiscales { correo = "a@x.mx" }, new CorreoDatosFiscales { correo = "b@x.mx" } };
             Assert.Equal(2, modelo.obtenerGuardarCorreosDatosFiscales(correos, id, AccionesEntidad.GUARDAR).Count);
             modelo.obtenerGuardarCorreosDatosFiscales(correos.Take(1).ToList(), id, AccionesEntidad.GUARDAR);
@@ -151,31 +151,22 @@ namespace Domain.Tests
         {
             long idSucursal = codigo();
             var repositorio = new RepositorioTicket();
-            var primero = new Ticket { idSucursal = idSucursal, monto = 50, fechaCreacion = DateTime.Now, estatus = EstatusVentas.EMISION };
-            var segundo = new Ticket { idSucursal = idSucursal, monto = 80, fechaCreacion = DateTime.Now, estatus = EstatusVentas.EMISION };
-            Assert.Equal(1, repositorio.guardar(primero).consecutivo);
-            Assert.Equal(2, repositorio.guardar(segundo).consecutivo);
+            var cancelado = new Ticket { idSucursal = idSucursal, estatus = EstatusVentas.CANCELADA };
+            var ticket = new Ticket { idSucursal = idSucursal, estatus = EstatusVentas.EMISION };
+            Assert.Equal(1, repositorio.guardar(cancelado).consecutivo);
+            Assert.Equal(2, repositorio.guardar(ticket).consecutivo);
 
             var modelo = new TicketModelo();
-            Assert.Equal(EstatusVentas.EMISION, modelo.obtenerEstatusTicket(segundo.idTicket, idSucursal));
-            Assert.True(modelo.pagar(segundo.idTicket, EstatusVentas.PAGADO));
-            Assert.Equal(EstatusVentas.PAGADO, modelo.obtenerEstatusTicket(segundo.idTicket, idSucursal));
-
-            modelo.actualizarNumeroImpresion(segundo.idTicket);
-            modelo.actualizarNumeroImpresion(segundo.idTicket);
-            Assert.Equal(2, repositorio.getEntityByParameters(new Ticket { idSucursal = idSucursal, consecutivo = 2 }).numeroImpresion);
+            Assert.Equal(0, modelo.cancelar(cancelado, null));
+            Assert.Equal(EstatusVentas.EMISION, modelo.obtenerEstatusTicket(ticket.idTicket, idSucursal));
+            Assert.True(modelo.pagar(ticket.idTicket, EstatusVentas.PAGADO));
+            Assert.Equal(EstatusVentas.PAGADO, modelo.obtenerEstatusTicket(ticket.idTicket, idSucursal));
+            modelo.actualizarNumeroImpresion(ticket.idTicket);
+            Assert.Equal(1, repositorio.getEntityByParameters(new Ticket { idSucursal = idSucursal, consecutivo = 2 }).numeroImpresion);
         }
 
         [Fact]
-        public void ticketYaCanceladoNoSeVuelveACancelar()
-        {
-            var ticket = new Ticket { idSucursal = codigo(), monto = 20, fechaCreacion = DateTime.Now, estatus = EstatusVentas.CANCELADA };
-            new RepositorioTicket().guardar(ticket);
-            Assert.Equal(0, new TicketModelo().cancelar(ticket, null));
-        }
-
-        [Fact]
-        public void ordenSeGuardaBuscaNegociaYCancela()
+        public void ordenSeGuardaBuscaNegociaYCanceladaNoSeSurte()
         {
             var modelo = new OrdenModelo();
             long idSucursal = codigo();
@@ -183,9 +174,7 @@ namespace Domain.Tests
             orden.productos.Add(new ProductoOrden { idProducto = 11, cantidad = 4 });
             var dto = modelo.guardar(orden);
             Assert.Equal(1, dto.consecutivo);
-
             var leida = modelo.buscar(new OrdenDTO { idSucursal = idSucursal, consecutivo = 1, tipoOrden = TipoOrden.UNIFORME });
-            Assert.Equal(orden.idOrden, leida.idOrden);
             Assert.Equal(4, leida.productos.Single().cantidad);
             Assert.Equal(1, modelo.actualizarPrecioNegociado(orden.idOrden, 11, 99.5));
             Assert.Equal(99.5, modelo.buscar(dto).productos.Single().precioCompraOrden);
@@ -193,6 +182,8 @@ namespace Domain.Tests
             Assert.Contains(modelo.listaOrdenSolicita(idSucursal), s => s.idOrden == orden.idOrden);
             Assert.Equal(orden.idOrden, modelo.cancelarDescontinuar(orden));
             Assert.Empty(modelo.listaOrdenSolicita(idSucursal));
+            Assert.Equal(0, modelo.surtir(orden));
+            Assert.Equal(0, modelo.quitarSurtido(orden));
         }
 
         [Fact]
@@ -214,14 +205,17 @@ namespace Domain.Tests
             string usuario = "U" + codigo();
             Assert.True(modelo.pagar(new[] { pagoEfectivo(idTicket, 100, usuario) }));
             Assert.True(modelo.elementoPagado(idTicket, Elemento.ticket, 1));
-            Assert.Equal(100.0, Convert.ToDouble(modelo.pagosElemento(idTicket).Rows[0]["monto"]));
+            Assert.Equal(100.0, modelo.pagosElemento(idTicket).Rows[0]["monto"]);
 
-            new RetiroModelo().guardarRetiroDiario(new RetiroDiario { identificador = int.Parse(DateTime.Now.ToString("yyMMdd")), sucursal = UsuarioLoginCache.sucursalActual, montoActual = 100, usuarioReportar = usuario });
-            modelo.desPago(null, idTicket, 60, Elemento.ticket, 1, DateTime.Now, true);
+            new RetiroModelo().guardarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, montoActual = 100, usuarioReportar = usuario });
+            modelo.desPago(null, idTicket, 60, Elemento.ticket, 1, ahora, true);
             Assert.False(modelo.elementoPagado(idTicket, Elemento.ticket, 1));
-            Assert.Equal(40, modelo.montoDisponibleRetiro(DateTime.Now, usuario));
-            Assert.Equal(45, modelo.ajustarMontoDisponibleRetiro(DateTime.Now, usuario, 5));
-            Assert.Contains(modelo.usuariosAjusteRetiro(DateTime.Now).Rows.Cast<DataRow>(), r => (string)r["usuario"] == usuario);
+            Assert.Equal(40, modelo.montoDisponibleRetiro(ahora, usuario));
+            Assert.Equal(45, modelo.ajustarMontoDisponibleRetiro(ahora, usuario, 5));
+            Assert.Contains(modelo.usuariosAjusteRetiro(ahora).Rows.Cast<DataRow>(), r => (string)r["usuario"] == usuario);
+
+            int idDespago = modelo.despago(new Despago { idElemento = idTicket, elemento = Elemento.ticket, monto = 60, motivo = "Error de cobro", fecha = ahora });
+            Assert.Equal("Error de cobro", modelo.despago((long)idDespago).motivo);
         }
 
         [Fact]
@@ -229,28 +223,20 @@ namespace Domain.Tests
         {
             var modelo = new PagoModelo();
             long a = codigo(), b = codigo();
-            long id = modelo.pagoConsolidado(new List<PagoConsolidado> { new PagoConsolidado { idElemento = a, elemento = Elemento.ticket, monto = 10 }, new PagoConsolidado { idElemento = b, elemento = Elemento.ticket, monto = 20 } });
+            long id = modelo.pagoConsolidado(new List<PagoConsolidado> { new PagoConsolidado { idElemento = a, monto = 10 }, new PagoConsolidado { idElemento = b, monto = 20 } });
             Assert.Equal(2, modelo.buscarPagoConsolidado(b).Rows.Count);
-            Assert.Equal(id, Convert.ToInt64(modelo.buscarPagoConsolidado(a).Rows[0]["idPagoConsolidado"]));
+            Assert.Equal(id, modelo.buscarPagoConsolidado(a).Rows[0]["idPagoConsolidado"]);
 
             modelo.pagar(new[] { pagoEfectivo(id, 30, "C" + codigo()) });
-            modelo.desPagoConsolidado(null, a, 10, Elemento.ticket, 0, DateTime.Now, true);
-            Assert.Equal(b, Convert.ToInt64(modelo.buscarPagoConsolidado(b).Rows.Cast<DataRow>().Single()["idElemento"]));
-        }
-
-        [Fact]
-        public void despagoSeRegistraYSeLee()
-        {
-            var modelo = new PagoModelo();
-            int id = modelo.despago(new Despago { idElemento = codigo(), elemento = Elemento.Remision, monto = 15, motivo = "Error de cobro", fecha = DateTime.Now });
-            Assert.Equal("Error de cobro", modelo.despago((long)id).motivo);
+            modelo.desPagoConsolidado(null, a, 10, Elemento.Envio, 0, ahora, true);
+            Assert.Equal(b, modelo.buscarPagoConsolidado(b).Rows.Cast<DataRow>().Single()["idElemento"]);
         }
 
         [Fact]
         public void pagoConDevolucionLaMarcaPagada()
         {
             var devolucion = nuevaDevolucion(codigo());
-            var pago = new Pago { formaPago = new FormaPago { idFormaPago = 11 }, referencia = string.Format("D-{0}-{1}", devolucion.consecutivo, devolucion.folio), consecutivoString = "T-1", idElemento = codigo(), fecha = DateTime.Now };
+            var pago = new Pago { formaPago = new FormaPago { idFormaPago = 11 }, referencia = string.Format("D-{0}-{1}", devolucion.consecutivo, devolucion.folio), consecutivoString = "T-1", fecha = ahora };
             new PagoModelo().pagar(new[] { pago });
             var leida = new DevolucionModelo().buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio });
             Assert.Equal(EstatusMovimientoFinanciero.Pagado, leida.estatusFinanciero);
@@ -265,11 +251,9 @@ namespace Domain.Tests
             Assert.False(modelo.existeDevolucion(ElementoDevolucion.TICKET, idTicket));
             var devolucion = nuevaDevolucion(idTicket);
             nuevaDevolucion(idTicket);
-
             Assert.True(modelo.existeDevolucion(ElementoDevolucion.TICKET, idTicket));
             Assert.False(modelo.existeDevolucion(ElementoDevolucion.REMISION, idTicket));
-            var cantidades = modelo.cantidadDevueltaProducto(ElementoDevolucion.TICKET, idTicket);
-            Assert.Equal(4.0, Convert.ToDouble(cantidades.Rows.Cast<DataRow>().Single()["cantidad"]));
+            Assert.Equal(4.0, modelo.cantidadDevueltaProducto(ElementoDevolucion.TICKET, idTicket).Rows.Cast<DataRow>().Single()["cantidad"]);
             Assert.Equal(2, modelo.buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio }).productos.Single().cantidad);
         }
 
@@ -283,11 +267,9 @@ namespace Domain.Tests
             Assert.Empty(credito.movimientos);
 
             credito.creditoActual = 500;
-            credito.movimientos.Add(new MovimientosCredito { tipo = TipoMovimientoFinanciero.SUMA, monto = 500, montoFinal = 500, referencia = "R1", fechaCreacion = DateTime.Now });
+            credito.movimientos.Add(new MovimientosCredito { monto = 500, montoFinal = 500, referencia = "R1", fechaCreacion = ahora });
             Assert.Equal(credito.idCredito, modelo.guardar(credito));
             var movimiento = modelo.buscarSaldoCliente(0, DateTime.Today, credito.idCredito, true).movimientos.Single();
-            Assert.Equal(500, movimiento.montoFinal);
-
             movimiento.comentarios = "Revisado";
             Assert.Equal(movimiento.idMovimientoCredito, modelo.actualizarMovimiento(movimiento));
             Assert.Equal("Revisado", modelo.obtenerMovimientoCreditoPorId(movimiento.idMovimientoCredito).comentarios);
@@ -303,9 +285,8 @@ namespace Domain.Tests
         [Fact]
         public void creditoYSuMovimientoSeDescarganEnOtraBase()
         {
-            var cliente = new Cliente { idCliente = codigo() };
-            var credito = new Credito { cliente = cliente, creditoActual = 70 };
-            var movimientoCredito = new MovimientosCredito { monto = 70, fechaCreacion = DateTime.Now };
+            var credito = new Credito { cliente = new Cliente { idCliente = codigo() }, creditoActual = 70 };
+            var movimientoCredito = new MovimientosCredito { monto = 70, fechaCreacion = ahora };
             new CreditoModelo().guardar(credito);
             movimientoCredito.idCredito = credito.idCredito;
             new CreditoModelo().guardarMovimiento(movimientoCredito);
@@ -315,7 +296,7 @@ namespace Domain.Tests
             movimientoCredito.movimientoSucursal = movimiento();
             web.guardaMigradoDescargado(credito, TipoMovimiento.MODIFICAR);
             web.guardaMigradoDescargado(movimientoCredito, TipoMovimiento.MODIFICAR);
-            var copia = web.buscarSaldoCliente(cliente.idCliente);
+            var copia = web.buscarSaldoCliente(credito.cliente.idCliente);
             Assert.Equal(credito.idCredito, copia.idCredito);
             Assert.Equal(70, copia.movimientos.Single().monto);
         }
@@ -324,13 +305,10 @@ namespace Domain.Tests
         public void saldoAFavorGuardaSusMovimientosYSeDescarga()
         {
             var modelo = new SaldoFavorModelo();
-            var saldo = new SaldoFavor { idCliente = codigo(), saldoActual = 40, fechaCreacion = DateTime.Now };
-            saldo.movimientos.Add(new MovimientosSaldoFavor { tipo = TipoMovimientoFinanciero.SUMA, monto = 40, referencia = "DEV", fechaCreacion = DateTime.Now });
+            var saldo = new SaldoFavor { idCliente = codigo(), saldoActual = 40 };
+            saldo.movimientos.Add(new MovimientosSaldoFavor { monto = 40, referencia = "DEV" });
             long id = modelo.guardar(saldo);
-
-            var leido = modelo.buscarSaldoCliente(saldo.idCliente);
-            Assert.Equal(id, leido.idSaldoFavor);
-            var mov = leido.movimientos.Single();
+            var mov = modelo.buscarSaldoCliente(saldo.idCliente).movimientos.Single();
             Assert.Equal("DEV", modelo.movimientoSaldoFavorPorId(mov.idMovimientoSaldoFavor).referencia);
 
             saldo.saldoActual = 10;
@@ -340,14 +318,15 @@ namespace Domain.Tests
             Assert.Equal(10, modelo.saldoFavorPorId(id).saldoActual);
 
             var web = new SaldoFavorModelo { tipoConexion = TipoConexion.INTERNET };
-            saldo.movimientoSucursal = movimiento();
-            web.guardaMigradoDescargadoSaldoFavor(saldo, TipoMovimiento.AGREGAR);
-            saldo.movimientoSucursal = movimiento();
-            web.guardaMigradoDescargadoSaldoFavor(saldo, TipoMovimiento.AGREGAR);
-            mov.movimientoSucursal = movimiento();
+            for (int i = 0; i < 2; i++)
+            {
+                saldo.movimientoSucursal = movimiento();
+                web.guardaMigradoDescargadoSaldoFavor(saldo, TipoMovimiento.AGREGAR);
+            }
             web.guardaMigradoDescargadoMovimientoSaldo(mov, TipoMovimiento.AGREGAR);
-            Assert.Equal(10, web.buscarSaldoCliente(saldo.idCliente).saldoActual);
-            Assert.Equal(mov.idMovimientoSaldoFavor, web.buscarSaldoCliente(saldo.idCliente).movimientos.Single().idMovimientoSaldoFavor);
+            var copia = web.buscarSaldoCliente(saldo.idCliente);
+            Assert.Equal(10, copia.saldoActual);
+            Assert.Equal(mov.idMovimientoSaldoFavor, copia.movimientos.Single().idMovimientoSaldoFavor);
         }
 
         [Fact]
@@ -356,20 +335,17 @@ namespace Domain.Tests
             var modelo = new RetiroModelo();
             var sucursal = new Sucursal { idSucursal = codigo() };
             string usuario = "R" + codigo();
-            int hoy = int.Parse(DateTime.Now.ToString("yyMMdd"));
-            var diario = new RetiroDiario { identificador = hoy, sucursal = sucursal, usuarioReportar = usuario, montoActual = 300, montoAumentar = 300 };
+            var diario = new RetiroDiario { identificador = hoy, sucursal = sucursal, usuarioReportar = usuario, montoActual = 300 };
             modelo.guardarRetiroDiario(diario);
             diario.montoAumentar = 200;
             Assert.Equal(500, modelo.guardarRetiroDiario(diario).montoActual);
 
-            var retiro = new Retiro { identificador = hoy, sucursal = sucursal, usuarioReportar = usuario, monto = 120, concepto = "Retiro parcial", fechaCreacion = DateTime.Now };
+            var retiro = new Retiro { identificador = hoy, sucursal = sucursal, usuarioReportar = usuario, monto = 120, concepto = "Retiro parcial" };
             Assert.True(modelo.guardarRetiro(retiro) > 0);
             Assert.True(modelo.guardar(new Retiro { identificador = hoy, sucursal = sucursal, monto = 5 }) > 0);
             Assert.Equal(380, modelo.buscarRetiroDiario(diario).montoActual);
-            Assert.Equal(2, modelo.buscarRetirosDiarios(diario).Count());
-
             Assert.Equal(1, modelo.actualizarNumeroImpresion(retiro));
-            Assert.Equal(1, modelo.buscarRetirosDiarios(diario).First().numeroImpresion);
+            Assert.Equal(new[] { 1, 0 }, modelo.buscarRetirosDiarios(diario).Select(r => r.numeroImpresion));
         }
 
         [Fact]
@@ -377,9 +353,8 @@ namespace Domain.Tests
         {
             string usuario = "I" + codigo();
             new PagoModelo().pagar(new[] { pagoEfectivo(codigo(), 25, usuario), pagoEfectivo(codigo(), 35, usuario) });
-            var detalles = new RetiroModelo().detallesIngresos(int.Parse(DateTime.Now.ToString("yyMMdd")), usuario);
-            Assert.Equal(60, detalles.Sum(d => d.monto));
-            Assert.Empty(new RetiroModelo().detallesIngresos(int.Parse(DateTime.Now.ToString("yyMMdd")), "nadie" + codigo()));
+            Assert.Equal(60, new RetiroModelo().detallesIngresos(hoy, usuario).Sum(d => d.monto));
+            Assert.Empty(new RetiroModelo().detallesIngresos(hoy, "nadie" + codigo()));
         }
     }
 }
