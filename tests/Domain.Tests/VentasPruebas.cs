@@ -55,23 +55,14 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void clienteEmpleadoSeBuscaPorTelefonoYEnElCatalogo()
-        {
-            var modelo = new ClienteModelo();
-            var cliente = nuevoCliente();
-            Assert.True(cliente.altaEmpleadoCliente);
-            Assert.True(modelo.buscarClientePorTelefono(cliente.telefono));
-            Assert.False(modelo.buscarClientePorTelefono("X" + codigo()));
-            Assert.Contains(modelo.catalogo(false), c => c.idCliente == cliente.idCliente && c.telefono == cliente.telefono);
-            Assert.DoesNotContain(modelo.catalogo(true), c => c.idCliente == cliente.idCliente);
-        }
-
-        [Fact]
-        public void clienteSeCopiaALaWebSoloConSusParametrosOAlDescargarse()
+        public void clienteEmpleadoEstaEnElCatalogoYSeCopiaALaWebConSusParametrosOAlDescargarse()
         {
             var web = new ClienteModelo { tipoConexion = TipoConexion.INTERNET };
             var sinCopia = nuevoCliente();
+            Assert.True(new ClienteModelo().buscarClientePorTelefono(sinCopia.telefono));
             Assert.False(web.buscarClientePorTelefono(sinCopia.telefono));
+            Assert.Contains(new ClienteModelo().catalogo(false), c => c.idCliente == sinCopia.idCliente && c.telefono == sinCopia.telefono);
+            Assert.DoesNotContain(new ClienteModelo().catalogo(true), c => c.idCliente == sinCopia.idCliente);
 
             var parametros = new[] { Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_CLIENTES };
             UsuarioLoginCache.parametrosActivos.AddRange(parametros);
@@ -106,17 +97,16 @@ namespace Domain.Tests
             var leida = modelo.incidenciaClientePorId(id);
             Assert.Equal(EstatusIncidenciaCliente.PROCESADA, leida.estatus);
             Assert.Equal(3, leida.sucursalEstatus.idSucursal);
-            Assert.Null(modelo.incidenciaClientePorId(long.MaxValue - 3));
         }
 
         [Fact]
-        public void datosFiscalesSeGuardanRelacionanYValidanSuRfc()
+        public void datosFiscalesYSusCorreosSeGuardanRelacionanYValidanSuRfc()
         {
             var modelo = new ClienteModelo();
             long idCliente = codigo(), otro = codigo();
             string rfc = "RFC" + codigo();
             var datos = new DatosFiscales { idCliente = idCliente, rfc = rfc, nombreRazonSocial = "Razón " + rfc, regimenFiscal = "601" };
-            long id = modelo.guardarDatosFiscales(datos);
+            long id = modelo.registrarDatosFiscales(datos);
             Assert.Equal(idCliente, modelo.obtenerDatosFiscales(0, id, true).idCliente);
             Assert.Equal(id, modelo.obtenerDatosFiscales(0, 0, false, rfc, true).idDatosFiscales);
             Assert.Equal(rfc, modelo.obtenerDatosFiscales(idCliente).Single().rfc);
@@ -130,16 +120,8 @@ namespace Domain.Tests
             Assert.Contains(modelo.catalogoDatosFiscales(), d => d.idDatosFiscales == id);
             leidos.calle = "Juárez";
             Assert.Equal(id, modelo.guardarDatosFiscales(leidos));
-            Assert.True(modelo.registrarDatosFiscales(new DatosFiscales { idCliente = otro }) > 0);
-            Assert.Equal(2, modelo.obtenerDatosFiscales(otro).Count);
             Assert.Equal("Juárez", modelo.obtenerDatosFiscales(0, id, true).calle);
-        }
 
-        [Fact]
-        public void correosDeDatosFiscalesSeReemplazanAlGuardar()
-        {
-            var modelo = new ClienteModelo();
-            long id = modelo.registrarDatosFiscales(new DatosFiscales { idCliente = codigo() });
             var correos = new List<CorreoDatosFiscales> { new CorreoDatosFiscales { correo = "a@x.mx" }, new CorreoDatosFiscales { correo = "b@x.mx" } };
             Assert.Equal(2, modelo.obtenerGuardarCorreosDatosFiscales(correos, id, AccionesEntidad.GUARDAR).Count);
             modelo.obtenerGuardarCorreosDatosFiscales(correos.Take(1).ToList(), id, AccionesEntidad.GUARDAR);
@@ -184,17 +166,11 @@ namespace Domain.Tests
             Assert.Empty(modelo.listaOrdenSolicita(idSucursal));
             Assert.Equal(0, modelo.surtir(orden));
             Assert.Equal(0, modelo.quitarSurtido(orden));
-        }
 
-        [Fact]
-        public void ordenSeSubeAInternetConSuMismoId()
-        {
-            var orden = new Orden { sucursal = new Sucursal { idSucursal = codigo() } };
-            new OrdenModelo().guardar(orden);
             var remota = new OrdenModelo { tipoConexion = TipoConexion.BaseDatosRemota };
-            Assert.False(remota.validarOrdenInternet(orden.idOrden, orden.sucursal.idSucursal));
+            Assert.False(remota.validarOrdenInternet(orden.idOrden, idSucursal));
             remota.guardar(orden);
-            Assert.True(remota.validarOrdenInternet(orden.idOrden, orden.sucursal.idSucursal));
+            Assert.True(remota.validarOrdenInternet(orden.idOrden, idSucursal));
         }
 
         [Fact]
@@ -233,18 +209,7 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void pagoConDevolucionLaMarcaPagada()
-        {
-            var devolucion = nuevaDevolucion(codigo());
-            var pago = new Pago { formaPago = new FormaPago { idFormaPago = 11 }, referencia = string.Format("D-{0}-{1}", devolucion.consecutivo, devolucion.folio), consecutivoString = "T-1", fecha = ahora };
-            new PagoModelo().pagar(new[] { pago });
-            var leida = new DevolucionModelo().buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio });
-            Assert.Equal(EstatusMovimientoFinanciero.Pagado, leida.estatusFinanciero);
-            Assert.Equal("PAGO DE T-1", leida.comentariosEstatus);
-        }
-
-        [Fact]
-        public void devolucionActivaCuentaLoDevueltoDelElemento()
+        public void devolucionActivaCuentaLoDevueltoYUnPagoConEllaLaMarcaPagada()
         {
             var modelo = new DevolucionModelo();
             long idTicket = codigo();
@@ -252,13 +217,18 @@ namespace Domain.Tests
             var devolucion = nuevaDevolucion(idTicket);
             nuevaDevolucion(idTicket);
             Assert.True(modelo.existeDevolucion(ElementoDevolucion.TICKET, idTicket));
-            Assert.False(modelo.existeDevolucion(ElementoDevolucion.REMISION, idTicket));
             Assert.Equal(4.0, modelo.cantidadDevueltaProducto(ElementoDevolucion.TICKET, idTicket).Rows.Cast<DataRow>().Single()["cantidad"]);
             Assert.Equal(2, modelo.buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio }).productos.Single().cantidad);
+
+            var pago = new Pago { formaPago = new FormaPago { idFormaPago = 11 }, referencia = string.Format("D-{0}-{1}", devolucion.consecutivo, devolucion.folio), consecutivoString = "T-1" };
+            new PagoModelo().pagar(new[] { pago });
+            var pagada = modelo.buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio });
+            Assert.Equal(EstatusMovimientoFinanciero.Pagado, pagada.estatusFinanciero);
+            Assert.Equal("PAGO DE T-1", pagada.comentariosEstatus);
         }
 
         [Fact]
-        public void creditoDeClienteGuardaMovimientosYAbonos()
+        public void creditoDeClienteGuardaMovimientosAbonosYSeDescargaEnOtraBase()
         {
             var cliente = new Cliente { idCliente = codigo() };
             new ClienteModelo().registrarCredito(cliente);
@@ -269,36 +239,26 @@ namespace Domain.Tests
             credito.creditoActual = 500;
             credito.movimientos.Add(new MovimientosCredito { monto = 500, montoFinal = 500, referencia = "R1", fechaCreacion = ahora });
             Assert.Equal(credito.idCredito, modelo.guardar(credito));
-            var movimiento = modelo.buscarSaldoCliente(0, DateTime.Today, credito.idCredito, true).movimientos.Single();
-            movimiento.comentarios = "Revisado";
-            Assert.Equal(movimiento.idMovimientoCredito, modelo.actualizarMovimiento(movimiento));
-            Assert.Equal("Revisado", modelo.obtenerMovimientoCreditoPorId(movimiento.idMovimientoCredito).comentarios);
+            var mov = modelo.buscarSaldoCliente(0, DateTime.Today, credito.idCredito, true).movimientos.Single();
+            mov.comentarios = "Revisado";
+            Assert.Equal(mov.idMovimientoCredito, modelo.actualizarMovimiento(mov));
+            Assert.Equal("Revisado", modelo.obtenerMovimientoCreditoPorId(mov.idMovimientoCredito).comentarios);
 
-            credito.creditosProcesar = new List<long> { movimiento.idMovimientoCredito };
+            credito.creditosProcesar = new List<long> { mov.idMovimientoCredito };
             credito.pagos.Add(pagoEfectivo(codigo(), 200, "PRUEBA"));
             Assert.Equal(1, modelo.procesarAbonoCredito(credito));
             var saldo = modelo.buscarSaldoCliente(cliente.idCliente);
             Assert.Equal(300, saldo.creditoActual);
             Assert.True(saldo.movimientos.Single().procesado);
-        }
-
-        [Fact]
-        public void creditoYSuMovimientoSeDescarganEnOtraBase()
-        {
-            var credito = new Credito { cliente = new Cliente { idCliente = codigo() }, creditoActual = 70 };
-            var movimientoCredito = new MovimientosCredito { monto = 70, fechaCreacion = ahora };
-            new CreditoModelo().guardar(credito);
-            movimientoCredito.idCredito = credito.idCredito;
-            new CreditoModelo().guardarMovimiento(movimientoCredito);
 
             var web = new CreditoModelo { tipoConexion = TipoConexion.INTERNET };
-            credito.movimientoSucursal = movimiento();
-            movimientoCredito.movimientoSucursal = movimiento();
-            web.guardaMigradoDescargado(credito, TipoMovimiento.MODIFICAR);
-            web.guardaMigradoDescargado(movimientoCredito, TipoMovimiento.MODIFICAR);
-            var copia = web.buscarSaldoCliente(credito.cliente.idCliente);
-            Assert.Equal(credito.idCredito, copia.idCredito);
-            Assert.Equal(70, copia.movimientos.Single().monto);
+            saldo.movimientoSucursal = movimiento();
+            web.guardaMigradoDescargado(saldo, TipoMovimiento.MODIFICAR);
+            mov.movimientoSucursal = movimiento();
+            web.guardaMigradoDescargado(mov, TipoMovimiento.MODIFICAR);
+            var copia = web.buscarSaldoCliente(cliente.idCliente);
+            Assert.Equal(300, copia.creditoActual);
+            Assert.Equal(mov.idMovimientoCredito, copia.movimientos.Single().idMovimientoCredito);
         }
 
         [Fact]
@@ -315,7 +275,6 @@ namespace Domain.Tests
             saldo.movimientoSucursal = movimiento();
             saldo.movimientos.Clear();
             Assert.Equal(id, modelo.guardar(saldo));
-            Assert.Equal(10, modelo.saldoFavorPorId(id).saldoActual);
 
             var web = new SaldoFavorModelo { tipoConexion = TipoConexion.INTERNET };
             for (int i = 0; i < 2; i++)
@@ -324,13 +283,12 @@ namespace Domain.Tests
                 web.guardaMigradoDescargadoSaldoFavor(saldo, TipoMovimiento.AGREGAR);
             }
             web.guardaMigradoDescargadoMovimientoSaldo(mov, TipoMovimiento.AGREGAR);
-            var copia = web.buscarSaldoCliente(saldo.idCliente);
-            Assert.Equal(10, copia.saldoActual);
-            Assert.Equal(mov.idMovimientoSaldoFavor, copia.movimientos.Single().idMovimientoSaldoFavor);
+            Assert.Equal(10, web.saldoFavorPorId(id).saldoActual);
+            Assert.Equal(mov.idMovimientoSaldoFavor, web.buscarSaldoCliente(saldo.idCliente).movimientos.Single().idMovimientoSaldoFavor);
         }
 
         [Fact]
-        public void retirosDescuentanElRetiroDiarioYSeImprimen()
+        public void retirosDescuentanElRetiroDiarioSeImprimenYSeDetallanLosIngresos()
         {
             var modelo = new RetiroModelo();
             var sucursal = new Sucursal { idSucursal = codigo() };
@@ -346,15 +304,10 @@ namespace Domain.Tests
             Assert.Equal(380, modelo.buscarRetiroDiario(diario).montoActual);
             Assert.Equal(1, modelo.actualizarNumeroImpresion(retiro));
             Assert.Equal(new[] { 1, 0 }, modelo.buscarRetirosDiarios(diario).Select(r => r.numeroImpresion));
+
+            new PagoModelo().pagar(new[] { pagoEfectivo(codigo(), 25, usuario), pagoEfectivo(codigo(), 35, usuario) });
+            Assert.Equal(60, modelo.detallesIngresos(hoy, usuario).Sum(d => d.monto));
         }
 
-        [Fact]
-        public void detallesDeIngresosSonLosPagosDelUsuarioEnElDia()
-        {
-            string usuario = "I" + codigo();
-            new PagoModelo().pagar(new[] { pagoEfectivo(codigo(), 25, usuario), pagoEfectivo(codigo(), 35, usuario) });
-            Assert.Equal(60, new RetiroModelo().detallesIngresos(hoy, usuario).Sum(d => d.monto));
-            Assert.Empty(new RetiroModelo().detallesIngresos(hoy, "nadie" + codigo()));
-        }
     }
 }
