@@ -2,6 +2,6 @@ namespace Common.Enums
 {
     public enum ECatalogoFormaPago
     {
-        EFECTIVO
+        EFECTIVO = 1
     }
 }

@@ -1,13 +1,15 @@
 using System.Collections.Generic;
-using System;
 
 namespace Common.Utils
 {
     public static class Listas
     {
+        /// <summary>
+        /// RFC genéricos del SAT: público en general y residentes en el extranjero; los comparten muchos clientes.
+        /// </summary>
         public static List<string> rfcGenericos()
         {
-            throw new NotImplementedException();
+            return new List<string> { "XAXX010101000", "XEXX010101000" };
         }
     }
 }

@@ -1,5 +1,6 @@
 using Common.Catalogs;
 using Common.Entities;
+using Common.Utils;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using System.Collections.Generic;
@@ -88,7 +89,8 @@ namespace DataAccess.Repositories
 
         public bool validarRfcExistente(string rfc, long idCliente, TipoConexion tipoConexion)
         {
-            return primero<long>("SELECT COUNT(*) FROM DatosFiscales WHERE rfc = @rfc AND idCliente <> @idCliente", new { rfc, idCliente }, tipoConexion) > 0;
+            return !Listas.rfcGenericos().Contains(rfc)
+                && primero<long>("SELECT COUNT(*) FROM DatosFiscales WHERE rfc = @rfc AND idCliente <> @idCliente", new { rfc, idCliente }, tipoConexion) > 0;
         }
 
         public int relacionarDatosFiscalesCliente(long idDatosFiscales, long idCliente, TipoConexion tipoConexion)

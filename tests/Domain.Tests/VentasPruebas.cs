@@ -112,6 +112,8 @@ namespace Domain.Tests
             Assert.Equal(rfc, modelo.obtenerDatosFiscales(idCliente).Single().rfc);
             Assert.True(modelo.validarRfcExistente(rfc, otro));
             Assert.False(modelo.validarRfcExistente(rfc, idCliente));
+            modelo.registrarDatosFiscales(new DatosFiscales { idCliente = idCliente, rfc = "XAXX010101000" });
+            Assert.False(modelo.validarRfcExistente("XAXX010101000", otro));
 
             Assert.Equal(1, modelo.actualizarRegimenFiscal(id, "612", "G01"));
             Assert.Equal(1, modelo.relacionarDatosFiscalesCliente(id, otro, datos.nombreRazonSocial, "Otro"));
