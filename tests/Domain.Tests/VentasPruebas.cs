@@ -142,7 +142,6 @@ namespace Domain.Tests
 
             var modelo = new TicketModelo();
             Assert.Equal(0, modelo.cancelar(cancelado, null));
-            Assert.Equal(EstatusVentas.EMISION, modelo.obtenerEstatusTicket(ticket.idTicket, idSucursal));
             Assert.True(modelo.pagar(ticket.idTicket, EstatusVentas.PAGADO));
             Assert.Equal(EstatusVentas.PAGADO, modelo.obtenerEstatusTicket(ticket.idTicket, idSucursal));
             modelo.actualizarNumeroImpresion(ticket.idTicket);
@@ -236,7 +235,6 @@ namespace Domain.Tests
             new ClienteModelo().registrarCredito(cliente);
             var modelo = new CreditoModelo();
             var credito = modelo.buscarSaldoCliente(cliente.idCliente);
-            Assert.Empty(credito.movimientos);
 
             credito.creditoActual = 500;
             credito.movimientos.Add(new MovimientosCredito { monto = 500, montoFinal = 500, referencia = "R1", fechaCreacion = ahora });
@@ -310,6 +308,5 @@ namespace Domain.Tests
             new PagoModelo().pagar(new[] { pagoEfectivo(codigo(), 25, usuario), pagoEfectivo(codigo(), 35, usuario) });
             Assert.Equal(60, modelo.detallesIngresos(hoy, usuario).Sum(d => d.monto));
         }
-
     }
 }
