@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Common.ValueObjects;
 using System;
 
@@ -19,5 +20,7 @@ namespace Common.Entities
         public DateTime fechaCreacion { get; set; }
         public long idDevolucion { get; set; }
         public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
+        public int folio { get; set; }
+        public List<ProductoDevolucion> productos { get; set; } = new List<ProductoDevolucion>();
     }
 }

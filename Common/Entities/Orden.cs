@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Common.ValueObjects;
 
 namespace Common.Entities
@@ -8,5 +9,9 @@ namespace Common.Entities
         public long idOrden { get; set; }
         public Sucursal sucursal { get; set; }
         public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
+        public int consecutivo { get; set; }
+        public bool surtida { get; set; }
+        public bool cancelada { get; set; }
+        public List<ProductoOrden> productos { get; set; } = new List<ProductoOrden>();
     }
 }
