@@ -14,5 +14,9 @@ namespace Common.Contpaqi
         public string sistemaOrigen { get; set; }
         public string passwordEmisor { get; set; }
         public string SdkRutaReporte { get; set; }
+        public long idConfiguracionContpaqi { get; set; }
+        public string maquina { get; set; }
+        public long idSucursal { get; set; }
+        public string tipo { get; set; }
     }
 }

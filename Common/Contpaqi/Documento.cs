@@ -29,5 +29,6 @@ namespace Common.Contpaqi
         public List<Producto> productos { get; set; }
         public double monto { get; set; }
         public bool documentosGenerados { get; set; }
+        public string mensaje { get; set; }
     }
 }

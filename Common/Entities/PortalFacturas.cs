@@ -13,5 +13,8 @@ namespace Common.Entities
         public DateTime fechaElemento { get; set; }
         public EstatusCfdi estatus { get; set; }
         public string idFacturaPortal { get; set; }
+        public long idSucursal { get; set; }
+        public string serie { get; set; }
+        public string comentarios { get; set; }
     }
 }

@@ -1,6 +1,11 @@
+using System;
+
 namespace Common.FacturacionCommon
 {
     public class CfdiMensajes
     {
+        public long idComprobante { get; set; }
+        public string mensaje { get; set; }
+        public DateTime fecha { get; set; }
     }
 }

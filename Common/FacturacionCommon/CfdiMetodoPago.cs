@@ -2,5 +2,7 @@ namespace Common.FacturacionCommon
 {
     public class CfdiMetodoPago
     {
+        public string clave { get; set; }
+        public string descripcion { get; set; }
     }
 }

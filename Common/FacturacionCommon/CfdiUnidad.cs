@@ -4,5 +4,6 @@ namespace Common.FacturacionCommon
     {
         public string unidad { get; set; }
         public long idUnidad { get; set; }
+        public string descripcion { get; set; }
     }
 }

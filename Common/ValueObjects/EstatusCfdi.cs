@@ -4,6 +4,7 @@ namespace Common.ValueObjects
     {
         POR_FACTURAR,
         pendiente,
-        Procesado
+        Procesado,
+        Cancelado
     }
 }
