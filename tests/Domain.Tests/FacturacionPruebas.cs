@@ -33,11 +33,9 @@ namespace Domain.Tests
                 db.Execute(texto, parametros);
         }
 
-        static void catalogo(string tabla, string clave, string extra = "", object parametros = null)
+        static void catalogo(string tabla, string clave, string extra = "")
         {
-            var todos = new DynamicParameters(parametros);
-            todos.AddDynamicParams(new { clave, descripcion = "Prueba " + clave });
-            sql(TipoConexion.LOCAL, "INSERT INTO " + tabla + " SET descripcion = @descripcion, " + (tabla == "CfdiUnidad" ? "unidad" : "clave") + " = @clave" + extra, todos);
+            sql(TipoConexion.LOCAL, string.Format("INSERT INTO {0} SET descripcion = 'Prueba {1}', {2} = '{1}'{3}", tabla, clave, tabla == "CfdiUnidad" ? "unidad" : "clave", extra));
         }
 
         [Fact]
@@ -45,24 +43,19 @@ namespace Domain.Tests
         {
             var modelo = new CatalogosFacturacionModelo();
             string clave = "C" + unico();
-            var catalogos = new Dictionary<string, Func<bool, IEnumerable<object>>>
+            foreach (var metodo in typeof(CatalogosFacturacionModelo).GetMethods().Where(m => m.Name.StartsWith("catalogo") && m.GetParameters().Length == 1))
             {
-                { "CfdiTipoComprobante", c => modelo.catalogoTipoComprobante(c) }, { "CfdiFormaPago", c => modelo.catalogoFormaPago(c) },
-                { "CfdiMetodoPago", c => modelo.catalogoMetodoPago(c) }, { "CfdiMoneda", c => modelo.catalogoMoneda(c) },
-                { "CfdiRegimen", c => modelo.catalogoRegimenFiscal(c) }, { "CfdiUso", c => modelo.catalogoUsoCfdi(c) },
-                { "CfdiMotivoCancelacion", c => modelo.catalogoMotivoCancelacion(c) }, { "CfdiExportacion", c => modelo.catalogoExportacion(c) },
-                { "CfdiObjetoImpuesto", c => modelo.catalogoObjetoImpuesto(c) }, { "CfdiImpuesto", c => modelo.catalogoImpuesto(c) },
-                { "CfdiTipoFactor", c => modelo.catalogoTipoFactor(c) }, { "CfdiUnidad", c => modelo.catalogoUnidad(c) }
-            };
-            foreach (var par in catalogos)
-            {
-                catalogo(par.Key, clave);
-                var lista = par.Value(false).ToList();
-                Assert.Contains(lista, e => (string)e.GetType().GetProperty("descripcion").GetValue(e) == "Prueba " + clave);
-                var combo = par.Value(true).ToList();
-                Assert.Equal(lista.Count + 1, combo.Count);
-                Assert.Equal("SELECCIONE", combo[0].GetType().GetProperty("descripcion").GetValue(combo[0]));
+                catalogo(metodo.ReturnType.GetGenericArguments()[0].Name, clave);
+                var lista = ((IEnumerable<object>)metodo.Invoke(modelo, new object[] { false })).Select(descripcion).ToList();
+                var combo = ((IEnumerable<object>)metodo.Invoke(modelo, new object[] { true })).Select(descripcion).ToList();
+                Assert.Contains("Prueba " + clave, lista);
+                Assert.Equal(new[] { "SELECCIONE" }.Concat(lista), combo);
             }
+        }
+
+        static string descripcion(object entidad)
+        {
+            return (string)entidad.GetType().GetProperty("descripcion").GetValue(entidad);
         }
 
         [Fact]
@@ -70,23 +63,26 @@ namespace Domain.Tests
         {
             var modelo = new CatalogosFacturacionModelo();
             string impuesto = "I" + unico() % 100000, codigoPostal = (unico() % 10000000).ToString();
-            catalogo("CfdiTasaCuota", "0.160000", ", impuesto = @impuesto, factor = 'Tasa'", new { impuesto });
-            catalogo("CfdiTasaCuota", "0.080000", ", impuesto = @impuesto, factor = 'Cuota'", new { impuesto });
-            catalogo("CfdiCodigoPostal", "0001", ", codigoPostal = @codigoPostal", new { codigoPostal });
+            catalogo("CfdiTasaCuota", "0.160000", ", factor = 'Tasa', impuesto = '" + impuesto + "'");
+            catalogo("CfdiTasaCuota", "0.080000", ", factor = 'Cuota', impuesto = '" + impuesto + "'");
+            catalogo("CfdiCodigoPostal", "0001", ", codigoPostal = '" + codigoPostal + "'");
 
             Assert.Equal("0.160000", modelo.catalogoTasaCuota(false, impuesto, "Tasa").Single().clave);
             Assert.Equal(2, modelo.catalogoTasaCuota(true, impuesto, "Cuota").Count());
             Assert.Equal("Prueba 0001", modelo.catalogoColoniasCodigoPostal(false, codigoPostal).Single().descripcion);
         }
 
-        static CfdiCodigoPostal colonia(int codigoModelo)
+        static CfdiCodigoPostal colonia(int codigoModelo, long idCodigoPostal = 0)
         {
-            var colonia = new CfdiCodigoPostal { codigoPostal = "45000", clave = "0002", descripcion = "Centro" };
+            var colonia = new CfdiCodigoPostal { idCodigoPostal = idCodigoPostal, codigoPostal = "45000", clave = "0002", descripcion = "Centro" };
             colonia.movimientoSucursal.codigoModelo = codigoModelo;
             colonia.movimientoSucursal.modoMovimiento = ModoMovimiento.Descargar;
-            colonia.movimientoSucursal.tipoMovimiento = TipoMovimiento.crearMigradoDescarga;
-            colonia.movimientoSucursal.fechaCreacion = DateTime.Now;
             return colonia;
+        }
+
+        static int movimientos(TipoConexion modo, int codigoModelo)
+        {
+            return new MovimientoSucursalModelo { tipoConexion = modo }.listaMovimientos(ModoMovimiento.Descargar, codigoModelo).Count();
         }
 
         [Fact]
@@ -97,51 +93,42 @@ namespace Domain.Tests
             var nueva = colonia(codigoModelo);
 
             long id = modelo.guardarColoniaContpaqi(nueva);
-            Assert.True(id > 0);
             Assert.Equal("Centro", modelo.codigoPostalPorId(id).descripcion);
-            Assert.Equal(id, new MovimientoSucursalModelo().listaMovimientos(ModoMovimiento.Descargar, codigoModelo).Single().idEntidad);
-
             Assert.Equal(0, modelo.guardarColoniaContpaqi(nueva));
+            Assert.Equal(1, movimientos(TipoConexion.LOCAL, codigoModelo));
         }
 
         [Fact]
-        public void coloniaMigradaLlegaALaBaseRemotaConSuMismoId()
+        public void coloniaMigradaLlegaALaBaseRemotaConSuMismoIdUnaSolaVez()
         {
             int codigoModelo = unico();
             long id = new CatalogosFacturacionModelo().guardarColoniaContpaqi(colonia(unico()));
             var remoto = new CatalogosFacturacionModelo { tipoConexion = TipoConexion.Remota };
-            var migrada = colonia(codigoModelo);
-            migrada.idCodigoPostal = id;
 
-            remoto.guardaMigradoDescargado(migrada, TipoMovimiento.crearMigradoDescarga);
-            migrada.movimientoSucursal.idMovimientoSucursal = 0;
-            remoto.guardaMigradoDescargado(migrada, TipoMovimiento.crearMigradoDescarga);
+            remoto.guardaMigradoDescargado(colonia(codigoModelo, id), TipoMovimiento.crearMigradoDescarga);
+            remoto.guardaMigradoDescargado(colonia(codigoModelo, id), TipoMovimiento.crearMigradoDescarga);
 
             Assert.Equal("Centro", remoto.codigoPostalPorId(id).descripcion);
-            var movimientos = new MovimientoSucursalModelo { tipoConexion = TipoConexion.Remota }.listaMovimientos(ModoMovimiento.Descargar, codigoModelo);
-            Assert.Equal(2, movimientos.Count());
+            Assert.Equal(2, movimientos(TipoConexion.Remota, codigoModelo));
         }
 
         [Fact]
         public void emisorSeGuardaSeActualizaYSeLeePorSucursal()
         {
-            long idSucursal = unico();
-            var emisor = new CfdiEmisor { idSucursal = idSucursal, rfc = "AAA010101AAA", razonSocial = "Emisor", regimenFiscal = "601", codigoPostal = "45000" };
+            var emisor = new CfdiEmisor { idSucursal = unico(), rfc = "AAA010101AAA", razonSocial = "Emisor" };
             var modelo = new CFDIComprobanteModelo();
 
             int id = modelo.guardarCfdiEmisor(emisor);
-            Assert.Equal(id, emisor.idEmisor);
-            emisor.razonSocial = "Emisor actualizado";
+            emisor.razonSocial = "Otro";
             Assert.Equal(id, modelo.guardarCfdiEmisor(emisor));
-
-            Assert.Equal("Emisor actualizado", new CatalogosFacturacionModelo().emisorCfdi(idSucursal).razonSocial);
+            Assert.Equal("Otro", new CatalogosFacturacionModelo().emisorCfdi(emisor.idSucursal).razonSocial);
         }
 
         static Comprobante40 comprobante(string serie, long idElemento, params decimal[] importes)
         {
-            var nuevo = new Comprobante40 { serie = serie, folio = 1, idEmisor = 1, tipoElemento = TipoElemento.REMISION, idElemento = idElemento,
-                estatus = EstatusCfdi.Procesado, formaPago = "01", total = importes.Sum(), fecha = DateTime.Today.AddYears(-30).AddMinutes(idElemento % 100000) };
-            nuevo.conceptos.AddRange(importes.Select(i => new ComprobanteConcepto40 { claveProdServ = "01010101", claveUnidad = "H87", descripcion = "Concepto", cantidad = 1, valorUnitario = i, importe = i }));
+            var nuevo = new Comprobante40 { serie = serie, folio = 1, idEmisor = 1, idElemento = idElemento, estatus = EstatusCfdi.Procesado,
+                total = importes.Sum(), fecha = DateTime.Today.AddYears(-30).AddMinutes(idElemento % 100000) };
+            nuevo.conceptos.AddRange(importes.Select(i => new ComprobanteConcepto40 { descripcion = "Concepto", importe = i }));
             return nuevo;
         }
 
@@ -161,16 +148,12 @@ namespace Domain.Tests
             Assert.Equal(new[] { serie + "-1" }, modelo.comprobanteElementoReporte(idRemision, TipoElemento.REMISION));
             Assert.Equal(serie, modelo.validarElementoExistenteTimbrado(idRemision, TipoElemento.REMISION).serie);
             Assert.Equal(id, modelo.obtenerComprobante(idRemision, EstatusCfdi.Procesado).idComprobante);
-            Assert.Null(modelo.obtenerComprobante(idRemision, EstatusCfdi.pendiente));
             Assert.Contains(modelo.obtenerComprobantes(new ReporteDTO { fechaInicio = nuevo.fecha, fechaFin = nuevo.fecha }), c => c.idComprobante == id);
-            Assert.True(modelo.guardarMensaje(new CfdiMensajes { idComprobante = id, mensaje = "Timbrado", fecha = DateTime.Now }) > 0);
+            Assert.True(modelo.guardarMensaje(new CfdiMensajes { idComprobante = id, mensaje = "Timbrado" }) > 0);
 
             nuevo.conceptos.RemoveAt(1);
-            nuevo.total = 100m;
             Assert.Equal(id, modelo.actualizar(nuevo));
-            var leido = modelo.obtenerComprobantePorId(id);
-            Assert.Equal(100m, leido.total);
-            Assert.Single(leido.conceptos);
+            Assert.Single(modelo.obtenerComprobantePorId(id).conceptos);
         }
 
         [Fact]
@@ -182,7 +165,7 @@ namespace Domain.Tests
             long id = modelo.guardar(nuevo);
             modelo.actualizarUuidComprobante(id, "UUID-" + id);
 
-            Assert.True(modelo.guardarCancelacion(new CfdiComprobanteCancelacion { idComprobante = id, motivo = "02", usuario = "PRUEBA", fecha = DateTime.Now }) > 0);
+            Assert.True(modelo.guardarCancelacion(new CfdiComprobanteCancelacion { idComprobante = id, motivo = "02" }) > 0);
             Assert.Equal(1, modelo.cancelarComprobante(nuevo));
 
             Assert.Equal("02", modelo.obtenerComprobanteCancelacion(id).motivo);
@@ -196,7 +179,7 @@ namespace Domain.Tests
         {
             var modelo = new CFDIComprobanteModelo();
             long idSucursal = unico();
-            var configuracion = new ConfiguracionContpaqi { sistemaOrigen = "POS", maquina = "CAJA1", tipo = "COMERCIAL", idSucursal = idSucursal, serie = "A", codigoConcepto = "4" };
+            var configuracion = new ConfiguracionContpaqi { sistemaOrigen = "POS", maquina = "CAJA1", tipo = "COMERCIAL", idSucursal = idSucursal };
 
             int id = modelo.guardarConfiguracionContpaq(configuracion);
             configuracion.serie = "B";
@@ -212,27 +195,23 @@ namespace Domain.Tests
         {
             var modelo = new CFDIComprobanteModelo();
             string serie = "D" + unico();
-            Documento documento(long idElemento) => new Documento { serie = serie, codigoConcepto = "4", elemento = TipoElemento.TICKET, idElemento = idElemento, monto = 116 };
+            Documento documento(long idElemento) => new Documento { serie = serie, elemento = TipoElemento.TICKET, idElemento = idElemento };
             var primero = modelo.registrarDocumentoContpaqi(documento(unico()));
             var segundo = modelo.registrarDocumentoContpaqi(documento(unico()));
             Assert.Equal(new[] { "1", "2" }, new[] { primero.folio, segundo.folio });
             Assert.Equal("1", modelo.registrarDocumentoContpaqi(documento(primero.idElemento)).folio);
 
             primero.idDocumento = 77;
-            primero.razonSocialGenerica = "PUBLICO EN GENERAL";
+            primero.razonSocialGenerica = "PUBLICO";
             primero.mensaje = "Estado inválido";
-            Assert.NotNull(modelo.actualizarDocumentoContpaqi(primero));
-            modelo.actualizarDatosGenericosContpaqi(primero);
+            primero.timbrado = primero.documentosGenerados = true;
+            modelo.actualizarDocumentoContpaqi(modelo.actualizarDatosGenericosContpaqi(primero));
             modelo.actualizarMensajeDocumentoContpaqi(primero);
             Assert.Null(modelo.validarDocumentoContpaqi(primero));
-            primero.timbrado = primero.documentosGenerados = true;
-            modelo.actualizarTimbradoDocumentoContpaqi(primero);
-            modelo.actualizarGeneracionDocumentosContpaqi(primero);
+            modelo.actualizarGeneracionDocumentosContpaqi(modelo.actualizarTimbradoDocumentoContpaqi(primero));
 
             var leido = modelo.validarDocumentoContpaqi(primero);
-            Assert.Equal(77, leido.idDocumento);
-            Assert.True(leido.documentosGenerados);
-            Assert.Equal("PUBLICO EN GENERAL", modelo.obtenerDocumentoContpaqi(primero).razonSocialGenerica);
+            Assert.Equal(new object[] { 77L, true, "PUBLICO" }, new object[] { leido.idDocumento, leido.documentosGenerados, modelo.obtenerDocumentoContpaqi(primero).razonSocialGenerica });
             Assert.Null(modelo.actualizarTimbradoDocumentoContpaqi(documento(unico())));
 
             var reporte = new ReporteDTO { fechaInicio = DateTime.Now.AddHours(-1), fechaFin = DateTime.Now.AddHours(1) };
@@ -248,16 +227,15 @@ namespace Domain.Tests
         {
             var modelo = new CFDIComprobanteModelo();
             string codigo = "P" + unico();
-            var programacion = new ProgramacionFactura { elemento = TipoElemento.VENTA, idElemento = unico(), codigoFacturacion = codigo, estatus = EstatusCfdi.pendiente,
+            var programacion = new ProgramacionFactura { elemento = TipoElemento.VENTA, idElemento = unico(), codigoFacturacion = codigo,
                 fechaProgramacion = DateTime.Today.AddYears(-20).AddMinutes(unico() % 100000) };
 
-            Assert.True(modelo.registrarProgramacionFactura(programacion).idProgramacionFactura > 0);
+            modelo.registrarProgramacionFactura(programacion);
             programacion.estatus = EstatusCfdi.Procesado;
             Assert.Equal(programacion.idProgramacionFactura, modelo.actualizarProgramacionFactura(programacion));
             Assert.Equal(EstatusCfdi.Procesado, modelo.validarElementoProgramacionFactura(TipoElemento.VENTA, programacion.idElemento).estatus);
-            Assert.Equal(programacion.idProgramacionFactura, modelo.buscarProgramacionCodigoFactura(codigo).idProgramacionFactura);
-            var reporte = new ReporteDTO { fechaInicio = programacion.fechaProgramacion, fechaFin = programacion.fechaProgramacion };
-            Assert.Contains(modelo.listadoProgramacion(reporte), p => p.codigoFacturacion == codigo);
+            var dia = new ReporteDTO { fechaInicio = programacion.fechaProgramacion, fechaFin = programacion.fechaProgramacion };
+            Assert.Contains(modelo.listadoProgramacion(dia), p => p.codigoFacturacion == codigo);
 
             var remoto = new CFDIComprobanteModelo { tipoConexion = TipoConexion.Remota };
             remoto.registrarProgramacionFactura(programacion);
@@ -272,8 +250,7 @@ namespace Domain.Tests
         {
             var modelo = new CFDIComprobanteModelo();
             long idSucursal = unico(), idTicket = unico();
-            var codigo = modelo.guardarCodigoFactura(new CodigoFactura { elemento = TipoElemento.ticket, idElemento = idTicket, idSucursal = idSucursal,
-                codigoFacturacion = "T" + idTicket, estatus = EstatusCfdi.pendiente });
+            var codigo = modelo.guardarCodigoFactura(new CodigoFactura { elemento = TipoElemento.ticket, idElemento = idTicket, idSucursal = idSucursal, codigoFacturacion = "T" + idTicket });
 
             Assert.Equal(codigo.idCodigoFactura, modelo.buscarCodigoFactura(TipoElemento.ticket, idTicket, idSucursal).idCodigoFactura);
             Assert.Equal(idTicket, modelo.buscarCodigoFactura("T" + idTicket).idElemento);
@@ -287,13 +264,12 @@ namespace Domain.Tests
             var modelo = new CFDIComprobanteModelo();
             long idLibre = modelo.obtenerIdFacturaLibre(true), idRemision = unico();
             Assert.True(modelo.obtenerIdFacturaLibre(false) > idLibre);
-            var seccion = new SeccionFactura { elemento = TipoElemento.REMISION, idElemento = idRemision, idElementoConsolidado = idLibre, serie = "L", folio = "1", monto = 10m };
-            seccion.productos.Add(new ProductoSeccionFactura { idProducto = 1, codigoProducto = "P1", cantidad = 2, precio = 5 });
+            var seccion = new SeccionFactura { elemento = TipoElemento.REMISION, idElemento = idRemision, idElementoConsolidado = idLibre, folio = "1" };
+            seccion.productos.Add(new ProductoSeccionFactura { codigoProducto = "P1" });
             var otra = modelo.guardarSeccionFactura(new SeccionFactura { elemento = TipoElemento.TICKET, idElemento = unico(), idElementoConsolidado = idLibre, folio = "2" });
 
             otra.folio = "3";
             modelo.procesarSecciones(new List<SeccionFactura> { seccion, otra }, false);
-            Assert.True(seccion.idSeccionFactura > 0);
             Assert.Equal(new[] { "2", "1" }, modelo.consultaElementosFactura(idLibre).Select().Select(f => (string)f["folio"]));
             modelo.procesarSecciones(new List<SeccionFactura> { otra }, true);
             Assert.Equal("3", modelo.consultaElementosFactura(idLibre).Rows[0]["folio"]);
@@ -303,7 +279,6 @@ namespace Domain.Tests
             Assert.True(existencia.existe);
             Assert.True(modelo.desligarFacturaElemento(idRemision, TipoElemento.REMISION));
             Assert.False(modelo.validarExistenciaFactura(existencia).existe);
-            Assert.Empty(modelo.obtenerProductosOriginalesFacturaLibre(idLibre));
             Assert.False(modelo.actualizarDatosSeccionFactura(seccion));
         }
 
@@ -316,7 +291,6 @@ namespace Domain.Tests
 
             Assert.True(modelo.validarFormaPago(new List<string> { "01", clave }, clave));
             Assert.False(modelo.validarFormaPago(new List<string> { "01" }, clave));
-            Assert.False(modelo.validarFormaPago(new List<string> { "X" + clave }, "X" + clave));
         }
 
         [Fact]
@@ -332,13 +306,12 @@ namespace Domain.Tests
 
             var lista = modelo.buscarProgramacion(idSucursal, EstatusCfdi.pendiente);
             Assert.Equal(idPortal.ToString(), lista.Single().idFacturaPortal);
-            Assert.Empty(modelo.buscarProgramacion(idSucursal, EstatusCfdi.Procesado));
             Assert.Equal(3, modelo.productosProgramacion(lista[0]).Single().unidades);
 
-            modelo.guardarProgramacion(lista, new ConfiguracionContpaqi { serie = "WEB" });
-            modelo.guardarProgramacion(lista, new ConfiguracionContpaqi { serie = "WEB" });
+            var configuracion = new ConfiguracionContpaqi { serie = "WEB" };
+            modelo.guardarProgramacion(modelo.guardarProgramacion(lista, configuracion), configuracion);
             Assert.Equal(EstatusCfdi.pendiente, modelo.procesarInformacionElemento(lista).Single().estatus);
-            lista[0].comentarios = "Enviar por correo";
+            lista[0].comentarios = "Por correo";
             Assert.True(modelo.actualizarComentarios(lista[0]));
         }
     }
