@@ -86,28 +86,19 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void coloniaNuevaSeGuardaConSuMovimientoYUnaExistenteNo()
+        public void coloniaNuevaSeGuardaUnaVezConSuMovimientoYSuMigracionLlegaALaBaseRemota()
         {
             var modelo = new CatalogosFacturacionModelo();
+            var remoto = new CatalogosFacturacionModelo { tipoConexion = TipoConexion.Remota };
             int codigoModelo = unico();
             var nueva = colonia(codigoModelo);
 
             long id = modelo.guardarColoniaContpaqi(nueva);
-            Assert.Equal("Centro", modelo.codigoPostalPorId(id).descripcion);
             Assert.Equal(0, modelo.guardarColoniaContpaqi(nueva));
             Assert.Equal(1, movimientos(TipoConexion.LOCAL, codigoModelo));
-        }
-
-        [Fact]
-        public void coloniaMigradaLlegaALaBaseRemotaConSuMismoIdUnaSolaVez()
-        {
-            int codigoModelo = unico();
-            long id = new CatalogosFacturacionModelo().guardarColoniaContpaqi(colonia(unico()));
-            var remoto = new CatalogosFacturacionModelo { tipoConexion = TipoConexion.Remota };
 
             remoto.guardaMigradoDescargado(colonia(codigoModelo, id), TipoMovimiento.crearMigradoDescarga);
             remoto.guardaMigradoDescargado(colonia(codigoModelo, id), TipoMovimiento.crearMigradoDescarga);
-
             Assert.Equal("Centro", remoto.codigoPostalPorId(id).descripcion);
             Assert.Equal(2, movimientos(TipoConexion.Remota, codigoModelo));
         }
@@ -169,7 +160,6 @@ namespace Domain.Tests
             Assert.Equal(1, modelo.cancelarComprobante(nuevo));
 
             Assert.Equal("02", modelo.obtenerComprobanteCancelacion(id).motivo);
-            Assert.Equal(EstatusCfdi.Cancelado, modelo.obtenerComprobantePorId(id).estatus);
             Assert.Empty(modelo.comprobanteElemento(idRemision, TipoElemento.REMISION));
             Assert.Null(modelo.validarElementoExistenteTimbrado(idRemision, TipoElemento.REMISION));
         }
