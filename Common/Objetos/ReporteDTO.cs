@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 
 namespace Common.Objetos
 {
@@ -6,5 +7,6 @@ namespace Common.Objetos
     {
         public DateTime fechaInicio { get; set; }
         public DateTime fechaFin { get; set; }
+        public DataTable datos { get; set; }
     }
 }
