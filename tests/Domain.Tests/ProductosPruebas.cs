@@ -53,11 +53,21 @@ namespace Domain.Tests
             return new ProductoModelo().guardar(p);
         }
 
-        static Proveedor proveedorDescargado(bool activo = true)
+        static Proveedor proveedor(bool activo = true)
         {
-            var proveedor = new Proveedor { persona = new Persona(), activo = activo, movimientoSucursal = movimiento(2) };
-            new ProveedorModelo().guardaMigradoDescargado(proveedor, TipoMovimiento.ALTA);
+            var persona = new Persona { nombre = "Proveedor" };
+            persona.domicilios.Add(new Domicilio { calle = "Norte", numeroExterior = "1" });
+            var proveedor = new Proveedor { persona = persona, activo = activo, movimientoSucursal = movimiento() };
+            new ProveedorModelo().guardar(proveedor);
             return proveedor;
+        }
+
+        static T conCopiaWeb<T>(string parametro, Func<T> guardar)
+        {
+            var claves = new[] { Parametros.AFECTAR_INTERNET, parametro };
+            UsuarioLoginCache.parametrosActivos.AddRange(claves);
+            try { return guardar(); }
+            finally { UsuarioLoginCache.parametrosActivos.RemoveAll(claves.Contains); }
         }
 
         static Promocion promocion(long productoBase, DateTime inicio, DateTime fin, long idLinea = 0)
@@ -165,10 +175,7 @@ namespace Domain.Tests
         public void productoSeCopiaALaWebYSeDescargaUnCambioDePrecio()
         {
             var p = producto();
-            var claves = new[] { Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_PRODUCTOS };
-            UsuarioLoginCache.parametrosActivos.AddRange(claves);
-            try { guardado(p); }
-            finally { UsuarioLoginCache.parametrosActivos.RemoveAll(claves.Contains); }
+            conCopiaWeb(Parametros.AFECTAR_INTERNET_PRODUCTOS, () => guardado(p));
             var web = new ProductoModelo { tipoConexion = TipoConexion.INTERNET };
             Assert.Equal(10, web.productoPorId(p.idProducto, 1).productoSucursal.existencia);
 
@@ -180,14 +187,21 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void proveedorDescargadoSusProductosYCatalogo()
+        public void proveedorSeGuardaEditaYListaSusProductos()
         {
             var modelo = new ProveedorModelo();
-            var proveedor = proveedorDescargado();
-            var inactivo = proveedorDescargado(false);
+            var proveedor = ProductosPruebas.proveedor();
+            var inactivo = ProductosPruebas.proveedor(false);
             Assert.Contains(modelo.catalogo(false), c => c.idProveedor == inactivo.idProveedor);
             Assert.DoesNotContain(modelo.catalogo(true), c => c.idProveedor == inactivo.idProveedor);
             Assert.Null(modelo.proveedorPorId(long.MaxValue));
+
+            var leido = modelo.proveedorPorId(proveedor.idProveedor);
+            Assert.Equal("Norte", leido.persona.domicilios.Single().calle);
+            leido.persona.nombre = "Editado";
+            leido.movimientoSucursal = movimiento();
+            Assert.Equal(proveedor.idProveedor, modelo.guardar(leido));
+            Assert.Equal("Editado", modelo.proveedorPorId(proveedor.idProveedor).persona.nombre);
 
             long idProducto = guardado(producto());
             new ProveedorProductoModelo().guardar(new ProveedorProducto { idProveedor = proveedor.idProveedor, idProducto = idProducto, idSucursal = 1 });
@@ -196,11 +210,24 @@ namespace Domain.Tests
         }
 
         [Fact]
+        public void proveedorSeCopiaALaWebYSeDescarga()
+        {
+            var web = new ProveedorModelo { tipoConexion = TipoConexion.INTERNET };
+            Assert.NotNull(web.proveedorPorId(conCopiaWeb(Parametros.AFECTAR_INTERNET_PROVEEDORES, () => proveedor()).idProveedor));
+
+            var local = proveedor();
+            Assert.Null(web.proveedorPorId(local.idProveedor));
+            local.movimientoSucursal = movimiento(2);
+            web.guardaMigradoDescargado(local, TipoMovimiento.ALTA);
+            Assert.NotNull(web.proveedorPorId(local.idProveedor));
+        }
+
+        [Fact]
         public void proveedorProductoNoSeDuplicaSeEliminaYSeDescargaEnLaWeb()
         {
             var modelo = new ProveedorProductoModelo();
             long idProducto = guardado(producto());
-            var relacion = new ProveedorProducto { idProveedor = proveedorDescargado().idProveedor, idProducto = idProducto, idSucursal = 1 };
+            var relacion = new ProveedorProducto { idProveedor = proveedor().idProveedor, idProducto = idProducto, idSucursal = 1 };
             long id = modelo.guardar(relacion);
             Assert.Equal(-1, modelo.guardar(new ProveedorProducto { idProveedor = relacion.idProveedor, idProducto = idProducto, idSucursal = 1 }));
             Assert.Equal(id, modelo.guardar(relacion));
@@ -250,6 +277,13 @@ namespace Domain.Tests
             produccion.estatus = EstatusOrden.Cancelada;
             Assert.Equal(EstatusOrden.Cancelada, modelo.surtirCancelarProduccion(produccion).estatus);
             Assert.Contains(modelo.reporte(DateTime.Today, DateTime.Today.AddDays(1)), r => r.consecutivo == produccion.consecutivo && r.descripcion == p.descripcion);
+
+            var surtida = new Produccion { idProducto = p.idProducto, cantidad = 6, fecha = DateTime.Now, estatus = EstatusOrden.Surtida };
+            surtida.productosAlmacen.Add(new ProductoAlmacen { idProducto = p.idProducto, cantidad = 6 });
+            modelo.guardar(surtida);
+            Assert.Equal(EstatusOrden.Surtida, modelo.surtirCancelarProduccion(surtida).estatus);
+            using (var conexion = new MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
+                Assert.Equal(6, conexion.ExecuteScalar<double>("SELECT SUM(existencia) FROM Existencia WHERE idProducto = @idProducto", new { p.idProducto }));
         }
 
         [Fact]
