@@ -278,10 +278,12 @@ namespace Domain.Tests
             Assert.Equal(EstatusOrden.Cancelada, modelo.surtirCancelarProduccion(produccion).estatus);
             Assert.Contains(modelo.reporte(DateTime.Today, DateTime.Today.AddDays(1)), r => r.consecutivo == produccion.consecutivo && r.descripcion == p.descripcion);
 
-            var surtida = new Produccion { idProducto = p.idProducto, cantidad = 6, fecha = DateTime.Now, estatus = EstatusOrden.Surtida };
+            var surtida = new Produccion { idProducto = p.idProducto, cantidad = 6, fecha = DateTime.Now };
             surtida.productosAlmacen.Add(new ProductoAlmacen { idProducto = p.idProducto, cantidad = 6 });
             modelo.guardar(surtida);
-            Assert.Equal(EstatusOrden.Surtida, modelo.surtirCancelarProduccion(surtida).estatus);
+            surtida.estatus = EstatusOrden.Surtida;
+            modelo.surtirCancelarProduccion(surtida);
+            Assert.Equal(EstatusOrden.Surtida, modelo.buscarProduccion(surtida.consecutivo).estatus);
             using (var conexion = new MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
                 Assert.Equal(6, conexion.ExecuteScalar<double>("SELECT SUM(existencia) FROM Existencia WHERE idProducto = @idProducto", new { p.idProducto }));
         }
