@@ -35,12 +35,21 @@ namespace Domain.Tests
             }
         }
 
-        static Usuario nuevoUsuario(long idSucursal = 0, string password = "clave")
+        static Usuario nuevoUsuario(long idSucursal = 0, string password = "clave", long idEmpleado = 0)
         {
             var usuario = new Usuario { username = unico("u"), password = password, atiende = "A", sucursal = new Sucursal { idSucursal = idSucursal } };
-            usuario.empleado.idEmpleado = -1;
+            usuario.empleado.idEmpleado = idEmpleado;
             new UsuarioModelo().guardar(usuario);
             return usuario;
+        }
+
+        static Empleado nuevoEmpleado(long idPuesto = 0, long idArea = 0)
+        {
+            var persona = new Persona { nombre = unico("N"), apellidoPaterno = "Pérez" };
+            persona.domicilios.Add(new Domicilio { calle = unico("Calle "), numeroExterior = "10" });
+            var empleado = new Empleado { codigo = unico("E"), persona = persona, puesto = new Puesto { idPuesto = idPuesto }, area = new Area { idArea = idArea } };
+            new EmpleadoModelo().guardar(empleado);
+            return empleado;
         }
 
         static long nuevaSucursal()
@@ -67,7 +76,6 @@ namespace Domain.Tests
             var leido = modelo.usuarioPorId(usuario.idUsuario);
             Assert.Equal(new[] { "VENTAS" }, leido.permisos);
             Assert.Equal(new SucursalModelo().sucursalPorId(idSucursal).descripcion, Assert.Single(leido.sucursales));
-            Assert.Equal(-1, leido.empleado.idEmpleado);
 
             Assert.True(modelo.actualizarAtiende(usuario.idUsuario, "R"));
             Assert.True(modelo.actualizarPassword(usuario.idUsuario, "nueva"));
@@ -77,24 +85,29 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void usuariosPorPuestoYCatalogoDeEmpleadosConCombo()
+        public void empleadoConPersonaYDomicilioSuUsuarioYCatalogosPorPuestoConCombo()
         {
             long idPuesto = new PuestoModelo().guardar(new Puesto { descripcion = unico("Chofer ") });
-            var persona = new Persona { nombre = unico("N"), apellidoPaterno = "Pérez" };
-            new PersonaModelo().guardaMigradoDescargado(persona, TipoMovimiento.altaELEMENTO);
-            var empleado = new Empleado { codigo = unico("E"), persona = persona, puesto = new Puesto { idPuesto = idPuesto } };
-            var empleadoModelo = new EmpleadoModelo();
-            empleadoModelo.guardaMigradoDescargado(empleado, TipoMovimiento.AGREGAR);
+            var empleado = nuevoEmpleado(idPuesto);
+            var modelo = new EmpleadoModelo();
+            var leido = modelo.empleadoPorId(empleado.idEmpleado);
+            Assert.Equal(empleado.persona.nombre, leido.persona.nombre);
+            Assert.Equal(empleado.persona.domicilios[0].calle, Assert.Single(leido.persona.domicilios).calle);
 
-            var usuario = nuevoUsuario();
-            usuario.empleado = empleado;
-            usuario.movimientoSucursal = new MovimientoSucursal { tipoMovimiento = TipoMovimiento.Modificar };
-            Assert.Equal(usuario.idUsuario, new UsuarioModelo().guardar(usuario));
+            leido.persona.apellidoPaterno = "López";
+            leido.persona.domicilios[0].numeroExterior = "20";
+            Assert.Equal(empleado.idEmpleado, modelo.guardar(leido));
+            leido = modelo.empleadoPorId(empleado.idEmpleado);
+            Assert.Equal("López", leido.persona.apellidoPaterno);
+            Assert.Equal("20", Assert.Single(leido.persona.domicilios).numeroExterior);
 
+            var usuario = nuevoUsuario(0, "clave", empleado.idEmpleado);
+            Assert.Equal(empleado.codigo, usuario.empleado.codigo);
+            Assert.Equal(empleado.idEmpleado, new UsuarioModelo().usuarioPorId(usuario.idUsuario).empleado.idEmpleado);
             Assert.Equal(new[] { "SELECCIONE", usuario.username }, new UsuarioModelo().usuariosPorPuesto(new List<int> { (int)idPuesto }, true));
-            var choferes = empleadoModelo.catalogoEmpleadosPorPuesto(new Puesto { idPuesto = idPuesto }, true).ToList();
+            var choferes = modelo.catalogoEmpleadosPorPuesto(new Puesto { idPuesto = idPuesto }, true).ToList();
             Assert.Equal("SELECCIONE", choferes[0].nombre);
-            Assert.Equal(persona.nombre + " Pérez", choferes[1].nombre);
+            Assert.Equal(empleado.persona.nombre + " López", choferes[1].nombre);
         }
 
         [Fact]
@@ -102,10 +115,13 @@ namespace Domain.Tests
         {
             long idSucursal = nuevaSucursal();
             long idPuesto = new PuestoModelo().guardar(new Puesto { descripcion = unico("Vendedor ") });
-            var empleado = new Empleado { codigo = unico("E"), clavePersonal = unico("K"), puesto = new Puesto { idPuesto = idPuesto }, sucursal = new Sucursal { idSucursal = idSucursal } };
+            var persona = new Persona { nombre = unico("N") };
+            new PersonaModelo().guardaMigradoDescargado(persona, TipoMovimiento.altaELEMENTO);
+            var empleado = new Empleado { codigo = unico("E"), clavePersonal = unico("K"), persona = persona, puesto = new Puesto { idPuesto = idPuesto }, sucursal = new Sucursal { idSucursal = idSucursal } };
             var modelo = new EmpleadoModelo();
             modelo.guardaMigradoDescargado(empleado, TipoMovimiento.AGREGAR);
 
+            Assert.Equal(persona.nombre, modelo.empleadoPorId(empleado.idEmpleado).persona.nombre);
             Assert.Equal(empleado.idEmpleado, modelo.buscarEmpleadoPorCodigo(empleado.codigo).idEmpleado);
             Assert.Equal(empleado.codigo, modelo.obtenerBuscarClavePersonal(empleado.clavePersonal));
             Assert.Equal(empleado.codigo, Assert.Single(modelo.catalogo(idSucursal)).codigo);
@@ -248,10 +264,7 @@ namespace Domain.Tests
             Assert.Contains(areas.catalogo(), a => a.idArea == idArea);
             Assert.Equal("SELECCIONE", areas.catalogo(true).First().descripcion);
 
-            var empleado = new Empleado { codigo = unico("E") };
-            new EmpleadoModelo().guardaMigradoDescargado(empleado, TipoMovimiento.AGREGAR);
-            long idEmpleado = empleado.idEmpleado;
-            Assert.Equal(1, areas.agregarQuitarArea(false, idEmpleado, idArea, false));
+            long idEmpleado = nuevoEmpleado(0, idArea).idEmpleado;
             Assert.Equal(1, areas.agregarQuitarArea(false, idEmpleado, otraArea, false));
             Assert.Equal(1, areas.agregarQuitarArea(true, idEmpleado, otraArea, false));
             Assert.Equal(idArea, Assert.Single(areas.empleadoAreas(idEmpleado, false, true)).idArea);
