@@ -5,6 +5,5 @@ namespace Common.Catalogs
         public long idEmpleado { get; set; }
         public string codigo { get; set; }
         public string nombre { get; set; }
-        public double sueldo { get; set; }
     }
 }

@@ -144,25 +144,13 @@ namespace DataAccess.Repositories
         }
 
         /// <summary>
-        /// Da de alta el sueldo de cada empleado de la nómina y regresa el último id de movimiento, desde el que se numeran los siguientes.
+        /// Da de alta el sueldo (el de la tabla Empleado) de cada empleado de la nómina y regresa el último id de movimiento, desde el que se numeran los siguientes.
         /// </summary>
         public long procesarNomina(Nomina nomina, TipoConexion tipoConexion)
         {
-            foreach (CatalogoEmpleado empleado in nomina.empleados)
-            {
-                agregar(new MovimientoNomina
-                {
-                    nomina = nomina,
-                    empleado = new Empleado { idEmpleado = empleado.idEmpleado },
-                    codigoConcepto = "001",
-                    descripcionConcepto = "SUELDO",
-                    fechaMovimiento = DateTime.Now,
-                    monto = empleado.sueldo,
-                    modo = TipoMovimientoFinanciero.PERCEPCIONES,
-                    usuarioCreacion = nomina.usuarioModificacion,
-                    fechaCreacion = DateTime.Now
-                }, tipoConexion);
-            }
+            ejecutar("INSERT INTO MovimientoNomina (idNomina, idEmpleado, codigoConcepto, descripcionConcepto, fechaMovimiento, monto, modo, usuarioCreacion, fechaCreacion)"
+                + " SELECT @idNomina, idEmpleado, '001', 'SUELDO', NOW(), COALESCE(sueldo, 0), @modo, @usuarioModificacion, NOW() FROM Empleado WHERE idEmpleado IN @ids",
+                new { nomina.idNomina, modo = (int)TipoMovimientoFinanciero.PERCEPCIONES, nomina.usuarioModificacion, ids = nomina.empleados.Select(x => x.idEmpleado) }, tipoConexion);
             return primero<long>("SELECT COALESCE(MAX(idMovimientoNomina), 0) FROM MovimientoNomina", null, tipoConexion);
         }
 

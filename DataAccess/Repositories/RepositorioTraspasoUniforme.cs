@@ -1,3 +1,4 @@
+using Common.Cache;
 using Common.Entities;
 using Common.Objetos;
 using Common.ValueObjects;
@@ -39,7 +40,7 @@ namespace DataAccess.Repositories
         }
 
         /// <summary>
-        /// Guarda el traspaso con sus uniformes.
+        /// Guarda el traspaso con sus uniformes; sale de la sucursal actual.
         /// </summary>
         public TraspasoDTO guardar(TraspasoUniforme traspaso, TipoConexion tipoConexion)
         {
@@ -49,7 +50,7 @@ namespace DataAccess.Repositories
                 uniforme.idTraspasoUniforme = id;
                 agregar(uniforme, tipoConexion);
             }
-            return new TraspasoDTO { idTraspaso = id };
+            return new TraspasoDTO { idTraspaso = id, idSucursalOrigen = UsuarioLoginCache.sucursalActual?.idSucursal ?? 0, idSucursalDestino = traspaso.idSucursalDestino };
         }
 
         public int numeroViajesActual(long idTraspaso, TipoConexion tipoConexion)

@@ -27,6 +27,7 @@ namespace Domain.Tests
         {
             BaseDatos.preparar(TipoConexion.Interna, TipoConexion.MySQL, TipoConexion.SERVIDOREXTERNO, TipoConexion.ONLINE);
             UsuarioLoginCache.username = UsuarioLoginCache.username ?? "PRUEBA";
+            UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
         }
 
         static long unico()
@@ -34,16 +35,22 @@ namespace Domain.Tests
             return new Random(Guid.NewGuid().GetHashCode()).Next(100000000, 999999999);
         }
 
-        static void sql(string consulta, object parametros)
+        static T sql<T>(string consulta, object parametros)
         {
             using (var db = new MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
-                db.Execute(consulta, parametros);
+                return db.ExecuteScalar<T>(consulta, parametros);
         }
 
-        // El paso que sigue es de otra área (AjustesAlmacen) y aún no está hecho.
-        static void otraArea(Action accion)
+        static void sql(string consulta, object parametros)
         {
-            try { accion(); } catch (NotImplementedException) { }
+            sql<object>(consulta, parametros);
+        }
+
+        // Lo que el documento movió en el almacén de la sucursal.
+        static double movido(string concepto, long idOrigen, long idSucursal)
+        {
+            return sql<double>("SELECT COALESCE(SUM(cantidad), 0) FROM AjustesAlmacen WHERE concepto = @concepto AND idOrigen = @idOrigen AND idSucursal = @idSucursal",
+                new { concepto, idOrigen, idSucursal });
         }
 
         [Fact]
@@ -68,14 +75,16 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void adquisicionDeEmpleadoCambiaDeEstatus()
+        public void adquisicionDeEmpleadoSacaDelAlmacenUnaVezYCambiaDeEstatus()
         {
             var modelo = new AdquisicionEmpleadoModelo();
             var adquisicion = new AdquisicionEmpleado { descripcion = "Botas", empleado = new Empleado { idEmpleado = unico() } };
-            otraArea(() => modelo.guardar(adquisicion));
+            adquisicion.productosAlmacen.Add(new ProductoAlmacen { idProducto = unico(), cantidad = 2 });
+            modelo.guardar(adquisicion);
             Assert.Equal("Botas", modelo.buscarAdquisicionPorId(adquisicion.idAdquisicionEmpleado).descripcion);
             adquisicion.estatus = EstatusAdquisicion.Descontada;
-            otraArea(() => modelo.guardar(adquisicion));
+            modelo.guardar(adquisicion);
+            Assert.Equal(-2.0, movido("ADQUISICION", adquisicion.idAdquisicionEmpleado, UsuarioLoginCache.sucursalActual.idSucursal));
             Assert.Empty(modelo.listadoAdquisicion(adquisicion.empleado.idEmpleado, EstatusAdquisicion.Pendiente));
             Assert.Single(modelo.listadoAdquisicion(adquisicion.empleado.idEmpleado, EstatusAdquisicion.Descontada));
         }
@@ -186,18 +195,30 @@ namespace Domain.Tests
             modelo.guardar(consumo);
             modelo.migrarDescargarConsumos(consumo.empleado.idEmpleado, 0, ModoMovimiento.Migracion);
             Assert.Single(new RepositorioConsumo().productosConsumo(id, "008", TipoConexion.MySQL));
+            consumo.estatus = EstatusPrestamo.Descargado;
+            consumo.productos = new List<ProductoConsumo> { new ProductoConsumo { idProducto = unico(), cantidad = 2 } };
+            modelo.guardar(consumo);
+            Assert.Equal(-2.0, movido("CONSUMO", id, consumo.sucursal.idSucursal));
 
             Assert.True(modelo.terminarConsumos(new List<long> { id }, "PRUEBA"));
             Assert.Equal(EstatusPrestamo.Termino, modelo.consumoPorId(id).estatus);
         }
 
         [Fact]
-        public void incapacidadGeneraConsumoEnLaSemanaDeReincorporacion()
+        public void incapacidadPorRiesgoAutorizadaDaDeAltaAlEmpleadoYGeneraConsumoEnLaSemanaDeReincorporacion()
         {
             var miercoles = new DateTime(2024, 5, 8);
             var incapacidad = vacacionesDe(0, miercoles.AddDays(-3), 3);
-            var modelo = new ConsumoModelo();
-            var consumo = modelo.consumoPorId(modelo.generarConsumoIncapacidad(incapacidad, 3));
+            incapacidad.codigoConcepto = "016";
+            incapacidad.estatus = EstatusVacacionesIncapacidades.Autorizada;
+            long empleado = incapacidad.empleado.idEmpleado;
+            sql("INSERT INTO Empleado (idEmpleado, estatus) VALUES (@empleado, @baja)", new { empleado, baja = (int)EstatusEmpleado.Alta + 1 });
+            UsuarioLoginCache.parametrosActivos.Add(Parametros.CARGO_REINCORPORACION_INCAPACIDAD);
+            try { new VacacionesIncapacidadModelo().guardar(incapacidad); }
+            finally { UsuarioLoginCache.parametrosActivos.Remove(Parametros.CARGO_REINCORPORACION_INCAPACIDAD); }
+            Assert.Equal((int)EstatusEmpleado.Alta, sql<int>("SELECT estatus FROM Empleado WHERE idEmpleado = @empleado", new { empleado }));
+            var consumo = new ConsumoModelo().listadoConsumos(empleado, 0, null, true).Single();
+            Assert.Equal("019", consumo.codigoConcepto);
             Assert.Equal(300.0, consumo.monto);
             Assert.Equal(new DateTime(2024, 5, 6), consumo.fechaInicio);
             Assert.Equal(new DateTime(2024, 5, 12), consumo.movimientos.Single().fechaFinal);
@@ -274,6 +295,25 @@ namespace Domain.Tests
         }
 
         [Fact]
+        public void procesarNominaDaDeAltaSueldoPrestamoYAhorroDelEmpleado()
+        {
+            long sucursal = unico();
+            var nomina = nominaDe(sucursal, EstatusNomina.PROVISIONAL);
+            long empleado = ahorroDe(nomina).empleado.idEmpleado;
+            sql("INSERT INTO Empleado (idEmpleado, idSucursal, sueldo) VALUES (@empleado, @sucursal, 700)", new { empleado, sucursal });
+            var prestamo = prestamoDe(sucursal, EstatusPrestamo.ACTIVO, lunes.AddDays(6));
+            prestamo.empleado.idEmpleado = empleado;
+            new PrestamoModelo().guardar(prestamo);
+            new PrestamoModelo().guardarMovimientos(prestamo);
+
+            var modelo = new NominaModelo();
+            Assert.True(modelo.procesarNomina(nomina, empleado) > 0);
+            var movimientos = modelo.movimientosNominaEmpleado(empleado, nomina.idNomina, true);
+            Assert.Equal(new[] { "001", "006", "025" }, movimientos.Select(x => x.codigoConcepto));
+            Assert.Equal(new[] { 700.0, 500.0, 100.0 }, movimientos.Select(x => x.monto));
+        }
+
+        [Fact]
         public void cerrarNominaPagaMovimientosTerminaVencidosYActualizaAhorros()
         {
             var prestamos = new PrestamoModelo();
@@ -321,20 +361,24 @@ namespace Domain.Tests
         public void traspasoDeUniformesConSusViajesYCancelacion()
         {
             var modelo = new TraspasoUniformeModelo();
-            var traspaso = new TraspasoUniforme { accion = AccionesTraspaso.GenerarTraspaso, numeroOrden = unico(), idSucursalDestino = 5, chofer = "JUAN" };
-            traspaso.productosTraspaso = new List<UniformeTraspaso> { new UniformeTraspaso { idUniforme = 1 }, new UniformeTraspaso { idUniforme = 2 } };
+            long destino = unico();
+            var traspaso = new TraspasoUniforme { accion = AccionesTraspaso.Creacion, numeroOrden = unico(), idSucursalDestino = destino, chofer = "JUAN" };
+            traspaso.productosTraspaso = new List<UniformeTraspaso> { new UniformeTraspaso { idUniforme = 1, cantidad = 1 }, new UniformeTraspaso { idUniforme = 2, cantidad = 2 } };
             var dto = modelo.guardar(traspaso);
-            Assert.Equal(1, modelo.validarOrden(traspaso.numeroOrden, 5));
+            Assert.Equal(3.0, movido("TRASPASO_UNIFORME", dto.idTraspaso, destino));
+            Assert.Equal(1, modelo.validarOrden(traspaso.numeroOrden, destino));
             Assert.Equal(1, modelo.asignarChofer(traspaso));
             modelo.actualizarNumeroImpresion(dto.idTraspaso, "TICKETS", EstatusVentas.EMISION);
             Assert.Equal(2, modelo.buscar(dto).productosTraspaso.Count());
 
             var primero = modelo.registrarFlujo(traspaso);
             Assert.Equal(2, modelo.replicarFlujo(primero, true).numeroViaje);
+            Assert.Empty(modelo.obtenerFlujoTraspaso(dto.idTraspaso, 2).productosViaje);
             Assert.Equal(1, modelo.regresarFlujoTraspasos(dto.idTraspaso, FlujoPedido.ENVIADO, 1));
 
-            otraArea(() => modelo.cancelar(traspaso, dto));
-            Assert.Equal(0, modelo.validarOrden(traspaso.numeroOrden, 5));
+            modelo.cancelar(traspaso, dto);
+            Assert.Equal(0.0, movido("TRASPASO_UNIFORME", dto.idTraspaso, destino));
+            Assert.Equal(0, modelo.validarOrden(traspaso.numeroOrden, destino));
             Assert.All(modelo.obtenerFlujosTraspaso(dto.idTraspaso), x => Assert.Equal(FlujoPedido.Cancelado, x.estatus));
         }
     }
