@@ -14,11 +14,6 @@ using Xunit;
 
 namespace Domain.Tests
 {
-    [CollectionDefinition("Nomina", DisableParallelization = true)]
-    public class ColeccionNomina { }
-
-    // Sin paralelo: la copia web cambia los parámetros activos, que son globales.
-    [Collection("Nomina")]
     public class NominaPruebas
     {
         static readonly DateTime lunes = DateTime.Today.AddDays(Utils.periodoNominaCalcular(DateTime.Today).atras);
@@ -39,11 +34,6 @@ namespace Domain.Tests
         {
             using (var db = new MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
                 return db.ExecuteScalar<T>(consulta, parametros);
-        }
-
-        static void sql(string consulta, object parametros)
-        {
-            sql<object>(consulta, parametros);
         }
 
         // Lo que el documento movió en el almacén de la sucursal.
@@ -190,7 +180,7 @@ namespace Domain.Tests
             segundo.estatus = EstatusMovimientoPrestamoAhorro.PAGADO;
             Assert.True(modelo.procesarMovimiento(segundo));
 
-            sql("INSERT INTO ProductoConsumo (idConsumo, cantidad) VALUES (@id, 2)", new { id });
+            sql<int>("INSERT INTO ProductoConsumo (idConsumo, cantidad) VALUES (@id, 2)", new { id });
             consumo.codigoConcepto = "008";
             modelo.guardar(consumo);
             modelo.migrarDescargarConsumos(consumo.empleado.idEmpleado, 0, ModoMovimiento.Migracion);
@@ -212,7 +202,7 @@ namespace Domain.Tests
             incapacidad.codigoConcepto = "016";
             incapacidad.estatus = EstatusVacacionesIncapacidades.Autorizada;
             long empleado = incapacidad.empleado.idEmpleado;
-            sql("INSERT INTO Empleado (idEmpleado, estatus) VALUES (@empleado, @baja)", new { empleado, baja = (int)EstatusEmpleado.Alta + 1 });
+            sql<int>("INSERT INTO Empleado (idEmpleado, estatus) VALUES (@empleado, @baja)", new { empleado, baja = (int)EstatusEmpleado.Alta + 1 });
             UsuarioLoginCache.parametrosActivos.Add(Parametros.CARGO_REINCORPORACION_INCAPACIDAD);
             try { new VacacionesIncapacidadModelo().guardar(incapacidad); }
             finally { UsuarioLoginCache.parametrosActivos.Remove(Parametros.CARGO_REINCORPORACION_INCAPACIDAD); }
@@ -255,7 +245,7 @@ namespace Domain.Tests
             Assert.True(modelo.eliminarMovimiento(idSueldo, empleado));
             Assert.Equal(1, modelo.tablaMovimientosNomina(id, empleado).Rows.Count);
 
-            sql("INSERT INTO Empleado (idEmpleado, estatus) VALUES (@empleado, @baja)", new { empleado, baja = (int)EstatusEmpleado.Alta + 1 });
+            sql<int>("INSERT INTO Empleado (idEmpleado, estatus) VALUES (@empleado, @baja)", new { empleado, baja = (int)EstatusEmpleado.Alta + 1 });
             Assert.Equal(1, modelo.validarEmpledosInactivosEnMovimientos(id));
         }
 
@@ -263,9 +253,9 @@ namespace Domain.Tests
         public void conceptosDelUsuarioSinPercepcionesYDeVacaciones()
         {
             string usuario = "U" + unico(), deduccion = unico().ToString(), percepcion = unico().ToString();
-            sql("INSERT INTO ConceptoNomina (codigo, modo, esVacaciones) VALUES (@deduccion, @resta, 0), (@percepcion, @percepciones, 1)",
+            sql<int>("INSERT INTO ConceptoNomina (codigo, modo, esVacaciones) VALUES (@deduccion, @resta, 0), (@percepcion, @percepciones, 1)",
                 new { deduccion, percepcion, resta = TipoMovimientoFinanciero.RESTA, percepciones = TipoMovimientoFinanciero.PERCEPCIONES });
-            sql("INSERT INTO UsuarioConcepto (usuario, codigoConcepto) VALUES (@usuario, @deduccion), (@usuario, @percepcion)", new { usuario, deduccion, percepcion });
+            sql<int>("INSERT INTO UsuarioConcepto (usuario, codigoConcepto) VALUES (@usuario, @deduccion), (@usuario, @percepcion)", new { usuario, deduccion, percepcion });
             var modelo = new NominaModelo();
             var conceptos = modelo.conceptosUsuario(usuario);
             Assert.Equal(new[] { "", deduccion }, modelo.listaConceptosNomina(true, true, conceptos).Select(x => x.codigo));
@@ -295,46 +285,35 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void procesarNominaDaDeAltaSueldoPrestamoYAhorroDelEmpleado()
-        {
-            long sucursal = unico();
-            var nomina = nominaDe(sucursal, EstatusNomina.PROVISIONAL);
-            long empleado = ahorroDe(nomina).empleado.idEmpleado;
-            sql("INSERT INTO Empleado (idEmpleado, idSucursal, sueldo) VALUES (@empleado, @sucursal, 700)", new { empleado, sucursal });
-            var prestamo = prestamoDe(sucursal, EstatusPrestamo.ACTIVO, lunes.AddDays(6));
-            prestamo.empleado.idEmpleado = empleado;
-            new PrestamoModelo().guardar(prestamo);
-            new PrestamoModelo().guardarMovimientos(prestamo);
-
-            var modelo = new NominaModelo();
-            Assert.True(modelo.procesarNomina(nomina, empleado) > 0);
-            var movimientos = modelo.movimientosNominaEmpleado(empleado, nomina.idNomina, true);
-            Assert.Equal(new[] { "001", "006", "025" }, movimientos.Select(x => x.codigoConcepto));
-            Assert.Equal(new[] { 700.0, 500.0, 100.0 }, movimientos.Select(x => x.monto));
-        }
-
-        [Fact]
-        public void cerrarNominaPagaMovimientosTerminaVencidosYActualizaAhorros()
+        public void nominaSeProcesaPorEmpleadoYAlCerrarsePagaTerminaVencidosYActualizaAhorros()
         {
             var prestamos = new PrestamoModelo();
             long sucursal = unico();
+            var nomina = nominaDe(sucursal, EstatusNomina.PROVISIONAL);
+            var ahorro = ahorroDe(nomina);
+            long empleado = ahorro.empleado.idEmpleado;
+            sql<int>("INSERT INTO Empleado (idEmpleado, idSucursal, sueldo) VALUES (@empleado, @sucursal, 700)", new { empleado, sucursal });
             var vigente = prestamoDe(sucursal, EstatusPrestamo.SUSPENDIDO, lunes.AddDays(6));
+            vigente.empleado = ahorro.empleado;
             var vencido = prestamoDe(sucursal, EstatusPrestamo.ACTIVO_AUTORIZADO, lunes.AddDays(-1));
             foreach (var prestamo in new[] { vigente, vencido })
             {
                 prestamos.guardar(prestamo);
                 prestamos.guardarMovimientos(prestamo);
             }
-            var nomina = nominaDe(sucursal, EstatusNomina.PROVISIONAL);
-            var ahorro = ahorroDe(nomina);
+
+            var modelo = new NominaModelo();
+            Assert.True(modelo.procesarNomina(nomina, empleado) > 0);
+            var movimientos = modelo.movimientosNominaEmpleado(empleado, nomina.idNomina, true);
+            Assert.Equal(new[] { "001", "006", "025" }, movimientos.Select(x => x.codigoConcepto));
+            Assert.Equal(new[] { 700.0, 500.0, 100.0 }, movimientos.Select(x => x.monto));
+            Assert.Equal(EstatusPrestamo.ACTIVO, prestamos.prestamoPorId(vigente.idPrestamo).estatus);
 
             nomina.estatus = EstatusNomina.CERRADA;
-            Assert.Equal(nomina.idNomina, new NominaModelo().guardar(nomina));
-            var pagado = prestamos.prestamoPorId(vigente.idPrestamo);
-            Assert.Equal(EstatusPrestamo.ACTIVO, pagado.estatus);
-            Assert.Equal(EstatusMovimientoPrestamoAhorro.PAGADO, pagado.movimientos.Single().estatus);
+            Assert.Equal(nomina.idNomina, modelo.guardar(nomina));
+            Assert.Equal(EstatusMovimientoPrestamoAhorro.PAGADO, prestamos.prestamoPorId(vigente.idPrestamo).movimientos.Single().estatus);
             Assert.Equal(EstatusPrestamo.Termino, prestamos.prestamoPorId(vencido.idPrestamo).estatus);
-            Assert.Equal(1100.0, new NominaModelo().obtenerAhorro(ahorro.idAhorro).montoAhorrado);
+            Assert.Equal(100.0, modelo.obtenerAhorro(ahorro.idAhorro).montoAhorrado);
         }
 
         [Fact]
