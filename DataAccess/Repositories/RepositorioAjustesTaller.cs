@@ -24,7 +24,7 @@ namespace DataAccess.Repositories
 
         public int guardarMovimientosEnTaller(UsoInterno usoInterno, TipoConexion tipoConexion)
         {
-            return movimiento("USO_INTERNO", 0, 0, (int)usoInterno.tipo, tipoConexion);
+            return movimiento("USO_INTERNO", usoInterno.idUsoInterno, 0, (int)usoInterno.tipo, tipoConexion);
         }
     }
 }

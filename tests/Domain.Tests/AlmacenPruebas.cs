@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Common.Entities;
 using Common.Objetos;
@@ -17,18 +18,18 @@ namespace Domain.Tests
             BaseDatos.preparar(TipoConexion.WEB, TipoConexion.BaseDatosRemota);
         }
 
-        class Existencias : RepositorioBase
+        class Consulta : RepositorioBase
         {
-            public double de(long idProducto, long idSucursal, TipoConexion tipoConexion)
+            public T valor<T>(string sql, object parametros, TipoConexion tipoConexion = TipoConexion.LOCAL)
             {
-                return primero<double>("SELECT COALESCE(SUM(existencia), 0) FROM Existencia WHERE idProducto = @idProducto AND (@idSucursal = 0 OR idSucursal = @idSucursal)",
-                    new { idProducto, idSucursal }, tipoConexion);
+                return primero<T>(sql, parametros, tipoConexion);
             }
         }
 
         static double stock(long idProducto, long idSucursal = 0, TipoConexion tipoConexion = TipoConexion.LOCAL)
         {
-            return new Existencias().de(idProducto, idSucursal, tipoConexion);
+            return new Consulta().valor<double>("SELECT COALESCE(SUM(existencia), 0) FROM Existencia WHERE idProducto = @idProducto AND (@idSucursal = 0 OR idSucursal = @idSucursal)",
+                new { idProducto, idSucursal }, tipoConexion);
         }
 
         static readonly AjustesAlmacenModelo almacen = new AjustesAlmacenModelo();
@@ -208,6 +209,10 @@ namespace Domain.Tests
             Assert.Equal(1, tabla.Rows.Count);
             Assert.Equal(clave, tabla.Rows[0]["clave"]);
             Assert.Contains(modelo.listaFaltantes(), f => f.idFaltante == id && f.estatus == estatus);
+
+            var empleado = new Empleado { codigo = "E" + codigo(), clavePersonal = "K" + codigo() };
+            new EmpleadoModelo().guardaMigradoDescargado(empleado, TipoMovimiento.AGREGAR);
+            Assert.Equal(empleado.codigo, modelo.obtenerBuscarClavePersonal(empleado.clavePersonal));
         }
 
         [Fact]
@@ -227,6 +232,7 @@ namespace Domain.Tests
             encontrado.cliente = "Ana Ruiz";
             Assert.Equal(material.idMaterialDaniado, modelo.guardar(encontrado));
             Assert.Contains(modelo.obtenerMaterialDaniado(DateTime.Today, DateTime.Today), m => m.idMaterialDaniado == material.idMaterialDaniado && m.cliente == "Ana Ruiz");
+            Assert.Null(modelo.buscarOrigen(new MaterialDaniado { origen = OrigenRequisicion.REMISION, consecutivoOrigen = -1 }));
         }
 
         [Fact]
@@ -240,10 +246,15 @@ namespace Domain.Tests
 
             var encontrado = modelo.buscar((int)id, TipoUsoInterno.SurtirMaterial);
             Assert.Equal(3, encontrado.productosAlmacen.Single().cantidad);
-            Assert.Null(modelo.buscar((int)id, TipoUsoInterno.SacarMaterialDelTaller));
             Assert.Equal(1, modelo.cancelarUsoInterno(encontrado));
             Assert.Equal(0, stock(producto));
             Assert.Equal(0, modelo.cancelarUsoInterno(encontrado));
+            Assert.Equal(0, stock(producto));
+
+            long idTaller = modelo.guardar(new UsoInterno { tipo = TipoUsoInterno.SacarMaterialDelTaller, productosAlmacen = productos(producto, 1) });
+            Assert.Null(modelo.buscar((int)idTaller, TipoUsoInterno.SurtirMaterial));
+            Assert.Equal(1, modelo.cancelarUsoInterno(modelo.buscar((int)idTaller, TipoUsoInterno.SacarMaterialDelTaller)));
+            Assert.Equal(2, new Consulta().valor<long>("SELECT COUNT(*) FROM MovimientoTaller WHERE origen = 'USO_INTERNO' AND idElemento = @idTaller", new { idTaller }));
             Assert.Equal(0, stock(producto));
         }
 
@@ -275,6 +286,17 @@ namespace Domain.Tests
             Assert.Null(encontrada.chofer);
             Assert.Equal(4, encontrada.productosRequisicion.Single().cantidadRequisicion);
             Assert.Contains(modelo.obtenerRequisiciones(DateTime.Today, DateTime.Today), r => r.idRequisicion == id && r.estatus == FlujoPedido.NOINICIADO);
+
+            requisicion = new Requisicion { origen = OrigenRequisicion.ENVIO, consecutivoOrigen = -1, sucursalOrigen = new Sucursal(), sucursalDestino = new Sucursal { idSucursal = codigo() } };
+            Assert.Null(modelo.buscarOrigen(requisicion));
+            var errores = new StringWriter();
+            var consola = Console.Error;
+            Console.SetError(errores);
+            requisicion.chofer = new string('x', 101);
+            int guardada = modelo.guardar(requisicion);
+            Console.SetError(consola);
+            Assert.Equal(0, guardada);
+            Assert.Contains("Requisiciones: Ocurrió un error al guardar", errores.ToString());
         }
 
         static Traspaso traspaso(long producto, double cantidad)
@@ -315,10 +337,11 @@ namespace Domain.Tests
         public void traspasoViajesChoferEImpresion()
         {
             var modelo = new TraspasoModelo();
-            var nuevo = traspaso(codigo(), 1);
+            long producto = codigo();
+            var nuevo = traspaso(producto, 1);
             nuevo.accion = AccionesTraspaso.Creacion;
             TraspasoDTO dto = modelo.guardar(nuevo);
-            Assert.Equal(0, stock(nuevo.productosTraspaso.First().idProducto));
+            Assert.Equal(0, stock(producto));
 
             var primero = modelo.registrarFlujo(nuevo);
             var segundo = modelo.replicarFlujo(primero, true);
@@ -328,6 +351,8 @@ namespace Domain.Tests
             Assert.Equal(FlujoPedido.ENVIADO, modelo.updateFlujoTraspaso(primero).estatus);
             Assert.Equal(2, modelo.regresarFlujoTraspasos(nuevo.idTraspaso, FlujoPedido.NOINICIADO, 1));
             Assert.Equal(FlujoPedido.NOINICIADO, modelo.obtenerFlujosTraspaso(nuevo.idTraspaso).Single().estatus);
+            new RemisionModelo().guardarProductosEnvioRemision(nuevo.idTraspaso, 1, new List<ProductoEnvio> { new ProductoEnvio { idProducto = producto, cantidad = 1, cantidadEnviar = 1 } });
+            Assert.Contains(modelo.obtenerFlujoTraspaso(nuevo.idTraspaso, 1).productosViaje, p => p.idProducto == producto && p.cantidadEnviar == 1);
             Assert.Null(modelo.obtenerFlujoTraspaso(nuevo.idTraspaso, 2));
 
             nuevo.chofer = "Pedro";
