@@ -36,25 +36,25 @@ namespace DataAccess.Repositories
         /// <summary>
         /// Anota en la base local los elementos leídos de la sucursal (REMISION, VALIDAR o TRASPASO); regresa las filas anotadas.
         /// </summary>
-        int registrarLectura(string elemento, long idSucursal, IEnumerable<object[]> elementos)
+        int registrarLectura<T>(string elemento, long idSucursal, IEnumerable<T> elementos, Func<T, long> id, Func<T, int> consecutivo)
         {
             return ejecutar("INSERT INTO LecturaSucursal (idSucursal, elemento, idElemento, consecutivo, fecha) VALUES (@idSucursal, @elemento, @idElemento, @consecutivo, NOW())",
-                elementos.Select(e => new { idSucursal, elemento, idElemento = e[0], consecutivo = e[1] }).ToList());
+                elementos.Select(e => new { idSucursal, elemento, idElemento = id(e), consecutivo = consecutivo(e) }).ToList());
         }
 
         public void insertarRemisionesLectura(IEnumerable<RemisionSucursal> remisionesSucursal, long idSucursal)
         {
-            registrarLectura("REMISION", idSucursal, remisionesSucursal.Select(r => new object[] { r.idRemision, r.consecutivo }));
+            registrarLectura("REMISION", idSucursal, remisionesSucursal, r => r.idRemision, r => r.consecutivo);
         }
 
         public bool insertarRemisionesValidar(IEnumerable<RemisionSucursal> remisionesSucursal, long idSucursal)
         {
-            return registrarLectura("VALIDAR", idSucursal, remisionesSucursal.Select(r => new object[] { r.idRemision, r.consecutivo })) > 0;
+            return registrarLectura("VALIDAR", idSucursal, remisionesSucursal, r => r.idRemision, r => r.consecutivo) > 0;
         }
 
         public void insertarTraspasoLectura(IEnumerable<TraspasoSucursal> traspasosSucursal, long idSucursal)
         {
-            registrarLectura("TRASPASO", idSucursal, traspasosSucursal.Select(t => new object[] { t.idTraspaso, t.consecutivo }));
+            registrarLectura("TRASPASO", idSucursal, traspasosSucursal, t => t.idTraspaso, t => t.consecutivo);
         }
 
         public IEnumerable<CatalogoInventarioSucursales> inventarioSucursal(bool mostrarPrecioSucursal)
