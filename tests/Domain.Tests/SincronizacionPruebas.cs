@@ -22,13 +22,18 @@ namespace Domain.Tests
                 UsuarioLoginCache.sucursalActual = new Sucursal { idSucursal = 1 };
         }
 
-        class Lecturas : RepositorioBase
+        class Consulta : RepositorioBase
         {
-            public List<string> de(long idSucursal, long idElemento)
+            public List<T> de<T>(string sql, object parametros, TipoConexion tipoConexion = TipoConexion.LOCAL)
             {
-                return consultar<string>("SELECT elemento FROM LecturaSucursal WHERE idSucursal = @idSucursal AND idElemento = @idElemento ORDER BY idLecturaSucursal",
-                    new { idSucursal, idElemento });
+                return consultar<T>(sql, parametros, tipoConexion);
             }
+        }
+
+        static List<string> lecturas(long idSucursal, long idElemento)
+        {
+            return new Consulta().de<string>("SELECT elemento FROM LecturaSucursal WHERE idSucursal = @idSucursal AND idElemento = @idElemento ORDER BY idLecturaSucursal",
+                new { idSucursal, idElemento });
         }
 
         static int unico()
@@ -74,7 +79,7 @@ namespace Domain.Tests
             Assert.Equal(sucursal, copia.idSucursal);
             Assert.Equal(150, copia.total);
             Assert.Equal(fecha, copia.fechaCreacion);
-            Assert.Equal(new[] { "VALIDAR", "REMISION", "VALIDAR", "REMISION" }, new Lecturas().de(sucursal, remision.idRemision));
+            Assert.Equal(new[] { "VALIDAR", "REMISION", "VALIDAR", "REMISION" }, lecturas(sucursal, remision.idRemision));
         }
 
         [Fact]
@@ -91,7 +96,7 @@ namespace Domain.Tests
             Assert.DoesNotContain(modelo.traspasoSucursal(DateTime.Today.AddDays(-1), 0, TipoConexion.BaseDatabase), t => t.idTraspaso == traspaso.idTraspaso);
 
             modelo.registrarTraspasoSucursal(DateTime.Today, origen);
-            Assert.Equal(new[] { "TRASPASO" }, new Lecturas().de(origen, traspaso.idTraspaso));
+            Assert.Equal(new[] { "TRASPASO" }, lecturas(origen, traspaso.idTraspaso));
         }
 
         [Fact]
@@ -111,6 +116,7 @@ namespace Domain.Tests
             var modelo = new MovimientoSucursalModelo();
             modelo.enviosSucursal(sucursal);
             modelo.validarOT(sucursal);
+            Assert.Equal(new[] { 1L }, new Consulta().de<long>("SELECT COUNT(*) FROM ProductoEnvio WHERE idEnvio = @idEnvio", envio, TipoConexion.BaseDatosRemota));
         }
 
         [Fact]
