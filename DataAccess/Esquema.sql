@@ -512,3 +512,11 @@ ALTER TABLE ProductoContpaqi ADD COLUMN IF NOT EXISTS idFacturaPortal BIGINT, AD
 -- [J][K] (second pass) El sueldo del empleado, del que procesarNomina da de alta su movimiento
 CREATE TABLE IF NOT EXISTS Empleado (idEmpleado BIGINT AUTO_INCREMENT PRIMARY KEY);
 ALTER TABLE Empleado ADD COLUMN IF NOT EXISTS sueldo DOUBLE;
+-- [O] Sincronización de sucursales: lecturas de remisiones y traspasos, fecha de los traspasos, órdenes por validar
+CREATE TABLE IF NOT EXISTS LecturaSucursal (idLecturaSucursal BIGINT AUTO_INCREMENT PRIMARY KEY);
+ALTER TABLE LecturaSucursal ADD COLUMN IF NOT EXISTS idSucursal BIGINT, ADD COLUMN IF NOT EXISTS elemento VARCHAR(20), ADD COLUMN IF NOT EXISTS idElemento BIGINT,
+    ADD COLUMN IF NOT EXISTS consecutivo INT, ADD COLUMN IF NOT EXISTS fecha DATETIME;
+CREATE TABLE IF NOT EXISTS Traspaso (idTraspaso BIGINT AUTO_INCREMENT PRIMARY KEY);
+ALTER TABLE Traspaso ADD COLUMN IF NOT EXISTS fechaCreacion DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP;
+CREATE TABLE IF NOT EXISTS Orden (idOrden BIGINT AUTO_INCREMENT PRIMARY KEY);
+ALTER TABLE Orden ADD COLUMN IF NOT EXISTS idSucursal BIGINT, ADD COLUMN IF NOT EXISTS consecutivo INT, ADD COLUMN IF NOT EXISTS tipoOrden INT;
