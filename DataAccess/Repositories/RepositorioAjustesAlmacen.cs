@@ -117,15 +117,15 @@ namespace DataAccess.Repositories
                 devolucion.productosAlmacen.Select(p => linea(sucursalActual, p.idProducto, p.cantidad)), tipoConexion);
         }
 
-        /// <summary>El frente saca del almacén lo enviado una vez; devuelto, cancelado o no entregado lo regresa.</summary>
+        /// <summary>El frente saca del almacén lo enviado una vez; devuelto, cancelado o no entregado lo regresa; reemplazado (ELIMINADO, aún sin id) regresa sus productos.</summary>
         public int guardarMovimientosFrente(Envio envio, TipoEnvio tipoEnvio, TipoConexion tipoConexion)
         {
-            bool regresa = tipoEnvio == TipoEnvio.Devolucion || envio.estatus == FlujoPedido.CANCELADO
+            bool regresa = tipoEnvio == TipoEnvio.Devolucion || tipoEnvio == TipoEnvio.ELIMINADO || envio.estatus == FlujoPedido.CANCELADO
                 || envio.estatus == FlujoPedido.Cancelado || envio.estatus == FlujoPedido.NO_ENTREGADO;
             var lineas = envio.productosEnvio.Select(p => linea(sucursalActual, p.idProducto, regresa ? p.cantidadEnviar : -p.cantidadEnviar));
             if (!regresa)
                 return unaVez("FRENTE", envio.idEnvio, lineas, tipoConexion);
-            int revertidos = revertir("FRENTE", envio.idEnvio, tipoConexion);
+            int revertidos = tipoEnvio == TipoEnvio.ELIMINADO ? 0 : revertir("FRENTE", envio.idEnvio, tipoConexion);
             return revertidos > 0 ? revertidos : mover("FRENTE", envio.idEnvio, lineas, tipoConexion);
         }
 

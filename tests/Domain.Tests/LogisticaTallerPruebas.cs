@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Common.Cache;
+using Common.Catalogs;
 using Common.Entities;
 using Common.Objetos;
 using Common.ValueObjects;
@@ -138,20 +139,33 @@ namespace Domain.Tests
             Assert.False(refacciones.validarRefaccionServicio(deServicio));
         }
 
+        static Remision nuevaRemision(long idSucursal)
+        {
+            var remision = new Remision { idRemision = numero(), consecutivo = numero(), fechaCreacion = DateTime.Now, sucursal = new Sucursal { idSucursal = idSucursal },
+                tipo = new CatalogoTipoRemision(), flujo = new FlujoRemision { numeroViaje = 1 } };
+            new RemisionModelo().guardar(remision);
+            return remision;
+        }
+
+        static long salidas(Envio envio)
+        {
+            return sql("SELECT SUM(cantidad) FROM AjustesAlmacen WHERE concepto = 'FRENTE' AND idProducto = @idProducto", envio.productosEnvio[0]);
+        }
+
+        static Envio nuevoEnvio(Remision remision, TipoEnvio tipo, long destino)
+        {
+            return new Envio
+            {
+                remision = remision, tipo = tipo, estatus = FlujoPedido.ENVIADO, numeroViaje = 1, fechaCreacion = DateTime.Now,
+                sucursalDestino = new Sucursal { idSucursal = destino },
+                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = numero(), codigoInterno = "P1", cantidadEnviar = 3 } }
+            };
+        }
+
         static Envio enviadoACobro(long destino)
         {
-            var remision = new Remision { idRemision = numero(), consecutivo = numero(), sucursal = new Sucursal { idSucursal = destino + 1 } };
-            foreach (var modo in new[] { TipoConexion.LOCAL, web })
-                sql("INSERT INTO Remision (idRemision, consecutivo, idSucursal, fechaCreacion) VALUES (@idRemision, @consecutivo, @idSucursal, NOW())",
-                    new { remision.idRemision, remision.consecutivo, remision.sucursal.idSucursal }, modo);
-            var envio = new Envio
-            {
-                remision = remision, tipo = TipoEnvio.COBRO, estatus = FlujoPedido.ENVIADO, numeroViaje = 1, fechaCreacion = DateTime.Now,
-                sucursalDestino = new Sucursal { idSucursal = destino },
-                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { codigoInterno = "P1", cantidadEnviar = 3 } }
-            };
-            using (var modelo = new EnvioModelo())
-                Assert.True(modelo.enviarParaCobro(envio) == envio.idEnvio && envio.idEnvio > 0);
+            var envio = nuevoEnvio(nuevaRemision(destino + 1), TipoEnvio.COBRO, destino);
+            Assert.True(new EnvioModelo().enviarParaCobro(envio) == envio.idEnvio && envio.idEnvio > 0);
             return envio;
         }
 
@@ -171,7 +185,8 @@ namespace Domain.Tests
             Assert.Single(filas(local.buscarEnviosCobro(destino, hoy, hoy)));
             Assert.Single(local.pedidosRecibidos(destino, hoy, hoy));
             Assert.Single(local.pedidosEnviados(destino + 1, hoy, hoy, false, envio.remision.consecutivo));
-            Assert.Equal(destino + 1, local.buscarRemisionEnvio(new RemisionDTO { idRemision = envio.remision.idRemision }).sucursal.idSucursal);
+            var remisionWeb = enWeb.buscarRemisionEnvio(new RemisionDTO { idRemision = envio.remision.idRemision });
+            Assert.Equal((destino + 1, EstatusVentas.CONTADO), (remisionWeb.sucursal.idSucursal, remisionWeb.estatus));
 
             envio.estatus = FlujoPedido.PorFacturar;
             Assert.True(local.cambiarEstatusPago(envio));
@@ -183,21 +198,47 @@ namespace Domain.Tests
         }
 
         [Fact]
+        public void envioNormalSacaInventarioSeCopiaALaWebYAlReenviarloRegresaElAnterior()
+        {
+            var remision = nuevaRemision(numero());
+            var envio = nuevoEnvio(remision, TipoEnvio.NORMAL, 7);
+            envio.viajesMultiples = true;
+            remision.flujo.productosViaje = envio.productosEnvio;
+            long id = new EnvioModelo().guardar(envio);
+            Assert.True(id > 0 && salidas(envio) == -3);
+            var enWeb = new EnvioModelo(web);
+            Assert.Equal(FlujoPedido.ENVIADO, enWeb.obtenerEstatusEnvio(id));
+            Assert.True(enWeb.buscarRemisionEnvio(new RemisionDTO { idRemision = remision.idRemision }).esFrente);
+            var flujo = new RemisionModelo().obtenerFlujoRemision(remision.idRemision, 1, false);
+            Assert.Equal((FlujoPedido.ENVIADO, 7L, 3d), (flujo.estatus, flujo.idSucursalFrente, Assert.Single(flujo.productosViaje).cantidadEnviar));
+
+            var reenvio = nuevoEnvio(remision, TipoEnvio.NORMAL, 7);
+            reenvio.productosEnvio = envio.productosEnvio;
+            long idReenvio = new EnvioModelo().guardar(reenvio);
+            Assert.True(idReenvio > id && salidas(envio) == -3);
+            Assert.Equal(idReenvio, Assert.Single(enWeb.pedidosEnviados(remision.sucursal.idSucursal, hoy, hoy, false, remision.consecutivo)).idEnvio);
+        }
+
+        [Fact]
         public void envioRecorreSusEstatusYRegresaEnElFlujo()
         {
             var envio = enviadoACobro(1);
             var modelo = new EnvioModelo();
+            Assert.Equal(1, modelo.cambiarEstatusImpreso(envio));
+            Assert.Equal(-3, salidas(envio));
             var pasos = new List<(Action<Envio>, FlujoPedido)>
             {
                 (modelo.cambiarEstatusCargado, FlujoPedido.CARGADO), (modelo.cambiarEstatusProceso, FlujoPedido.EN_PROCESO),
                 (modelo.cambiarEstatusBloqueo, FlujoPedido.BLOQUEADO), (modelo.cambiarEstatusEnRuta, FlujoPedido.EN_RUTA),
-                (modelo.cambiarEstatusEntregado, FlujoPedido.ENTREGADO), (e => { e.estatus = FlujoPedido.NO_ENTREGADO; modelo.cambiarEstatusEntregado(e); }, FlujoPedido.NO_ENTREGADO)
+                (modelo.cambiarEstatusEntregado, FlujoPedido.ENTREGADO), (e => { e.estatus = FlujoPedido.NO_ENTREGADO; modelo.cambiarEstatusEntregado(e); }, FlujoPedido.NO_ENTREGADO),
+                (modelo.cambiarEstatusCliente, FlujoPedido.CLIENTE)
             };
             foreach (var (cambio, estatus) in pasos)
             {
                 cambio(envio);
                 Assert.Equal(estatus, modelo.obtenerEstatusEnvio(envio.idEnvio));
             }
+            Assert.Equal(0, salidas(envio));
             Assert.Equal(0, modelo.cambiarEstatusImpreso(envio));
             Assert.Equal(1, modelo.regresarFlujoRemisiones(envio.idEnvio, FlujoPedido.ENVIADO));
             Assert.Equal(FlujoPedido.ENVIADO, modelo.obtenerEstatusEnvio(envio.idEnvio));
