@@ -158,7 +158,7 @@ namespace Domain.Tests
             {
                 remision = remision, tipo = tipo, estatus = FlujoPedido.ENVIADO, numeroViaje = 1, fechaCreacion = DateTime.Now,
                 sucursalDestino = new Sucursal { idSucursal = destino },
-                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = numero(), codigoInterno = "P1", cantidadEnviar = 3 } }
+                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = numero(), cantidadEnviar = 3 } }
             };
         }
 
@@ -264,6 +264,14 @@ namespace Domain.Tests
             Assert.Equal(0, sql("SELECT COUNT(*) FROM ProductoEnvio WHERE idEnvio = @idEnvio", envio, web));
             enWeb.insertarEnvioValidacion(envio, false, true, web);
             Assert.Equal(1, sql("SELECT COUNT(*) FROM ProductoEnvio WHERE idEnvio = @idEnvio", envio, web));
+
+            var soloLocal = nuevoEnvio(nuevaRemision(numero()), TipoEnvio.NORMAL, 9);
+            modelo.insertarEnvioValidacion(soloLocal, true, false, TipoConexion.LOCAL);
+            var dto = new EnvioDTO { consecutivo = soloLocal.remision.consecutivo, idSucursalOrigen = soloLocal.remision.sucursal.idSucursal, idSucursalDestino = 9 };
+            var encontrado = modelo.obtenerEnvioPorConsecutivo(dto);
+            Assert.True(encontrado.idEnvio == soloLocal.idEnvio && encontrado.remision == null);
+            dto.idSucursalDestino = 8;
+            Assert.Null(modelo.obtenerEnvioPorConsecutivo(dto));
         }
 
         [Fact]
