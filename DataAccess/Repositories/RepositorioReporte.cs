@@ -19,7 +19,7 @@ namespace DataAccess.Repositories
         const string rango = " BETWEEN @fechaInicio AND @fechaFin";
         const string nombre = "CONCAT_WS(' ', pe.nombre, pe.apellidoPaterno, pe.apellidoMaterno)";
         const string cliente = " LEFT JOIN Cliente c ON c.idCliente = r.idCliente LEFT JOIN Persona pe ON pe.idPersona = c.idPersona";
-        const string empleado = " JOIN Empleado e ON e.idEmpleado = x.idEmpleado LEFT JOIN Persona pe ON pe.idPersona = e.idPersona";
+        const string empleado = " LEFT JOIN Empleado e ON e.idEmpleado = x.idEmpleado LEFT JOIN Persona pe ON pe.idPersona = e.idPersona";
         const string producto = " LEFT JOIN Producto p ON p.idProducto = x.idProducto";
         const string sucursal = " LEFT JOIN Sucursal s ON s.idSucursal = x.idSucursal";
         const string ventas = "SELECT 'TICKET' AS tipo, idTicket AS id, idSucursal, consecutivo, fechaCreacion, monto AS total, estatus FROM Ticket WHERE fechaCreacion" + rango
@@ -315,7 +315,7 @@ namespace DataAccess.Repositories
 
         public ReporteDTO reportePorProductoContabilizar(ReporteDTO reporteDTO, TipoConexion tipoConexion)
         {
-            return reporte(reporteDTO, productosRemision + " AND NOT EXISTS (SELECT 1 FROM DocumentoContpaqi d WHERE d.idElemento = r.idRemision AND d.elemento IN @elementos)"
+            return reporte(reporteDTO, productosRemision + " AND NOT EXISTS (SELECT 1 FROM DocumentoContpaqi d WHERE d.idElemento = r.idRemision AND d.elemento = @remision)"
                 + agrupadoProducto, tipoConexion);
         }
 
