@@ -21,6 +21,7 @@ namespace Domain.Tests
 
         static ReportesPruebas()
         {
+            BaseDatos.preparar(TipoConexion.CLOUD, TipoConexion.Nube);
             UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
         }
 
@@ -140,6 +141,19 @@ namespace Domain.Tests
 
             Assert.Equal(new[] { chofer }, modelo.obtenerUsuariosLogistica(periodo));
             Assert.Equal(chofer, Assert.Single(filas(modelo.reportePedidosChofer(periodo)))["chofer"]);
+        }
+    
+        [Fact]
+        public void seguimientoDeEnviosLeeLaNube()
+        {
+            var periodo = minutoPropio();
+            var enviada = remision(periodo.fechaInicio, 2);
+            var envio = new Envio { remision = enviada, tipo = TipoEnvio.COBRO, estatus = FlujoPedido.ENVIADO, numeroViaje = 1, fechaCreacion = periodo.fechaInicio,
+                sucursalDestino = new Sucursal { idSucursal = 1 }, productosEnvio = new List<ProductoEnvio>() };
+            using (var envios = new EnvioModelo())
+                Assert.True(envios.enviarParaCobro(envio) > 0);
+
+            Assert.Equal(envio.idEnvio, Convert.ToInt64(Assert.Single(filas(modelo.reporteSeguimientoEnvio(periodo)))["idEnvio"]));
         }
     }
 }
