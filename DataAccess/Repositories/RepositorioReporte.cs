@@ -32,7 +32,7 @@ namespace DataAccess.Repositories
         object parametros(ReporteDTO reporteDTO)
         {
             return new { reporteDTO.fechaInicio, reporteDTO.fechaFin, cancelada = EstatusVentas.CANCELADA, entregado = FlujoPedido.ENTREGADO,
-                remision = TipoElemento.REMISION, sinEstatus = EstatusPago.SIN_ESTATUS, elementos = new[] { Elemento.Remision, Elemento.REMISION, Elemento.remision } };
+                remision = TipoElemento.REMISION, sinEstatus = EstatusPago.SIN_ESTATUS };
         }
 
         ReporteDTO reporte(ReporteDTO reporteDTO, string sql, TipoConexion tipoConexion = TipoConexion.LOCAL)
