@@ -20,6 +20,7 @@ done
 mysql -uroot -e "CREATE USER IF NOT EXISTS 'pos'@'localhost' IDENTIFIED BY 'pos'; GRANT ALL ON *.* TO 'pos'@'localhost'; FLUSH PRIVILEGES;"
 mysql -uroot pos < DataAccess/Esquema.sql
 mysql -uroot pos_web < DataAccess/Esquema.sql
+mysql -uroot contpaqi < stubs/ContpaqiSdkComercial/Empresa.sql
 export CONEXION="Server=localhost;Database=pos;User ID=pos;Password=pos"
 dotnet build Program.sln -nologo -v q
 xvfb-run -a dotnet test tests/Domain.Tests/Domain.Tests.csproj --no-build -nologo

@@ -26,7 +26,7 @@ namespace Common.Contpaqi
         public bool soloGuardar { get; set; }
         public long idDocumento { get; set; }
         public string observaciones { get; set; }
-        public List<Producto> productos { get; set; }
+        public List<Producto> productos { get; set; } = new List<Producto>();
         public double monto { get; set; }
         public bool documentosGenerados { get; set; }
         public string mensaje { get; set; }

@@ -157,6 +157,7 @@ namespace DataAccess.Repositories
                 documento.folio = registrado.folio;
                 documento.idDocumento = registrado.idDocumento;
                 documento.timbrado = registrado.timbrado;
+                documento.documentosGenerados = registrado.documentosGenerados;
                 return documento;
             }
             documento.folio = primero<long>("SELECT COALESCE(MAX(CAST(folio AS UNSIGNED)), 0) + 1 FROM DocumentoContpaqi WHERE serie = @serie", new { documento.serie }, tipoConexion).ToString();

@@ -518,7 +518,7 @@ namespace Domain.Service
 
             if (!vieneDeEditar || mandarAAgregar == false)
             {
-                tDireccion.cCodCteProv = cliente.datosFiscales.rfc;
+                tDireccion.cCodCteProv = cliente.datosFiscales.idDatosFiscales.ToString();
                 tDireccion.cTipoCatalogo = 1;
                 tDireccion.cTipoDireccion = 1;
 
@@ -1292,8 +1292,6 @@ namespace Domain.Service
 
             do
             {
-                SdkResultado = ComercialSdk.fPosSiguienteEmpresa(ref iIdEmpresa, sNombreBD, sRutaArchivo);
-
                 if (SdkResultado == (int)Common.Contpaqi.BanderasContpaqi.KeroErrorNoExisteInformacion)
                 {
                     break;
@@ -1307,7 +1305,7 @@ namespace Domain.Service
 
                 });
 
-
+                SdkResultado = ComercialSdk.fPosSiguienteEmpresa(ref iIdEmpresa, sNombreBD, sRutaArchivo);
 
             } while (SdkResultado == (int)Common.Contpaqi.BanderasContpaqi.KeroSinError);
 
