@@ -407,10 +407,7 @@ namespace ContpaqiSdkComercial
         public static int fEmitirDocumento(string codigoConcepto, string serie, double v1, string passwordEmisor, string v2)
         {
             int resultado = fBuscarDocumento(codigoConcepto, serie, v1.ToString(CultureInfo.InvariantCulture));
-            if (resultado == 0)
-                consulta(db => db.Execute("UPDATE admDocumentos SET CUUID = @uuid WHERE CIDDOCUMENTO = @id",
-                    new { uuid = Guid.NewGuid().ToString().ToUpperInvariant(), id = idActual(documentos) }));
-            return resultado;
+            return resultado != 0 ? resultado : enDocumento("UPDATE admDocumentos SET CUUID = UPPER(UUID()) WHERE CIDDOCUMENTO = @id");
         }
 
         /// <summary>
@@ -443,7 +440,7 @@ namespace ContpaqiSdkComercial
                     new XElement(cfdi + "Complemento", new XElement(tfd + "TimbreFiscalDigital", new XAttribute(XNamespace.Xmlns + "tfd", tfd), new XAttribute("UUID", documento.uuid)))))
                     .Save(archivo + ".xml");
             else
-                File.WriteAllBytes(archivo + ".pdf", pdf(new[] { "Factura " + serie + v1, "Receptor: " + documento.rfc + " " + documento.razonSocial, "UUID: " + documento.uuid }
+                File.WriteAllBytes(archivo + ".pdf", pdf(new[] { "Factura " + serie + "-" + v1, "Receptor: " + documento.rfc + " " + documento.razonSocial, "UUID: " + documento.uuid }
                     .Concat(movimientos.Select(m => m.codigo + " " + m.nombre + " " + m.unidades + " x " + m.precio + " = " + m.total)).Concat(new[] { "Total: " + documento.total })));
             return 0;
         }
@@ -471,21 +468,24 @@ namespace ContpaqiSdkComercial
             return Encoding.GetEncoding(28591).GetBytes(contenido.ToString());
         }
 
-        public static int fCancelaDocumento()
+        static int enDocumento(string sql)
         {
             if (empresa == 0 || idActual(documentos) == 0)
                 return empresa == 0 ? sinSesion : noExiste;
-            consulta(db => db.Execute("UPDATE admDocumentos SET CCANCELADO = 1 WHERE CIDDOCUMENTO = @id", new { id = idActual(documentos) }));
+            consulta(db => db.Execute(sql, new { id = idActual(documentos) }));
             return 0;
+        }
+
+        public static int fCancelaDocumento()
+        {
+            return enDocumento("UPDATE admDocumentos SET CCANCELADO = 1 WHERE CIDDOCUMENTO = @id");
         }
 
         public static int fBorraDocumento()
         {
-            if (empresa == 0 || idActual(documentos) == 0)
-                return empresa == 0 ? sinSesion : noExiste;
-            consulta(db => db.Execute("DELETE FROM admMovimientos WHERE CIDDOCUMENTO = @id; DELETE FROM admDocumentos WHERE CIDDOCUMENTO = @id", new { id = idActual(documentos) }));
+            int resultado = enDocumento("DELETE FROM admMovimientos WHERE CIDDOCUMENTO = @id; DELETE FROM admDocumentos WHERE CIDDOCUMENTO = @id");
             actual.Remove(documentos);
-            return 0;
+            return resultado;
         }
 
         public static void fDesbloqueaDocumento()

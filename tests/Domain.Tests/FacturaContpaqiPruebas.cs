@@ -110,18 +110,24 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void productoQueLaEmpresaNoTieneDetieneElDocumento()
+        public void productoQueLaEmpresaNoTieneDetieneElDocumentoYAlReintentarSeReemplaza()
         {
             configuracion();
             var facturas = modelo();
             Producto guardado = producto("A", 1, 10), faltante = producto("Z", 1, 3);
             facturas.GuardarProducto(guardado);
+            var datos = datosFiscales();
 
-            var respuesta = facturas.GenerarDocumento(documento(datosFiscales(), guardado, faltante));
-
+            var respuesta = facturas.GenerarDocumento(documento(datos, guardado, faltante));
             Assert.Equal(2, respuesta.Exito);
             Assert.Equal("=>Productos no existentes.\n   =>" + faltante.codigoInterno + ".\n", respuesta.Mensage);
-            Assert.False(new CFDIComprobanteModelo().obtenerDocumentoContpaqi(respuesta.Data).timbrado);
+
+            var sinValidar = documento(datos, guardado, faltante);
+            sinValidar.productosValidar = null;
+            Assert.Equal("008 - [PROD " + faltante.codigoInterno + "] - No existe el registro buscado", facturas.GenerarDocumento(sinValidar).Mensage);
+            facturas.GuardarProducto(faltante);
+            Assert.Equal("Documento generado correctamente", facturas.GenerarDocumento(documento(datos, guardado, faltante)).Mensage);
+            Assert.Contains("Eliminando documento para reemplazar", estatus);
         }
 
         [Fact]
