@@ -18,7 +18,7 @@ namespace ContpaqiSdkComercial
 {
     public class ComercialSdk
     {
-        const int sinInformacion = 1, sinSesion = 2, noExiste = 3, yaExiste = 4, campoInvalido = 5, sinTimbre = 6, sinCarpeta = 7, sinEdicion = 8;
+        const int sinInformacion = 1, sinSesion = 2, noExiste = 3, yaExiste = 4, campoInvalido = 5, sinTimbre = 6, sinCarpeta = 7, sinEdicion = 8, otroSistema = 9;
         const string productos = "admProductos", clientes = "admClientes", domicilios = "admDomicilios", documentos = "admDocumentos",
             unidades = "admUnidadesMedidaPeso", conceptos = "admConceptos", empresas = "Empresas";
 
@@ -31,7 +31,8 @@ namespace ContpaqiSdkComercial
             { campoInvalido, "El campo no existe" },
             { sinTimbre, "El documento no está timbrado" },
             { sinCarpeta, "No existe la carpeta" },
-            { sinEdicion, "El registro no está en edición" }
+            { sinEdicion, "El registro no está en edición" },
+            { otroSistema, "El sistema no es CONTPAQ I COMERCIAL" }
         };
 
         static readonly Dictionary<string, string> llaves = new Dictionary<string, string>
@@ -158,7 +159,7 @@ namespace ContpaqiSdkComercial
         public static int fSetNombrePAQ(string sdkSistema)
         {
             sesion = sdkSistema == "CONTPAQ I COMERCIAL";
-            return sesion ? 0 : noExiste;
+            return sesion ? 0 : otroSistema;
         }
 
         public static void fTerminaSDK()
