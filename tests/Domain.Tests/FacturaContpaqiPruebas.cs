@@ -72,9 +72,14 @@ namespace Domain.Tests
             };
         }
 
+        static MySqlConnection baseEmpresa()
+        {
+            return new MySqlConnection(Environment.GetEnvironmentVariable("CONEXION_CONTPAQI") ?? "Server=localhost;Database=contpaqi;User ID=pos;Password=pos");
+        }
+
         static T empresa<T>(string sql, object parametros)
         {
-            using (var db = new MySqlConnection(Environment.GetEnvironmentVariable("CONEXION_CONTPAQI") ?? "Server=localhost;Database=contpaqi;User ID=pos;Password=pos"))
+            using (var db = baseEmpresa())
                 return db.QueryFirstOrDefault<T>(sql, parametros);
         }
 
@@ -172,7 +177,8 @@ namespace Domain.Tests
             Assert.Equal(configuracion.SdkRutaEjecutables, Directory.GetCurrentDirectory());
             Assert.Equal(producto.descripcion, facturas.buscarProducto(producto.codigoInterno));
             Assert.Equal("", facturas.buscarProducto("NO" + unico));
-            Assert.Contains(facturas.listarEmpresas(), e => e.ruta == configuracion.SdkRutaEmpresa);
+            using (var db = baseEmpresa())
+                Assert.Equal(db.Query<string>("SELECT CRUTADATOS FROM Empresas ORDER BY CIDEMPRESA").Skip(1), facturas.listarEmpresas().Select(e => e.ruta));
             Assert.Contains(facturas.listaConceptos(), c => c.codigoConcepto == "4");
             Assert.Equal("", facturas.desbloqueaDocumento());
             Assert.True(facturas.cerrarSdkEmpresa());

@@ -1292,6 +1292,8 @@ namespace Domain.Service
 
             do
             {
+                SdkResultado = ComercialSdk.fPosSiguienteEmpresa(ref iIdEmpresa, sNombreBD, sRutaArchivo);
+
                 if (SdkResultado == (int)Common.Contpaqi.BanderasContpaqi.KeroErrorNoExisteInformacion)
                 {
                     break;
@@ -1305,7 +1307,7 @@ namespace Domain.Service
 
                 });
 
-                SdkResultado = ComercialSdk.fPosSiguienteEmpresa(ref iIdEmpresa, sNombreBD, sRutaArchivo);
+
 
             } while (SdkResultado == (int)Common.Contpaqi.BanderasContpaqi.KeroSinError);
 
