@@ -26,7 +26,7 @@ namespace Domain.Tests
             }
         }
 
-        static double stock(long idProducto, long idSucursal = 0, TipoConexion tipoConexion = TipoConexion.LOCAL)
+        internal static double stock(long idProducto, long idSucursal = 0, TipoConexion tipoConexion = TipoConexion.LOCAL)
         {
             return new Existencias().de(idProducto, idSucursal, tipoConexion);
         }

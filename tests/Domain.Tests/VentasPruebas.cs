@@ -41,12 +41,18 @@ namespace Domain.Tests
             return cliente;
         }
 
-        static Devolucion nuevaDevolucion(long idElemento)
+        static Devolucion nuevaDevolucion(long idElemento, long idProducto)
         {
-            var devolucion = new Devolucion { folio = codigo(), elemento = TipoElemento.TICKET, idElemento = idElemento, estatus = EstatusVentas.Activo, estatusFinanciero = EstatusMovimientoFinanciero.Pendiente };
-            devolucion.productos.Add(new ProductoDevolucion { idProducto = 7, cantidad = 2 });
-            new RepositorioDevolucion().guardar(devolucion, TipoConexion.LOCAL);
+            var devolucion = new Devolucion { folio = codigo(), elemento = TipoElemento.TICKET, idElemento = idElemento, monto = 30, estatus = EstatusVentas.Activo, estatusFinanciero = EstatusMovimientoFinanciero.Pendiente, fechaCreacion = ahora };
+            devolucion.productos.Add(new ProductoDevolucion { idProducto = idProducto, cantidad = 2 });
+            devolucion.productosAlmacen.Add(new ProductoAlmacen { idProducto = idProducto, cantidad = 2 });
+            Assert.NotNull(new DevolucionModelo().guardar(devolucion));
             return devolucion;
+        }
+
+        static double retiro(string usuario)
+        {
+            return new RetiroModelo().buscarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, usuarioReportar = usuario }).montoActual;
         }
 
         static Pago pagoEfectivo(long idElemento, double monto, string usuario)
@@ -83,6 +89,17 @@ namespace Domain.Tests
             descargar(TipoMovimiento.Modificar);
             Assert.True(web.buscarClientePorTelefono(sinCopia.telefono));
             Assert.False(new ClienteModelo().buscarClientePorTelefono(sinCopia.telefono));
+        }
+
+        [Fact]
+        public void clienteConPersonaYCreditoSeGuardaYSeLeeConSuPersona()
+        {
+            var cliente = new Cliente { telefono = "T" + codigo(), aplicaCredito = true, movimientoSucursal = movimiento(), persona = new Persona { nombre = "Ana " + codigo() } };
+            cliente.persona.domicilios.Add(new Domicilio { calle = "Hidalgo" });
+            long id = new ClienteModelo().guardar(cliente);
+            Assert.Equal(id, cliente.idCliente);
+            Assert.Equal(cliente.persona.nombre, new ClienteModelo().clientePorId(id).persona.nombre);
+            Assert.NotEqual(0, new CreditoModelo().buscarSaldoCliente(id).idCredito);
         }
 
         [Fact]
@@ -131,42 +148,55 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void ticketLlevaConsecutivoPorSucursalSePagaYCuentaImpresiones()
+        public void ticketSacaDelAlmacenSePagaYCanceladoRegresaElProductoYElEfectivo()
         {
-            long idSucursal = codigo();
-            var repositorio = new RepositorioTicket();
-            var cancelado = new Ticket { idSucursal = idSucursal, estatus = EstatusVentas.CANCELADA };
-            var ticket = new Ticket { idSucursal = idSucursal, estatus = EstatusVentas.EMISION };
-            Assert.Equal(1, repositorio.guardar(cancelado).consecutivo);
-            Assert.Equal(2, repositorio.guardar(ticket).consecutivo);
-
+            long idSucursal = codigo(), producto = codigo();
+            string usuario = "U" + codigo();
             var modelo = new TicketModelo();
-            Assert.Equal(0, modelo.cancelar(cancelado, null));
+            var ticket = new Ticket { idSucursal = idSucursal, estatus = EstatusVentas.EMISION, monto = 80, fechaCreacion = ahora, productosTicket = new[] { new ProductoTicket { idProducto = producto, cantidad = 2 } } };
+            var dto = modelo.guardar(ticket);
+            Assert.Equal(1, dto.consecutivo);
+            Assert.Equal(-2, AlmacenPruebas.stock(producto));
+
             Assert.True(modelo.pagar(ticket.idTicket, EstatusVentas.PAGADO));
             Assert.Equal(EstatusVentas.PAGADO, modelo.obtenerEstatusTicket(ticket.idTicket, idSucursal));
             modelo.actualizarNumeroImpresion(ticket.idTicket);
-            Assert.Equal(1, repositorio.getEntityByParameters(new Ticket { idSucursal = idSucursal, consecutivo = 2 }).numeroImpresion);
+            Assert.Equal(1, new RepositorioTicket().getEntityByParameters(new Ticket { idSucursal = idSucursal, consecutivo = 1 }).numeroImpresion);
+
+            new PagoModelo().pagar(new[] { pagoEfectivo(ticket.idTicket, 80, usuario) });
+            new RetiroModelo().guardarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, montoActual = 100, usuarioReportar = usuario });
+            Assert.Equal(ticket.idTicket, modelo.cancelar(ticket, dto));
+            Assert.Equal(0, AlmacenPruebas.stock(producto));
+            Assert.Equal(20, retiro(usuario));
+            Assert.Equal(0, modelo.cancelar(ticket, dto));
+            Assert.Equal(0, AlmacenPruebas.stock(producto));
         }
 
         [Fact]
-        public void ordenSeGuardaBuscaNegociaYCanceladaNoSeSurte()
+        public void ordenSeGuardaBuscaNegociaSurteYCanceladaYaNoSeSurte()
         {
             var modelo = new OrdenModelo();
-            long idSucursal = codigo();
+            long idSucursal = codigo(), producto = codigo();
             var orden = new Orden { sucursal = new Sucursal { idSucursal = idSucursal }, tipoOrden = TipoOrden.UNIFORME };
-            orden.productos.Add(new ProductoOrden { idProducto = 11, cantidad = 4 });
+            orden.productos.Add(new ProductoOrden { idProducto = producto, cantidad = 4 });
+            orden.productosAlmacen.Add(new ProductoAlmacen { idProducto = producto, cantidad = 4 });
             var dto = modelo.guardar(orden);
             Assert.Equal(1, dto.consecutivo);
             var leida = modelo.buscar(new OrdenDTO { idSucursal = idSucursal, consecutivo = 1, tipoOrden = TipoOrden.UNIFORME });
             Assert.Equal(4, leida.productos.Single().cantidad);
-            Assert.Equal(1, modelo.actualizarPrecioNegociado(orden.idOrden, 11, 99.5));
+            Assert.Equal(1, modelo.actualizarPrecioNegociado(orden.idOrden, producto, 99.5));
             Assert.Equal(99.5, modelo.buscar(dto).productos.Single().precioCompraOrden);
+
+            Assert.True(modelo.surtir(orden) > 0);
+            Assert.Equal(4, AlmacenPruebas.stock(producto, idSucursal));
+            Assert.True(modelo.quitarSurtido(orden) > 0);
+            Assert.Equal(0, AlmacenPruebas.stock(producto, idSucursal));
 
             Assert.Contains(modelo.listaOrdenSolicita(idSucursal), s => s.idOrden == orden.idOrden);
             Assert.Equal(orden.idOrden, modelo.cancelarDescontinuar(orden));
             Assert.Empty(modelo.listaOrdenSolicita(idSucursal));
             Assert.Equal(0, modelo.surtir(orden));
-            Assert.Equal(0, modelo.quitarSurtido(orden));
+            Assert.Equal(0, AlmacenPruebas.stock(producto, idSucursal));
 
             var remota = new OrdenModelo { tipoConexion = TipoConexion.BaseDatosRemota };
             Assert.False(remota.validarOrdenInternet(orden.idOrden, idSucursal));
@@ -210,22 +240,34 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void devolucionActivaCuentaLoDevueltoYUnPagoConEllaLaMarcaPagada()
+        public void devolucionRegresaAlAlmacenAjustaElRetiroSeCancelaYUnPagoConEllaOConValeLosMarcaPagados()
         {
             var modelo = new DevolucionModelo();
-            long idTicket = codigo();
+            long idTicket = codigo(), producto = codigo();
+            string usuario = "D" + codigo();
             Assert.False(modelo.existeDevolucion(ElementoDevolucion.TICKET, idTicket));
-            var devolucion = nuevaDevolucion(idTicket);
-            nuevaDevolucion(idTicket);
+            new PagoModelo().pagar(new[] { pagoEfectivo(idTicket, 100, usuario) });
+            new RetiroModelo().guardarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, montoActual = 100, usuarioReportar = usuario });
+            var devolucion = nuevaDevolucion(idTicket, producto);
+            var cancelada = nuevaDevolucion(idTicket, producto);
+            Assert.Equal(4, AlmacenPruebas.stock(producto));
+            Assert.Equal(160, retiro(usuario));
             Assert.True(modelo.existeDevolucion(ElementoDevolucion.TICKET, idTicket));
             Assert.Equal(4.0, modelo.cantidadDevueltaProducto(ElementoDevolucion.TICKET, idTicket).Rows.Cast<DataRow>().Single()["cantidad"]);
             Assert.Equal(2, modelo.buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio }).productos.Single().cantidad);
 
-            var pago = new Pago { formaPago = new FormaPago { idFormaPago = 11 }, referencia = string.Format("D-{0}-{1}", devolucion.consecutivo, devolucion.folio), consecutivoString = "T-1" };
-            new PagoModelo().pagar(new[] { pago });
+            Assert.Equal(EstatusVentas.Activo, modelo.cancelar(cancelada).estatus);
+            Assert.Equal(2, AlmacenPruebas.stock(producto));
+            Assert.Equal(130, retiro(usuario));
+
+            var vale = new Vale { referencia = "V" + codigo(), idOrigen = codigo(), monto = 30, movimientoSucursal = movimiento() };
+            new ValeModelo().guardar(vale);
+            Func<int, string, Pago> pago = (forma, referencia) => new Pago { formaPago = new FormaPago { idFormaPago = forma }, referencia = referencia, consecutivoString = "T-1", idElemento = codigo(), fecha = ahora };
+            new PagoModelo().pagar(new[] { pago(11, string.Format("D-{0}-{1}", devolucion.consecutivo, devolucion.folio)), pago(9, vale.referencia) });
             var pagada = modelo.buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio });
             Assert.Equal(EstatusMovimientoFinanciero.Pagado, pagada.estatusFinanciero);
             Assert.Equal("PAGO DE T-1", pagada.comentariosEstatus);
+            Assert.Equal("PAGO DE T-1", new ValeModelo().buscarPorReferencia(vale.referencia).comentarioEstatus);
         }
 
         [Fact]
