@@ -53,7 +53,7 @@ namespace DataAccess.Repositories
         {
             long procesados = ejecutar("UPDATE MovimientoCredito SET procesado = 1 WHERE idCredito = @idCredito AND idMovimientoCredito IN @creditosProcesar",
                 new { credito.idCredito, credito.creditosProcesar }, tipoConexion);
-            ejecutar("UPDATE Credito SET creditoActual = creditoActual - @abono WHERE idCredito = @idCredito",
+            ejecutar("UPDATE Credito SET creditoActual = creditoActual + @abono WHERE idCredito = @idCredito",
                 new { credito.idCredito, abono = credito.pagos.Sum(p => p.monto) }, tipoConexion);
             return procesados;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Common.Cache;
 using Common.Catalogs;
 using Common.Entities;
 using Common.Objetos;
@@ -15,7 +16,9 @@ namespace Domain.Tests
     {
         static RemisionesPruebas()
         {
-            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.Remota);
+            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.Remota, TipoConexion.BaseDatosRemota);
+            UsuarioLoginCache.username = UsuarioLoginCache.username ?? "PRUEBA";
+            UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
         }
 
         static int codigoUnico()
@@ -38,7 +41,7 @@ namespace Domain.Tests
                 total = 150,
                 productosRemision = new List<ProductoRemision>
                 {
-                    new ProductoRemision { idProducto = 7, codigoInterno = "P-" + codigo, descripcion = "Playera", cantidad = 3, precio = 50 }
+                    new ProductoRemision { idProducto = codigo, codigoInterno = "P-" + codigo, descripcion = "Playera", cantidad = 3, precio = 50 }
                 }
             };
         }
@@ -50,26 +53,43 @@ namespace Domain.Tests
             return remision;
         }
 
-        static Remision buscar(long idRemision, bool soloLectura = false)
+        static Remision buscar(long idRemision, bool soloLectura = false, bool soloRemision = false)
         {
-            return new RemisionModelo().buscar(new RemisionDTO { idRemision = idRemision, soloLectura = soloLectura, soloRemision = true });
+            return new RemisionModelo().buscar(new RemisionDTO { idRemision = idRemision, soloLectura = soloLectura, soloRemision = soloRemision });
+        }
+
+        static Cliente nuevoCliente()
+        {
+            var cliente = new Cliente { movimientoSucursal = new MovimientoSucursal(), persona = new Persona { nombre = "Cliente " + codigoUnico() } };
+            cliente.persona.domicilios.Add(new Domicilio { calle = "Morelos" });
+            new ClienteModelo().guardar(cliente);
+            return cliente;
+        }
+
+        static double saldo(Remision remision)
+        {
+            return new CreditoModelo().buscarSaldoCliente(remision.cliente.idCliente).creditoActual;
         }
 
         [Fact]
         public void cotizacionVigenteSeVuelveRemisionDelPresupuesto()
         {
             var modelo = new RemisionModelo();
-            var remision = cotizacionLocal(modelo);
+            var remision = nueva(AccionesRemision.COTIZA, codigoUnico());
+            remision.cliente = nuevoCliente();
+            modelo.guardar(remision);
             Assert.Equal(0, remision.consecutivo);
 
             var encontrada = buscar(remision.idRemision);
             Assert.Equal("P-" + remision.numeroCotizacion, encontrada.productosRemision.Single().codigoInterno);
+            Assert.Equal(remision.cliente.persona.nombre, encontrada.cliente.persona.nombre);
             Assert.Equal(remision.idRemision, modelo.buscarCotizacionesVigentes(remision.cliente.idCliente).Single().idRemision);
             Assert.Equal(150m, modelo.conceptosFacturarRemision(remision.idRemision).Single().importe);
 
-            int consecutivo = new RemisionModelo(TipoConexion.INTERNET).generarRemision(remision);
+            int consecutivo = modelo.generarRemision(remision);
             Assert.True(consecutivo > 0);
-            Assert.Equal(0, new RemisionModelo(TipoConexion.INTERNET).generarRemision(remision));
+            Assert.Equal(-3, AlmacenPruebas.stock(remision.numeroCotizacion));
+            Assert.Equal(0, modelo.generarRemision(remision));
             Assert.Empty(modelo.buscarCotizacionesVigentes(remision.cliente.idCliente));
             Assert.Equal(consecutivo, modelo.listaPresupuestosRemisiones(new RemisionDTO { numeroCotizacion = remision.numeroCotizacion }).Single().consecutivo);
         }
@@ -85,7 +105,7 @@ namespace Domain.Tests
             Assert.Equal("Prueba " + codigo, web.comentarios);
             Assert.Equal(dto.consecutivo, web.consecutivo);
             Assert.Single(web.productosRemision);
-            var local = buscar(dto.idRemision);
+            var local = buscar(dto.idRemision, false, true);
             Assert.NotEqual("Prueba " + codigo, local?.comentarios);
         }
 
@@ -95,27 +115,72 @@ namespace Domain.Tests
             var modelo = new RemisionModelo();
             var remision = cotizacionLocal(modelo);
             long id = remision.idRemision;
+            var caja = new Sucursal { descripcion = "Caja " + remision.numeroCotizacion };
+            long idCaja = new SucursalModelo().guardar(caja);
             Assert.False(modelo.obtenerInformacionPago(id, 10001).pagado);
 
-            Assert.True(modelo.pagar(id, "CAJA", 10002, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.REMISION));
+            Assert.True(modelo.pagar(id, "CAJA", idCaja, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.REMISION));
             Assert.Equal(EstatusVentas.PAGADO, modelo.obtenerEstatusRemision(id, 10001));
+            Assert.Equal(caja.descripcion, modelo.obtenerInformacionPago(id, 10001).sucursalPago);
 
-            Assert.True(modelo.pagar(id, "CAJA", 10002, EstatusVentas.EMISION, Elemento.REMISION, TipoElemento.REMISION));
+            Assert.True(modelo.pagar(id, "CAJA", idCaja, EstatusVentas.EMISION, Elemento.REMISION, TipoElemento.REMISION));
             var informacion = modelo.obtenerInformacionPago(id, 10001);
             Assert.False(informacion.pagado);
-            Assert.Equal("10002", informacion.sucursalPago);
+            Assert.Equal(idCaja.ToString(), informacion.sucursalPago);
             Assert.False(modelo.pagar(long.MaxValue, "CAJA", 10002, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.REMISION));
         }
 
         [Fact]
-        public void cancelarRehabilitarYCambiarDatosRechazanRemisionesQueNoAplican()
+        public void remisionDeCreditoMueveAlmacenYCreditoAlGenerarseCancelarseRehabilitarseYCambiarse()
+        {
+            var modelo = new RemisionModelo();
+            var remision = nueva(AccionesRemision.GENERA, codigoUnico());
+            remision.tipo.idTipo = 2;
+            long producto = remision.numeroCotizacion;
+            var dto = modelo.guardar(remision);
+            Assert.Equal(-3, AlmacenPruebas.stock(producto));
+            Assert.Equal(-150, saldo(remision));
+            Assert.Equal(0, modelo.rehabilitar(remision));
+
+            Assert.Equal(remision.idRemision, modelo.cancelar(remision, dto));
+            Assert.Equal(EstatusVentas.CANCELADA, modelo.obtenerEstatusRemision(remision.idRemision, 10001));
+            Assert.Equal(FlujoPedido.CANCELACION, modelo.obtenerFlujoRemision(remision.idRemision));
+            Assert.Equal(0, AlmacenPruebas.stock(producto));
+            Assert.Equal(0, saldo(remision));
+            Assert.Equal(0, modelo.cancelar(remision, dto));
+
+            Assert.Equal(remision.idRemision, modelo.rehabilitar(remision));
+            Assert.Equal(-3, AlmacenPruebas.stock(producto));
+            Assert.Equal(-150, saldo(remision));
+
+            remision.productosRemision.Single().cantidad = 5;
+            Assert.Equal(1, modelo.cambiarDatos(remision, "cantidad", false, false));
+            Assert.Equal(-5, AlmacenPruebas.stock(producto));
+            Assert.Equal(0, modelo.cambiarDatos(new Remision { idRemision = long.MaxValue }, "nada", false, false));
+            modelo.updateFlujoPedido(new FlujoRemision { idRemision = remision.idRemision, estatus = FlujoPedido.NO_ENTREGADO, productosViaje = new List<ProductoEnvio> { new ProductoEnvio { idProducto = producto, cantidadEnviar = 5 } } }, dto.consecutivo, remision.tipo);
+            Assert.Equal(0, AlmacenPruebas.stock(producto));
+        }
+
+        [Fact]
+        public void abonoDeCreditoLiquidaLaRemisionYEntraAlRetiro()
         {
             var modelo = new RemisionModelo();
             var remision = cotizacionLocal(modelo);
-            Assert.Equal(0, modelo.rehabilitar(remision));
-            Assert.Equal(0, modelo.cancelar(new Remision { idRemision = long.MaxValue }, new RemisionDTO()));
-            Assert.Equal(0, modelo.cambiarDatos(new Remision { idRemision = long.MaxValue }, "nada", false, false));
-            Assert.Equal(EstatusVentas.EMISION, modelo.obtenerEstatusRemision(remision.idRemision, 10001));
+            remision.tipo.idTipo = 2;
+            modelo.generarRemision(remision);
+            var credito = new CreditoModelo().buscarSaldoCliente(remision.cliente.idCliente);
+            Assert.Equal(-150, credito.creditoActual);
+
+            string usuario = UsuarioLoginCache.username;
+            var retiro = new RetiroDiario { identificador = int.Parse(DateTime.Now.ToString("yyMMdd")), sucursal = UsuarioLoginCache.sucursalActual, usuarioReportar = usuario };
+            double antes = new RetiroModelo().buscarRetiroDiario(retiro)?.montoActual ?? 0;
+            credito.creditosProcesar = new List<long> { credito.movimientos.Single().idMovimientoCredito };
+            credito.movimientos = null;
+            credito.pagos.Add(new Pago { formaPago = new FormaPago { idFormaPago = 1 }, elemento = Elemento.REMISION, idElemento = remision.idRemision, consecutivoElemento = remision.consecutivo, monto = 150, fecha = DateTime.Now, usuarioReportar = usuario, idSucursal = 10001 });
+            new CreditoModelo().guardar(credito);
+            Assert.Equal(EstatusVentas.LIQUIDADA, modelo.obtenerEstatusRemision(remision.idRemision, 10001));
+            Assert.Equal(0, saldo(remision));
+            Assert.Equal(antes + 150, new RetiroModelo().buscarRetiroDiario(retiro).montoActual);
         }
 
         [Fact]
@@ -219,7 +284,7 @@ namespace Domain.Tests
         public void rentaSeGuardaUnaVezSePagaImprimeYRegistraFlujo()
         {
             var modelo = new RentaModelo();
-            var renta = new Renta { cliente = new Cliente { idCliente = 5 }, total = 300, fechaCreacion = DateTime.Now, estatus = EstatusVentas.EMISION };
+            var renta = new Renta { cliente = nuevoCliente(), total = 300, fechaCreacion = DateTime.Now, estatus = EstatusVentas.EMISION };
             RentaDTO dto = modelo.guardar(renta);
             Assert.True(dto.idRenta > 0 && dto.consecutivo > 0);
             Assert.Null(modelo.guardar(renta));
@@ -228,12 +293,14 @@ namespace Domain.Tests
             modelo.actualizarNumeroImpresion(dto.idRenta, "IMPRESORA", EstatusVentas.PAGADO);
             modelo.registrarFlujo(renta);
             Assert.Equal(2, modelo.registrarFlujo(renta).numeroViaje);
-            Assert.Equal(0, modelo.cancelar(new Renta { idRenta = long.MaxValue }, new RentaDTO()));
-
-            var guardada = new RepositorioRenta().buscar(dto, TipoConexion.LOCAL);
+            var guardada = modelo.buscar(dto);
             Assert.True(guardada.pagado);
             Assert.Equal(1, guardada.numeroImpresion);
-            Assert.Equal(5, guardada.cliente.idCliente);
+            Assert.Equal(renta.cliente.persona.nombre, guardada.cliente.persona.nombre);
+
+            Assert.Equal(dto.idRenta, modelo.cancelar(renta, dto));
+            Assert.Equal(EstatusVentas.CANCELADA, modelo.buscar(dto).estatus);
+            Assert.Equal(0, modelo.cancelar(renta, dto));
         }
 
         [Fact]

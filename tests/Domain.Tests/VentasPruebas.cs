@@ -278,8 +278,8 @@ namespace Domain.Tests
             var modelo = new CreditoModelo();
             var credito = modelo.buscarSaldoCliente(cliente.idCliente);
 
-            credito.creditoActual = 500;
-            credito.movimientos.Add(new MovimientosCredito { monto = 500, montoFinal = 500, referencia = "R1", fechaCreacion = ahora });
+            credito.creditoActual = -500;
+            credito.movimientos.Add(new MovimientosCredito { monto = -500, montoFinal = -500, referencia = "R1", fechaCreacion = ahora });
             Assert.Equal(credito.idCredito, modelo.guardar(credito));
             var mov = modelo.buscarSaldoCliente(0, DateTime.Today, credito.idCredito, true).movimientos.Single();
             mov.comentarios = "Revisado";
@@ -290,7 +290,7 @@ namespace Domain.Tests
             credito.pagos.Add(pagoEfectivo(codigo(), 200, "PRUEBA"));
             Assert.Equal(1, modelo.procesarAbonoCredito(credito));
             var saldo = modelo.buscarSaldoCliente(cliente.idCliente);
-            Assert.Equal(300, saldo.creditoActual);
+            Assert.Equal(-300, saldo.creditoActual);
             Assert.True(saldo.movimientos.Single().procesado);
 
             var web = new CreditoModelo { tipoConexion = TipoConexion.INTERNET };
@@ -299,7 +299,7 @@ namespace Domain.Tests
             mov.movimientoSucursal = movimiento();
             web.guardaMigradoDescargado(mov, TipoMovimiento.MODIFICAR);
             var copia = web.buscarSaldoCliente(cliente.idCliente);
-            Assert.Equal(300, copia.creditoActual);
+            Assert.Equal(-300, copia.creditoActual);
             Assert.Equal(mov.idMovimientoCredito, copia.movimientos.Single().idMovimientoCredito);
         }
 
