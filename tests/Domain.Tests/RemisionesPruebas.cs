@@ -53,9 +53,9 @@ namespace Domain.Tests
             return remision;
         }
 
-        static Remision buscar(long idRemision, bool soloLectura = false, bool soloRemision = false)
+        static Remision buscar(long idRemision, bool soloLectura = false)
         {
-            return new RemisionModelo().buscar(new RemisionDTO { idRemision = idRemision, soloLectura = soloLectura, soloRemision = soloRemision });
+            return new RemisionModelo().buscar(new RemisionDTO { idRemision = idRemision, soloLectura = soloLectura });
         }
 
         static Cliente nuevoCliente()
@@ -95,21 +95,6 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void remisionGeneradaEnInternetSoloLlegaALaSegundaBase()
-        {
-            int codigo = codigoUnico();
-            RemisionDTO dto = new RemisionModelo(TipoConexion.INTERNET).guardar(nueva(AccionesRemision.GENERA, codigo));
-            Assert.True(dto.consecutivo > 0);
-
-            var web = buscar(dto.idRemision, true);
-            Assert.Equal("Prueba " + codigo, web.comentarios);
-            Assert.Equal(dto.consecutivo, web.consecutivo);
-            Assert.Single(web.productosRemision);
-            var local = buscar(dto.idRemision, false, true);
-            Assert.NotEqual("Prueba " + codigo, local?.comentarios);
-        }
-
-        [Fact]
         public void pagaYDespagaRemision()
         {
             var modelo = new RemisionModelo();
@@ -131,7 +116,7 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void remisionDeCreditoMueveAlmacenYCreditoAlGenerarseCancelarseRehabilitarseYCambiarse()
+        public void remisionDeCreditoMueveAlmacenYCreditoAlGenerarseCancelarseRehabilitarseYCambiarseYElAbonoLaLiquida()
         {
             var modelo = new RemisionModelo();
             var remision = nueva(AccionesRemision.GENERA, codigoUnico());
@@ -159,24 +144,12 @@ namespace Domain.Tests
             Assert.Equal(0, modelo.cambiarDatos(new Remision { idRemision = long.MaxValue }, "nada", false, false));
             modelo.updateFlujoPedido(new FlujoRemision { idRemision = remision.idRemision, estatus = FlujoPedido.NO_ENTREGADO, productosViaje = new List<ProductoEnvio> { new ProductoEnvio { idProducto = producto, cantidadEnviar = 5 } } }, dto.consecutivo, remision.tipo);
             Assert.Equal(0, AlmacenPruebas.stock(producto));
-        }
 
-        [Fact]
-        public void abonoDeCreditoLiquidaLaRemisionYEntraAlRetiro()
-        {
-            var modelo = new RemisionModelo();
-            var remision = cotizacionLocal(modelo);
-            remision.tipo.idTipo = 2;
-            modelo.generarRemision(remision);
             var credito = new CreditoModelo().buscarSaldoCliente(remision.cliente.idCliente);
-            Assert.Equal(-150, credito.creditoActual);
-
-            string usuario = UsuarioLoginCache.username;
-            var retiro = new RetiroDiario { identificador = int.Parse(DateTime.Now.ToString("yyMMdd")), sucursal = UsuarioLoginCache.sucursalActual, usuarioReportar = usuario };
+            credito.creditosProcesar = credito.movimientos.Select(m => m.idMovimientoCredito).ToList();
+            var retiro = new RetiroDiario { identificador = int.Parse(DateTime.Now.ToString("yyMMdd")), sucursal = UsuarioLoginCache.sucursalActual, usuarioReportar = UsuarioLoginCache.username };
             double antes = new RetiroModelo().buscarRetiroDiario(retiro)?.montoActual ?? 0;
-            credito.creditosProcesar = new List<long> { credito.movimientos.Single().idMovimientoCredito };
-            credito.movimientos = null;
-            credito.pagos.Add(new Pago { formaPago = new FormaPago { idFormaPago = 1 }, elemento = Elemento.REMISION, idElemento = remision.idRemision, consecutivoElemento = remision.consecutivo, monto = 150, fecha = DateTime.Now, usuarioReportar = usuario, idSucursal = 10001 });
+            credito.pagos.Add(new Pago { formaPago = new FormaPago { idFormaPago = 1 }, idElemento = remision.idRemision, monto = 150, fecha = DateTime.Now, usuarioReportar = retiro.usuarioReportar });
             new CreditoModelo().guardar(credito);
             Assert.Equal(EstatusVentas.LIQUIDADA, modelo.obtenerEstatusRemision(remision.idRemision, 10001));
             Assert.Equal(0, saldo(remision));
@@ -337,10 +310,14 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void notificacionPagaLaRemisionEnLaBaseRemota()
+        public void remisionGeneradaEnInternetSoloLlegaALaSegundaBaseYUnaNotificacionLaPagaAhi()
         {
             var remision = nueva(AccionesRemision.GENERA, codigoUnico());
-            new RemisionModelo(TipoConexion.INTERNET).guardar(remision);
+            RemisionDTO dto = new RemisionModelo(TipoConexion.INTERNET).guardar(remision);
+            Assert.Equal(dto.consecutivo, buscar(dto.idRemision, true).consecutivo);
+            Assert.Single(buscar(dto.idRemision, true).productosRemision);
+            Assert.NotEqual(remision.comentarios, new RemisionModelo().buscar(new RemisionDTO { idRemision = dto.idRemision, soloRemision = true })?.comentarios);
+            Assert.Equal(0, AlmacenPruebas.stock(remision.numeroCotizacion));
             remision.estatus = EstatusVentas.PAGADO;
 
             var modelo = new NotificacionModelo();

@@ -50,6 +50,14 @@ namespace Domain.Tests
             return devolucion;
         }
 
+        static string cobrado(long idElemento, double monto)
+        {
+            string usuario = "U" + codigo();
+            Assert.True(new PagoModelo().pagar(new[] { pagoEfectivo(idElemento, monto, usuario) }));
+            new RetiroModelo().guardarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, montoActual = 100, usuarioReportar = usuario });
+            return usuario;
+        }
+
         static double retiro(string usuario)
         {
             return new RetiroModelo().buscarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, usuarioReportar = usuario }).montoActual;
@@ -151,7 +159,6 @@ namespace Domain.Tests
         public void ticketSacaDelAlmacenSePagaYCanceladoRegresaElProductoYElEfectivo()
         {
             long idSucursal = codigo(), producto = codigo();
-            string usuario = "U" + codigo();
             var modelo = new TicketModelo();
             var ticket = new Ticket { idSucursal = idSucursal, estatus = EstatusVentas.EMISION, monto = 80, fechaCreacion = ahora, productosTicket = new[] { new ProductoTicket { idProducto = producto, cantidad = 2 } } };
             var dto = modelo.guardar(ticket);
@@ -163,8 +170,7 @@ namespace Domain.Tests
             modelo.actualizarNumeroImpresion(ticket.idTicket);
             Assert.Equal(1, new RepositorioTicket().getEntityByParameters(new Ticket { idSucursal = idSucursal, consecutivo = 1 }).numeroImpresion);
 
-            new PagoModelo().pagar(new[] { pagoEfectivo(ticket.idTicket, 80, usuario) });
-            new RetiroModelo().guardarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, montoActual = 100, usuarioReportar = usuario });
+            string usuario = cobrado(ticket.idTicket, 80);
             Assert.Equal(ticket.idTicket, modelo.cancelar(ticket, dto));
             Assert.Equal(0, AlmacenPruebas.stock(producto));
             Assert.Equal(20, retiro(usuario));
@@ -209,12 +215,9 @@ namespace Domain.Tests
         {
             var modelo = new PagoModelo();
             long idTicket = codigo();
-            string usuario = "U" + codigo();
-            Assert.True(modelo.pagar(new[] { pagoEfectivo(idTicket, 100, usuario) }));
+            string usuario = cobrado(idTicket, 100);
             Assert.True(modelo.elementoPagado(idTicket, Elemento.ticket, 1));
             Assert.Equal(100.0, modelo.pagosElemento(idTicket).Rows[0]["monto"]);
-
-            new RetiroModelo().guardarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, montoActual = 100, usuarioReportar = usuario });
             modelo.desPago(null, idTicket, 60, Elemento.ticket, 1, ahora, true);
             Assert.False(modelo.elementoPagado(idTicket, Elemento.ticket, 1));
             Assert.Equal(40, modelo.montoDisponibleRetiro(ahora, usuario));
@@ -244,10 +247,8 @@ namespace Domain.Tests
         {
             var modelo = new DevolucionModelo();
             long idTicket = codigo(), producto = codigo();
-            string usuario = "D" + codigo();
             Assert.False(modelo.existeDevolucion(ElementoDevolucion.TICKET, idTicket));
-            new PagoModelo().pagar(new[] { pagoEfectivo(idTicket, 100, usuario) });
-            new RetiroModelo().guardarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, montoActual = 100, usuarioReportar = usuario });
+            string usuario = cobrado(idTicket, 100);
             var devolucion = nuevaDevolucion(idTicket, producto);
             var cancelada = nuevaDevolucion(idTicket, producto);
             Assert.Equal(4, AlmacenPruebas.stock(producto));
