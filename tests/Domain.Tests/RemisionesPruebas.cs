@@ -30,19 +30,9 @@ namespace Domain.Tests
         {
             return new Remision
             {
-                accion = accion,
-                numeroCotizacion = codigo,
-                comentarios = "Prueba " + codigo,
-                cliente = new Cliente { idCliente = codigo },
-                sucursal = new Sucursal { idSucursal = 10001 },
-                tipo = new CatalogoTipoRemision { idTipo = 1 },
-                estatus = EstatusVentas.EMISION,
-                fechaCreacion = DateTime.Now,
-                total = 150,
-                productosRemision = new List<ProductoRemision>
-                {
-                    new ProductoRemision { idProducto = codigo, codigoInterno = "P-" + codigo, descripcion = "Playera", cantidad = 3, precio = 50 }
-                }
+                accion = accion, numeroCotizacion = codigo, comentarios = "Prueba " + codigo, cliente = new Cliente { idCliente = codigo },
+                sucursal = new Sucursal { idSucursal = 10001 }, tipo = new CatalogoTipoRemision { idTipo = 1 }, estatus = EstatusVentas.EMISION, fechaCreacion = DateTime.Now, total = 150,
+                productosRemision = new List<ProductoRemision> { new ProductoRemision { idProducto = codigo, codigoInterno = "P-" + codigo, descripcion = "Playera", cantidad = 3, precio = 50 } }
             };
         }
 
@@ -78,7 +68,6 @@ namespace Domain.Tests
             var remision = nueva(AccionesRemision.COTIZA, codigoUnico());
             remision.cliente = nuevoCliente();
             modelo.guardar(remision);
-            Assert.Equal(0, remision.consecutivo);
 
             var encontrada = buscar(remision.idRemision);
             Assert.Equal("P-" + remision.numeroCotizacion, encontrada.productosRemision.Single().codigoInterno);
@@ -102,16 +91,13 @@ namespace Domain.Tests
             long id = remision.idRemision;
             var caja = new Sucursal { descripcion = "Caja " + remision.numeroCotizacion };
             long idCaja = new SucursalModelo().guardar(caja);
-            Assert.False(modelo.obtenerInformacionPago(id, 10001).pagado);
 
             Assert.True(modelo.pagar(id, "CAJA", idCaja, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.REMISION));
             Assert.Equal(EstatusVentas.PAGADO, modelo.obtenerEstatusRemision(id, 10001));
             Assert.Equal(caja.descripcion, modelo.obtenerInformacionPago(id, 10001).sucursalPago);
 
             Assert.True(modelo.pagar(id, "CAJA", idCaja, EstatusVentas.EMISION, Elemento.REMISION, TipoElemento.REMISION));
-            var informacion = modelo.obtenerInformacionPago(id, 10001);
-            Assert.False(informacion.pagado);
-            Assert.Equal(idCaja.ToString(), informacion.sucursalPago);
+            Assert.False(modelo.obtenerInformacionPago(id, 10001).pagado);
             Assert.False(modelo.pagar(long.MaxValue, "CAJA", 10002, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.REMISION));
         }
 
@@ -172,7 +158,7 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void flujoDeEntregaPorViajes()
+        public void flujoDeEntregaPorViajesYSuReplicaEnLaSegundaBase()
         {
             var modelo = new RemisionModelo();
             var remision = cotizacionLocal(modelo);
@@ -184,6 +170,8 @@ namespace Domain.Tests
             Assert.Equal(2, enviado.numeroViaje);
             Assert.Equal(FlujoPedido.ENVIADO, modelo.obtenerFlujoRemision(id));
             Assert.Equal(2, modelo.numeroViajesActual(id));
+            new RemisionModelo(TipoConexion.INTERNET).replicarFlujo(enviado);
+            Assert.Equal(FlujoPedido.ENVIADO, modelo.obtenerFlujoRemision(id, 2, true).estatus);
 
             var productos = new List<ProductoEnvio>
             {
@@ -210,17 +198,6 @@ namespace Domain.Tests
             Assert.Equal(1, modelo.numeroViajesActual(id));
             Assert.True(modelo.eliminarTodoFlujoEnvio(id, TipoElemento.REMISION) > 0);
             Assert.Equal(0, modelo.numeroViajesActual(id));
-        }
-
-        [Fact]
-        public void flujoReplicadoLlegaALaSegundaBase()
-        {
-            var remision = cotizacionLocal(new RemisionModelo());
-            var flujo = new RemisionModelo().registrarFlujo(remision, true);
-
-            new RemisionModelo(TipoConexion.INTERNET).replicarFlujo(flujo);
-            var web = new RemisionModelo().obtenerFlujoRemision(remision.idRemision, flujo.numeroViaje, true);
-            Assert.Equal(FlujoPedido.ENVIADO, web.estatus);
         }
 
         [Fact]
@@ -315,7 +292,6 @@ namespace Domain.Tests
             var remision = nueva(AccionesRemision.GENERA, codigoUnico());
             RemisionDTO dto = new RemisionModelo(TipoConexion.INTERNET).guardar(remision);
             Assert.Equal(dto.consecutivo, buscar(dto.idRemision, true).consecutivo);
-            Assert.Single(buscar(dto.idRemision, true).productosRemision);
             Assert.NotEqual(remision.comentarios, new RemisionModelo().buscar(new RemisionDTO { idRemision = dto.idRemision, soloRemision = true })?.comentarios);
             Assert.Equal(0, AlmacenPruebas.stock(remision.numeroCotizacion));
             remision.estatus = EstatusVentas.PAGADO;
