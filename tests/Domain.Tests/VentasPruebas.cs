@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Common.Cache;
+using Common.Catalogs;
 using Common.Entities;
 using Common.Objetos;
 using Common.ValueObjects;
@@ -19,7 +20,7 @@ namespace Domain.Tests
 
         static VentasPruebas()
         {
-            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.BaseDatosRemota);
+            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.BaseDatosRemota, TipoConexion.CLOUD);
             UsuarioLoginCache.username = UsuarioLoginCache.username ?? "PRUEBA";
             UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
         }
@@ -63,9 +64,9 @@ namespace Domain.Tests
             return new RetiroModelo().buscarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, usuarioReportar = usuario }).montoActual;
         }
 
-        static Pago pagoEfectivo(long idElemento, double monto, string usuario)
+        static Pago pagoEfectivo(long idElemento, double monto, string usuario, Elemento elemento = Elemento.ticket, int consecutivo = 1)
         {
-            return new Pago { formaPago = new FormaPago { idFormaPago = 1 }, elemento = Elemento.ticket, idElemento = idElemento, consecutivoElemento = 1, monto = monto, fecha = ahora, usuarioReportar = usuario, idSucursal = UsuarioLoginCache.sucursalActual.idSucursal };
+            return new Pago { formaPago = new FormaPago { idFormaPago = 1 }, elemento = elemento, idElemento = idElemento, consecutivoElemento = consecutivo, monto = monto, fecha = ahora, usuarioReportar = usuario, idSucursal = UsuarioLoginCache.sucursalActual.idSucursal };
         }
 
         [Fact]
@@ -226,6 +227,24 @@ namespace Domain.Tests
 
             int idDespago = modelo.despago(new Despago { idElemento = idTicket, elemento = Elemento.ticket, monto = 60, motivo = "Error de cobro", fecha = ahora });
             Assert.Equal("Error de cobro", modelo.despago((long)idDespago).motivo);
+        }
+
+        [Fact]
+        public void despagoDeUnEnvioDeVentaBorraSusPagosEnAmbasBasesYLoRegresaAPorFacturar()
+        {
+            var remision = new Remision { idRemision = codigo(), accion = AccionesRemision.GENERA, sucursal = UsuarioLoginCache.sucursalActual, tipo = new CatalogoTipoRemision(), productosRemision = new List<ProductoRemision>(), fechaCreacion = ahora };
+            int consecutivo = new RemisionModelo(TipoConexion.INTERNET).guardar(remision).consecutivo;
+            var envio = new Envio { idEnvio = codigo(), remision = remision, tipo = TipoEnvio.Venta, sucursalDestino = UsuarioLoginCache.sucursalActual, estatus = FlujoPedido.ENVIADO, fechaCreacion = ahora };
+            new EnvioModelo().insertarEnvioValidacion(envio, true, false, TipoConexion.BaseDatosRemota);
+            var pagos = new[] { pagoEfectivo(remision.idRemision, 100, "E" + codigo(), Elemento.Envio, consecutivo) };
+            var remoto = new PagoModelo { tipoConexion = TipoConexion.BaseDatosRemota };
+            new PagoModelo().pagar(pagos);
+            remoto.pagar(pagos);
+
+            new PagoModelo().desPago(null, remision.idRemision, 100, Elemento.Envio, consecutivo, ahora, true);
+            Assert.Empty(new PagoModelo().pagosElemento(remision.idRemision).Rows);
+            Assert.Empty(remoto.pagosElemento(remision.idRemision).Rows);
+            Assert.Equal(FlujoPedido.PorFacturar, new EnvioModelo(TipoConexion.CLOUD).obtenerEstatusEnvio(envio.idEnvio));
         }
 
         [Fact]
