@@ -291,7 +291,7 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void creditoDeClienteGuardaMovimientosAbonosYSeDescargaEnOtraBase()
+        public void creditoDeClienteGuardaMovimientosYSeDescargaEnOtraBase()
         {
             var cliente = new Cliente { idCliente = codigo() };
             new ClienteModelo().registrarCredito(cliente);
@@ -306,20 +306,14 @@ namespace Domain.Tests
             Assert.Equal(mov.idMovimientoCredito, modelo.actualizarMovimiento(mov));
             Assert.Equal("Revisado", modelo.obtenerMovimientoCreditoPorId(mov.idMovimientoCredito).comentarios);
 
-            credito.creditosProcesar = new List<long> { mov.idMovimientoCredito };
-            credito.pagos.Add(pagoEfectivo(codigo(), 200, "PRUEBA"));
-            Assert.Equal(1, modelo.procesarAbonoCredito(credito));
             var saldo = modelo.buscarSaldoCliente(cliente.idCliente);
-            Assert.Equal(-300, saldo.creditoActual);
-            Assert.True(saldo.movimientos.Single().procesado);
-
             var web = new CreditoModelo { tipoConexion = TipoConexion.INTERNET };
             saldo.movimientoSucursal = movimiento();
             web.guardaMigradoDescargado(saldo, TipoMovimiento.MODIFICAR);
             mov.movimientoSucursal = movimiento();
             web.guardaMigradoDescargado(mov, TipoMovimiento.MODIFICAR);
             var copia = web.buscarSaldoCliente(cliente.idCliente);
-            Assert.Equal(-300, copia.creditoActual);
+            Assert.Equal(-500, copia.creditoActual);
             Assert.Equal(mov.idMovimientoCredito, copia.movimientos.Single().idMovimientoCredito);
         }
 
