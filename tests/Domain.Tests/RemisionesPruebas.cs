@@ -48,14 +48,6 @@ namespace Domain.Tests
             return new RemisionModelo().buscar(new RemisionDTO { idRemision = idRemision, soloLectura = soloLectura });
         }
 
-        static Cliente nuevoCliente()
-        {
-            var cliente = new Cliente { movimientoSucursal = new MovimientoSucursal(), persona = new Persona { nombre = "Cliente " + codigoUnico() } };
-            cliente.persona.domicilios.Add(new Domicilio { calle = "Morelos" });
-            new ClienteModelo().guardar(cliente);
-            return cliente;
-        }
-
         static double saldo(Remision remision)
         {
             return new CreditoModelo().buscarSaldoCliente(remision.cliente.idCliente).creditoActual;
@@ -66,7 +58,7 @@ namespace Domain.Tests
         {
             var modelo = new RemisionModelo();
             var remision = nueva(AccionesRemision.COTIZA, codigoUnico());
-            remision.cliente = nuevoCliente();
+            remision.cliente = VentasPruebas.clienteConPersona();
             modelo.guardar(remision);
 
             var encontrada = buscar(remision.idRemision);
@@ -234,7 +226,7 @@ namespace Domain.Tests
         public void rentaSeGuardaUnaVezSePagaImprimeYRegistraFlujo()
         {
             var modelo = new RentaModelo();
-            var renta = new Renta { cliente = nuevoCliente(), total = 300, fechaCreacion = DateTime.Now, estatus = EstatusVentas.EMISION };
+            var renta = new Renta { cliente = VentasPruebas.clienteConPersona(), total = 300, fechaCreacion = DateTime.Now, estatus = EstatusVentas.EMISION };
             RentaDTO dto = modelo.guardar(renta);
             Assert.True(dto.idRenta > 0 && dto.consecutivo > 0);
             Assert.Null(modelo.guardar(renta));

@@ -100,15 +100,20 @@ namespace Domain.Tests
             Assert.False(new ClienteModelo().buscarClientePorTelefono(sinCopia.telefono));
         }
 
+        internal static Cliente clienteConPersona()
+        {
+            var cliente = new Cliente { aplicaCredito = true, movimientoSucursal = movimiento(), persona = new Persona { nombre = "Ana " + codigo() } };
+            cliente.persona.domicilios.Add(new Domicilio { calle = "Hidalgo" });
+            Assert.True(new ClienteModelo().guardar(cliente) > 0);
+            return cliente;
+        }
+
         [Fact]
         public void clienteConPersonaYCreditoSeGuardaYSeLeeConSuPersona()
         {
-            var cliente = new Cliente { telefono = "T" + codigo(), aplicaCredito = true, movimientoSucursal = movimiento(), persona = new Persona { nombre = "Ana " + codigo() } };
-            cliente.persona.domicilios.Add(new Domicilio { calle = "Hidalgo" });
-            long id = new ClienteModelo().guardar(cliente);
-            Assert.Equal(id, cliente.idCliente);
-            Assert.Equal(cliente.persona.nombre, new ClienteModelo().clientePorId(id).persona.nombre);
-            Assert.NotEqual(0, new CreditoModelo().buscarSaldoCliente(id).idCredito);
+            var cliente = clienteConPersona();
+            Assert.Equal(cliente.persona.nombre, new ClienteModelo().clientePorId(cliente.idCliente).persona.nombre);
+            Assert.NotEqual(0, new CreditoModelo().buscarSaldoCliente(cliente.idCliente).idCredito);
         }
 
         [Fact]
