@@ -275,11 +275,12 @@ namespace Domain.Tests
             string usuario = cobrado(idTicket, 100);
             var devolucion = nuevaDevolucion(idTicket, producto);
             var cancelada = nuevaDevolucion(idTicket, producto);
+            var dto = new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio };
             Assert.Equal(4, AlmacenPruebas.stock(producto));
             Assert.Equal(160, retiro(usuario));
             Assert.True(modelo.existeDevolucion(ElementoDevolucion.TICKET, idTicket));
             Assert.Equal(4.0, modelo.cantidadDevueltaProducto(ElementoDevolucion.TICKET, idTicket).Rows.Cast<DataRow>().Single()["cantidad"]);
-            Assert.Equal(2, modelo.buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio }).productos.Single().cantidad);
+            Assert.Equal(2, modelo.buscar(dto).productos.Single().cantidad);
 
             Assert.Equal(EstatusVentas.Activo, modelo.cancelar(cancelada).estatus);
             Assert.Equal(2, AlmacenPruebas.stock(producto));
@@ -289,7 +290,7 @@ namespace Domain.Tests
             new ValeModelo().guardar(vale);
             Func<int, string, Pago> pago = (forma, referencia) => new Pago { formaPago = new FormaPago { idFormaPago = forma }, referencia = referencia, consecutivoString = "T-1", idElemento = codigo(), fecha = ahora };
             new PagoModelo().pagar(new[] { pago(11, string.Format("D-{0}-{1}", devolucion.consecutivo, devolucion.folio)), pago(9, vale.referencia) });
-            var pagada = modelo.buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio });
+            var pagada = modelo.buscar(dto);
             Assert.Equal(EstatusMovimientoFinanciero.Pagado, pagada.estatusFinanciero);
             Assert.Equal("PAGO DE T-1", pagada.comentariosEstatus);
             Assert.Equal("PAGO DE T-1", new ValeModelo().buscarPorReferencia(vale.referencia).comentarioEstatus);
