@@ -26,7 +26,7 @@ namespace Domain.Tests
             }
         }
 
-        static double stock(long idProducto, long idSucursal = 0, TipoConexion tipoConexion = TipoConexion.LOCAL)
+        internal static double stock(long idProducto, long idSucursal = 0, TipoConexion tipoConexion = TipoConexion.LOCAL)
         {
             return new Consulta().valor<double>("SELECT COALESCE(SUM(existencia), 0) FROM Existencia WHERE idProducto = @idProducto AND (@idSucursal = 0 OR idSucursal = @idSucursal)",
                 new { idProducto, idSucursal }, tipoConexion);

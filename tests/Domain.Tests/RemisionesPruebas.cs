@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Common.Cache;
 using Common.Catalogs;
 using Common.Entities;
 using Common.Objetos;
@@ -15,7 +16,9 @@ namespace Domain.Tests
     {
         static RemisionesPruebas()
         {
-            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.Remota);
+            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.Remota, TipoConexion.BaseDatosRemota);
+            UsuarioLoginCache.username = UsuarioLoginCache.username ?? "PRUEBA";
+            UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
         }
 
         static int codigoUnico()
@@ -27,19 +30,9 @@ namespace Domain.Tests
         {
             return new Remision
             {
-                accion = accion,
-                numeroCotizacion = codigo,
-                comentarios = "Prueba " + codigo,
-                cliente = new Cliente { idCliente = codigo },
-                sucursal = new Sucursal { idSucursal = 10001 },
-                tipo = new CatalogoTipoRemision { idTipo = 1 },
-                estatus = EstatusVentas.EMISION,
-                fechaCreacion = DateTime.Now,
-                total = 150,
-                productosRemision = new List<ProductoRemision>
-                {
-                    new ProductoRemision { idProducto = 7, codigoInterno = "P-" + codigo, descripcion = "Playera", cantidad = 3, precio = 50 }
-                }
+                accion = accion, numeroCotizacion = codigo, comentarios = "Prueba " + codigo, cliente = new Cliente { idCliente = codigo },
+                sucursal = new Sucursal { idSucursal = 10001 }, tipo = new CatalogoTipoRemision { idTipo = 1 }, estatus = EstatusVentas.EMISION, fechaCreacion = DateTime.Now, total = 150,
+                productosRemision = new List<ProductoRemision> { new ProductoRemision { idProducto = codigo, codigoInterno = "P-" + codigo, descripcion = "Playera", cantidad = 3, precio = 50 } }
             };
         }
 
@@ -52,41 +45,34 @@ namespace Domain.Tests
 
         static Remision buscar(long idRemision, bool soloLectura = false)
         {
-            return new RemisionModelo().buscar(new RemisionDTO { idRemision = idRemision, soloLectura = soloLectura, soloRemision = true });
+            return new RemisionModelo().buscar(new RemisionDTO { idRemision = idRemision, soloLectura = soloLectura });
+        }
+
+        static double saldo(Remision remision)
+        {
+            return new CreditoModelo().buscarSaldoCliente(remision.cliente.idCliente).creditoActual;
         }
 
         [Fact]
         public void cotizacionVigenteSeVuelveRemisionDelPresupuesto()
         {
             var modelo = new RemisionModelo();
-            var remision = cotizacionLocal(modelo);
-            Assert.Equal(0, remision.consecutivo);
+            var remision = nueva(AccionesRemision.COTIZA, codigoUnico());
+            remision.cliente = VentasPruebas.clienteConPersona();
+            modelo.guardar(remision);
 
             var encontrada = buscar(remision.idRemision);
             Assert.Equal("P-" + remision.numeroCotizacion, encontrada.productosRemision.Single().codigoInterno);
+            Assert.Equal(remision.cliente.persona.nombre, encontrada.cliente.persona.nombre);
             Assert.Equal(remision.idRemision, modelo.buscarCotizacionesVigentes(remision.cliente.idCliente).Single().idRemision);
             Assert.Equal(150m, modelo.conceptosFacturarRemision(remision.idRemision).Single().importe);
 
-            int consecutivo = new RemisionModelo(TipoConexion.INTERNET).generarRemision(remision);
+            int consecutivo = modelo.generarRemision(remision);
             Assert.True(consecutivo > 0);
-            Assert.Equal(0, new RemisionModelo(TipoConexion.INTERNET).generarRemision(remision));
+            Assert.Equal(-3, AlmacenPruebas.stock(remision.numeroCotizacion));
+            Assert.Equal(0, modelo.generarRemision(remision));
             Assert.Empty(modelo.buscarCotizacionesVigentes(remision.cliente.idCliente));
             Assert.Equal(consecutivo, modelo.listaPresupuestosRemisiones(new RemisionDTO { numeroCotizacion = remision.numeroCotizacion }).Single().consecutivo);
-        }
-
-        [Fact]
-        public void remisionGeneradaEnInternetSoloLlegaALaSegundaBase()
-        {
-            int codigo = codigoUnico();
-            RemisionDTO dto = new RemisionModelo(TipoConexion.INTERNET).guardar(nueva(AccionesRemision.GENERA, codigo));
-            Assert.True(dto.consecutivo > 0);
-
-            var web = buscar(dto.idRemision, true);
-            Assert.Equal("Prueba " + codigo, web.comentarios);
-            Assert.Equal(dto.consecutivo, web.consecutivo);
-            Assert.Single(web.productosRemision);
-            var local = buscar(dto.idRemision);
-            Assert.NotEqual("Prueba " + codigo, local?.comentarios);
         }
 
         [Fact]
@@ -95,27 +81,57 @@ namespace Domain.Tests
             var modelo = new RemisionModelo();
             var remision = cotizacionLocal(modelo);
             long id = remision.idRemision;
-            Assert.False(modelo.obtenerInformacionPago(id, 10001).pagado);
+            var caja = new Sucursal { descripcion = "Caja " + remision.numeroCotizacion };
+            long idCaja = new SucursalModelo().guardar(caja);
 
-            Assert.True(modelo.pagar(id, "CAJA", 10002, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.REMISION));
+            Assert.True(modelo.pagar(id, "CAJA", idCaja, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.REMISION));
             Assert.Equal(EstatusVentas.PAGADO, modelo.obtenerEstatusRemision(id, 10001));
+            Assert.Equal(caja.descripcion, modelo.obtenerInformacionPago(id, 10001).sucursalPago);
 
-            Assert.True(modelo.pagar(id, "CAJA", 10002, EstatusVentas.EMISION, Elemento.REMISION, TipoElemento.REMISION));
-            var informacion = modelo.obtenerInformacionPago(id, 10001);
-            Assert.False(informacion.pagado);
-            Assert.Equal("10002", informacion.sucursalPago);
+            Assert.True(modelo.pagar(id, "CAJA", idCaja, EstatusVentas.EMISION, Elemento.REMISION, TipoElemento.REMISION));
+            Assert.False(modelo.obtenerInformacionPago(id, 10001).pagado);
             Assert.False(modelo.pagar(long.MaxValue, "CAJA", 10002, EstatusVentas.PAGADO, Elemento.REMISION, TipoElemento.REMISION));
         }
 
         [Fact]
-        public void cancelarRehabilitarYCambiarDatosRechazanRemisionesQueNoAplican()
+        public void remisionDeCreditoMueveAlmacenYCreditoAlGenerarseCancelarseRehabilitarseYCambiarseYElAbonoLaLiquida()
         {
             var modelo = new RemisionModelo();
-            var remision = cotizacionLocal(modelo);
+            var remision = nueva(AccionesRemision.GENERA, codigoUnico());
+            remision.tipo.idTipo = 2;
+            long producto = remision.numeroCotizacion;
+            var dto = modelo.guardar(remision);
+            Assert.Equal(-3, AlmacenPruebas.stock(producto));
+            Assert.Equal(-150, saldo(remision));
             Assert.Equal(0, modelo.rehabilitar(remision));
-            Assert.Equal(0, modelo.cancelar(new Remision { idRemision = long.MaxValue }, new RemisionDTO()));
+
+            Assert.Equal(remision.idRemision, modelo.cancelar(remision, dto));
+            Assert.Equal(EstatusVentas.CANCELADA, modelo.obtenerEstatusRemision(remision.idRemision, 10001));
+            Assert.Equal(FlujoPedido.CANCELACION, modelo.obtenerFlujoRemision(remision.idRemision));
+            Assert.Equal(0, AlmacenPruebas.stock(producto));
+            Assert.Equal(0, saldo(remision));
+            Assert.Equal(0, modelo.cancelar(remision, dto));
+
+            Assert.Equal(remision.idRemision, modelo.rehabilitar(remision));
+            Assert.Equal(-3, AlmacenPruebas.stock(producto));
+            Assert.Equal(-150, saldo(remision));
+
+            remision.productosRemision.Single().cantidad = 5;
+            Assert.Equal(1, modelo.cambiarDatos(remision, "cantidad", false, false));
+            Assert.Equal(-5, AlmacenPruebas.stock(producto));
             Assert.Equal(0, modelo.cambiarDatos(new Remision { idRemision = long.MaxValue }, "nada", false, false));
-            Assert.Equal(EstatusVentas.EMISION, modelo.obtenerEstatusRemision(remision.idRemision, 10001));
+            modelo.updateFlujoPedido(new FlujoRemision { idRemision = remision.idRemision, estatus = FlujoPedido.NO_ENTREGADO, productosViaje = new List<ProductoEnvio> { new ProductoEnvio { idProducto = producto, cantidadEnviar = 5 } } }, dto.consecutivo, remision.tipo);
+            Assert.Equal(0, AlmacenPruebas.stock(producto));
+
+            var credito = new CreditoModelo().buscarSaldoCliente(remision.cliente.idCliente);
+            credito.creditosProcesar = credito.movimientos.Select(m => m.idMovimientoCredito).ToList();
+            var retiro = new RetiroDiario { identificador = int.Parse(DateTime.Now.ToString("yyMMdd")), sucursal = UsuarioLoginCache.sucursalActual, usuarioReportar = UsuarioLoginCache.username };
+            double antes = new RetiroModelo().buscarRetiroDiario(retiro)?.montoActual ?? 0;
+            credito.pagos.Add(new Pago { formaPago = new FormaPago { idFormaPago = 1 }, idElemento = remision.idRemision, monto = 150, fecha = DateTime.Now, usuarioReportar = retiro.usuarioReportar });
+            new CreditoModelo().guardar(credito);
+            Assert.Equal(EstatusVentas.LIQUIDADA, modelo.obtenerEstatusRemision(remision.idRemision, 10001));
+            Assert.Equal(0, saldo(remision));
+            Assert.Equal(antes + 150, new RetiroModelo().buscarRetiroDiario(retiro).montoActual);
         }
 
         [Fact]
@@ -134,7 +150,7 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void flujoDeEntregaPorViajes()
+        public void flujoDeEntregaPorViajesYSuReplicaEnLaSegundaBase()
         {
             var modelo = new RemisionModelo();
             var remision = cotizacionLocal(modelo);
@@ -146,6 +162,8 @@ namespace Domain.Tests
             Assert.Equal(2, enviado.numeroViaje);
             Assert.Equal(FlujoPedido.ENVIADO, modelo.obtenerFlujoRemision(id));
             Assert.Equal(2, modelo.numeroViajesActual(id));
+            new RemisionModelo(TipoConexion.INTERNET).replicarFlujo(enviado);
+            Assert.Equal(FlujoPedido.ENVIADO, modelo.obtenerFlujoRemision(id, 2, true).estatus);
 
             var productos = new List<ProductoEnvio>
             {
@@ -172,17 +190,6 @@ namespace Domain.Tests
             Assert.Equal(1, modelo.numeroViajesActual(id));
             Assert.True(modelo.eliminarTodoFlujoEnvio(id, TipoElemento.REMISION) > 0);
             Assert.Equal(0, modelo.numeroViajesActual(id));
-        }
-
-        [Fact]
-        public void flujoReplicadoLlegaALaSegundaBase()
-        {
-            var remision = cotizacionLocal(new RemisionModelo());
-            var flujo = new RemisionModelo().registrarFlujo(remision, true);
-
-            new RemisionModelo(TipoConexion.INTERNET).replicarFlujo(flujo);
-            var web = new RemisionModelo().obtenerFlujoRemision(remision.idRemision, flujo.numeroViaje, true);
-            Assert.Equal(FlujoPedido.ENVIADO, web.estatus);
         }
 
         [Fact]
@@ -219,7 +226,7 @@ namespace Domain.Tests
         public void rentaSeGuardaUnaVezSePagaImprimeYRegistraFlujo()
         {
             var modelo = new RentaModelo();
-            var renta = new Renta { cliente = new Cliente { idCliente = 5 }, total = 300, fechaCreacion = DateTime.Now, estatus = EstatusVentas.EMISION };
+            var renta = new Renta { cliente = VentasPruebas.clienteConPersona(), total = 300, fechaCreacion = DateTime.Now, estatus = EstatusVentas.EMISION };
             RentaDTO dto = modelo.guardar(renta);
             Assert.True(dto.idRenta > 0 && dto.consecutivo > 0);
             Assert.Null(modelo.guardar(renta));
@@ -228,12 +235,14 @@ namespace Domain.Tests
             modelo.actualizarNumeroImpresion(dto.idRenta, "IMPRESORA", EstatusVentas.PAGADO);
             modelo.registrarFlujo(renta);
             Assert.Equal(2, modelo.registrarFlujo(renta).numeroViaje);
-            Assert.Equal(0, modelo.cancelar(new Renta { idRenta = long.MaxValue }, new RentaDTO()));
-
-            var guardada = new RepositorioRenta().buscar(dto, TipoConexion.LOCAL);
+            var guardada = modelo.buscar(dto);
             Assert.True(guardada.pagado);
             Assert.Equal(1, guardada.numeroImpresion);
-            Assert.Equal(5, guardada.cliente.idCliente);
+            Assert.Equal(renta.cliente.persona.nombre, guardada.cliente.persona.nombre);
+
+            Assert.Equal(dto.idRenta, modelo.cancelar(renta, dto));
+            Assert.Equal(EstatusVentas.CANCELADA, modelo.buscar(dto).estatus);
+            Assert.Equal(0, modelo.cancelar(renta, dto));
         }
 
         [Fact]
@@ -270,10 +279,13 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void notificacionPagaLaRemisionEnLaBaseRemota()
+        public void remisionGeneradaEnInternetSoloLlegaALaSegundaBaseYUnaNotificacionLaPagaAhi()
         {
             var remision = nueva(AccionesRemision.GENERA, codigoUnico());
-            new RemisionModelo(TipoConexion.INTERNET).guardar(remision);
+            RemisionDTO dto = new RemisionModelo(TipoConexion.INTERNET).guardar(remision);
+            Assert.Equal(dto.consecutivo, buscar(dto.idRemision, true).consecutivo);
+            Assert.NotEqual(remision.comentarios, new RemisionModelo().buscar(new RemisionDTO { idRemision = dto.idRemision, soloRemision = true })?.comentarios);
+            Assert.Equal(0, AlmacenPruebas.stock(remision.numeroCotizacion));
             remision.estatus = EstatusVentas.PAGADO;
 
             var modelo = new NotificacionModelo();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Common.Cache;
+using Common.Catalogs;
 using Common.Entities;
 using Common.Objetos;
 using Common.ValueObjects;
@@ -19,7 +20,7 @@ namespace Domain.Tests
 
         static VentasPruebas()
         {
-            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.BaseDatosRemota);
+            BaseDatos.preparar(TipoConexion.INTERNET, TipoConexion.BaseDatosRemota, TipoConexion.CLOUD);
             UsuarioLoginCache.username = UsuarioLoginCache.username ?? "PRUEBA";
             UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
         }
@@ -41,17 +42,31 @@ namespace Domain.Tests
             return cliente;
         }
 
-        static Devolucion nuevaDevolucion(long idElemento)
+        static Devolucion nuevaDevolucion(long idElemento, long idProducto)
         {
-            var devolucion = new Devolucion { folio = codigo(), elemento = TipoElemento.TICKET, idElemento = idElemento, estatus = EstatusVentas.Activo, estatusFinanciero = EstatusMovimientoFinanciero.Pendiente };
-            devolucion.productos.Add(new ProductoDevolucion { idProducto = 7, cantidad = 2 });
-            new RepositorioDevolucion().guardar(devolucion, TipoConexion.LOCAL);
+            var devolucion = new Devolucion { folio = codigo(), elemento = TipoElemento.TICKET, idElemento = idElemento, monto = 30, estatus = EstatusVentas.Activo, estatusFinanciero = EstatusMovimientoFinanciero.Pendiente, fechaCreacion = ahora };
+            devolucion.productos.Add(new ProductoDevolucion { idProducto = idProducto, cantidad = 2 });
+            devolucion.productosAlmacen.Add(new ProductoAlmacen { idProducto = idProducto, cantidad = 2 });
+            Assert.NotNull(new DevolucionModelo().guardar(devolucion));
             return devolucion;
         }
 
-        static Pago pagoEfectivo(long idElemento, double monto, string usuario)
+        static string cobrado(long idElemento, double monto)
         {
-            return new Pago { formaPago = new FormaPago { idFormaPago = 1 }, elemento = Elemento.ticket, idElemento = idElemento, consecutivoElemento = 1, monto = monto, fecha = ahora, usuarioReportar = usuario, idSucursal = UsuarioLoginCache.sucursalActual.idSucursal };
+            string usuario = "U" + codigo();
+            Assert.True(new PagoModelo().pagar(new[] { pagoEfectivo(idElemento, monto, usuario) }));
+            new RetiroModelo().guardarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, montoActual = 100, usuarioReportar = usuario });
+            return usuario;
+        }
+
+        static double retiro(string usuario)
+        {
+            return new RetiroModelo().buscarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, usuarioReportar = usuario }).montoActual;
+        }
+
+        static Pago pagoEfectivo(long idElemento, double monto, string usuario, Elemento elemento = Elemento.ticket, int consecutivo = 1)
+        {
+            return new Pago { formaPago = new FormaPago { idFormaPago = 1 }, elemento = elemento, idElemento = idElemento, consecutivoElemento = consecutivo, monto = monto, fecha = ahora, usuarioReportar = usuario, idSucursal = UsuarioLoginCache.sucursalActual.idSucursal };
         }
 
         [Fact]
@@ -83,6 +98,22 @@ namespace Domain.Tests
             descargar(TipoMovimiento.Modificar);
             Assert.True(web.buscarClientePorTelefono(sinCopia.telefono));
             Assert.False(new ClienteModelo().buscarClientePorTelefono(sinCopia.telefono));
+        }
+
+        internal static Cliente clienteConPersona()
+        {
+            var cliente = new Cliente { aplicaCredito = true, movimientoSucursal = movimiento(), persona = new Persona { nombre = "Ana " + codigo() } };
+            cliente.persona.domicilios.Add(new Domicilio { calle = "Hidalgo" });
+            Assert.True(new ClienteModelo().guardar(cliente) > 0);
+            return cliente;
+        }
+
+        [Fact]
+        public void clienteConPersonaYCreditoSeGuardaYSeLeeConSuPersona()
+        {
+            var cliente = clienteConPersona();
+            Assert.Equal(cliente.persona.nombre, new ClienteModelo().clientePorId(cliente.idCliente).persona.nombre);
+            Assert.NotEqual(0, new CreditoModelo().buscarSaldoCliente(cliente.idCliente).idCredito);
         }
 
         [Fact]
@@ -131,42 +162,53 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void ticketLlevaConsecutivoPorSucursalSePagaYCuentaImpresiones()
+        public void ticketSacaDelAlmacenSePagaYCanceladoRegresaElProductoYElEfectivo()
         {
-            long idSucursal = codigo();
-            var repositorio = new RepositorioTicket();
-            var cancelado = new Ticket { idSucursal = idSucursal, estatus = EstatusVentas.CANCELADA };
-            var ticket = new Ticket { idSucursal = idSucursal, estatus = EstatusVentas.EMISION };
-            Assert.Equal(1, repositorio.guardar(cancelado).consecutivo);
-            Assert.Equal(2, repositorio.guardar(ticket).consecutivo);
-
+            long idSucursal = codigo(), producto = codigo();
             var modelo = new TicketModelo();
-            Assert.Equal(0, modelo.cancelar(cancelado, null));
+            var ticket = new Ticket { idSucursal = idSucursal, estatus = EstatusVentas.EMISION, monto = 80, fechaCreacion = ahora, productosTicket = new[] { new ProductoTicket { idProducto = producto, cantidad = 2 } } };
+            var dto = modelo.guardar(ticket);
+            Assert.Equal(1, dto.consecutivo);
+            Assert.Equal(-2, AlmacenPruebas.stock(producto));
+
             Assert.True(modelo.pagar(ticket.idTicket, EstatusVentas.PAGADO));
             Assert.Equal(EstatusVentas.PAGADO, modelo.obtenerEstatusTicket(ticket.idTicket, idSucursal));
             modelo.actualizarNumeroImpresion(ticket.idTicket);
-            Assert.Equal(1, repositorio.getEntityByParameters(new Ticket { idSucursal = idSucursal, consecutivo = 2 }).numeroImpresion);
+            Assert.Equal(1, new RepositorioTicket().getEntityByParameters(new Ticket { idSucursal = idSucursal, consecutivo = 1 }).numeroImpresion);
+
+            string usuario = cobrado(ticket.idTicket, 80);
+            Assert.Equal(ticket.idTicket, modelo.cancelar(ticket, dto));
+            Assert.Equal(0, AlmacenPruebas.stock(producto));
+            Assert.Equal(20, retiro(usuario));
+            Assert.Equal(0, modelo.cancelar(ticket, dto));
+            Assert.Equal(0, AlmacenPruebas.stock(producto));
         }
 
         [Fact]
-        public void ordenSeGuardaBuscaNegociaYCanceladaNoSeSurte()
+        public void ordenSeGuardaBuscaNegociaSurteYCanceladaYaNoSeSurte()
         {
             var modelo = new OrdenModelo();
-            long idSucursal = codigo();
+            long idSucursal = codigo(), producto = codigo();
             var orden = new Orden { sucursal = new Sucursal { idSucursal = idSucursal }, tipoOrden = TipoOrden.UNIFORME };
-            orden.productos.Add(new ProductoOrden { idProducto = 11, cantidad = 4 });
+            orden.productos.Add(new ProductoOrden { idProducto = producto, cantidad = 4 });
+            orden.productosAlmacen.Add(new ProductoAlmacen { idProducto = producto, cantidad = 4 });
             var dto = modelo.guardar(orden);
             Assert.Equal(1, dto.consecutivo);
             var leida = modelo.buscar(new OrdenDTO { idSucursal = idSucursal, consecutivo = 1, tipoOrden = TipoOrden.UNIFORME });
             Assert.Equal(4, leida.productos.Single().cantidad);
-            Assert.Equal(1, modelo.actualizarPrecioNegociado(orden.idOrden, 11, 99.5));
+            Assert.Equal(1, modelo.actualizarPrecioNegociado(orden.idOrden, producto, 99.5));
             Assert.Equal(99.5, modelo.buscar(dto).productos.Single().precioCompraOrden);
+
+            Assert.True(modelo.surtir(orden) > 0);
+            Assert.Equal(4, AlmacenPruebas.stock(producto, idSucursal));
+            Assert.True(modelo.quitarSurtido(orden) > 0);
+            Assert.Equal(0, AlmacenPruebas.stock(producto, idSucursal));
 
             Assert.Contains(modelo.listaOrdenSolicita(idSucursal), s => s.idOrden == orden.idOrden);
             Assert.Equal(orden.idOrden, modelo.cancelarDescontinuar(orden));
             Assert.Empty(modelo.listaOrdenSolicita(idSucursal));
             Assert.Equal(0, modelo.surtir(orden));
-            Assert.Equal(0, modelo.quitarSurtido(orden));
+            Assert.Equal(0, AlmacenPruebas.stock(producto, idSucursal));
 
             var remota = new OrdenModelo { tipoConexion = TipoConexion.BaseDatosRemota };
             Assert.False(remota.validarOrdenInternet(orden.idOrden, idSucursal));
@@ -179,12 +221,9 @@ namespace Domain.Tests
         {
             var modelo = new PagoModelo();
             long idTicket = codigo();
-            string usuario = "U" + codigo();
-            Assert.True(modelo.pagar(new[] { pagoEfectivo(idTicket, 100, usuario) }));
+            string usuario = cobrado(idTicket, 100);
             Assert.True(modelo.elementoPagado(idTicket, Elemento.ticket, 1));
             Assert.Equal(100.0, modelo.pagosElemento(idTicket).Rows[0]["monto"]);
-
-            new RetiroModelo().guardarRetiroDiario(new RetiroDiario { identificador = hoy, sucursal = UsuarioLoginCache.sucursalActual, montoActual = 100, usuarioReportar = usuario });
             modelo.desPago(null, idTicket, 60, Elemento.ticket, 1, ahora, true);
             Assert.False(modelo.elementoPagado(idTicket, Elemento.ticket, 1));
             Assert.Equal(40, modelo.montoDisponibleRetiro(ahora, usuario));
@@ -193,6 +232,24 @@ namespace Domain.Tests
 
             int idDespago = modelo.despago(new Despago { idElemento = idTicket, elemento = Elemento.ticket, monto = 60, motivo = "Error de cobro", fecha = ahora });
             Assert.Equal("Error de cobro", modelo.despago((long)idDespago).motivo);
+        }
+
+        [Fact]
+        public void despagoDeUnEnvioDeVentaBorraSusPagosEnAmbasBasesYLoRegresaAPorFacturar()
+        {
+            var remision = new Remision { idRemision = codigo(), accion = AccionesRemision.GENERA, sucursal = UsuarioLoginCache.sucursalActual, tipo = new CatalogoTipoRemision(), productosRemision = new List<ProductoRemision>(), fechaCreacion = ahora };
+            int consecutivo = new RemisionModelo(TipoConexion.INTERNET).guardar(remision).consecutivo;
+            var envio = new Envio { idEnvio = codigo(), remision = remision, tipo = TipoEnvio.Venta, sucursalDestino = UsuarioLoginCache.sucursalActual, estatus = FlujoPedido.ENVIADO, fechaCreacion = ahora };
+            new EnvioModelo().insertarEnvioValidacion(envio, true, false, TipoConexion.BaseDatosRemota);
+            var pagos = new[] { pagoEfectivo(remision.idRemision, 100, "E" + codigo(), Elemento.Envio, consecutivo) };
+            var remoto = new PagoModelo { tipoConexion = TipoConexion.BaseDatosRemota };
+            new PagoModelo().pagar(pagos);
+            remoto.pagar(pagos);
+
+            new PagoModelo().desPago(null, remision.idRemision, 100, Elemento.Envio, consecutivo, ahora, true);
+            Assert.Empty(new PagoModelo().pagosElemento(remision.idRemision).Rows);
+            Assert.Empty(remoto.pagosElemento(remision.idRemision).Rows);
+            Assert.Equal(FlujoPedido.PorFacturar, new EnvioModelo(TipoConexion.CLOUD).obtenerEstatusEnvio(envio.idEnvio));
         }
 
         [Fact]
@@ -210,54 +267,59 @@ namespace Domain.Tests
         }
 
         [Fact]
-        public void devolucionActivaCuentaLoDevueltoYUnPagoConEllaLaMarcaPagada()
+        public void devolucionRegresaAlAlmacenAjustaElRetiroSeCancelaYUnPagoConEllaOConValeLosMarcaPagados()
         {
             var modelo = new DevolucionModelo();
-            long idTicket = codigo();
+            long idTicket = codigo(), producto = codigo();
             Assert.False(modelo.existeDevolucion(ElementoDevolucion.TICKET, idTicket));
-            var devolucion = nuevaDevolucion(idTicket);
-            nuevaDevolucion(idTicket);
+            string usuario = cobrado(idTicket, 100);
+            var devolucion = nuevaDevolucion(idTicket, producto);
+            var cancelada = nuevaDevolucion(idTicket, producto);
+            var dto = new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio };
+            Assert.Equal(4, AlmacenPruebas.stock(producto));
+            Assert.Equal(160, retiro(usuario));
             Assert.True(modelo.existeDevolucion(ElementoDevolucion.TICKET, idTicket));
             Assert.Equal(4.0, modelo.cantidadDevueltaProducto(ElementoDevolucion.TICKET, idTicket).Rows.Cast<DataRow>().Single()["cantidad"]);
-            Assert.Equal(2, modelo.buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio }).productos.Single().cantidad);
+            Assert.Equal(2, modelo.buscar(dto).productos.Single().cantidad);
 
-            var pago = new Pago { formaPago = new FormaPago { idFormaPago = 11 }, referencia = string.Format("D-{0}-{1}", devolucion.consecutivo, devolucion.folio), consecutivoString = "T-1" };
-            new PagoModelo().pagar(new[] { pago });
-            var pagada = modelo.buscar(new DevolucionDTO { consecutivo = devolucion.consecutivo, folio = devolucion.folio });
+            Assert.Equal(EstatusVentas.Activo, modelo.cancelar(cancelada).estatus);
+            Assert.Equal(2, AlmacenPruebas.stock(producto));
+            Assert.Equal(130, retiro(usuario));
+
+            var vale = new Vale { referencia = "V" + codigo(), idOrigen = codigo(), monto = 30, movimientoSucursal = movimiento() };
+            new ValeModelo().guardar(vale);
+            Func<int, string, Pago> pago = (forma, referencia) => new Pago { formaPago = new FormaPago { idFormaPago = forma }, referencia = referencia, consecutivoString = "T-1", idElemento = codigo(), fecha = ahora };
+            new PagoModelo().pagar(new[] { pago(11, string.Format("D-{0}-{1}", devolucion.consecutivo, devolucion.folio)), pago(9, vale.referencia) });
+            var pagada = modelo.buscar(dto);
             Assert.Equal(EstatusMovimientoFinanciero.Pagado, pagada.estatusFinanciero);
             Assert.Equal("PAGO DE T-1", pagada.comentariosEstatus);
+            Assert.Equal("PAGO DE T-1", new ValeModelo().buscarPorReferencia(vale.referencia).comentarioEstatus);
         }
 
         [Fact]
-        public void creditoDeClienteGuardaMovimientosAbonosYSeDescargaEnOtraBase()
+        public void creditoDeClienteGuardaMovimientosYSeDescargaEnOtraBase()
         {
             var cliente = new Cliente { idCliente = codigo() };
             new ClienteModelo().registrarCredito(cliente);
             var modelo = new CreditoModelo();
             var credito = modelo.buscarSaldoCliente(cliente.idCliente);
 
-            credito.creditoActual = 500;
-            credito.movimientos.Add(new MovimientosCredito { monto = 500, montoFinal = 500, referencia = "R1", fechaCreacion = ahora });
+            credito.creditoActual = -500;
+            credito.movimientos.Add(new MovimientosCredito { monto = -500, montoFinal = -500, referencia = "R1", fechaCreacion = ahora });
             Assert.Equal(credito.idCredito, modelo.guardar(credito));
             var mov = modelo.buscarSaldoCliente(0, DateTime.Today, credito.idCredito, true).movimientos.Single();
             mov.comentarios = "Revisado";
             Assert.Equal(mov.idMovimientoCredito, modelo.actualizarMovimiento(mov));
             Assert.Equal("Revisado", modelo.obtenerMovimientoCreditoPorId(mov.idMovimientoCredito).comentarios);
 
-            credito.creditosProcesar = new List<long> { mov.idMovimientoCredito };
-            credito.pagos.Add(pagoEfectivo(codigo(), 200, "PRUEBA"));
-            Assert.Equal(1, modelo.procesarAbonoCredito(credito));
             var saldo = modelo.buscarSaldoCliente(cliente.idCliente);
-            Assert.Equal(300, saldo.creditoActual);
-            Assert.True(saldo.movimientos.Single().procesado);
-
             var web = new CreditoModelo { tipoConexion = TipoConexion.INTERNET };
             saldo.movimientoSucursal = movimiento();
             web.guardaMigradoDescargado(saldo, TipoMovimiento.MODIFICAR);
             mov.movimientoSucursal = movimiento();
             web.guardaMigradoDescargado(mov, TipoMovimiento.MODIFICAR);
             var copia = web.buscarSaldoCliente(cliente.idCliente);
-            Assert.Equal(300, copia.creditoActual);
+            Assert.Equal(-500, copia.creditoActual);
             Assert.Equal(mov.idMovimientoCredito, copia.movimientos.Single().idMovimientoCredito);
         }
 
