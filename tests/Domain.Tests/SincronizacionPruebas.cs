@@ -50,6 +50,7 @@ namespace Domain.Tests
                 accion = AccionesRemision.COTIZA,
                 consecutivo = codigo % 100000,
                 cliente = new Cliente { idCliente = codigo },
+                domicilio = new Domicilio { idDomicilio = codigo },
                 sucursal = new Sucursal { idSucursal = idSucursal },
                 tipo = new CatalogoTipoRemision { idTipo = 1 },
                 estatus = EstatusVentas.EMISION,
@@ -117,6 +118,27 @@ namespace Domain.Tests
             modelo.enviosSucursal(sucursal);
             modelo.validarOT(sucursal);
             Assert.Equal(new[] { 1L }, new Consulta().de<long>("SELECT COUNT(*) FROM ProductoEnvio WHERE idEnvio = @idEnvio", envio, TipoConexion.BaseDatosRemota));
+        }
+
+        [Fact]
+        public void envioYOrdenFaltantesLleganALaRemota()
+        {
+            long sucursal = unico();
+            var envio = new Envio
+            {
+                idEnvio = unico(), remision = remisionLocal(sucursal, DateTime.Now), tipo = TipoEnvio.COBRO, fechaCreacion = DateTime.Now, sucursalDestino = new Sucursal { idSucursal = unico() },
+                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = 7, codigoInterno = "P7", cantidadEnviar = 2 } }
+            };
+            new EnvioModelo().insertarEnvioValidacion(envio, true, true, TipoConexion.LOCAL);
+            var orden = new Orden { sucursal = new Sucursal { idSucursal = sucursal }, tipoOrden = TipoOrden.UNIFORME };
+            orden.productos.Add(new ProductoOrden { idProducto = 11, cantidad = 4 });
+            new OrdenModelo().guardar(orden);
+
+            var modelo = new MovimientoSucursalModelo();
+            modelo.enviosSucursal(sucursal);
+            modelo.validarOT(sucursal);
+            Assert.Equal(new[] { 1L }, new Consulta().de<long>("SELECT COUNT(*) FROM ProductoEnvio WHERE idEnvio = @idEnvio", envio, TipoConexion.BaseDatosRemota));
+            Assert.True(new OrdenModelo().validarOrdenInternet(orden.idOrden, sucursal));
         }
 
         [Fact]
