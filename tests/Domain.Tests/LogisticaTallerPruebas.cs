@@ -139,10 +139,10 @@ namespace Domain.Tests
             Assert.False(refacciones.validarRefaccionServicio(deServicio));
         }
 
-        static Remision nuevaRemision(long idSucursal)
+        static Remision nuevaRemision(long idSucursal, Cliente cliente = null)
         {
             var remision = new Remision { idRemision = numero(), consecutivo = numero(), fechaCreacion = DateTime.Now, sucursal = new Sucursal { idSucursal = idSucursal },
-                tipo = new CatalogoTipoRemision(), flujo = new FlujoRemision { numeroViaje = 1 } };
+                tipo = new CatalogoTipoRemision(), flujo = new FlujoRemision { numeroViaje = 1 }, cliente = cliente, domicilio = new Domicilio() };
             new RemisionModelo().guardar(remision);
             return remision;
         }
@@ -217,6 +217,25 @@ namespace Domain.Tests
             long idReenvio = new EnvioModelo().guardar(reenvio);
             Assert.True(idReenvio > id && salidas(envio) == -3);
             Assert.Equal(idReenvio, Assert.Single(enWeb.pedidosEnviados(remision.sucursal.idSucursal, hoy, hoy, false, remision.consecutivo)).idEnvio);
+        }
+
+        [Fact]
+        public void envioEnProcesoLlevaSusPagosALaWebYSeLeeConSuCliente()
+        {
+            var cliente = new Cliente { telefono = codigo(), persona = new Persona { idPersona = numero() }, movimientoSucursal = new MovimientoSucursal { descripcion = "Prueba" } };
+            new ClienteModelo().guardarEmpleadoCliente(cliente, numero());
+            var remision = nuevaRemision(numero(), cliente);
+            remision.estatus = EstatusVentas.ENPROCESO;
+            new PagoModelo().pagar(new[] { new Pago { formaPago = new FormaPago { idFormaPago = 1 }, elemento = Elemento.REMISION, idElemento = remision.idRemision, monto = 50, fecha = DateTime.Now, abreviatura = "EF" } });
+            var envio = nuevoEnvio(remision, TipoEnvio.NORMAL, 7);
+            new EnvioModelo().guardar(envio);
+            var pago = filas(new PagoModelo { tipoConexion = web }.pagosElemento(remision.idRemision)).Single();
+            Assert.Equal((50d, (int)EstatusPago.ENPROCESO, "EF"), (pago["monto"], pago["estatus"], pago["abreviatura"]));
+
+            var modelo = new EnvioModelo();
+            Assert.Equal(cliente.telefono, modelo.obtenerInformacionEnvio(envio.idEnvio).remision.cliente.telefono);
+            var dto = new EnvioDTO { consecutivo = remision.consecutivo, idSucursalOrigen = remision.sucursal.idSucursal, idSucursalDestino = 7 };
+            Assert.Equal(EstatusVentas.ENPROCESO, modelo.obtenerEnvioPorConsecutivo(dto).remision.estatus);
         }
 
         [Fact]

@@ -155,11 +155,11 @@ namespace Domain.Tests
             new AjustesAlmacenModelo().guardar(new AjustesAlmacen { concepto = "ENTRADA", idSucursal = sucursal, idProducto = idProducto, cantidad = 5 });
 
             var modelo = new MovimientoSucursalModelo();
-            var conPrecio = modelo.inventarioSucursal(true).Single(i => i.idProducto == idProducto);
+            var conPrecio = modelo.inventarioSucursal(true).Single(i => i.idProducto == idProducto && i.idSucursal == sucursal);
             Assert.Equal(sucursal, conPrecio.idSucursal);
             Assert.Equal(5, conPrecio.existencia);
             Assert.Equal(20, conPrecio.precio);
-            Assert.Null(modelo.inventarioSucursal(false).Single(i => i.idProducto == idProducto).precio);
+            Assert.Null(modelo.inventarioSucursal(false).Single(i => i.idProducto == idProducto && i.idSucursal == sucursal).precio);
 
             var precio = modelo.preciosSucursal().Rows.Cast<DataRow>().Single(r => (string)r["codigoInterno"] == producto.codigoInterno);
             Assert.Equal(20.0, precio["precioVenta"]);
