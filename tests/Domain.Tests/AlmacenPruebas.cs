@@ -236,6 +236,23 @@ namespace Domain.Tests
         }
 
         [Fact]
+        public void origenRemisionLlenaRequisicionYMaterialDaniado()
+        {
+            var persona = new Persona { nombre = "Ana", apellidoPaterno = "Ruiz", apellidoMaterno = "Paz" };
+            new PersonaModelo().guardaMigradoDescargado(persona, TipoMovimiento.altaELEMENTO);
+            var cliente = new Cliente { persona = persona, movimientoSucursal = new MovimientoSucursal() };
+            new ClienteModelo().guardarEmpleadoCliente(cliente, codigo());
+            var remision = new Remision { accion = AccionesRemision.COTIZA, consecutivo = codigo(), cliente = cliente, sucursal = new Sucursal { idSucursal = 4 }, fechaCreacion = DateTime.Today,
+                productosRemision = new List<ProductoRemision> { new ProductoRemision { idProducto = codigo(), cantidad = 6, precio = 10 } } };
+            new RemisionModelo().guardar(remision);
+
+            var requisicion = new RequisicionModelo().buscarOrigen(new Requisicion { origen = OrigenRequisicion.REMISION, consecutivoOrigen = remision.consecutivo });
+            Assert.Equal((remision.idRemision, 6d, 4L), (requisicion.idOrigen, requisicion.productosRequisicion.Single().cantidadOrigen, requisicion.productosRequisicion[0].idSucursal));
+            var material = new MaterialDaniadoModelo().buscarOrigen(new MaterialDaniado { origen = OrigenRequisicion.REMISION, consecutivoOrigen = remision.consecutivo });
+            Assert.Equal((remision.idRemision, "Ana Ruiz Paz"), (material.idOrigen, material.cliente));
+        }
+
+        [Fact]
         public void usoInternoCanceladoRegresaUnaVez()
         {
             var modelo = new UsoInternoModelo();
