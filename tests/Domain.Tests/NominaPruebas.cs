@@ -105,6 +105,25 @@ namespace Domain.Tests
             Assert.Equal(EstatusDiaExtra.PENDIENTE, modelo.diaExtraPorId(id).estatus);
         }
 
+        [Fact]
+        public void consumo007DescargadoYDiaExtraProcesadoAjustanElRetiroDelDia()
+        {
+            string corte = "C" + unico();
+            var consumo = consumoDe(1, "007");
+            consumo.estatus = EstatusPrestamo.Descargado;
+            consumo.monto = 100;
+            consumo.usuarioCorte = corte;
+            new ConsumoModelo().guardar(consumo);
+            var dia = diaExtra(DateTime.Today);
+            dia.usuarioCorte = corte;
+            var modelo = new DiaExtraModelo();
+            modelo.guardar(dia);
+            dia.estatus = EstatusDiaExtra.Procesado;
+            modelo.guardar(dia);
+            var retiro = new RetiroDiario { identificador = int.Parse(DateTime.Now.ToString("yyMMdd")), sucursal = UsuarioLoginCache.sucursalActual, usuarioReportar = corte };
+            Assert.Equal(-200, new RetiroModelo().buscarRetiroDiario(retiro).montoActual);
+        }
+
         static VacacionesIncapacidad vacacionesDe(long idSucursal, DateTime inicio, int dias)
         {
             return new VacacionesIncapacidad { codigoConcepto = "001", fechaInicio = inicio, fechaReincorporacion = inicio.AddDays(dias),
