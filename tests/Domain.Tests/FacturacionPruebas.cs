@@ -303,6 +303,16 @@ namespace Domain.Tests
             Assert.Equal(EstatusCfdi.pendiente, modelo.procesarInformacionElemento(lista).Single().estatus);
             lista[0].comentarios = "Por correo";
             Assert.True(modelo.actualizarComentarios(lista[0]));
+
+            var remision = new Remision { accion = AccionesRemision.COTIZA, consecutivo = unico(), sucursal = new Sucursal { idSucursal = idSucursal }, cliente = new Cliente(),
+                productosRemision = new List<ProductoRemision> { new ProductoRemision { idProducto = 5, codigoInterno = "P5", cantidad = 2, precio = 10 } } };
+            new RemisionModelo().guardar(remision);
+            new CFDIComprobanteModelo().guardarCodigoFactura(new CodigoFactura { elemento = TipoElemento.VENTA, idElemento = remision.idRemision, codigoFacturacion = "V" + idPortal });
+            var venta = modelo.guardarProgramacion(new List<PortalFacturas> { new PortalFacturas { idFacturaPortal = (idPortal + 1).ToString(), idSucursal = idSucursal, codigoFacturacion = "V" + idPortal } }, configuracion);
+            modelo.procesarInformacionElemento(venta);
+            using (var db = new MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.Local)))
+                Assert.Equal(EstatusCfdi.Procesado, (EstatusCfdi)db.ExecuteScalar<int>("SELECT f.estatus FROM FacturaPortal f JOIN ProductoContpaqi p USING (idFacturaPortal) "
+                    + "WHERE f.idFacturaPortal = @id AND f.consecutivoElemento = @consecutivo AND p.unidades = 2", new { id = idPortal + 1, remision.consecutivo }));
         }
     }
 }
