@@ -156,7 +156,6 @@ namespace Domain.Tests
 
             var modelo = new MovimientoSucursalModelo();
             var conPrecio = modelo.inventarioSucursal(true).Single(i => i.idProducto == idProducto && i.idSucursal == sucursal);
-            Assert.Equal(sucursal, conPrecio.idSucursal);
             Assert.Equal(5, conPrecio.existencia);
             Assert.Equal(20, conPrecio.precio);
             Assert.Null(modelo.inventarioSucursal(false).Single(i => i.idProducto == idProducto && i.idSucursal == sucursal).precio);
