@@ -50,6 +50,7 @@ namespace Domain.Tests
                 accion = AccionesRemision.COTIZA,
                 consecutivo = codigo % 100000,
                 cliente = new Cliente { idCliente = codigo },
+                domicilio = new Domicilio { idDomicilio = codigo },
                 sucursal = new Sucursal { idSucursal = idSucursal },
                 tipo = new CatalogoTipoRemision { idTipo = 1 },
                 estatus = EstatusVentas.EMISION,
@@ -120,6 +121,27 @@ namespace Domain.Tests
         }
 
         [Fact]
+        public void envioYOrdenFaltantesLleganALaRemota()
+        {
+            long sucursal = unico();
+            var envio = new Envio
+            {
+                idEnvio = unico(), remision = remisionLocal(sucursal, DateTime.Now), tipo = TipoEnvio.COBRO, fechaCreacion = DateTime.Now, sucursalDestino = new Sucursal { idSucursal = unico() },
+                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = 7, codigoInterno = "P7", cantidadEnviar = 2 } }
+            };
+            new EnvioModelo().insertarEnvioValidacion(envio, true, true, TipoConexion.LOCAL);
+            var orden = new Orden { sucursal = new Sucursal { idSucursal = sucursal }, tipoOrden = TipoOrden.UNIFORME };
+            orden.productos.Add(new ProductoOrden { idProducto = 11, cantidad = 4 });
+            new OrdenModelo().guardar(orden);
+
+            var modelo = new MovimientoSucursalModelo();
+            modelo.enviosSucursal(sucursal);
+            modelo.validarOT(sucursal);
+            Assert.Equal(new[] { 1L }, new Consulta().de<long>("SELECT COUNT(*) FROM ProductoEnvio WHERE idEnvio = @idEnvio", envio, TipoConexion.BaseDatosRemota));
+            Assert.True(new OrdenModelo().validarOrdenInternet(orden.idOrden, sucursal));
+        }
+
+        [Fact]
         public void inventarioPreciosYExistenciaDeLaSucursal()
         {
             long sucursal = unico(), codigo = unico();
@@ -133,11 +155,10 @@ namespace Domain.Tests
             new AjustesAlmacenModelo().guardar(new AjustesAlmacen { concepto = "ENTRADA", idSucursal = sucursal, idProducto = idProducto, cantidad = 5 });
 
             var modelo = new MovimientoSucursalModelo();
-            var conPrecio = modelo.inventarioSucursal(true).Single(i => i.idProducto == idProducto);
-            Assert.Equal(sucursal, conPrecio.idSucursal);
+            var conPrecio = modelo.inventarioSucursal(true).Single(i => i.idProducto == idProducto && i.idSucursal == sucursal);
             Assert.Equal(5, conPrecio.existencia);
             Assert.Equal(20, conPrecio.precio);
-            Assert.Null(modelo.inventarioSucursal(false).Single(i => i.idProducto == idProducto).precio);
+            Assert.Null(modelo.inventarioSucursal(false).Single(i => i.idProducto == idProducto && i.idSucursal == sucursal).precio);
 
             var precio = modelo.preciosSucursal().Rows.Cast<DataRow>().Single(r => (string)r["codigoInterno"] == producto.codigoInterno);
             Assert.Equal(20.0, precio["precioVenta"]);
