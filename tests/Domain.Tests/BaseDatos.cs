@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Common.Cache;
 using Common.ValueObjects;
 using DataAccess.Repositories;
 using Xunit;
@@ -12,6 +15,17 @@ namespace Domain.Tests
     /// </summary>
     public static class BaseDatos
     {
+        /// <summary>
+        /// Activa los parámetros generales dados mientras corre la acción y deja los que había.
+        /// </summary>
+        public static void conParametros(Action accion, params string[] parametros)
+        {
+            var antes = UsuarioLoginCache.parametrosActivos;
+            UsuarioLoginCache.parametrosActivos = antes.Concat(parametros).ToList();
+            try { accion(); }
+            finally { UsuarioLoginCache.parametrosActivos = antes; }
+        }
+
         public static void preparar(params TipoConexion[] modosRemotos)
         {
             string web = Environment.GetEnvironmentVariable("CONEXION_PRUEBAS_WEB")

@@ -37,14 +37,6 @@ namespace Domain.Tests
                 return db.ExecuteScalar<long>(sql + "; SELECT LAST_INSERT_ID();", parametros);
         }
 
-        static void conParametros(Action accion, params string[] parametros)
-        {
-            var antes = UsuarioLoginCache.parametrosActivos;
-            UsuarioLoginCache.parametrosActivos = new List<string>(parametros);
-            try { accion(); }
-            finally { UsuarioLoginCache.parametrosActivos = antes; }
-        }
-
         static void comprobarCombo(IEnumerable<(long id, string descripcion)> combo, long activo, long inactivo)
         {
             var lista = combo.ToList();
@@ -124,7 +116,7 @@ namespace Domain.Tests
             var colonia = new Colonia { descripcion = c, idMunicipio = sinCopia.idMunicipio };
 
             modelo.guardar(sinCopia);
-            conParametros(() =>
+            BaseDatos.conParametros(() =>
             {
                 modelo.guardar(colonia);
                 colonia.descripcion = c + "M";
@@ -167,7 +159,7 @@ namespace Domain.Tests
             var domicilio = new Domicilio { persona = new Persona { idPersona = idPersona }, calle = c, numeroExterior = "12", idColonia = 5 };
             var otro = new Domicilio { persona = new Persona { idPersona = idOtra }, calle = c, numeroExterior = "12", idColonia = 5 };
 
-            conParametros(() => modelo.guardar(domicilio), Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_CLIENTES);
+            BaseDatos.conParametros(() => modelo.guardar(domicilio), Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_CLIENTES);
             modelo.guardar(otro);
 
             Assert.Equal(idPersona, web.domicilioPorId(domicilio.idDomicilio).persona.idPersona);
@@ -279,7 +271,7 @@ namespace Domain.Tests
             var ubicacion = new Ubicacion { claveUbicacion = clave, descripcion = "Pasillo", idSucursal = 4 };
             var inactiva = new Ubicacion { claveUbicacion = clave + "I", idSucursal = 4, estatus = false };
 
-            conParametros(() => modelo.guardar(ubicacion), Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_UBICACIONES);
+            BaseDatos.conParametros(() => modelo.guardar(ubicacion), Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_UBICACIONES);
             modelo.guardar(inactiva);
 
             Assert.Equal("Pasillo", nube.ubicacionPorId(ubicacion.idUbicacion).descripcion);

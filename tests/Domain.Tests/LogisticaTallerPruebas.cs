@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Common.Cache;
 using Common.Catalogs;
 using Common.Entities;
 using Common.Objetos;
@@ -68,16 +67,7 @@ namespace Domain.Tests
         public void camionSeCopiaALaWebSoloConSusParametros()
         {
             var camion = new Camion { codigoInterno = codigo() };
-            var parametros = new[] { Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_CAMIONES };
-            UsuarioLoginCache.parametrosActivos.AddRange(parametros);
-            try
-            {
-                new CamionModelo().guardar(camion);
-            }
-            finally
-            {
-                parametros.ToList().ForEach(p => UsuarioLoginCache.parametrosActivos.Remove(p));
-            }
+            BaseDatos.conParametros(() => new CamionModelo().guardar(camion), Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_CAMIONES);
             var sinCopia = new Camion();
             new CamionModelo().guardar(sinCopia);
             var enWeb = new CamionModelo { tipoConexion = web };

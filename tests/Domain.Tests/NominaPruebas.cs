@@ -48,16 +48,13 @@ namespace Domain.Tests
         {
             var modelo = new UniformeModelo();
             var uniforme = new Uniforme { codigo = "U" + unico(), descripcion = "Camisa" };
-            var parametros = new[] { Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_PRODUCTOS };
-            UsuarioLoginCache.parametrosActivos.AddRange(parametros);
-            try
+            BaseDatos.conParametros(() =>
             {
                 modelo.guardar(uniforme);
                 uniforme.descripcion = "Camisa larga";
                 uniforme.movimientoSucursal = new MovimientoSucursal();
                 modelo.guardar(uniforme);
-            }
-            finally { UsuarioLoginCache.parametrosActivos.RemoveAll(parametros.Contains); }
+            }, Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_PRODUCTOS);
             long id = uniforme.idUniforme;
             Assert.Equal("Camisa larga", new UniformeModelo { tipoConexion = TipoConexion.Interna }.uniformePorCodigo(uniforme.codigo).descripcion);
             Assert.Equal(0, modelo.catalogo(true).First().idUniforme);
@@ -222,9 +219,7 @@ namespace Domain.Tests
             incapacidad.estatus = EstatusVacacionesIncapacidades.Autorizada;
             long empleado = incapacidad.empleado.idEmpleado;
             sql<int>("INSERT INTO Empleado (idEmpleado, estatus) VALUES (@empleado, @baja)", new { empleado, baja = (int)EstatusEmpleado.Alta + 1 });
-            UsuarioLoginCache.parametrosActivos.Add(Parametros.CARGO_REINCORPORACION_INCAPACIDAD);
-            try { new VacacionesIncapacidadModelo().guardar(incapacidad); }
-            finally { UsuarioLoginCache.parametrosActivos.Remove(Parametros.CARGO_REINCORPORACION_INCAPACIDAD); }
+            BaseDatos.conParametros(() => new VacacionesIncapacidadModelo().guardar(incapacidad), Parametros.CARGO_REINCORPORACION_INCAPACIDAD);
             Assert.Equal((int)EstatusEmpleado.Alta, sql<int>("SELECT estatus FROM Empleado WHERE idEmpleado = @empleado", new { empleado }));
             var consumo = new ConsumoModelo().listadoConsumos(empleado, 0, null, true).Single();
             Assert.Equal("019", consumo.codigoConcepto);

@@ -64,10 +64,9 @@ namespace Domain.Tests
 
         static T conCopiaWeb<T>(string parametro, Func<T> guardar)
         {
-            var claves = new[] { Parametros.AFECTAR_INTERNET, parametro };
-            UsuarioLoginCache.parametrosActivos.AddRange(claves);
-            try { return guardar(); }
-            finally { UsuarioLoginCache.parametrosActivos.RemoveAll(claves.Contains); }
+            T resultado = default(T);
+            BaseDatos.conParametros(() => resultado = guardar(), Parametros.AFECTAR_INTERNET, parametro);
+            return resultado;
         }
 
         static Promocion promocion(long productoBase, DateTime inicio, DateTime fin, long idLinea = 0)

@@ -57,13 +57,6 @@ namespace Domain.Tests
             return new SucursalModelo().guardar(new Sucursal { descripcion = unico("Sucursal ") });
         }
 
-        static void conParametros(Action accion, params string[] parametros)
-        {
-            UsuarioLoginCache.parametrosActivos = parametros.ToList();
-            try { accion(); }
-            finally { UsuarioLoginCache.parametrosActivos = new List<string>(); }
-        }
-
         [Fact]
         public void usuarioSeGuardaEditaYLeeConPermisosYSucursales()
         {
@@ -142,7 +135,7 @@ namespace Domain.Tests
         [Fact]
         public void copiasWebDeUsuarioYSucursal()
         {
-            conParametros(() =>
+            BaseDatos.conParametros(() =>
             {
                 var usuario = nuevoUsuario();
                 var web = new UsuarioModelo { tipoConexion = TipoConexion.WEB };
@@ -154,7 +147,7 @@ namespace Domain.Tests
             }, Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_USUARIOS);
             Assert.Null(new UsuarioModelo { tipoConexion = TipoConexion.WEB }.usuarioPorId(nuevoUsuario().idUsuario));
 
-            conParametros(() =>
+            BaseDatos.conParametros(() =>
             {
                 var sucursal = new Sucursal { descripcion = unico("Web ") };
                 long id = new SucursalModelo().guardar(sucursal);

@@ -79,16 +79,8 @@ namespace Domain.Tests
             Assert.Contains(new ClienteModelo().catalogo(false), c => c.idCliente == sinCopia.idCliente && c.telefono == sinCopia.telefono);
             Assert.DoesNotContain(new ClienteModelo().catalogo(true), c => c.idCliente == sinCopia.idCliente);
 
-            var parametros = new[] { Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_CLIENTES };
-            UsuarioLoginCache.parametrosActivos.AddRange(parametros);
-            try
-            {
-                Assert.True(web.buscarClientePorTelefono(nuevoCliente().telefono));
-            }
-            finally
-            {
-                UsuarioLoginCache.parametrosActivos.RemoveAll(parametros.Contains);
-            }
+            BaseDatos.conParametros(() => Assert.True(web.buscarClientePorTelefono(nuevoCliente().telefono)),
+                Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_CLIENTES);
 
             Action<TipoMovimiento> descargar = tipo => { sinCopia.movimientoSucursal = movimiento(); web.guardaMigradoDescargado(sinCopia, tipo); };
             descargar(TipoMovimiento.ALTA);
