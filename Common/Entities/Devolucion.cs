@@ -19,7 +19,6 @@ namespace Common.Entities
         public int consecutivo { get; set; }
         public DateTime fechaCreacion { get; set; }
         public long idDevolucion { get; set; }
-        public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
         public int folio { get; set; }
         public List<ProductoDevolucion> productos { get; set; } = new List<ProductoDevolucion>();
     }

@@ -8,7 +8,6 @@ namespace Common.Entities
         public TipoOrden tipoOrden { get; set; }
         public long idOrden { get; set; }
         public Sucursal sucursal { get; set; }
-        public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
         public int consecutivo { get; set; }
         public bool surtida { get; set; }
         public bool cancelada { get; set; }

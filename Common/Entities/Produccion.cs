@@ -12,6 +12,5 @@ namespace Common.Entities
         public string usuario { get; set; }
         public DateTime fecha { get; set; }
         public EstatusOrden estatus { get; set; }
-        public System.Collections.Generic.List<ProductoAlmacen> productosAlmacen { get; set; } = new System.Collections.Generic.List<ProductoAlmacen>();
     }
 }

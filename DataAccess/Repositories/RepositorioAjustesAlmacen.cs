@@ -114,7 +114,7 @@ namespace DataAccess.Repositories
         public int guardarMovimientosDevolucion(Devolucion devolucion, TipoConexion tipoConexion)
         {
             return alternar("DEVOLUCION", devolucion.idDevolucion,
-                devolucion.productosAlmacen.Select(p => linea(sucursalActual, p.idProducto, p.cantidad)), tipoConexion);
+                devolucion.productos.Select(p => linea(sucursalActual, p.idProducto, p.cantidad)), tipoConexion);
         }
 
         /// <summary>El frente saca del almacén lo enviado una vez; devuelto, cancelado o no entregado lo regresa; reemplazado (ELIMINADO, aún sin id) regresa sus productos.</summary>
@@ -158,14 +158,13 @@ namespace DataAccess.Repositories
         int surtir(string concepto, Orden orden, TipoConexion tipoConexion)
         {
             return mover(concepto, orden.idOrden,
-                orden.productosAlmacen.Select(p => linea(orden.sucursal?.idSucursal ?? sucursalActual, p.idProducto, p.cantidad)), tipoConexion);
+                orden.productos.Select(p => linea(orden.sucursal?.idSucursal ?? sucursalActual, p.idProducto, p.cantidadSurtida)), tipoConexion);
         }
 
-        /// <summary>Las cantidades de la producción llevan signo: positiva lo producido, negativa lo consumido.</summary>
         public int guardarMovimientosProduccion(Produccion produccion, TipoConexion tipoConexion)
         {
             return unaVez("PRODUCCION", produccion.idProduccion,
-                produccion.productosAlmacen.Select(p => linea(sucursalActual, p.idProducto, p.cantidad)), tipoConexion);
+                new[] { linea(sucursalActual, produccion.idProducto, produccion.cantidad) }, tipoConexion);
         }
 
         public int guardarMovimientosRemision(RemisionDTO remisionDTO, IEnumerable<ProductoRemision> productosRemision, TipoConexion tipoConexion, bool vieneDeModificacion)

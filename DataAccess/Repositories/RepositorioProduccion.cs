@@ -23,7 +23,7 @@ namespace DataAccess.Repositories
         public List<ProduccionReporte> reporte(DateTime fechaInicio, DateTime fechaFin, TipoConexion tipoConexion)
         {
             return leer<ProduccionReporte>("SELECT pr.consecutivo, p.codigoInterno, p.descripcion, pr.cantidad, pr.fecha, pr.estatus FROM Produccion pr "
-                + "LEFT JOIN Producto p ON p.idProducto = pr.idProducto WHERE pr.fecha BETWEEN @fechaInicio AND @fechaFin ORDER BY pr.consecutivo",
+                + "LEFT JOIN Producto p ON p.idProducto = pr.idProducto WHERE DATE(pr.fecha) BETWEEN DATE(@fechaInicio) AND DATE(@fechaFin) ORDER BY pr.consecutivo",
                 new { fechaInicio, fechaFin }, tipoConexion);
         }
 

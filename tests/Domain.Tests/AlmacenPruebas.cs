@@ -67,7 +67,7 @@ namespace Domain.Tests
             almacen.guardarMovimientosTicket(ticket, productosTicket);
             Assert.Equal(0, stock(producto));
 
-            var devolucion = new Devolucion { idDevolucion = codigo(), productosAlmacen = productos(producto, 4) };
+            var devolucion = new Devolucion { idDevolucion = codigo(), productos = { new ProductoDevolucion { idProducto = producto, cantidad = 4 } } };
             almacen.guardarMovimientosDevolucion(devolucion);
             Assert.Equal(4, stock(producto));
             almacen.guardarMovimientosDevolucion(devolucion);
@@ -115,7 +115,7 @@ namespace Domain.Tests
             foreach (var tipo in new[] { TipoOrden.tipoWorkOrder, TipoOrden.UNIFORME })
             {
                 long producto = codigo();
-                var orden = new Orden { idOrden = codigo(), tipoOrden = tipo, sucursal = new Sucursal { idSucursal = codigo() }, productosAlmacen = productos(producto, 10) };
+                var orden = new Orden { idOrden = codigo(), tipoOrden = tipo, sucursal = new Sucursal { idSucursal = codigo() }, productos = { new ProductoOrden { idProducto = producto, cantidadSurtida = 10 } } };
                 almacen.guardarMovimientosOrdenSurtida(orden);
                 Assert.Equal(10, stock(producto, orden.sucursal.idSucursal));
                 Assert.Equal(1, almacen.guardarMovimientosOrdenQuitarSurtido(orden));
@@ -126,11 +126,10 @@ namespace Domain.Tests
         [Fact]
         public void documentosQueMuevenUnaVezYSusContrarios()
         {
-            long producto = codigo(), insumo = codigo();
+            long producto = codigo();
             var consumo = new Consumo { idConsumo = codigo(), productos = new List<ProductoConsumo> { new ProductoConsumo { idProducto = producto, cantidad = 1 } } };
             var adquisicion = new AdquisicionEmpleado { idAdquisicionEmpleado = codigo(), productosAlmacen = productos(producto, 2) };
-            var produccion = new Produccion { idProduccion = codigo(), productosAlmacen = productos(producto, 10) };
-            produccion.productosAlmacen.Add(new ProductoAlmacen { idProducto = insumo, cantidad = -4 });
+            var produccion = new Produccion { idProduccion = codigo(), idProducto = producto, cantidad = 10 };
             for (int i = 0; i < 2; i++)
             {
                 almacen.guardarMovimientosConsumo(consumo);
@@ -138,13 +137,11 @@ namespace Domain.Tests
                 almacen.guardarMovimientosProduccion(produccion);
             }
             Assert.Equal(7, stock(producto));
-            Assert.Equal(-4, stock(insumo));
 
-            Assert.Equal(3, almacen.guardarMovimientosContrarios(new List<MovimientoContrarioDTO> {
+            Assert.Equal(2, almacen.guardarMovimientosContrarios(new List<MovimientoContrarioDTO> {
                 new MovimientoContrarioDTO { concepto = "CONSUMO", idOrigen = consumo.idConsumo },
                 new MovimientoContrarioDTO { concepto = "PRODUCCION", idOrigen = produccion.idProduccion } }));
             Assert.Equal(-2, stock(producto));
-            Assert.Equal(0, stock(insumo));
         }
 
         [Fact]

@@ -275,13 +275,13 @@ namespace Domain.Tests
 
             produccion.estatus = EstatusOrden.Cancelada;
             Assert.Equal(EstatusOrden.Cancelada, modelo.surtirCancelarProduccion(produccion).estatus);
-            Assert.Contains(modelo.reporte(DateTime.Today, DateTime.Today.AddDays(1)), r => r.consecutivo == produccion.consecutivo && r.descripcion == p.descripcion);
+            Assert.Contains(modelo.reporte(DateTime.Today, DateTime.Today), r => r.consecutivo == produccion.consecutivo && r.descripcion == p.descripcion);
 
             var surtida = new Produccion { idProducto = p.idProducto, cantidad = 6, fecha = DateTime.Now };
-            surtida.productosAlmacen.Add(new ProductoAlmacen { idProducto = p.idProducto, cantidad = 6 });
             modelo.guardar(surtida);
-            surtida.estatus = EstatusOrden.Surtida;
-            modelo.surtirCancelarProduccion(surtida);
+            var leida = modelo.buscarProduccion(surtida.consecutivo);
+            leida.estatus = EstatusOrden.Surtida;
+            modelo.surtirCancelarProduccion(leida);
             Assert.Equal(EstatusOrden.Surtida, modelo.buscarProduccion(surtida.consecutivo).estatus);
             using (var conexion = new MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
                 Assert.Equal(6, conexion.ExecuteScalar<double>("SELECT SUM(existencia) FROM Existencia WHERE idProducto = @idProducto", new { p.idProducto }));

@@ -46,7 +46,6 @@ namespace Domain.Tests
         {
             var devolucion = new Devolucion { folio = codigo(), elemento = TipoElemento.TICKET, idElemento = idElemento, monto = 30, estatus = EstatusVentas.Activo, estatusFinanciero = EstatusMovimientoFinanciero.Pendiente, fechaCreacion = ahora };
             devolucion.productos.Add(new ProductoDevolucion { idProducto = idProducto, cantidad = 2 });
-            devolucion.productosAlmacen.Add(new ProductoAlmacen { idProducto = idProducto, cantidad = 2 });
             Assert.NotNull(new DevolucionModelo().guardar(devolucion));
             return devolucion;
         }
@@ -183,7 +182,6 @@ namespace Domain.Tests
             long idSucursal = codigo(), producto = codigo();
             var orden = new Orden { sucursal = new Sucursal { idSucursal = idSucursal }, tipoOrden = TipoOrden.UNIFORME };
             orden.productos.Add(new ProductoOrden { idProducto = producto, cantidad = 4 });
-            orden.productosAlmacen.Add(new ProductoAlmacen { idProducto = producto, cantidad = 4 });
             var dto = modelo.guardar(orden);
             Assert.Equal(1, dto.consecutivo);
             var leida = modelo.buscar(new OrdenDTO { idSucursal = idSucursal, consecutivo = 1, tipoOrden = TipoOrden.UNIFORME });
@@ -191,8 +189,9 @@ namespace Domain.Tests
             Assert.Equal(1, modelo.actualizarPrecioNegociado(orden.idOrden, producto, 99.5));
             Assert.Equal(99.5, modelo.buscar(dto).productos.Single().precioCompraOrden);
 
-            Assert.True(modelo.surtir(orden) > 0);
-            Assert.Equal(4, AlmacenPruebas.stock(producto, idSucursal));
+            leida.productos.Single().cantidadSurtida = 3;
+            Assert.True(modelo.surtir(leida) > 0);
+            Assert.Equal(3, AlmacenPruebas.stock(producto, idSucursal));
             Assert.True(modelo.quitarSurtido(orden) > 0);
             Assert.Equal(0, AlmacenPruebas.stock(producto, idSucursal));
 
