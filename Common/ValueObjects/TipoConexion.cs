@@ -21,7 +21,7 @@ namespace Common.ValueObjects
         BaseDatabase,
         Interna,
         CLOUD,
-        Nube,
+        Nube = CLOUD,
         MIGRADO,
         MySQL,
         SQLServer,

@@ -21,9 +21,17 @@ namespace DataAccess.Repositories
 
         public static string cadenaConexion(TipoConexion tipoConexion)
         {
-            return Environment.GetEnvironmentVariable("CONEXION_" + tipoConexion.ToString().ToUpperInvariant())
+            return Environment.GetEnvironmentVariable(ajusteConexion(tipoConexion))
                 ?? Environment.GetEnvironmentVariable("CONEXION")
                 ?? "Server=localhost;Database=pos;User ID=pos;Password=pos";
+        }
+
+        /// <summary>
+        /// Ajuste del modo: CONEXION_ y su nombre en mayúsculas; Nube es el mismo modo que CLOUD y lee CONEXION_CLOUD.
+        /// </summary>
+        public static string ajusteConexion(TipoConexion tipoConexion)
+        {
+            return "CONEXION_" + (tipoConexion == TipoConexion.CLOUD ? "CLOUD" : tipoConexion.ToString().ToUpperInvariant());
         }
 
         protected IDbConnection conexion(TipoConexion tipoConexion)

@@ -54,7 +54,7 @@ namespace DataAccess.Repositories
 
         public void insertarTraspasoLectura(IEnumerable<TraspasoSucursal> traspasosSucursal, long idSucursal)
         {
-            registrarLectura("TRASPASO", idSucursal, traspasosSucursal, t => t.idTraspaso, t => t.consecutivo);
+            registrarLectura("TRASPASO", idSucursal, traspasosSucursal.Where(t => t.idSucursalOrigen == idSucursal), t => t.idTraspaso, t => t.consecutivo);
         }
 
         public IEnumerable<CatalogoInventarioSucursales> inventarioSucursal(bool mostrarPrecioSucursal)
@@ -84,8 +84,8 @@ namespace DataAccess.Repositories
 
         public IEnumerable<RemisionSucursal> remisionesNoExistentes(IEnumerable<RemisionSucursal> remisiones, long idSucursal, TipoConexion tipoConexion)
         {
-            var existentes = consultar<long>("SELECT idRemision FROM Remision WHERE idSucursal = @idSucursal AND idRemision IN @ids",
-                new { idSucursal, ids = remisiones.Select(r => r.idRemision).ToList() }, tipoConexion);
+            var existentes = consultar<long>("SELECT idRemision FROM Remision WHERE idRemision IN @ids",
+                new { ids = remisiones.Select(r => r.idRemision).ToList() }, tipoConexion);
             return remisiones.Where(r => !existentes.Contains(r.idRemision)).ToList();
         }
 

@@ -85,7 +85,7 @@ namespace DataAccess.Repositories
 
         public long guardarProductoSucursal(ProductoSucursal productoSucursal, TipoConexion tipoConexion)
         {
-            return agregar(productoSucursal, tipoConexion);
+            return actualizar(productoSucursal, tipoConexion) > 0 ? productoSucursal.idProductoSucursal : agregar(productoSucursal, tipoConexion);
         }
 
         public Producto productoPorId(long idProducto, TipoConexion tipoConexion, long idSucursalOrigen)

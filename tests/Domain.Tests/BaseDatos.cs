@@ -32,7 +32,7 @@ namespace Domain.Tests
                 ?? RepositorioBase.cadenaConexion(TipoConexion.LOCAL).Replace("Database=pos;", "Database=pos_web;");
             foreach (var modo in modosRemotos)
             {
-                string ajuste = "CONEXION_" + modo.ToString().ToUpperInvariant();
+                string ajuste = RepositorioBase.ajusteConexion(modo);
                 if (Environment.GetEnvironmentVariable(ajuste) == null)
                     Environment.SetEnvironmentVariable(ajuste, web);
             }

@@ -183,6 +183,19 @@ namespace Domain.Tests
             new ProductoModelo().guardaMigradoDescargado(p, TipoMovimiento.cambioPRECIO);
             Assert.Equal(33, new ProductoModelo().productoPorId(p.idProducto, 1).precioVenta);
             Assert.Equal(20, web.productoPorId(p.idProducto, 1).precioVenta);
+
+            var bajado = producto();
+            bajado.idProducto = bajado.productoSucursal.idProducto = unico();
+            bajado.productoSucursal.idProductoSucursal = unico();
+            bajado.movimientoSucursal = movimiento(2);
+            web.guardaMigradoDescargado(bajado, TipoMovimiento.altaELEMENTO);
+            bajado.productoSucursal.existencia = 7;
+            bajado.movimientoSucursal = movimiento(2);
+            BaseDatos.conParametros(() => new ProductoModelo().guardaMigradoDescargado(bajado, TipoMovimiento.altaELEMENTO),
+                Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_PRODUCTOS);
+            Assert.Equal(7, new ProductoModelo().productoPorId(bajado.idProducto, 1).productoSucursal.existencia);
+            Assert.Equal(7, web.productoPorId(bajado.idProducto, 1).productoSucursal.existencia);
+            Assert.True(new MovimientoSucursalModelo().validarEjecucionExistente(bajado.movimientoSucursal.idMovimientoSucursal));
         }
 
         [Fact]

@@ -21,7 +21,7 @@ namespace Domain.Tests
 
         static ReportesPruebas()
         {
-            BaseDatos.preparar(TipoConexion.CLOUD, TipoConexion.Nube);
+            BaseDatos.preparar(TipoConexion.CLOUD);
             UsuarioLoginCache.sucursalActual = UsuarioLoginCache.sucursalActual ?? new Sucursal { idSucursal = 1 };
         }
 
@@ -151,9 +151,15 @@ namespace Domain.Tests
             var envio = new Envio { remision = enviada, tipo = TipoEnvio.COBRO, estatus = FlujoPedido.ENVIADO, numeroViaje = 1, fechaCreacion = periodo.fechaInicio,
                 sucursalDestino = new Sucursal { idSucursal = 1 }, productosEnvio = new List<ProductoEnvio>() };
             using (var envios = new EnvioModelo())
+            {
                 Assert.True(envios.enviarParaCobro(envio) > 0);
+                envio.fechaPago = periodo.fechaFin;
+                Assert.True(envios.cambiarEstatusPago(envio));
+            }
 
-            Assert.Equal(envio.idEnvio, Convert.ToInt64(Assert.Single(filas(modelo.reporteSeguimientoEnvio(periodo)))["idEnvio"]));
+            var fila = Assert.Single(filas(modelo.reporteSeguimientoEnvio(periodo)));
+            Assert.Equal(envio.idEnvio, Convert.ToInt64(fila["idEnvio"]));
+            Assert.Equal(periodo.fechaFin, fila["fechaPago"]);
         }
     }
 }

@@ -70,6 +70,7 @@ namespace Domain.Tests
             var remision = remisionLocal(sucursal, fecha);
             Assert.Contains(modelo.remisionesSucursal(fecha, TipoConexion.BaseDatabase), r => r.idRemision == remision.idRemision);
             Assert.Empty(modelo.remisionesSucursalPorCliente(remision.cliente.idCliente));
+            remisionLocal(unico(), fecha);
 
             modelo.registrarRemisionSucursal(fecha, sucursal);
             modelo.registrarRemisionSucursal(fecha, sucursal);
@@ -90,6 +91,8 @@ namespace Domain.Tests
             long origen = unico();
             var traspaso = new Traspaso { accion = AccionesTraspaso.Creacion, idSucursalOrigen = origen, idSucursalDestino = unico() };
             new TraspasoModelo().guardar(traspaso);
+            var otro = new Traspaso { accion = AccionesTraspaso.Creacion, idSucursalOrigen = unico(), idSucursalDestino = unico() };
+            new TraspasoModelo().guardar(otro);
 
             var leido = modelo.traspasoSucursal(DateTime.Today, traspaso.consecutivo, TipoConexion.BaseDatabase).Single(t => t.idTraspaso == traspaso.idTraspaso);
             Assert.Equal(origen, leido.idSucursalOrigen);
@@ -98,6 +101,7 @@ namespace Domain.Tests
 
             modelo.registrarTraspasoSucursal(DateTime.Today, origen);
             Assert.Equal(new[] { "TRASPASO" }, lecturas(origen, traspaso.idTraspaso));
+            Assert.Empty(lecturas(origen, otro.idTraspaso));
         }
 
         [Fact]
