@@ -4,7 +4,7 @@ namespace Common.Entities
     {
         public DatosFiscales datosFiscales { get; set; }
         public long idCliente { get; set; }
-        public Persona persona { get; set; }
+        public Persona persona { get; set; } = new Persona();
         public bool aplicaCredito { get; set; }
         public MovimientoSucursal movimientoSucursal { get; set; }
         public long idEmpleado { get; set; }

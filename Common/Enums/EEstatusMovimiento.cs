@@ -2,6 +2,6 @@ namespace Common.Enums
 {
     public enum EEstatusMovimiento
     {
-        ESTATUS_POR_SINCRONIZAR
+        ESTATUS_POR_SINCRONIZAR = 2
     }
 }

@@ -75,7 +75,12 @@ namespace DataAccess.Repositories
 
         public List<EntregaPendiente> entregasPendientes(long idProducto, TipoConexion tipoConexion)
         {
-            return leer<EntregaPendiente>("SELECT * FROM EntregaPendiente WHERE idProducto = @idProducto AND entregado = 0 ORDER BY fecha", new { idProducto }, tipoConexion);
+            return leer<EntregaPendiente>("SELECT x.idProducto, r.idRemision, x.cantidad, r.fechaCreacion AS fecha FROM ProductoRemision x JOIN Remision r ON r.idRemision = x.idRemision"
+                + " WHERE x.idProducto = @idProducto AND r.consecutivo > 0 AND r.estatus <> @cancelada AND NOT ((SELECT f.estatus FROM FlujoRemision f WHERE f.idRemision = r.idRemision"
+                + " AND f.tipoElemento = @remision ORDER BY f.numeroViaje DESC LIMIT 1) <=> @entregado) AND NOT EXISTS (SELECT 1 FROM ProductoEnvio p JOIN Envio e ON e.idEnvio = p.idEnvio"
+                + " WHERE e.idRemision = r.idRemision AND p.idProducto = x.idProducto AND e.estatus NOT IN @cancelados) UNION ALL SELECT p.idProducto, e.idRemision, p.cantidadEnviar, e.fechaCreacion"
+                + " FROM ProductoEnvio p JOIN Envio e ON e.idEnvio = p.idEnvio WHERE p.idProducto = @idProducto AND e.estatus <> @entregado AND e.estatus NOT IN @cancelados ORDER BY fecha",
+                new { idProducto, cancelada = EstatusVentas.CANCELADA, remision = TipoElemento.REMISION, entregado = FlujoPedido.ENTREGADO, cancelados = new[] { FlujoPedido.Cancelado, FlujoPedido.CANCELADO } }, tipoConexion);
         }
 
         public long guardarComentarioProducto(ComentarioProducto comentarioProducto, TipoConexion tipoConexion)

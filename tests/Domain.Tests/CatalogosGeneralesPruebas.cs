@@ -183,8 +183,12 @@ namespace Domain.Tests
             Assert.Equal(id, modelo.guardar(telefono));
             Assert.Equal(new[] { id }, modelo.telefonosEntidad(telefono.idEntidad).Select(t => t.idTelefono));
             var web = new TelefonoModelo { tipoConexion = TipoConexion.INTERNET };
-            web.guardaMigradoDescargado(telefono, TipoMovimiento.AGREGAR);
+            telefono.movimientoSucursal = new MovimientoSucursal { estatus = 2, descripcion = telefono.telefono };
+            Environment.SetEnvironmentVariable("CONEXION_MIGRADO", RepositorioBase.cadenaConexion(TipoConexion.INTERNET));
+            try { web.guardaMigradoDescargado(telefono, TipoMovimiento.AGREGAR); }
+            finally { Environment.SetEnvironmentVariable("CONEXION_MIGRADO", null); }
             Assert.Equal(telefono.telefono, web.telefonoPorId(id).telefono);
+            Assert.Equal(1, insertar("SELECT COUNT(*) FROM MovimientoSucursal WHERE descripcion = @telefono", new { telefono.telefono }));
 
             Assert.Equal(1, modelo.eliminarTelefono(id));
             Assert.Null(modelo.telefonoPorId(id));

@@ -149,9 +149,17 @@ namespace Domain.Tests
             Assert.Equal(1, modelo.eliminarComentarioProducto(idComentario));
             Assert.Empty(modelo.comentariosProducto(id));
 
-            using (var conexion = new MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
-                conexion.Execute("INSERT INTO EntregaPendiente (idProducto, cantidad, entregado) VALUES (@id, 3, 0), (@id, 5, 1)", new { id });
-            Assert.Equal(3, modelo.entregasPendientes(id).Single().cantidad);
+            var remisiones = new RemisionModelo();
+            var ventas = new[] { 3, 5, 7 }.Select(c => new Remision { accion = AccionesRemision.GENERA, sucursal = UsuarioLoginCache.sucursalActual, tipo = new CatalogoTipoRemision(),
+                fechaCreacion = DateTime.Today, productosRemision = new List<ProductoRemision> { new ProductoRemision { idProducto = id, cantidad = c } } }).ToList();
+            ventas.ForEach(r => remisiones.guardar(r));
+            remisiones.updateFlujoPedido(new FlujoRemision { idRemision = ventas[1].idRemision, estatus = FlujoPedido.ENTREGADO });
+            var envio = new Envio { remision = ventas[2], tipo = TipoEnvio.NORMAL, estatus = FlujoPedido.ENVIADO, fechaCreacion = DateTime.Now,
+                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = id, cantidadEnviar = 2 } } };
+            new EnvioModelo().insertarEnvioValidacion(envio, true, true, TipoConexion.LOCAL);
+            Assert.Equal(new[] { 3d, 2 }, modelo.entregasPendientes(id).Select(e => e.cantidad));
+            new EnvioModelo().cambiarEstatusEntregado(envio);
+            Assert.Equal(ventas[0].idRemision, modelo.entregasPendientes(id).Single().idRemision);
         }
 
         [Fact]

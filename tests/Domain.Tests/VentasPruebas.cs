@@ -78,6 +78,7 @@ namespace Domain.Tests
             Assert.False(web.buscarClientePorTelefono(sinCopia.telefono));
             Assert.Contains(new ClienteModelo().catalogo(false), c => c.idCliente == sinCopia.idCliente && c.telefono == sinCopia.telefono);
             Assert.DoesNotContain(new ClienteModelo().catalogo(true), c => c.idCliente == sinCopia.idCliente);
+            Assert.Equal(sinCopia.telefono, new ClienteModelo().clientePorId(sinCopia.idCliente).telefono);
 
             BaseDatos.conParametros(() => Assert.True(web.buscarClientePorTelefono(nuevoCliente().telefono)),
                 Parametros.AFECTAR_INTERNET, Parametros.AFECTAR_INTERNET_CLIENTES);
