@@ -9,6 +9,7 @@ namespace Common.Entities
         public long idOrigen { get; set; }
         public long idSucursal { get; set; }
         public long idProducto { get; set; }
+        public long idUniforme { get; set; }
         public double cantidad { get; set; }
         public double existencia { get; set; }
         public string usuarioCreacion { get; set; }

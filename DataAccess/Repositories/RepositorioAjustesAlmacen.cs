@@ -17,20 +17,23 @@ namespace DataAccess.Repositories
     {
         static long sucursalActual => UsuarioLoginCache.sucursalActual?.idSucursal ?? 0;
 
-        static AjustesAlmacen linea(long idSucursal, long idProducto, double cantidad)
+        static AjustesAlmacen linea(long idSucursal, long idProducto, double cantidad, long idUniforme = 0)
         {
-            return new AjustesAlmacen { idSucursal = idSucursal, idProducto = idProducto, cantidad = cantidad };
+            return new AjustesAlmacen { idSucursal = idSucursal, idProducto = idProducto, cantidad = cantidad, idUniforme = idUniforme };
         }
 
         public long entityAdd(AjustesAlmacen ajustesAlmacen, TipoConexion tipoConexion)
         {
             ajustesAlmacen.usuarioCreacion = ajustesAlmacen.usuarioCreacion ?? UsuarioLoginCache.username;
             ajustesAlmacen.fechaCreacion = DateTime.Now;
-            ajustesAlmacen.existencia = primero<double>(
+            ajustesAlmacen.existencia = primero<double>(ajustesAlmacen.idUniforme == 0 ?
                 "INSERT INTO Existencia (idSucursal, idProducto, existencia) VALUES (@idSucursal, @idProducto, @cantidad) " +
                 "ON DUPLICATE KEY UPDATE existencia = existencia + @cantidad; " +
-                "SELECT existencia FROM Existencia WHERE idSucursal = @idSucursal AND idProducto = @idProducto",
-                new { ajustesAlmacen.idSucursal, ajustesAlmacen.idProducto, ajustesAlmacen.cantidad }, tipoConexion);
+                "SELECT existencia FROM Existencia WHERE idSucursal = @idSucursal AND idProducto = @idProducto" :
+                "INSERT INTO ExistenciaUniforme (idSucursal, idUniforme, existencia) VALUES (@idSucursal, @idUniforme, @cantidad) " +
+                "ON DUPLICATE KEY UPDATE existencia = existencia + @cantidad; " +
+                "SELECT existencia FROM ExistenciaUniforme WHERE idSucursal = @idSucursal AND idUniforme = @idUniforme",
+                new { ajustesAlmacen.idSucursal, ajustesAlmacen.idProducto, ajustesAlmacen.idUniforme, ajustesAlmacen.cantidad }, tipoConexion);
             return agregar(ajustesAlmacen, tipoConexion);
         }
 
@@ -49,15 +52,15 @@ namespace DataAccess.Repositories
 
         List<AjustesAlmacen> neto(string concepto, long idOrigen, TipoConexion tipoConexion)
         {
-            return leer<AjustesAlmacen>("SELECT idSucursal, idProducto, SUM(cantidad) AS cantidad FROM AjustesAlmacen " +
-                "WHERE concepto = @concepto AND idOrigen = @idOrigen GROUP BY idSucursal, idProducto HAVING ABS(SUM(cantidad)) > 0.000001",
+            return leer<AjustesAlmacen>("SELECT idSucursal, idProducto, idUniforme, SUM(cantidad) AS cantidad FROM AjustesAlmacen " +
+                "WHERE concepto = @concepto AND idOrigen = @idOrigen GROUP BY idSucursal, idProducto, idUniforme HAVING ABS(SUM(cantidad)) > 0.000001",
                 new { concepto, idOrigen }, tipoConexion);
         }
 
         /// <summary>Deja en cero lo que el documento movió con movimientos contrarios.</summary>
         int revertir(string concepto, long idOrigen, TipoConexion tipoConexion)
         {
-            return mover(concepto, idOrigen, neto(concepto, idOrigen, tipoConexion).Select(m => linea(m.idSucursal, m.idProducto, -m.cantidad)), tipoConexion);
+            return mover(concepto, idOrigen, neto(concepto, idOrigen, tipoConexion).Select(m => linea(m.idSucursal, m.idProducto, -m.cantidad, m.idUniforme)), tipoConexion);
         }
 
         /// <summary>
@@ -77,11 +80,11 @@ namespace DataAccess.Repositories
                 new { concepto, idOrigen }, tipoConexion) > 0 ? 0 : mover(concepto, idOrigen, lineas, tipoConexion);
         }
 
-        int traspasar(string concepto, TraspasoDTO traspasoDTO, IEnumerable<(long idProducto, double cantidad)> productos, TipoConexion tipoConexion)
+        int traspasar(string concepto, TraspasoDTO traspasoDTO, IEnumerable<(long idProducto, long idUniforme, double cantidad)> productos, TipoConexion tipoConexion)
         {
             return alternar(concepto, traspasoDTO.idTraspaso, productos.SelectMany(p => new[] {
-                linea(traspasoDTO.idSucursalOrigen, p.idProducto, -p.cantidad),
-                linea(traspasoDTO.idSucursalDestino, p.idProducto, p.cantidad) }).ToList(), tipoConexion);
+                linea(traspasoDTO.idSucursalOrigen, p.idProducto, -p.cantidad, p.idUniforme),
+                linea(traspasoDTO.idSucursalDestino, p.idProducto, p.cantidad, p.idUniforme) }).ToList(), tipoConexion);
         }
 
         public int guardarMovimientosAdquisicion(AdquisicionEmpleado adquisicionEmpleado, TipoConexion tipoConexion)
@@ -186,14 +189,18 @@ namespace DataAccess.Repositories
                 productosTicket.Select(p => linea(sucursalActual, p.idProducto, -p.cantidad)), TipoConexion.LOCAL);
         }
 
+        /// <summary>Cancelado el traspaso, solo revierte lo que movió.</summary>
         public int guardarMovimientosTraspaso(TraspasoDTO traspasoDTO, IEnumerable<ProductoTraspaso> productoTraspaso, TipoConexion tipoConexion)
         {
-            return traspasar("TRASPASO", traspasoDTO, productoTraspaso.Select(p => (p.idProducto, p.cantidad)), tipoConexion);
+            if (primero<int>("SELECT COUNT(*) FROM Traspaso WHERE idTraspaso = @idTraspaso AND estatus = @cancelado",
+                new { traspasoDTO.idTraspaso, cancelado = (int)FlujoPedido.Cancelado }, tipoConexion) > 0)
+                return revertir("TRASPASO", traspasoDTO.idTraspaso, tipoConexion);
+            return traspasar("TRASPASO", traspasoDTO, productoTraspaso.Select(p => (p.idProducto, 0L, p.cantidad)), tipoConexion);
         }
 
         public int guardarMovimientosTraspasoUniforme(TraspasoDTO traspasoDTO, IEnumerable<UniformeTraspaso> productoTraspaso, TipoConexion tipoConexion)
         {
-            return traspasar("TRASPASO_UNIFORME", traspasoDTO, productoTraspaso.Select(p => (p.idUniforme, p.cantidad)), tipoConexion);
+            return traspasar("TRASPASO_UNIFORME", traspasoDTO, productoTraspaso.Select(p => (0L, p.idUniforme, p.cantidad)), tipoConexion);
         }
 
         public int guardarMovimientosUsoInterno(UsoInterno usoInterno)

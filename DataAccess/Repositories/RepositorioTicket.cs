@@ -11,13 +11,19 @@ namespace DataAccess.Repositories
         {
             ticket.consecutivo = primero<int>("SELECT COALESCE(MAX(consecutivo), 0) + 1 FROM Ticket WHERE idSucursal = @idSucursal", new { ticket.idSucursal });
             agregar(ticket, TipoConexion.LOCAL);
+            foreach (var producto in ticket.productosTicket)
+                ejecutar("INSERT INTO ProductoTicket (idTicket, idProducto, cantidad) VALUES (@idTicket, @idProducto, @cantidad)",
+                    new { ticket.idTicket, producto.idProducto, producto.cantidad });
             return new TicketDTO { idTicket = ticket.idTicket, idSucursal = ticket.idSucursal, consecutivo = ticket.consecutivo };
         }
 
         public Ticket getEntityByParameters(Ticket ticket)
         {
-            return leerPrimero<Ticket>("SELECT * FROM Ticket WHERE idTicket = @idTicket OR (@idTicket = 0 AND idSucursal = @idSucursal AND consecutivo = @consecutivo)",
+            ticket = leerPrimero<Ticket>("SELECT * FROM Ticket WHERE idTicket = @idTicket OR (@idTicket = 0 AND idSucursal = @idSucursal AND consecutivo = @consecutivo)",
                 new { ticket.idTicket, ticket.idSucursal, ticket.consecutivo });
+            if (ticket != null)
+                ticket.productosTicket = leer<ProductoTicket>("SELECT idProducto, cantidad FROM ProductoTicket WHERE idTicket = @idTicket", new { ticket.idTicket });
+            return ticket;
         }
 
         public void actualizarNumeroImpresion(long idTicket)

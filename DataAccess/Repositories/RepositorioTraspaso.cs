@@ -36,7 +36,7 @@ namespace DataAccess.Repositories
                 new { estatus = (int)FlujoPedido.Cancelado, traspaso.motivoCancelacion, traspaso.idTraspaso });
         }
 
-        /// <summary>Guarda el traspaso nuevo con el siguiente consecutivo de su sucursal origen (una copia conserva id y consecutivo) o actualiza el existente.</summary>
+        /// <summary>Guarda el traspaso nuevo con el siguiente consecutivo de su sucursal origen (una copia conserva id y consecutivo) o actualiza el existente y reemplaza sus productos.</summary>
         public TraspasoDTO guardar(Traspaso traspaso, TipoConexion tipoConexion)
         {
             if (traspaso.idTraspaso == 0 || actualizar(traspaso, tipoConexion) == 0)
@@ -45,10 +45,12 @@ namespace DataAccess.Repositories
                     traspaso.consecutivo = primero<int>("SELECT COALESCE(MAX(consecutivo), 0) + 1 FROM Traspaso WHERE idSucursalOrigen = @idSucursalOrigen",
                         new { traspaso.idSucursalOrigen }, tipoConexion);
                 agregar(traspaso, tipoConexion);
-                foreach (var producto in traspaso.productosTraspaso)
-                    ejecutar("INSERT INTO ProductoTraspaso (idTraspaso, idProducto, cantidad) VALUES (@idTraspaso, @idProducto, @cantidad)",
-                        new { traspaso.idTraspaso, producto.idProducto, producto.cantidad }, tipoConexion);
             }
+            else
+                ejecutar("DELETE FROM ProductoTraspaso WHERE idTraspaso = @idTraspaso", new { traspaso.idTraspaso }, tipoConexion);
+            foreach (var producto in traspaso.productosTraspaso)
+                ejecutar("INSERT INTO ProductoTraspaso (idTraspaso, idProducto, cantidad) VALUES (@idTraspaso, @idProducto, @cantidad)",
+                    new { traspaso.idTraspaso, producto.idProducto, producto.cantidad }, tipoConexion);
             return new TraspasoDTO { idTraspaso = traspaso.idTraspaso, consecutivo = traspaso.consecutivo, idSucursalOrigen = traspaso.idSucursalOrigen, idSucursalDestino = traspaso.idSucursalDestino };
         }
 

@@ -347,7 +347,7 @@ namespace Domain.Tests
 
             var uniforme = new TraspasoDTO { idTraspaso = codigo(), idSucursalOrigen = codigo(), idSucursalDestino = codigo() };
             almacen.guardarMovimientosTraspasoUniforme(uniforme, new[] { new UniformeTraspaso { idUniforme = producto, cantidad = 2 } });
-            Assert.Equal(2, stock(producto, uniforme.idSucursalDestino));
+            Assert.Equal(0, stock(producto, uniforme.idSucursalDestino));
         }
 
         [Fact]
@@ -359,6 +359,8 @@ namespace Domain.Tests
             nuevo.accion = AccionesTraspaso.Creacion;
             TraspasoDTO dto = modelo.guardar(nuevo);
             Assert.Equal(0, stock(producto));
+            nuevo.productosTraspaso = new List<ProductoTraspaso> { new ProductoTraspaso { idProducto = producto, cantidad = 3 } };
+            modelo.guardar(nuevo);
 
             var primero = modelo.registrarFlujo(nuevo);
             var segundo = modelo.replicarFlujo(primero, true);
@@ -379,7 +381,9 @@ namespace Domain.Tests
             Assert.Equal("Pedro", encontrado.chofer);
             Assert.Equal(1, encontrado.numeroImpresion);
             Assert.Equal(FlujoPedido.ENVIADO, encontrado.estatus);
-            Assert.Single(encontrado.productosTraspaso);
+            Assert.Equal(3, encontrado.productosTraspaso.Single().cantidad);
+            Assert.Equal(1, modelo.cancelar(encontrado, dto));
+            Assert.Equal(0, stock(producto, nuevo.idSucursalOrigen));
         }
         [Fact]
         public void traspasoCopiadoALaBaseRemotaNoMueveExistencia()

@@ -359,6 +359,8 @@ namespace Domain.Tests
             traspaso.productosTraspaso = new List<UniformeTraspaso> { new UniformeTraspaso { idUniforme = 1, cantidad = 1 }, new UniformeTraspaso { idUniforme = 2, cantidad = 2 } };
             var dto = modelo.guardar(traspaso);
             Assert.Equal(3.0, movido("TRASPASO_UNIFORME", dto.idTraspaso, destino));
+            Assert.Equal(0.0, sql<double>("SELECT COALESCE(SUM(existencia), 0) FROM Existencia WHERE idSucursal = @destino", new { destino }));
+            Assert.Equal(3.0, sql<double>("SELECT SUM(existencia) FROM ExistenciaUniforme WHERE idSucursal = @destino", new { destino }));
             Assert.Equal(1, modelo.validarOrden(traspaso.numeroOrden, destino));
             Assert.Equal(1, modelo.asignarChofer(traspaso));
             modelo.actualizarNumeroImpresion(dto.idTraspaso, "TICKETS", EstatusVentas.EMISION);
@@ -371,6 +373,7 @@ namespace Domain.Tests
 
             modelo.cancelar(traspaso, dto);
             Assert.Equal(0.0, movido("TRASPASO_UNIFORME", dto.idTraspaso, destino));
+            Assert.Equal(0.0, sql<double>("SELECT SUM(existencia) FROM ExistenciaUniforme WHERE idSucursal = @destino", new { destino }));
             Assert.Equal(0, modelo.validarOrden(traspaso.numeroOrden, destino));
             Assert.All(modelo.obtenerFlujosTraspaso(dto.idTraspaso), x => Assert.Equal(FlujoPedido.Cancelado, x.estatus));
         }

@@ -169,7 +169,9 @@ namespace Domain.Tests
             Assert.Equal(1, new RepositorioTicket().getEntityByParameters(new Ticket { idSucursal = idSucursal, consecutivo = 1 }).numeroImpresion);
 
             string usuario = cobrado(ticket.idTicket, 80);
-            Assert.Equal(ticket.idTicket, modelo.cancelar(ticket, dto));
+            var encontrado = modelo.buscarTicket(new Ticket { idSucursal = idSucursal, consecutivo = 1 });
+            Assert.Equal(2, encontrado.productosTicket.Single(p => p.idProducto == producto).cantidad);
+            Assert.Equal(ticket.idTicket, modelo.cancelar(encontrado, dto));
             Assert.Equal(0, AlmacenPruebas.stock(producto));
             Assert.Equal(20, retiro(usuario));
             Assert.Equal(0, modelo.cancelar(ticket, dto));
