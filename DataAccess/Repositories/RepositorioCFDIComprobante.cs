@@ -20,7 +20,7 @@ namespace DataAccess.Repositories
         const string porElemento = " WHERE elemento = @elemento AND idElemento = @idElemento";
         const string porComprobanteElemento = " FROM Comprobante WHERE tipoElemento = @tipoElemento AND idElemento = @idElemento";
         const string documentosContpaq = "SELECT idDocumentoContpaqi AS idComprobante, serie, folio, fechaRegistro AS fecha, monto AS total, timbrado AS estatus"
-            + " FROM DocumentoContpaqi WHERE fechaRegistro BETWEEN @fechaInicio AND @fechaFin ORDER BY fechaRegistro";
+            + " FROM DocumentoContpaqi WHERE DATE(fechaRegistro) BETWEEN DATE(@fechaInicio) AND DATE(@fechaFin) ORDER BY fechaRegistro";
 
         public long entityAdd(Comprobante40 comprobante, TipoConexion tipoConexion)
         {
@@ -92,7 +92,7 @@ namespace DataAccess.Repositories
 
         public IEnumerable<CatalogoComprobantes> obtenerComprobantes(ReporteDTO reporteDTO, TipoConexion tipoConexion)
         {
-            return leer<CatalogoComprobantes>("SELECT idComprobante, serie, folio, uuid, fecha, total, estatus FROM Comprobante WHERE fecha BETWEEN @fechaInicio AND @fechaFin ORDER BY fecha",
+            return leer<CatalogoComprobantes>("SELECT idComprobante, serie, folio, uuid, fecha, total, estatus FROM Comprobante WHERE DATE(fecha) BETWEEN DATE(@fechaInicio) AND DATE(@fechaFin) ORDER BY fecha",
                 new { reporteDTO.fechaInicio, reporteDTO.fechaFin }, tipoConexion);
         }
 
@@ -247,7 +247,7 @@ namespace DataAccess.Repositories
 
         public IEnumerable<ProgramacionFactura> listadoProgramacion(ReporteDTO reporteDTO, TipoConexion tipoConexion)
         {
-            return leer<ProgramacionFactura>("SELECT * FROM ProgramacionFactura WHERE fechaProgramacion BETWEEN @fechaInicio AND @fechaFin ORDER BY fechaProgramacion",
+            return leer<ProgramacionFactura>("SELECT * FROM ProgramacionFactura WHERE DATE(fechaProgramacion) BETWEEN DATE(@fechaInicio) AND DATE(@fechaFin) ORDER BY fechaProgramacion",
                 new { reporteDTO.fechaInicio, reporteDTO.fechaFin }, tipoConexion);
         }
 

@@ -16,7 +16,7 @@ namespace DataAccess.Repositories
     /// </summary>
     public class RepositorioReporte : RepositorioBase, IRepositorioReporte
     {
-        const string rango = " BETWEEN @fechaInicio AND @fechaFin";
+        const string rango = " BETWEEN DATE(@fechaInicio) AND TIMESTAMP(DATE(@fechaFin), '23:59:59.999999')";
         const string nombre = "CONCAT_WS(' ', pe.nombre, pe.apellidoPaterno, pe.apellidoMaterno)";
         const string cliente = " LEFT JOIN Cliente c ON c.idCliente = r.idCliente LEFT JOIN Persona pe ON pe.idPersona = c.idPersona";
         const string empleado = " LEFT JOIN Empleado e ON e.idEmpleado = x.idEmpleado LEFT JOIN Persona pe ON pe.idPersona = e.idPersona";
@@ -43,8 +43,9 @@ namespace DataAccess.Repositories
 
         ReporteDTO movimientosAlmacen(ReporteDTO reporteDTO, string conceptos, TipoConexion tipoConexion)
         {
-            return reporte(reporteDTO, "SELECT x.idProducto, p.codigoInterno, p.descripcion, SUM(-x.cantidad) AS cantidad FROM AjustesAlmacen x" + producto
-                + " WHERE x.cantidad < 0 AND x.concepto IN (" + conceptos + ") AND x.fechaCreacion" + rango + agrupadoProducto, tipoConexion);
+            return reporte(reporteDTO, "SELECT x.idProducto, p.codigoInterno, p.descripcion, SUM(-x.cantidad) AS cantidad FROM (SELECT idProducto, SUM(cantidad) AS cantidad"
+                + " FROM AjustesAlmacen WHERE concepto IN (" + conceptos + ") GROUP BY concepto, idOrigen, idSucursal, idProducto HAVING SUM(cantidad) < 0"
+                + " AND MIN(fechaCreacion)" + rango + ") x" + producto + agrupadoProducto, tipoConexion);
         }
 
         IEnumerable<NotificacionDTO> foliosRojos(string condicion, object parametros)
@@ -139,13 +140,14 @@ namespace DataAccess.Repositories
 
         public ReporteDTO reporteCobrosUsuario(ReporteDTO reporteDTO, TipoConexion tipoConexion)
         {
-            return reporte(reporteDTO, "SELECT x.usuario, f.descripcion AS formaPago, COUNT(*) AS cobros, SUM(x.monto) AS monto FROM Pago x"
-                + " LEFT JOIN FormaPago f ON f.idFormaPago = x.idFormaPago WHERE x.fecha" + rango + " GROUP BY x.usuario, f.descripcion", tipoConexion);
+            return reporte(reporteDTO, "SELECT x.usuario, x.idFormaPago, f.descripcion AS formaPago, COUNT(*) AS cobros, SUM(x.monto) AS monto FROM Pago x"
+                + " LEFT JOIN FormaPago f ON f.idFormaPago = x.idFormaPago WHERE x.fecha" + rango + " GROUP BY x.usuario, x.idFormaPago, f.descripcion", tipoConexion);
         }
 
         public ReporteDTO reporteColoniaActualizarPrecios(ReporteDTO reporteDTO, TipoConexion tipoConexion)
         {
-            return reporte(reporteDTO, "SELECT idColonia, descripcion, codigoPostal FROM Colonia WHERE estatus = 1 AND costoEnvio IS NULL ORDER BY descripcion", tipoConexion);
+            return reporte(reporteDTO, "SELECT idColonia, descripcion, codigoPostal FROM Colonia c WHERE estatus = 1"
+                + " AND NOT EXISTS (SELECT 1 FROM ParametroColonia x WHERE x.costoEnvio = c.costoEnvio) ORDER BY descripcion", tipoConexion);
         }
 
         public ReporteDTO reporteCreditos(ReporteDTO reporteDTO, TipoConexion tipoConexion)
@@ -191,8 +193,8 @@ namespace DataAccess.Repositories
 
         public ReporteDTO reporteFormasPago(ReporteDTO reporteDTO, TipoConexion tipoConexion)
         {
-            return reporte(reporteDTO, "SELECT f.descripcion AS formaPago, COUNT(*) AS pagos, SUM(x.monto) AS monto FROM Pago x"
-                + " LEFT JOIN FormaPago f ON f.idFormaPago = x.idFormaPago WHERE x.fecha" + rango + " GROUP BY f.descripcion", tipoConexion);
+            return reporte(reporteDTO, "SELECT x.idFormaPago, f.descripcion AS formaPago, COUNT(*) AS pagos, SUM(x.monto) AS monto FROM Pago x"
+                + " LEFT JOIN FormaPago f ON f.idFormaPago = x.idFormaPago WHERE x.fecha" + rango + " GROUP BY x.idFormaPago, f.descripcion", tipoConexion);
         }
 
         public ReporteDTO reporteFrentes(ReporteDTO reporteDTO, TipoConexion nube)
@@ -360,7 +362,7 @@ namespace DataAccess.Repositories
         public ReporteDTO reportePromociones(ReporteDTO reporteDTO, TipoConexion tipoConexion)
         {
             return reporte(reporteDTO, "SELECT consecutivo, descripcion, precio, fechaInicio, fechaFin, activo FROM Promocion"
-                + " WHERE fechaInicio <= @fechaFin AND fechaFin >= @fechaInicio ORDER BY fechaInicio", tipoConexion);
+                + " WHERE DATE(fechaInicio) <= DATE(@fechaFin) AND DATE(fechaFin) >= DATE(@fechaInicio) ORDER BY fechaInicio", tipoConexion);
         }
 
         public ReporteDTO reporteRecalculo(ReporteDTO reporteDTO, TipoConexion tipoConexion)

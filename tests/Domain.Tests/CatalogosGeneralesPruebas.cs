@@ -145,6 +145,13 @@ namespace Domain.Tests
             double inicio = numero();
             insertar("INSERT INTO ParametroColonia (kilometrosInicial, kilometrosFinal, costoEnvio) VALUES (@inicio, @inicio + 0.5, 35.5)", new { inicio });
             Assert.Equal(35.5m, new ColoniaModelo().parametrosColonia(inicio + 0.25).costoEnvio);
+            var enLista = new Colonia { descripcion = codigo(), costoEnvio = 35.5m };
+            var fuera = new Colonia { descripcion = codigo(), costoEnvio = 35.49m };
+            new ColoniaModelo().guardar(enLista);
+            new ColoniaModelo().guardar(fuera);
+            var datos = new ReporteModelo().reporteColoniaActualizarPrecios(new ReporteDTO()).datos;
+            Assert.Empty(datos.Select("idColonia = " + enLista.idColonia));
+            Assert.Single(datos.Select("idColonia = " + fuera.idColonia));
         }
 
         [Fact]
@@ -241,6 +248,7 @@ namespace Domain.Tests
 
             Assert.Contains(new SegmentoClienteModelo().catalogo(), s => s.idSegmentoCliente == segmento && s.descripcion == c);
             Assert.Contains(new FormaPagoModelo().catalogo(), f => f.idFormaPago == formaPago && f.descripcion == c);
+            Assert.Equal(new[] { "EFECTIVO", "VALE", "DEVOLUCION" }, new FormaPagoModelo().catalogo().Where(f => new[] { 1L, 9L, 11L }.Contains(f.idFormaPago)).Select(f => f.descripcion));
             var movimientos = new CatalogoMovimientosModelo();
             Assert.Contains(movimientos.catalogo(TipoAjuste.SALIDA), m => m.idCatalogoMovimientos == salida && m.tipo == TipoAjuste.SALIDA);
             Assert.DoesNotContain(movimientos.catalogo(TipoAjuste.ENTRADA), m => m.idCatalogoMovimientos == salida);

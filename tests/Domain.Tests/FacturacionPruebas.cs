@@ -139,7 +139,7 @@ namespace Domain.Tests
             Assert.Equal(new[] { serie + "-1" }, modelo.comprobanteElementoReporte(idRemision, TipoElemento.REMISION));
             Assert.Equal(serie, modelo.validarElementoExistenteTimbrado(idRemision, TipoElemento.REMISION).serie);
             Assert.Equal(id, modelo.obtenerComprobante(idRemision, EstatusCfdi.Procesado).idComprobante);
-            Assert.Contains(modelo.obtenerComprobantes(new ReporteDTO { fechaInicio = nuevo.fecha, fechaFin = nuevo.fecha }), c => c.idComprobante == id);
+            Assert.Contains(modelo.obtenerComprobantes(new ReporteDTO { fechaInicio = nuevo.fecha.Date, fechaFin = nuevo.fecha.Date }), c => c.idComprobante == id);
             Assert.True(modelo.guardarMensaje(new CfdiMensajes { idComprobante = id, mensaje = "Timbrado" }) > 0);
 
             nuevo.conceptos.RemoveAt(1);
@@ -204,7 +204,7 @@ namespace Domain.Tests
             Assert.Equal(new object[] { 77L, true, "PUBLICO" }, new object[] { leido.idDocumento, leido.documentosGenerados, modelo.obtenerDocumentoContpaqi(primero).razonSocialGenerica });
             Assert.Null(modelo.actualizarTimbradoDocumentoContpaqi(documento(unico())));
 
-            var reporte = new ReporteDTO { fechaInicio = DateTime.Now.AddHours(-1), fechaFin = DateTime.Now.AddHours(1) };
+            var reporte = new ReporteDTO { fechaInicio = DateTime.Today, fechaFin = DateTime.Today };
             Assert.Equal(2, modelo.obtenerComprobantesContpaq(reporte).Count(c => c.serie == serie));
             Assert.Equal(2, modelo.obtenerComprobantesContpaqReporte(reporte).datos.Select("serie = '" + serie + "'").Length);
 
@@ -224,7 +224,7 @@ namespace Domain.Tests
             programacion.estatus = EstatusCfdi.Procesado;
             Assert.Equal(programacion.idProgramacionFactura, modelo.actualizarProgramacionFactura(programacion));
             Assert.Equal(EstatusCfdi.Procesado, modelo.validarElementoProgramacionFactura(TipoElemento.VENTA, programacion.idElemento).estatus);
-            var dia = new ReporteDTO { fechaInicio = programacion.fechaProgramacion, fechaFin = programacion.fechaProgramacion };
+            var dia = new ReporteDTO { fechaInicio = programacion.fechaProgramacion.Date, fechaFin = programacion.fechaProgramacion.Date };
             Assert.Contains(modelo.listadoProgramacion(dia), p => p.codigoFacturacion == codigo);
 
             var remoto = new CFDIComprobanteModelo { tipoConexion = TipoConexion.Remota };

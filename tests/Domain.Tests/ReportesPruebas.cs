@@ -131,6 +131,46 @@ namespace Domain.Tests
             Assert.Equal(300.0, Assert.Single(filas(modelo.reporteDiasExtra(periodo)))["monto"]);
         }
 
+        static ReporteDTO hoy() => new ReporteDTO { fechaInicio = DateTime.Today, fechaFin = DateTime.Today };
+
+        [Fact]
+        public void porProductoSinDocumentosCanceladosYElTraspasoUnaVez()
+        {
+            long p1 = codigo(), p2 = codigo();
+            var tickets = new TicketModelo();
+            var traspasos = new TraspasoModelo();
+            foreach (var cantidad in new[] { 3, -2 })
+            {
+                var ticket = new Ticket { idSucursal = codigo(), estatus = EstatusVentas.EMISION, fechaCreacion = DateTime.Now,
+                    productosTicket = new[] { new ProductoTicket { idProducto = p1, cantidad = Math.Abs(cantidad) } } };
+                var traspaso = new Traspaso { accion = AccionesTraspaso.GenerarTraspaso, idSucursalOrigen = codigo(), idSucursalDestino = codigo(), numeroOrden = codigo(),
+                    productosTraspaso = new List<ProductoTraspaso> { new ProductoTraspaso { idProducto = p2, cantidad = Math.Abs(cantidad) + 1 } } };
+                var ticketDTO = tickets.guardar(ticket);
+                var traspasoDTO = traspasos.guardar(traspaso);
+                if (cantidad < 0)
+                {
+                    tickets.cancelar(ticket, ticketDTO);
+                    traspasos.cancelar(traspaso, traspasoDTO);
+                }
+            }
+
+            Func<ReporteDTO, long, object> cantidadDe = (r, p) => Assert.Single(filas(r), f => p.Equals(f["idProducto"]))["cantidad"];
+            Assert.Equal(3.0, cantidadDe(modelo.reportePorProductoTickets(hoy()), p1));
+            Assert.Equal(3.0, cantidadDe(modelo.reportePorProductoAmbas(hoy()), p1));
+            Assert.Equal(4.0, cantidadDe(modelo.reportePorProductoTraspasos(hoy()), p2));
+        }
+
+        [Fact]
+        public void formasDePagoSinDescripcionNoSeJuntan()
+        {
+            long f1 = codigo(), f2 = codigo();
+            string usuario = "U" + codigo();
+            new PagoModelo().pagar(new[] { f1, f2 }.Select(f => new Pago { formaPago = new FormaPago { idFormaPago = f }, monto = 10, fecha = DateTime.Now, usuario = usuario }).ToList());
+
+            Assert.Equal(10.0, Assert.Single(filas(modelo.reporteFormasPago(hoy())), f => f1.Equals(f["idFormaPago"]))["monto"]);
+            Assert.Equal(2, filas(modelo.reporteCobrosUsuario(hoy())).Count(f => usuario.Equals(f["usuario"])));
+        }
+
         [Fact]
         public void pedidosPorChoferAsignadosEnElPeriodo()
         {
@@ -139,8 +179,8 @@ namespace Domain.Tests
             var periodo = desdeAhora();
             new RemisionModelo().asignarRemision(TipoElemento.REMISION, asignada.idRemision, 1, chofer);
 
-            Assert.Equal(new[] { chofer }, modelo.obtenerUsuariosLogistica(periodo));
-            Assert.Equal(chofer, Assert.Single(filas(modelo.reportePedidosChofer(periodo)))["chofer"]);
+            Assert.Contains(chofer, modelo.obtenerUsuariosLogistica(periodo));
+            Assert.Single(filas(modelo.reportePedidosChofer(periodo)), f => chofer.Equals(f["chofer"]));
         }
     
         [Fact]
