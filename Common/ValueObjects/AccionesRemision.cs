@@ -2,7 +2,7 @@ namespace Common.ValueObjects
 {
     public enum AccionesRemision
     {
-        GENERA,
+        GENERA = 1,
         COTIZA
     }
 }

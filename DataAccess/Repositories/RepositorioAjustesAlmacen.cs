@@ -120,7 +120,7 @@ namespace DataAccess.Repositories
                 devolucion.productos.Select(p => linea(sucursalActual, p.idProducto, p.cantidad)), tipoConexion);
         }
 
-        /// <summary>El frente saca del almacén lo enviado una vez; devuelto, cancelado o no entregado lo regresa; reemplazado (ELIMINADO, aún sin id) regresa sus productos.</summary>
+        /// <summary>El frente saca del almacén lo enviado una vez; devuelto, cancelado o no entregado lo regresa; reemplazado (ELIMINADO, aún sin id) regresa lo que sacaron los envíos que reemplaza.</summary>
         public int guardarMovimientosFrente(Envio envio, TipoEnvio tipoEnvio, TipoConexion tipoConexion)
         {
             bool regresa = tipoEnvio == TipoEnvio.Devolucion || tipoEnvio == TipoEnvio.ELIMINADO || envio.estatus == FlujoPedido.CANCELADO
@@ -128,7 +128,10 @@ namespace DataAccess.Repositories
             var lineas = envio.productosEnvio.Select(p => linea(sucursalActual, p.idProducto, regresa ? p.cantidadEnviar : -p.cantidadEnviar));
             if (!regresa)
                 return unaVez("FRENTE", envio.idEnvio, lineas, tipoConexion);
-            int revertidos = tipoEnvio == TipoEnvio.ELIMINADO ? 0 : revertir("FRENTE", envio.idEnvio, tipoConexion);
+            if (tipoEnvio == TipoEnvio.ELIMINADO)
+                return leer<Envio>("SELECT idEnvio FROM Envio WHERE idRemision = @idRemision AND tipo = @tipo", new { envio.remision.idRemision, envio.tipo }, tipoConexion)
+                    .Sum(e => revertir("FRENTE", e.idEnvio, tipoConexion));
+            int revertidos = revertir("FRENTE", envio.idEnvio, tipoConexion);
             return revertidos > 0 ? revertidos : mover("FRENTE", envio.idEnvio, lineas, tipoConexion);
         }
 

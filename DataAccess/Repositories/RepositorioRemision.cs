@@ -276,7 +276,7 @@ namespace DataAccess.Repositories
 
         public FlujoRemision updateFlujoPedido(FlujoRemision flujoRemision, TipoConexion tipoConexion)
         {
-            if (ejecutar("UPDATE FlujoRemision SET estatus = @estatus, motivoCancelacion = @motivoCancelacion WHERE idRemision = @idRemision "
+            if (ejecutar("UPDATE FlujoRemision SET estatus = @estatus, motivoCancelacion = @motivoCancelacion, idSucursalFrente = COALESCE(NULLIF(@idSucursalFrente, 0), idSucursalFrente) WHERE idRemision = @idRemision "
                 + "AND (@numeroViaje = 0 OR numeroViaje = @numeroViaje) AND tipoElemento = @tipoElemento", flujoRemision, tipoConexion) == 0)
                 agregar(flujoRemision, tipoConexion);
             return flujoRemision;

@@ -129,9 +129,9 @@ namespace Domain.Tests
             Assert.False(refacciones.validarRefaccionServicio(deServicio));
         }
 
-        static Remision nuevaRemision(long idSucursal, Cliente cliente = null)
+        static Remision nuevaRemision(long idSucursal, Cliente cliente = null, params ProductoRemision[] productos)
         {
-            var remision = new Remision { idRemision = numero(), consecutivo = numero(), fechaCreacion = DateTime.Now, sucursal = new Sucursal { idSucursal = idSucursal },
+            var remision = new Remision { accion = AccionesRemision.GENERA, productosRemision = productos, idRemision = numero(), consecutivo = numero(), fechaCreacion = DateTime.Now, sucursal = new Sucursal { idSucursal = idSucursal },
                 tipo = new CatalogoTipoRemision(), flujo = new FlujoRemision { numeroViaje = 1 }, cliente = cliente, domicilio = new Domicilio() };
             new RemisionModelo().guardar(remision);
             return remision;
@@ -190,22 +190,28 @@ namespace Domain.Tests
         [Fact]
         public void envioNormalSacaInventarioSeCopiaALaWebYAlReenviarloRegresaElAnterior()
         {
-            var remision = nuevaRemision(numero());
+            long vendido = numero();
+            var generada = nuevaRemision(numero(), null, new ProductoRemision { idProducto = vendido, cantidad = 5 });
+            var remision = new RemisionModelo().buscar(new RemisionDTO { idRemision = generada.idRemision, soloRemision = true });
+            remision.flujo = generada.flujo;
             var envio = nuevoEnvio(remision, TipoEnvio.NORMAL, 7);
             envio.viajesMultiples = true;
             remision.flujo.productosViaje = envio.productosEnvio;
             long id = new EnvioModelo().guardar(envio);
             Assert.True(id > 0 && salidas(envio) == -3);
+            Assert.Equal((-5d, 1L), (AlmacenPruebas.stock(vendido), sql("SELECT COUNT(*) FROM CodigoFactura WHERE idElemento = @idRemision", remision)));
             var enWeb = new EnvioModelo(web);
             Assert.Equal(FlujoPedido.ENVIADO, enWeb.obtenerEstatusEnvio(id));
             Assert.True(enWeb.buscarRemisionEnvio(new RemisionDTO { idRemision = remision.idRemision }).esFrente);
             var flujo = new RemisionModelo().obtenerFlujoRemision(remision.idRemision, 1, false);
             Assert.Equal((FlujoPedido.ENVIADO, 7L, 3d), (flujo.estatus, flujo.idSucursalFrente, Assert.Single(flujo.productosViaje).cantidadEnviar));
 
-            var reenvio = nuevoEnvio(remision, TipoEnvio.NORMAL, 7);
-            reenvio.productosEnvio = envio.productosEnvio;
+            var reenvio = nuevoEnvio(remision, TipoEnvio.NORMAL, 8);
+            reenvio.productosEnvio[0].idProducto = envio.productosEnvio[0].idProducto;
+            reenvio.productosEnvio[0].cantidadEnviar = 2;
             long idReenvio = new EnvioModelo().guardar(reenvio);
-            Assert.True(idReenvio > id && salidas(envio) == -3);
+            Assert.True(idReenvio > id && salidas(envio) == -2);
+            Assert.Equal(8, new RemisionModelo().obtenerFlujoRemision(remision.idRemision, 1, false).idSucursalFrente);
             Assert.Equal(idReenvio, Assert.Single(enWeb.pedidosEnviados(remision.sucursal.idSucursal, hoy, hoy, false, remision.consecutivo)).idEnvio);
         }
 
@@ -403,11 +409,19 @@ namespace Domain.Tests
         [Fact]
         public void ajustesDelTallerRegistranOrdenSurtidaYUsoInterno()
         {
-            var modelo = new AjustesTallerModelo();
-            long idOrden = numero();
-            Assert.Equal(1, modelo.guardarMovimientosOrdenSurtida(new Orden { idOrden = idOrden, tipoOrden = TipoOrden.tipoWorkOrder }));
-            Assert.Equal(1, sql("SELECT COUNT(*) FROM MovimientoTaller WHERE idElemento = @idOrden", new { idOrden }));
-            Assert.Equal(1, modelo.guardarMovimientosEnTaller(new UsoInterno { tipo = TipoUsoInterno.SacarMaterialDelTaller }));
+            long producto = numero();
+            var ordenes = new OrdenModelo();
+            var orden = new Orden { sucursal = new Sucursal { idSucursal = numero() }, tipoOrden = TipoOrden.tipoWorkOrder };
+            orden.productos.Add(new ProductoOrden { idProducto = producto, cantidad = 4 });
+            var leida = ordenes.buscar(ordenes.guardar(orden));
+            leida.productos.Single().cantidadSurtida = 3;
+            Assert.True(ordenes.surtir(leida) > 0);
+            var usos = new UsoInternoModelo();
+            long idUso = usos.guardar(new UsoInterno { tipo = TipoUsoInterno.SacarMaterialDelTaller, productosAlmacen = { new ProductoAlmacen { idProducto = producto, cantidad = 2 } } });
+            Func<long> enTaller = () => sql("SELECT SUM(cantidad) FROM MovimientoTaller WHERE idProducto = @producto", new { producto });
+            Assert.Equal(1, enTaller());
+            Assert.Equal(1, usos.cancelarUsoInterno(usos.buscar((int)idUso, TipoUsoInterno.SacarMaterialDelTaller)));
+            Assert.Equal(3, enTaller());
         }
     }
 }
