@@ -1,7 +1,7 @@
 -- Esquema de MariaDB: cada tabla que algún repositorio lee o escribe.
 -- Tablas y columnas llevan el nombre de la entidad y de sus propiedades.
 
-CREATE TABLE MovimientoSucursal (
+CREATE TABLE IF NOT EXISTS MovimientoSucursal (
     idMovimientoSucursal BIGINT AUTO_INCREMENT PRIMARY KEY,
     modoMovimiento INT NOT NULL,
     tipoMovimiento INT NOT NULL,
@@ -16,7 +16,7 @@ CREATE TABLE MovimientoSucursal (
     fechaModificacion DATETIME
 );
 
-CREATE TABLE Auditoria (
+CREATE TABLE IF NOT EXISTS Auditoria (
     idAuditoria BIGINT AUTO_INCREMENT PRIMARY KEY,
     evento TEXT,
     impresora VARCHAR(200),

@@ -200,7 +200,7 @@ namespace DataAccess.Repositories
         public ReporteDTO reporteFrentes(ReporteDTO reporteDTO, TipoConexion nube)
         {
             return reporte(reporteDTO, "SELECT r.consecutivo, r.fechaCreacion, " + nombre + " AS cliente, f.idSucursalFrente, f.numeroViaje, f.estatus, r.total"
-                + " FROM Remision r JOIN FlujoRemision f ON f.idRemision = r.idRemision" + cliente + " WHERE r.esFrente = 1 AND r.fechaCreacion" + rango
+                + " FROM Remision r LEFT JOIN FlujoRemision f ON f.idRemision = r.idRemision" + cliente + " WHERE r.esFrente = 1 AND r.fechaCreacion" + rango
                 + " ORDER BY r.fechaCreacion", nube);
         }
 

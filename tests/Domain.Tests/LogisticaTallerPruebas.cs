@@ -213,6 +213,8 @@ namespace Domain.Tests
             Assert.True(idReenvio > id && salidas(envio) == -2);
             Assert.Equal(8, new RemisionModelo().obtenerFlujoRemision(remision.idRemision, 1, false).idSucursalFrente);
             Assert.Equal(idReenvio, Assert.Single(enWeb.pedidosEnviados(remision.sucursal.idSucursal, hoy, hoy, false, remision.consecutivo)).idEnvio);
+            var frentes = new ReporteModelo().reporteFrentes(new ReporteDTO { fechaInicio = hoy, fechaFin = hoy }).datos;
+            Assert.Contains(frentes.Rows.Cast<DataRow>(), f => Convert.ToInt32(f["consecutivo"]) == remision.consecutivo);
         }
 
         [Fact]
