@@ -26,13 +26,12 @@ namespace DataAccess.Repositories
         {
             ajustesAlmacen.usuarioCreacion = ajustesAlmacen.usuarioCreacion ?? UsuarioLoginCache.username;
             ajustesAlmacen.fechaCreacion = DateTime.Now;
-            ajustesAlmacen.existencia = primero<double>(ajustesAlmacen.idUniforme == 0 ?
-                "INSERT INTO Existencia (idSucursal, idProducto, existencia) VALUES (@idSucursal, @idProducto, @cantidad) " +
+            string tabla = ajustesAlmacen.idUniforme == 0 ? "Existencia" : "ExistenciaUniforme";
+            string id = ajustesAlmacen.idUniforme == 0 ? "idProducto" : "idUniforme";
+            ajustesAlmacen.existencia = primero<double>(
+                "INSERT INTO " + tabla + " (idSucursal, " + id + ", existencia) VALUES (@idSucursal, @" + id + ", @cantidad) " +
                 "ON DUPLICATE KEY UPDATE existencia = existencia + @cantidad; " +
-                "SELECT existencia FROM Existencia WHERE idSucursal = @idSucursal AND idProducto = @idProducto" :
-                "INSERT INTO ExistenciaUniforme (idSucursal, idUniforme, existencia) VALUES (@idSucursal, @idUniforme, @cantidad) " +
-                "ON DUPLICATE KEY UPDATE existencia = existencia + @cantidad; " +
-                "SELECT existencia FROM ExistenciaUniforme WHERE idSucursal = @idSucursal AND idUniforme = @idUniforme",
+                "SELECT existencia FROM " + tabla + " WHERE idSucursal = @idSucursal AND " + id + " = @" + id,
                 new { ajustesAlmacen.idSucursal, ajustesAlmacen.idProducto, ajustesAlmacen.idUniforme, ajustesAlmacen.cantidad }, tipoConexion);
             return agregar(ajustesAlmacen, tipoConexion);
         }
