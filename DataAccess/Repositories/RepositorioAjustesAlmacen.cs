@@ -79,11 +79,11 @@ namespace DataAccess.Repositories
                 new { concepto, idOrigen }, tipoConexion) > 0 ? 0 : mover(concepto, idOrigen, lineas, tipoConexion);
         }
 
-        int traspasar(string concepto, TraspasoDTO traspasoDTO, IEnumerable<(long idProducto, long idUniforme, double cantidad)> productos, TipoConexion tipoConexion)
+        int traspasar(string concepto, TraspasoDTO traspasoDTO, IEnumerable<(long idProducto, long idUniforme, double cantidad)> productos, TipoConexion tipoConexion, bool reemplazar = false)
         {
             return alternar(concepto, traspasoDTO.idTraspaso, productos.SelectMany(p => new[] {
                 linea(traspasoDTO.idSucursalOrigen, p.idProducto, -p.cantidad, p.idUniforme),
-                linea(traspasoDTO.idSucursalDestino, p.idProducto, p.cantidad, p.idUniforme) }).ToList(), tipoConexion);
+                linea(traspasoDTO.idSucursalDestino, p.idProducto, p.cantidad, p.idUniforme) }).ToList(), tipoConexion, reemplazar);
         }
 
         public int guardarMovimientosAdquisicion(AdquisicionEmpleado adquisicionEmpleado, TipoConexion tipoConexion)
@@ -190,13 +190,13 @@ namespace DataAccess.Repositories
                 productosTicket.Select(p => linea(sucursalActual, p.idProducto, -p.cantidad)), TipoConexion.LOCAL);
         }
 
-        /// <summary>Cancelado el traspaso, solo revierte lo que movió.</summary>
+        /// <summary>Cancelado el traspaso, solo revierte lo que movió; vigente, reemplaza sus movimientos.</summary>
         public int guardarMovimientosTraspaso(TraspasoDTO traspasoDTO, IEnumerable<ProductoTraspaso> productoTraspaso, TipoConexion tipoConexion)
         {
             if (primero<int>("SELECT COUNT(*) FROM Traspaso WHERE idTraspaso = @idTraspaso AND estatus = @cancelado",
                 new { traspasoDTO.idTraspaso, cancelado = (int)FlujoPedido.Cancelado }, tipoConexion) > 0)
                 return revertir("TRASPASO", traspasoDTO.idTraspaso, tipoConexion);
-            return traspasar("TRASPASO", traspasoDTO, productoTraspaso.Select(p => (p.idProducto, 0L, p.cantidad)), tipoConexion);
+            return traspasar("TRASPASO", traspasoDTO, productoTraspaso.Select(p => (p.idProducto, 0L, p.cantidad)), tipoConexion, true);
         }
 
         public int guardarMovimientosTraspasoUniforme(TraspasoDTO traspasoDTO, IEnumerable<UniformeTraspaso> productoTraspaso, TipoConexion tipoConexion)

@@ -47,7 +47,7 @@ namespace DataAccess.Repositories
         }
 
         /// <summary>
-        /// Marca como procesados los movimientos a pagar y descuenta del crédito actual lo abonado.
+        /// Marca como procesados los movimientos a pagar y suma lo abonado al crédito actual (negativo mientras el cliente debe).
         /// </summary>
         public long procesarAbonoCredito(Credito credito, TipoConexion tipoConexion)
         {

@@ -334,6 +334,8 @@ namespace Domain.Tests
             Assert.Equal(4, stock(producto, nuevo.idSucursalDestino));
             Assert.Equal(1, modelo.validarOrden(nuevo.numeroOrden, nuevo.idSucursalDestino));
 
+            modelo.guardar(nuevo);
+            Assert.Equal(-4, stock(producto, nuevo.idSucursalOrigen));
             modelo.registrarFlujo(nuevo);
             nuevo.motivoCancelacion = "Error de captura";
             Assert.Equal(1, modelo.cancelar(nuevo, dto));
