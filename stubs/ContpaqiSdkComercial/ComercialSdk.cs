@@ -373,9 +373,9 @@ namespace ContpaqiSdkComercial
             return setDato(documentos, v, formaPago);
         }
 
-        public static void fGuardaDocumento()
+        public static int fGuardaDocumento()
         {
-            guarda(documentos);
+            return guarda(documentos);
         }
 
         public static int fLeeDatoDocumento(string v1, StringBuilder iddoc, int v2)

@@ -178,7 +178,7 @@ namespace Domain.Tests
             Assert.Equal(producto.descripcion, facturas.buscarProducto(producto.codigoInterno));
             Assert.Equal("", facturas.buscarProducto("NO" + unico));
             using (var db = baseEmpresa())
-                Assert.Equal(db.Query<string>("SELECT CRUTADATOS FROM Empresas ORDER BY CIDEMPRESA").Skip(1), facturas.listarEmpresas().Select(e => e.ruta));
+                Assert.Equal(db.Query<string>("SELECT CRUTADATOS FROM Empresas ORDER BY CIDEMPRESA"), facturas.listarEmpresas().Select(e => e.ruta));
             Assert.Contains(facturas.listaConceptos(), c => c.codigoConcepto == "4");
             Assert.Equal("", facturas.desbloqueaDocumento());
             Assert.True(facturas.cerrarSdkEmpresa());

@@ -84,7 +84,7 @@ namespace Domain.Service
         {
 
             String CodigoPadre = codigo;
-            System.Text.StringBuilder ApNombreProducto = new System.Text.StringBuilder();
+            System.Text.StringBuilder ApNombreProducto = new System.Text.StringBuilder(255);
             SdkResultado = ComercialSdk.fBuscaProducto(CodigoPadre);
             if (SdkResultado != 0)
             {
@@ -789,7 +789,7 @@ namespace Domain.Service
             }
             catch (Exception ex)
             {
-                respuesta.Mensage += " " + ex.Message + " - " + ex.InnerException + "\n Ruta SDK: " + configuracion.SdkRutaEjecutables + "\n Error " + ex.StackTrace;
+                respuesta.Mensage += " " + ex.Message + " - " + ex.InnerException + "\n Ruta SDK: " + configuracion?.SdkRutaEjecutables + "\n Error " + ex.StackTrace;
             }
             finally
             {
@@ -889,8 +889,10 @@ namespace Domain.Service
                 cambiarTextoEstatus("Editar cliente", Color.MediumSeaGreen);
                 SdkResultado = ComercialSdk.fEditaCteProv();
 
-                SdkResultado = ComercialSdk.fSetDatoCteProv("CUSOCFDI", documento.usoCfdi);
-                SdkResultado = ComercialSdk.fSetDatoCteProv("CREGIMFISC", documento.regimenFiscal);
+                if (SdkResultado == 0)
+                    SdkResultado = ComercialSdk.fSetDatoCteProv("CUSOCFDI", documento.usoCfdi);
+                if (SdkResultado == 0)
+                    SdkResultado = ComercialSdk.fSetDatoCteProv("CREGIMFISC", documento.regimenFiscal);
 
                 if (SdkResultado != 0)
                 {
@@ -955,7 +957,11 @@ namespace Domain.Service
                 }
 
                 cambiarTextoEstatus("Guardando documento", Color.MediumSeaGreen);
-                ComercialSdk.fGuardaDocumento();
+                SdkResultado = ComercialSdk.fGuardaDocumento();
+                if (SdkResultado != 0)
+                {
+                    return "004.2 - Error al guardar el documento - " + errorSDK(SdkResultado);
+                }
 
 
 
@@ -1161,7 +1167,7 @@ namespace Domain.Service
             }
             catch (Exception ex)
             {
-                respuesta.Mensage += " " + ex.Message + " - " + ex.InnerException + "\n Ruta SDK: " + configuracion.SdkRutaEjecutables + "\n Error " + ex.StackTrace;
+                respuesta.Mensage += " " + ex.Message + " - " + ex.InnerException + "\n Ruta SDK: " + configuracion?.SdkRutaEjecutables + "\n Error " + ex.StackTrace;
             }
             finally
             {
@@ -1292,8 +1298,6 @@ namespace Domain.Service
 
             do
             {
-                SdkResultado = ComercialSdk.fPosSiguienteEmpresa(ref iIdEmpresa, sNombreBD, sRutaArchivo);
-
                 if (SdkResultado == (int)Common.Contpaqi.BanderasContpaqi.KeroErrorNoExisteInformacion)
                 {
                     break;
@@ -1307,6 +1311,7 @@ namespace Domain.Service
 
                 });
 
+                SdkResultado = ComercialSdk.fPosSiguienteEmpresa(ref iIdEmpresa, sNombreBD, sRutaArchivo);
 
 
             } while (SdkResultado == (int)Common.Contpaqi.BanderasContpaqi.KeroSinError);
@@ -1319,9 +1324,9 @@ namespace Domain.Service
             List<Common.Catalogs.CatalogoConceptosContpaq> lista = new List<Common.Catalogs.CatalogoConceptosContpaq>();
 
 
-            StringBuilder iddocumentode = new StringBuilder();
-            StringBuilder codigoconcepto = new StringBuilder();
-            StringBuilder conceptoAnterior = new StringBuilder();
+            StringBuilder iddocumentode = new StringBuilder(255);
+            StringBuilder codigoconcepto = new StringBuilder(255);
+            StringBuilder conceptoAnterior = new StringBuilder(255);
             String iddocumentodeComparar = "4";
             SdkResultado = ComercialSdk.fPosPrimerConceptoDocto();
             SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CIDDOCUMENTODE", iddocumentode, 255);
@@ -1341,6 +1346,8 @@ namespace Domain.Service
             do
             {
                 SdkResultado = ComercialSdk.fPosSiguienteConceptoDocto();
+                if (SdkResultado != 0)
+                    break;
                 SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CIDDOCUMENTODE", iddocumentode, 255);
                 SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CCODIGOCONCEPTO", codigoconcepto, 255);
                 SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CNOMBRECONCEPTO", conceptoAnterior, 255);
