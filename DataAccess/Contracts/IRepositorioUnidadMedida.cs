@@ -8,5 +8,6 @@ namespace DataAccess.Contracts
     {
         IEnumerable<UnidadMedida> catalogo(bool esCombo);
         long entityAdd(UnidadMedida unidadMedida, TipoConexion tipoConexion);
+        long entityUpdate(UnidadMedida unidadMedida, TipoConexion tipoConexion);
     }
 }

@@ -16,5 +16,10 @@ namespace DataAccess.Repositories
         {
             return agregar(unidadMedida, tipoConexion);
         }
+
+        public long entityUpdate(UnidadMedida unidadMedida, TipoConexion tipoConexion)
+        {
+            return actualizar(unidadMedida, tipoConexion);
+        }
     }
 }

@@ -103,7 +103,7 @@ namespace Domain.Tests
             var compras = new UnidadCompraModelo();
             catalogoActivo(compras.guardar, x => x.idUnidadCompra, compras.catalogo, null, x => (x.idUnidadCompra, x.descripcion), new UnidadCompra(), new UnidadCompra { estatus = false });
             var medidas = new UnidadMedidaModelo();
-            catalogoActivo(medidas.guardar, x => x.idUnidadMedida, medidas.catalogo, null, x => (x.idUnidadMedida, x.descripcion), new UnidadMedida(), new UnidadMedida { estatus = false }, false);
+            catalogoActivo(medidas.guardar, x => x.idUnidadMedida, medidas.catalogo, null, x => (x.idUnidadMedida, x.descripcion), new UnidadMedida(), new UnidadMedida { estatus = false });
         }
 
         [Fact]

@@ -167,6 +167,7 @@ namespace Domain.Tests
             var local = new EnvioModelo();
             var enWeb = new EnvioModelo(web);
             Assert.Equal(FlujoPedido.ENVIADO, enWeb.obtenerEstatusEnvio(envio.idEnvio));
+            Assert.Equal(envio.idEnvio, local.enviarParaCobro(envio));
             Assert.Equal(3, sql("SELECT SUM(cantidadEnviar) FROM ProductoEnvio WHERE idEnvio = @idEnvio", envio, web));
             var dto = new EnvioDTO { idRemision = envio.remision.idRemision, consecutivo = envio.remision.consecutivo, idSucursalOrigen = destino + 1 };
             Assert.Equal(destino.ToString(), Assert.Single(local.buscarEnvioExistente(dto)).idSucursalPago);
@@ -355,6 +356,8 @@ namespace Domain.Tests
             enTaller.idOrdenTallerEnTaller = long.MaxValue;
             Assert.Equal(0, modelo.guardarTallerEnTaller(enTaller, orden));
             Assert.Equal(1, sql("SELECT COUNT(*) FROM MovimientoTaller WHERE origen = 'EN_TALLER' AND idOrdenTaller = @id", new { id }));
+            new OrdenTallerModelo { tipoConexion = web }.guardarTallerEnTaller(new OrdenTallerEnTaller { idOrdenTaller = id }, orden);
+            Assert.Equal(1, sql("SELECT COUNT(*) FROM MovimientoTaller WHERE origen = 'EN_TALLER' AND idOrdenTaller = @id", new { id }, web));
 
             modelo.guardarTallerFinalizado(new OrdenTallerFinalizado { idOrdenTaller = id, comentarios = "Listo" });
             modelo.guardarTallerEntregado(new OrdenTallerEntregado { idOrdenTaller = id, usuario = "CLIENTE" });

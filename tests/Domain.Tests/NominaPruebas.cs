@@ -163,7 +163,7 @@ namespace Domain.Tests
             movimiento.estatus = EstatusMovimientoPrestamoAhorro.PAGADO;
             Assert.True(modelo.procesarMovimiento(movimiento));
 
-            modelo.migrarDescargarPrestamos(empleado, 0, ModoMovimiento.Descargar);
+            Assert.True(modelo.migrarDescargarPrestamos(empleado, 0, ModoMovimiento.Descargar));
             var externo = new PrestamoModelo { tipoConexion = TipoConexion.SERVIDOREXTERNO }.prestamoPorId(prestamo.idPrestamo);
             Assert.Equal(movimiento.idMovimientoPrestamo, externo.movimientos.Single().idMovimientoPrestamo);
 
@@ -337,7 +337,7 @@ namespace Domain.Tests
             long sucursal = unico();
             var nomina = nominaDe(sucursal, EstatusNomina.CERRADA);
             long idMovimiento = modelo.altaMovimientoNomina(movimientoDe(nomina, unico(), "001", TipoMovimientoFinanciero.PERCEPCIONES, 900));
-            modelo.migrarDescargarMovimientosNomina(nomina, sucursal, ModoMovimiento.SUBIR, 0);
+            Assert.True(modelo.migrarDescargarMovimientosNomina(nomina, sucursal, ModoMovimiento.SUBIR, 0));
             var online = new NominaModelo { tipoConexion = TipoConexion.ONLINE };
             Assert.Equal(900.0, online.movimientosNominaPorId(idMovimiento).monto);
 

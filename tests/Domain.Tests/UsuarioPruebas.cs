@@ -93,6 +93,10 @@ namespace Domain.Tests
             leido = modelo.empleadoPorId(empleado.idEmpleado);
             Assert.Equal("López", leido.persona.apellidoPaterno);
             Assert.Equal("20", Assert.Single(leido.persona.domicilios).numeroExterior);
+            var enWeb = new PersonaModelo { tipoConexion = TipoConexion.INTERNET };
+            var persona = new Persona { nombre = unico("W") };
+            persona.domicilios.Add(new Domicilio { calle = "Web" });
+            Assert.Equal("Web", Assert.Single(enWeb.personaPorId(enWeb.guardar(persona)).domicilios).calle);
 
             var usuario = nuevoUsuario(0, "clave", empleado.idEmpleado);
             Assert.Equal(empleado.codigo, usuario.empleado.codigo);

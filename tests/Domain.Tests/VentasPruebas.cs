@@ -176,6 +176,7 @@ namespace Domain.Tests
             Assert.Equal(20, retiro(usuario));
             Assert.Equal(0, modelo.cancelar(ticket, dto));
             Assert.Equal(0, AlmacenPruebas.stock(producto));
+            Assert.Equal(20, retiro(usuario));
         }
 
         [Fact]
@@ -258,6 +259,13 @@ namespace Domain.Tests
             modelo.pagar(new[] { pagoEfectivo(id, 30, "C" + codigo()) });
             modelo.desPagoConsolidado(null, a, 10, Elemento.Envio, 0, ahora, true);
             Assert.Equal(b, modelo.buscarPagoConsolidado(b).Rows.Cast<DataRow>().Single()["idElemento"]);
+
+            long c = codigo();
+            using (var db = new MySqlConnector.MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
+                Dapper.SqlMapper.Execute(db, "INSERT INTO PagoConsolidadoElemento (idPagoConsolidado, idElemento) VALUES (@c, @c)", new { c });
+            string usuario = cobrado(modelo.pagoConsolidado(new List<PagoConsolidado> { new PagoConsolidado { idElemento = c } }), 10);
+            modelo.desPagoConsolidado(null, c, 10, Elemento.Envio, 0, ahora);
+            Assert.Equal(90, retiro(usuario));
         }
 
         [Fact]

@@ -24,7 +24,14 @@ namespace Domain.Models
         public int guardar(UnidadMedida unidadMedida)
         {
             int resultado = 0;
-            resultado = (int)repositorioUnidadMedida.entityAdd(unidadMedida, tipoConexion);
+            if (unidadMedida.idUnidadMedida == 0)
+            {
+                resultado = (int)repositorioUnidadMedida.entityAdd(unidadMedida, tipoConexion);
+            }
+            else
+            {
+                resultado = (int)repositorioUnidadMedida.entityUpdate(unidadMedida, tipoConexion);
+            }
             return resultado;
         }
     }

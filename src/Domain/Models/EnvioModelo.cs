@@ -476,6 +476,7 @@ namespace Domain.Models
             else
             {
                 envio.idEnvio = this.repositorioEnvio.entityUpdate(envio, this.tipoConexion);
+                remisionDTO.idRemision = envio.remision.idRemision;
             }
             //Si se guardo el envio del cobro y la remision, la funcion retorna el ID del envio
             if (envio.idEnvio > 0 && remisionDTO.idRemision > 0)

@@ -49,7 +49,7 @@ namespace Domain.Models
 
             if (persona.idPersona > 0)
             {
-                DomicilioModelo domicilioModelo = new DomicilioModelo();
+                DomicilioModelo domicilioModelo = new DomicilioModelo { tipoConexion = tipoConexion };
                 persona.domicilios[0].persona = new Persona { idPersona = persona.idPersona };
                 _return = domicilioModelo.guardar(persona.domicilios[0]);
 

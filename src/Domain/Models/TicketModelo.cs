@@ -107,10 +107,10 @@ namespace Domain.Models
             {
                 AjustesAlmacenModelo ajustesAlmacenModelo = new AjustesAlmacenModelo();
                 ajustesAlmacenModelo.guardarMovimientosTicket(ticketDTO, ticket.productosTicket);
-            }
 
-            PagoModelo pm = new PagoModelo();
-            pm.desPago(null, ticket.idTicket, ticket.monto, Elemento.ticket, ticket.consecutivo, ticket.fechaCreacion, false);
+                PagoModelo pm = new PagoModelo();
+                pm.desPago(null, ticket.idTicket, ticket.monto, Elemento.ticket, ticket.consecutivo, ticket.fechaCreacion, false);
+            }
 
             return lres;
 

@@ -154,6 +154,7 @@ namespace Domain.Models
                     }
                 }
             }
+            resultado = true;
             return resultado;
         }
 

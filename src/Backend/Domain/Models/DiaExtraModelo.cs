@@ -120,6 +120,7 @@ namespace Domain.Models
                     }
                 }
             }
+            resultado = true;
             return resultado;
         }
     }

@@ -113,6 +113,7 @@ namespace Domain.Models
                     }
                 }
             }
+            resultado = true;
             return resultado;
         }
     }

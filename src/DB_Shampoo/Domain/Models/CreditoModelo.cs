@@ -96,7 +96,7 @@ namespace Domain.Models
             var pagado = false;
             foreach (var pago in pagos)
             {
-                pagado = new RemisionModelo().pagar(pago.idElemento, UsuarioLoginCache.username, UsuarioLoginCache.sucursalActual.idSucursal, EstatusVentas.LIQUIDADA, Elemento.REMISION, TipoElemento.COTIZACION, true);
+                pagado |= new RemisionModelo().pagar(pago.idElemento, UsuarioLoginCache.username, UsuarioLoginCache.sucursalActual.idSucursal, EstatusVentas.LIQUIDADA, Elemento.REMISION, TipoElemento.COTIZACION, true);
             }
             if (pagado)
                 procesarRetiro(pagos);
@@ -150,10 +150,11 @@ namespace Domain.Models
         public long guardarMovimiento(MovimientosCredito movimientosCredito)
         {
             long idMovimientosCredito = 0;
+            var tipoMovimiento = movimientosCredito.idMovimientoCredito == 0 ? Common.ValueObjects.TipoMovimiento.AGREGAR : Common.ValueObjects.TipoMovimiento.MODIFICAR;
             idMovimientosCredito = repositorioCredito.guardarMovimiento(movimientosCredito, tipoConexion);
             if (idMovimientosCredito > 0)
             {
-                movimientosCredito.movimientoSucursal = movimientoSucursalInicializar(idMovimientosCredito, movimientosCredito.CODIGO_MODELO, "Movimiento de Credito " + movimientosCredito.folio.ToString());
+                movimientosCredito.movimientoSucursal = movimientoSucursalInicializarCredito(idMovimientosCredito, movimientosCredito.CODIGO_MODELO, "Movimiento de Credito " + movimientosCredito.folio.ToString(), tipoMovimiento);
                 new MovimientoSucursalModelo().guardar(movimientosCredito.movimientoSucursal);
             }
             return idMovimientosCredito;

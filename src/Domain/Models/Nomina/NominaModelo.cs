@@ -579,6 +579,7 @@ namespace Domain.Models
                     consumoModelo.migrarDescargarConsumos(0, nomina.sucursal.idSucursal, modoMovimiento);
                     vacacionesIncapacidadModelo.migrarDescargarVacacionesIncapacidades(0, nomina.sucursal.idSucursal, modoMovimiento, nomina);
                     diaExtraModelo.migrarDescargarDiaExtra(modoMovimiento, nomina);
+                    result = true;
                 }
             }
             else

@@ -164,6 +164,7 @@ namespace Domain.Models
                 }
             }
 
+            seRealizo = true;
             return seRealizo;
         }
 

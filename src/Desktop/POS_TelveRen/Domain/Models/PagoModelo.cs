@@ -123,7 +123,7 @@ namespace Domain.Models
                     }
 
                     if (monto == 0 && !eliminarPagos)
-                        return;
+                        continue;
 
                     montoAjuste = monto;
 
