@@ -260,6 +260,7 @@ namespace Domain.Tests
             modelo.desPagoConsolidado(null, a, 10, Elemento.Envio, 0, ahora, true);
             Assert.Equal(b, modelo.buscarPagoConsolidado(b).Rows.Cast<DataRow>().Single()["idElemento"]);
 
+            // Un pago consolidado sin pagos (su id no lo usa ningún pago) antes del cobrado en efectivo.
             long c = codigo();
             using (var db = new MySqlConnector.MySqlConnection(RepositorioBase.cadenaConexion(TipoConexion.LOCAL)))
                 Dapper.SqlMapper.Execute(db, "INSERT INTO PagoConsolidadoElemento (idPagoConsolidado, idElemento) VALUES (@c, @c)", new { c });

@@ -443,6 +443,8 @@ namespace Domain.Models
         {
             long resultado = 0;
             RemisionDTO remisionDTO = new RemisionDTO();
+            //Se validan los envios existentes
+            remisionDTO.idRemision = envio.remision.idRemision;
             if (envio.idEnvio == 0)
             {
                 envio.idEnvio = this.repositorioEnvio.entityAdd(envio, this.tipoConexion);
@@ -455,9 +457,6 @@ namespace Domain.Models
                 envio.remision.estatus = EstatusVentas.CONTADO;
                 envio.remision.impreso = false;
                 envio.remision.numeroImpresion = 0;
-
-                //Se validan los envios existentes
-                remisionDTO.idRemision = envio.remision.idRemision;
 
                 //Se valida si existe un envío previo, no se manda a guardar la remisión esto debido a que ya existe un envío
                 EnvioDTO envioDTO = new EnvioDTO()
@@ -476,7 +475,6 @@ namespace Domain.Models
             else
             {
                 envio.idEnvio = this.repositorioEnvio.entityUpdate(envio, this.tipoConexion);
-                remisionDTO.idRemision = envio.remision.idRemision;
             }
             //Si se guardo el envio del cobro y la remision, la funcion retorna el ID del envio
             if (envio.idEnvio > 0 && remisionDTO.idRemision > 0)
