@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Common.Entities;
+using Common.Enums;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using DataAccess.Repositories;
@@ -48,7 +49,7 @@ namespace Domain.Models
                 repositorioPromocion.entityUpdate(promocion, tipoConexion);
 
             MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
-            movimientoSucursalModelo.tipoConexion = promocion.movimientoSucursal.estatus == 2 ? TipoConexion.Local : TipoConexion.Interna;
+            movimientoSucursalModelo.tipoConexion = promocion.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.Local : TipoConexion.Interna;
             movimientoSucursalModelo.guardar(promocion.movimientoSucursal);
         }
 

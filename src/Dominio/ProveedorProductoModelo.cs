@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Common.Cache;
 using Common.Catalogs;
 using Common.Entities;
+using Common.Enums;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using DataAccess.Repositories;
@@ -128,7 +129,7 @@ namespace Domain.Models
 
             MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
 
-            if (proveedorProducto.movimientoSucursal.estatus == 2)
+            if (proveedorProducto.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR)
             {
                 movimientoSucursalModelo.tipoConexion = TipoConexion.Local;
             }

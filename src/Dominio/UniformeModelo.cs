@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Common.Cache;
 using Common.Entities;
+using Common.Enums;
 using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
@@ -78,7 +79,7 @@ namespace Domain.Models
 
             MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
 
-            if (uniforme.movimientoSucursal.estatus == 2)
+            if (uniforme.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR)
             {
                 movimientoSucursalModelo.tipoConexion = TipoConexion.Local;
             }

@@ -1,4 +1,5 @@
 using Common.Entities;
+using Common.Enums;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using DataAccess.Repositories;
@@ -92,7 +93,7 @@ namespace Domain.Models
 
             MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
 
-            if (vale.movimientoSucursal.estatus == 2)
+            if (vale.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR)
             {
                 movimientoSucursalModelo.tipoConexion = TipoConexion.Local;
             }

@@ -1,5 +1,6 @@
 using Common.Cache;
 using Common.Entities;
+using Common.Enums;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using DataAccess.Repositories;
@@ -111,7 +112,7 @@ namespace Domain
 
             //Guarda el movimiento del usuario
             Models.MovimientoSucursalModelo modeloMovimientoSucursal = new Models.MovimientoSucursalModelo();
-            modeloMovimientoSucursal.tipoConexion = usuario.movimientoSucursal.estatus == 2 ? TipoConexion.SCRIPT : TipoConexion.WEB;
+            modeloMovimientoSucursal.tipoConexion = usuario.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.SCRIPT : TipoConexion.WEB;
             modeloMovimientoSucursal.guardar(usuario.movimientoSucursal);
         }
 

@@ -1,6 +1,7 @@
 using Common.Entities;
 using Common.Cache;
 using Common.Catalogs;
+using Common.Enums;
 using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
@@ -147,7 +148,7 @@ namespace Domain.Models
                 repositorioCliente.entityUpdate(cliente, tipoConexion);
             }
             MovimientoSucursalModelo mMovimiento = new MovimientoSucursalModelo();
-            mMovimiento.tipoConexion = cliente.movimientoSucursal.estatus == 2 ? TipoConexion.LOCAL : TipoConexion.INTERNET;
+            mMovimiento.tipoConexion = cliente.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.LOCAL : TipoConexion.INTERNET;
             mMovimiento.guardar(cliente.movimientoSucursal);
         }
 
@@ -204,7 +205,7 @@ namespace Domain.Models
                 repositorioCliente.actualizarIncidencia(incidenciaCliente, tipoConexion);
             }
             MovimientoSucursalModelo mMovimiento = new MovimientoSucursalModelo();
-            mMovimiento.tipoConexion = incidenciaCliente.movimientoSucursal.estatus == 2 ? TipoConexion.LOCAL : TipoConexion.INTERNET;
+            mMovimiento.tipoConexion = incidenciaCliente.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.LOCAL : TipoConexion.INTERNET;
             mMovimiento.guardar(incidenciaCliente.movimientoSucursal);
         }
 
@@ -229,7 +230,7 @@ namespace Domain.Models
                 }
             }
             MovimientoSucursalModelo mMovimiento = new MovimientoSucursalModelo();
-            mMovimiento.tipoConexion = datosFiscales.movimientoSucursal.estatus == 2 ? TipoConexion.LOCAL : TipoConexion.INTERNET;
+            mMovimiento.tipoConexion = datosFiscales.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.LOCAL : TipoConexion.INTERNET;
             mMovimiento.guardar(datosFiscales.movimientoSucursal);
         }
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Common.Catalogs;
 using Common.Entities;
 using Common.Cache;
+using Common.Enums;
 using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
@@ -73,7 +74,7 @@ namespace Domain.Models
                 repositorioDomicilio.entityUpdate(domicilio, tipoConexion);
             }
             MovimientoSucursalModelo mMovimiento = new MovimientoSucursalModelo();
-            mMovimiento.tipoConexion = domicilio.movimientoSucursal.estatus == 2 ? TipoConexion.LOCAL : TipoConexion.INTERNET;
+            mMovimiento.tipoConexion = domicilio.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.LOCAL : TipoConexion.INTERNET;
             mMovimiento.guardar(domicilio.movimientoSucursal);
         }
 

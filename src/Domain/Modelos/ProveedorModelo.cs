@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Common.Catalogs;
 using Common.Cache;
 using Common.Entities;
+using Common.Enums;
 using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
@@ -86,7 +87,7 @@ namespace Domain.Models
                 repositorioProveedor.entityUpdate(proveedor, tipoConexion);
             }
             MovimientoSucursalModelo mMovimiento = new MovimientoSucursalModelo();
-            mMovimiento.tipoConexion = proveedor.movimientoSucursal.estatus == 2 ? TipoConexion.LOCAL : TipoConexion.INTERNET;
+            mMovimiento.tipoConexion = proveedor.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.LOCAL : TipoConexion.INTERNET;
             mMovimiento.guardar(proveedor.movimientoSucursal);
         }
 

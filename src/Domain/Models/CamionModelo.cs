@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Common.Catalogs;
 using Common.Entities;
 using Common.Cache;
+using Common.Enums;
 using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
@@ -117,7 +118,7 @@ namespace Domain.Models
 
             MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo
             {
-                tipoConexion = camion.movimientoSucursal.estatus == 2 ? TipoConexion.LOCAL : TipoConexion.CLOUD
+                tipoConexion = camion.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.LOCAL : TipoConexion.CLOUD
             };
             movimientoSucursalModelo.guardar(camion.movimientoSucursal);
         }

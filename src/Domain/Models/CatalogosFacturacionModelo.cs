@@ -1,3 +1,4 @@
+using Common.Enums;
 namespace Domain.Models
 {
     using DataAccess.Contracts;
@@ -111,7 +112,7 @@ namespace Domain.Models
                 }
             }
             MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
-            movimientoSucursalModelo.tipoConexion = cfdiCodigoPostal.movimientoSucursal.estatus == 2 ? TipoConexion.local : TipoConexion.remota;
+            movimientoSucursalModelo.tipoConexion = cfdiCodigoPostal.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.local : TipoConexion.remota;
             movimientoSucursalModelo.guardar(cfdiCodigoPostal.movimientoSucursal);
         }
     }

@@ -5,6 +5,7 @@ using DataAccess.Contracts;
 using Common.Catalogs;
 using System;
 using Common.Cache;
+using Common.Enums;
 using Common.Objetos;
 using Common.ValueObjects;
 using Common.Views;
@@ -74,7 +75,7 @@ namespace Domain.Models
             }
 
             MovimientoSucursalModelo mSucursalModelo = new MovimientoSucursalModelo();
-            mSucursalModelo.tipoConexion = (colonia.movimientoSucursal.estatus == 2) ?
+            mSucursalModelo.tipoConexion = (colonia.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR) ?
                     TipoConexion.servidorLocal : TipoConexion.internet;
             mSucursalModelo.guardar(colonia.movimientoSucursal);
         }

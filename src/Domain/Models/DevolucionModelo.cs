@@ -1,5 +1,6 @@
 using Common.Cache;
 using Common.Entities;
+using Common.Enums;
 using Common.Objetos;
 using Common.Utils;
 using Common.ValueObjects;
@@ -79,7 +80,7 @@ namespace Domain.Models
                         formaPago = new FormaPago() { idFormaPago = int.Parse(row["idFormaPago"].ToString()) },
                         monto = double.Parse(row["monto"].ToString()),
                     });
-                    if (int.Parse(row["idFormaPago"].ToString()) == 1)
+                    if (int.Parse(row["idFormaPago"].ToString()) == (int)ECatalogoFormaPago.EFECTIVO)
                     {
                         usuarioReportar = row["usuarioReportar"].ToString();
                     }
@@ -88,7 +89,7 @@ namespace Domain.Models
                 RetiroDiario retiroDiario = new RetiroDiario();
                 retiroDiario.identificador = int.Parse(DateTime.Now.ToString("yyMMdd"));
                 retiroDiario.sucursal = new Sucursal() { idSucursal = UsuarioLoginCache.sucursalActual.idSucursal };
-                double montoEfectivo = listaDePagos.Where(pago => pago.formaPago.idFormaPago == 1).Sum(pago => pago.monto);
+                double montoEfectivo = listaDePagos.Where(pago => pago.formaPago.idFormaPago == (long)ECatalogoFormaPago.EFECTIVO).Sum(pago => pago.monto);
                 if (montoEfectivo > 0)
                 {
                     retiroDiario.montoAumentar = devolucion.monto * (devolucion.estatus == EstatusVentas.Activo ? 1 : -1);

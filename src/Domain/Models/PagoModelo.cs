@@ -1,4 +1,5 @@
 using Common.Entities;
+using Common.Enums;
 using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
@@ -115,7 +116,7 @@ namespace Domain.Models
                     DataTable pagos = pagosElemento(idPagoConsolidado);
                     foreach (DataRow pago in pagos.Rows)
                     {
-                        if (int.Parse(Convert.ToString(pago["idFormaPago"])) == 1) {
+                        if (int.Parse(Convert.ToString(pago["idFormaPago"])) == (int)ECatalogoFormaPago.EFECTIVO) {
                             monto += double.Parse(Convert.ToString(pago["monto"]));
                             usuarioReportar = Convert.ToString(pago["usuarioReportar"]);
                         }                             
@@ -182,7 +183,7 @@ namespace Domain.Models
                 string usuarioReportar = Common.Cache.UsuarioLoginCache.username;
                 foreach (DataRow pago in pagos.Rows)
                 {
-                    if (int.Parse(Convert.ToString(pago["idFormaPago"])) == 1) {
+                    if (int.Parse(Convert.ToString(pago["idFormaPago"])) == (int)ECatalogoFormaPago.EFECTIVO) {
                         monto += double.Parse(Convert.ToString(pago["monto"]));
                         usuarioReportar = Convert.ToString(pago["usuarioReportar"]);
                     }

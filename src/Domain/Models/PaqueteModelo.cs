@@ -1,3 +1,4 @@
+using Common.Enums;
 namespace Domain.Models
 {
     using Common.Entities;
@@ -64,7 +65,7 @@ namespace Domain.Models
             }
 
             MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
-            movimientoSucursalModelo.tipoConexion = paquete.movimientoSucursal.estatus == 2 ? TipoConexion.local : TipoConexion.remota;
+            movimientoSucursalModelo.tipoConexion = paquete.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.local : TipoConexion.remota;
             movimientoSucursalModelo.guardar(paquete.movimientoSucursal);
         }
     }

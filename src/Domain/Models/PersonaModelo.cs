@@ -1,6 +1,7 @@
 using System.Linq;
 using Common.Cache;
 using Common.Entities;
+using Common.Enums;
 using Common.Objetos;
 using Common.ValueObjects;
 using DataAccess.Contracts;
@@ -85,7 +86,7 @@ namespace Domain.Models
             }
 
             MovimientoSucursalModelo mSucursalModelo = new MovimientoSucursalModelo();
-            mSucursalModelo.tipoConexion = (persona.movimientoSucursal.estatus == 2) ?
+            mSucursalModelo.tipoConexion = (persona.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR) ?
                     TipoConexion.servidorLocal : TipoConexion.internet;
             mSucursalModelo.guardar(persona.movimientoSucursal);
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Common.Entities;
+using Common.Enums;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using DataAccess.Repositories;
@@ -63,7 +64,7 @@ namespace Domain.Models
             }
 
             MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
-            movimientoSucursalModelo.tipoConexion = diaFestivo.movimientoSucursal.estatus == 2 ? TipoConexion.Local : TipoConexion.Remota;
+            movimientoSucursalModelo.tipoConexion = diaFestivo.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR ? TipoConexion.Local : TipoConexion.Remota;
             movimientoSucursalModelo.guardar(diaFestivo.movimientoSucursal);
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Common.Catalogs;
 using Common.Entities;
+using Common.Enums;
 using Common.ValueObjects;
 using DataAccess.Contracts;
 using DataAccess.Repositories;
@@ -107,7 +108,7 @@ namespace Domain.Models
             }
 
             MovimientoSucursalModelo movimientoSucursalModelo = new MovimientoSucursalModelo();
-            movimientoSucursalModelo.tipoConexion = empleado.movimientoSucursal.estatus == 2
+            movimientoSucursalModelo.tipoConexion = empleado.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR
                                                         ? TipoConexion.LOCAL
                                                         : TipoConexion.INTERNET;
             movimientoSucursalModelo.guardar(empleado.movimientoSucursal);
