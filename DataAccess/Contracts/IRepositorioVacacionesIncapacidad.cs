@@ -10,6 +10,6 @@ namespace DataAccess.Contracts
         long entityAdd(VacacionesIncapacidad vacacionesIncapacidad, TipoConexion tipoConexion);
         long entityUpdate(VacacionesIncapacidad vacacionesIncapacidad, TipoConexion tipoConexion);
         List<VacacionesIncapacidad> listadoVacaciones(long idVacacionesIncapacidad, long idSucursal, DateTime fechaInicio, bool esValidacion, Nomina nomina, TipoConexion tipoConexion);
-        VacacionesIncapacidad vacacionesIncapacidadPorId(long idPrestamo, TipoConexion tipoConexion);
+        VacacionesIncapacidad vacacionesIncapacidadPorId(long idVacacionesIncapacidad, TipoConexion tipoConexion);
     }
 }

@@ -36,10 +36,10 @@ namespace DataAccess.Repositories
                 }, tipoConexion);
         }
 
-        public VacacionesIncapacidad vacacionesIncapacidadPorId(long idPrestamo, TipoConexion tipoConexion)
+        public VacacionesIncapacidad vacacionesIncapacidadPorId(long idVacacionesIncapacidad, TipoConexion tipoConexion)
         {
-            return leerPrimero<VacacionesIncapacidad>("SELECT * FROM VacacionesIncapacidad WHERE idVacacionesIncapacidad = @idPrestamo",
-                new { idPrestamo }, tipoConexion);
+            return leerPrimero<VacacionesIncapacidad>("SELECT * FROM VacacionesIncapacidad WHERE idVacacionesIncapacidad = @idVacacionesIncapacidad",
+                new { idVacacionesIncapacidad }, tipoConexion);
         }
     }
 }

@@ -130,12 +130,12 @@ namespace Domain.Models
             long registros = 0;
             if (credito.movimientos != null)
             {
-                foreach (var movimientosRemision in credito.movimientos)
+                foreach (var movimientoCredito in credito.movimientos)
                 {
-                    if (!(movimientosRemision.idMovimientoCredito > 0 && movimientosRemision.referencia == null))
+                    if (!(movimientoCredito.idMovimientoCredito > 0 && movimientoCredito.referencia == null))
                     {
-                        movimientosRemision.idCredito = credito.idCredito;
-                        guardarMovimiento(movimientosRemision);
+                        movimientoCredito.idCredito = credito.idCredito;
+                        guardarMovimiento(movimientoCredito);
                     }
                 }
             }
@@ -187,8 +187,8 @@ namespace Domain.Models
         {
             if (credito.cliente != null)
             {
-                Credito creditoclienteByIdCredito = buscarSaldoCliente(credito.cliente.idCliente, DateTime.MinValue, 0);
-                if (tipoMovimiento.Equals(TipoMovimiento.AGREGAR) || creditoclienteByIdCredito == null || (creditoclienteByIdCredito != null && creditoclienteByIdCredito.idCredito == 0))
+                Credito creditoCliente = buscarSaldoCliente(credito.cliente.idCliente, DateTime.MinValue, 0);
+                if (tipoMovimiento.Equals(TipoMovimiento.AGREGAR) || creditoCliente == null || (creditoCliente != null && creditoCliente.idCredito == 0))
                 {
                     repositorioCredito.entityAdd(credito, tipoConexion);
                 }

@@ -116,7 +116,7 @@ namespace Domain.Models
                     remisionModelo.guardar(envio.remision);
                     if (envio.viajesMultiples)
                     {
-                        int resultadoProductosEnvioRemision = remisionModelo.guardarProductosEnvioRemision(envio.remision.idRemision, envio.numeroViaje, envio.remision.flujo.productosViaje);
+                        remisionModelo.guardarProductosEnvioRemision(envio.remision.idRemision, envio.numeroViaje, envio.remision.flujo.productosViaje);
                     }
                 }
                 // Pago: Si la remision venia como EFECTIVO CON PEDIDO

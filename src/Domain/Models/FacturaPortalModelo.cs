@@ -69,20 +69,20 @@ namespace Domain.Models
                 programacion.estatus = EstatusCfdi.Procesado;
 
                 List<ProductoContpaqi> productosContpaqi = new List<ProductoContpaqi>();
-                foreach (ProductoRemision productosRemision in remision.productosRemision)
+                foreach (ProductoRemision productoRemision in remision.productosRemision)
                 {
                     productosContpaqi.Add(new ProductoContpaqi()
                     {
                         idFacturaPortal = long.Parse(programacion.idFacturaPortal),
-                        idProducto = productosRemision.idProducto,
+                        idProducto = productoRemision.idProducto,
                         codigoUnidadBase = "",
                         controlExistencia = 1,
                         tipoProducto = 1,
-                        codigoProducto = productosRemision.codigoInterno,
+                        codigoProducto = productoRemision.codigoInterno,
                         codigoAlmacen = "1",
                         fechaAltaProducto = DateTime.Today,
-                        unidades = productosRemision.cantidad,
-                        precio = productosRemision.precio,
+                        unidades = productoRemision.cantidad,
+                        precio = productoRemision.precio,
                         fechaCreacion = DateTime.Now
                     });
                 }

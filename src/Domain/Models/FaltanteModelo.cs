@@ -35,12 +35,12 @@ namespace Domain.Models
         ///</summary>
         public int guardar(Faltante faltante)
         {
-            int x = 0;
+            int resultado = 0;
             if (faltante.idFaltante == 0)
-                x = (int)repositorioFaltante.entityAdd(faltante, tipoConexion);
+                resultado = (int)repositorioFaltante.entityAdd(faltante, tipoConexion);
             else
-                x = (int)repositorioFaltante.entityUpdate(faltante, tipoConexion);
-            return x;
+                resultado = (int)repositorioFaltante.entityUpdate(faltante, tipoConexion);
+            return resultado;
         }
 
         ///<summary>

@@ -100,7 +100,6 @@ namespace Domain.Models
                 }
                 catch (Exception ex)
                 {
-                    var strkk = ex.Message;
                 }
             }
         }

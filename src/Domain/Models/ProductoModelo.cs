@@ -3,6 +3,7 @@ using System.Linq.Expressions;
 using Common.Cache;
 using Common.Catalogs;
 using Common.Entities;
+using Common.Enums;
 using Common.Objetos;
 using Common.Utils;
 using Common.ValueObjects;
@@ -132,14 +133,14 @@ namespace Domain.Models
                 if (!validaExistente(producto.idProducto, producto.movimientoSucursal.idSucursalOrigen))
                 {
                     repositorioProducto.entityAdd(producto, tipoConexion);
-                    if (producto.movimientoSucursal.estatus == 2)
+                    if (producto.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR)
                         guardarProductoSucursal(producto.productoSucursal);
                 }
             }
             else if (tipoMovimiento.Equals(TipoMovimiento.cambioELEMENTO))
             {
                 repositorioProducto.entityUpdate(producto, tipoConexion);
-                if (producto.movimientoSucursal.estatus == 2)
+                if (producto.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR)
                 {
                     //Agregado por si viene de una actualizacion de internet
                     if (!producto.productoSucursal.vieneDeActualizacionInternet)
@@ -160,7 +161,7 @@ namespace Domain.Models
             }
 
             MovimientoSucursalModelo mSucursalModelo = new MovimientoSucursalModelo();
-            mSucursalModelo.tipoConexion = (producto.movimientoSucursal.estatus == 2) ?
+            mSucursalModelo.tipoConexion = (producto.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR) ?
                     TipoConexion.servidorLocal : TipoConexion.internet;
             mSucursalModelo.guardar(producto.movimientoSucursal);
         }
@@ -194,7 +195,7 @@ namespace Domain.Models
 
         public void subirImagen(long idProducto)
         {
-            bool subido = Utils.subirImagenFtp(idProducto);
+            Utils.subirImagenFtp(idProducto);
         }
 
         private MovimientoSucursal movimientoSucursalInicializar(long idProducto)

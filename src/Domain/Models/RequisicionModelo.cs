@@ -25,7 +25,7 @@ namespace Domain.Models
             {
                 if (requisicion.idRequisicion == 0)
                 {
-                    return (int)repositorioRequisicion.guardar(requisicion, tipoConexion);
+                    return repositorioRequisicion.guardar(requisicion, tipoConexion);
                 }
 
                 return (int)repositorioRequisicion.entityUpdate(requisicion, tipoConexion);

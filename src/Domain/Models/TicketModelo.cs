@@ -101,18 +101,18 @@ namespace Domain.Models
 
         public long cancelar(Ticket ticket, TicketDTO ticketDTO)
         {
-            long lres = repositorioTicket.cancelar(ticket);
+            long resultado = repositorioTicket.cancelar(ticket);
 
-            if (lres > 0)
+            if (resultado > 0)
             {
                 AjustesAlmacenModelo ajustesAlmacenModelo = new AjustesAlmacenModelo();
                 ajustesAlmacenModelo.guardarMovimientosTicket(ticketDTO, ticket.productosTicket);
 
-                PagoModelo pm = new PagoModelo();
-                pm.desPago(null, ticket.idTicket, ticket.monto, Elemento.ticket, ticket.consecutivo, ticket.fechaCreacion, false);
+                PagoModelo pagoModelo = new PagoModelo();
+                pagoModelo.desPago(null, ticket.idTicket, ticket.monto, Elemento.ticket, ticket.consecutivo, ticket.fechaCreacion, false);
             }
 
-            return lres;
+            return resultado;
 
         }
 

@@ -18,15 +18,15 @@ namespace Domain.Models
 
         public TraspasoDTO guardar(Traspaso traspaso)
         {
-            TraspasoDTO consecutivo = this.repositorioTraspaso.guardar(traspaso, this.tipoConexion);
+            TraspasoDTO traspasoDTO = this.repositorioTraspaso.guardar(traspaso, this.tipoConexion);
 
-            if (consecutivo != null && traspaso.accion == Common.ValueObjects.AccionesTraspaso.GenerarTraspaso && this.tipoConexion != TipoConexion.BaseDatosRemota)
+            if (traspasoDTO != null && traspaso.accion == Common.ValueObjects.AccionesTraspaso.GenerarTraspaso && this.tipoConexion != TipoConexion.BaseDatosRemota)
             {
                 AjustesAlmacenModelo ajustesAlmacenModelo = new AjustesAlmacenModelo();
-                ajustesAlmacenModelo.guardarMovimientosTraspaso(consecutivo, traspaso.productosTraspaso);
+                ajustesAlmacenModelo.guardarMovimientosTraspaso(traspasoDTO, traspaso.productosTraspaso);
             }
                
-            return consecutivo;
+            return traspasoDTO;
         }
         public Traspaso buscar(TraspasoDTO traspasoDTO)
         {

@@ -1,5 +1,6 @@
 using Common.Cache;
 using Common.Entities;
+using Common.Enums;
 using Common.Objetos;
 using Common.Utils;
 using Common.ValueObjects;
@@ -43,10 +44,10 @@ namespace Domain.Models
         ///</summary>
         public long guardar(Ubicacion ubicacion)
         {
-            long x = 0;
+            long resultado = 0;
             if (ubicacion.idUbicacion == 0)
             {
-                x = repositorioUbicacion.entityAdd(ubicacion, tipoConexion);
+                resultado = repositorioUbicacion.entityAdd(ubicacion, tipoConexion);
                 //Afectar la BD FB si estan activas
                 if (UsuarioLoginCache.parametrosActivos.Contains(Parametros.AFECTAR_INTERNET) &&
                     UsuarioLoginCache.parametrosActivos.Contains(Parametros.AFECTAR_INTERNET_UBICACIONES))
@@ -56,7 +57,7 @@ namespace Domain.Models
             }
             else
             {
-                x = repositorioUbicacion.entityUpdate(ubicacion, tipoConexion);
+                resultado = repositorioUbicacion.entityUpdate(ubicacion, tipoConexion);
                 //Afectar la BD FB si estan activas
                 if (UsuarioLoginCache.parametrosActivos.Contains(Parametros.AFECTAR_INTERNET) &&
                     UsuarioLoginCache.parametrosActivos.Contains(Parametros.AFECTAR_INTERNET_UBICACIONES))
@@ -64,12 +65,12 @@ namespace Domain.Models
                     repositorioUbicacion.entityUpdate(ubicacion, TipoConexion.Nube);
                 }
             }
-            if (x > 0)
+            if (resultado > 0)
             {
-                ubicacion.movimientoSucursal.idEntidad = x;
+                ubicacion.movimientoSucursal.idEntidad = resultado;
                 new MovimientoSucursalModelo().guardar(ubicacion.movimientoSucursal);
             }
-            return x;
+            return resultado;
         }
 
         ///<summary>
@@ -97,7 +98,7 @@ namespace Domain.Models
                 repositorioUbicacion.entityUpdate(ubicacion, tipoConexion);
             }
             MovimientoSucursalModelo cm = new MovimientoSucursalModelo();
-            cm.tipoConexion = (ubicacion.movimientoSucursal.estatus == 2) ? TipoConexion.Local : TipoConexion.Nube;
+            cm.tipoConexion = (ubicacion.movimientoSucursal.estatus == (long)EEstatusMovimiento.ESTATUS_POR_SINCRONIZAR) ? TipoConexion.Local : TipoConexion.Nube;
             cm.guardar(ubicacion.movimientoSucursal);
         }
 

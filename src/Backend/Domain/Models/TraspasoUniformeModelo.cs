@@ -42,11 +42,11 @@ namespace Domain.Models
             long resultado = repositorioTraspasoUniforme.cancelar(traspaso);
             if (resultado > 0)
             {
-                FlujoTraspasoUniforme flujoTraud = new FlujoTraspasoUniforme();
-                flujoTraud.idTraspasoUniforme = traspaso.idTraspasoUniforme;
-                flujoTraud.motivoCancelacion = traspaso.motivoCancelacion;
-                flujoTraud.estatus = FlujoPedido.Cancelado;
-                updateFlujoTraspaso(flujoTraud);
+                FlujoTraspasoUniforme flujoTraspaso = new FlujoTraspasoUniforme();
+                flujoTraspaso.idTraspasoUniforme = traspaso.idTraspasoUniforme;
+                flujoTraspaso.motivoCancelacion = traspaso.motivoCancelacion;
+                flujoTraspaso.estatus = FlujoPedido.Cancelado;
+                updateFlujoTraspaso(flujoTraspaso);
 
                 AjustesAlmacenModelo ajustesAlmacenModelo = new AjustesAlmacenModelo();
                 ajustesAlmacenModelo.guardarMovimientosTraspasoUniforme(traspasoDTO, traspaso.productosTraspaso);

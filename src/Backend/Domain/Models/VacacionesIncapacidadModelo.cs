@@ -64,9 +64,9 @@ namespace Domain.Models
             return repositorioVacacionesIncapacidad.listadoVacaciones(idVacacionesIncapacidad, idSucursal, fechaInicio, esValidacion, nomina, tipoConexion);
         }
 
-        public VacacionesIncapacidad vacacionesIncapacidadPorId(long idPrestamo)
+        public VacacionesIncapacidad vacacionesIncapacidadPorId(long idVacacionesIncapacidad)
         {
-            return repositorioVacacionesIncapacidad.vacacionesIncapacidadPorId(idPrestamo, tipoConexion);
+            return repositorioVacacionesIncapacidad.vacacionesIncapacidadPorId(idVacacionesIncapacidad, tipoConexion);
         }
 
         public bool migrarDescargarVacacionesIncapacidades(long idEmpleado, long idSucursal, ModoMovimiento modoMovimiento, Nomina nomina)

@@ -460,7 +460,7 @@ namespace Domain.Models
                     {
                         movimientoNomina =
                             inicializarMovimientoNomina(movimientoConsumo, nomina, empleado, ++idMovimientoNomina, consecutivo);
-                        long idMovimiento = altaMovimientoNomina(movimientoNomina);
+                        altaMovimientoNomina(movimientoNomina);
                         consumoModelo.procesarMovimiento(movimientoConsumo);
                         result = true;
                     }
@@ -494,7 +494,7 @@ namespace Domain.Models
                     {
                         movimientoNomina =
                             inicializarMovimientoNomina(movimientoPrestamo, nomina, empleado, ++idMovimientoNomina);
-                        long idMovimiento = altaMovimientoNomina(movimientoNomina);
+                        altaMovimientoNomina(movimientoNomina);
                         prestamoModelo.procesarMovimiento(movimientoPrestamo);
                         result = true;
                     }
@@ -503,21 +503,21 @@ namespace Domain.Models
             return result;
         }
 
-        private MovimientoNomina inicializarMovimientoNomina(MovimientoPrestamo movimientoConsumo, Nomina nomina, Empleado empleado, long idMovimientoNomina)
+        private MovimientoNomina inicializarMovimientoNomina(MovimientoPrestamo movimientoPrestamo, Nomina nomina, Empleado empleado, long idMovimientoNomina)
         {
             MovimientoNomina movimientoNomina = new MovimientoNomina();
             movimientoNomina.idMovimientoNomina = idMovimientoNomina;
             movimientoNomina.nomina = nomina;
             movimientoNomina.empleado = empleado;
             movimientoNomina.codigoConcepto = "006";
-            movimientoNomina.descripcionConcepto = movimientoConsumo.descripcion;
+            movimientoNomina.descripcionConcepto = movimientoPrestamo.descripcion;
             movimientoNomina.fechaMovimiento = DateTime.Now;
-            movimientoNomina.monto = movimientoConsumo.montoCobrar;
-            movimientoNomina.referencia = movimientoConsumo.descripcion;
+            movimientoNomina.monto = movimientoPrestamo.montoCobrar;
+            movimientoNomina.referencia = movimientoPrestamo.descripcion;
             movimientoNomina.periodoSemanas = PeriodoSemanas.SEMANAL;
-            movimientoNomina.comentarios = movimientoConsumo.descripcion;
-            movimientoNomina.codigoModelo = int.Parse(movimientoConsumo.CODIGO_MODELO);
-            movimientoNomina.idModelo = movimientoConsumo.idMovimientoPrestamo;
+            movimientoNomina.comentarios = movimientoPrestamo.descripcion;
+            movimientoNomina.codigoModelo = int.Parse(movimientoPrestamo.CODIGO_MODELO);
+            movimientoNomina.idModelo = movimientoPrestamo.idMovimientoPrestamo;
             movimientoNomina.usuarioCreacion = UsuarioLoginCache.username;
             movimientoNomina.fechaCreacion = DateTime.Now;
             movimientoNomina.fechaModificacion = DateTime.Now;

@@ -21,7 +21,7 @@ namespace Domain.Models
         /// <summary>
         /// Si el <paramref name="prestamo"/> es nuevo entonces lo agrega, en caso contrario lo actualiza
         /// </summary>
-        /// <param name="prestamo">Prestamo que se actualizar√° en la base de datos</param>
+        /// <param name="prestamo">Prestamo que se actualizará en la base de datos</param>
         /// <returns>Id del prestamo modificado</returns>
         public long guardar(Prestamo prestamo)
         {
@@ -44,8 +44,8 @@ namespace Domain.Models
         /// </summary>
         /// <param name="idEmpleado">Id del empleado</param>
         /// <param name="idSucursal">Id de la sucursal en la cual se esta trabajando</param>
-        /// <param name="nomina">Nomina de la cual se obtendr√°n los prestamos, en caso de no ser una nomina valida entrega el listado que no tenga ninguna nomina</param>
-        /// <param name="mostrarTerminados">Si esta en true se cargar√°n los prestamos que se hayan terminado</param>
+        /// <param name="nomina">Nomina de la cual se obtendrán los prestamos, en caso de no ser una nomina valida entrega el listado que no tenga ninguna nomina</param>
+        /// <param name="mostrarTerminados">Si esta en true se cargarán los prestamos que se hayan terminado</param>
         /// <returns>Lista con los prestamos del mismo empleado</returns>
         public List<Prestamo> listadoPrestamos(long idEmpleado, long idSucursal, Nomina nomina, bool mostrarTerminados = false)
         {
@@ -53,7 +53,7 @@ namespace Domain.Models
         }
 
         /// <summary>
-        /// Obtiene un prestamo a trav√©s de el id del mismo
+        /// Obtiene un prestamo a través de el id del mismo
         /// </summary>
         /// <param name="idPrestamo">Id del prestamo a buscar</param>
         /// <returns>Prestamo a buscar</returns>
@@ -65,16 +65,16 @@ namespace Domain.Models
         /// <summary>
         /// Realiza un movimiento del prestamo en la base de datos dependiendo del movimiento que se indique
         /// </summary>
-        /// <returns>Si se realiz√≥ el prestamo correctamente</returns>
+        /// <returns>Si se realizó el prestamo correctamente</returns>
         public bool procesarMovimiento(MovimientoPrestamo movimientoPrestamo)
         {
             return repositorioPrestamo.procesarMovimiento(movimientoPrestamo, tipoConexion);
         }
 
         /// <summary>
-        /// Realiza la migraci√≥n de los prestamos
+        /// Realiza la migración de los prestamos
         /// </summary>
-        /// <param name="idEmpleado">Id del empleado del cual se obtendrer√°n los prestamos</param>
+        /// <param name="idEmpleado">Id del empleado del cual se obtendrerán los prestamos</param>
         /// <param name="idSucursal">Id de la sucursal en la cual se esta trabajando</param>
         /// <param name="modoMovimiento">Modo de movimiento (Subir o bajar)</param>
         public bool migrarDescargarPrestamos(long idEmpleado, long idSucursal, ModoMovimiento modoMovimiento)
@@ -84,7 +84,7 @@ namespace Domain.Models
             if (modoMovimiento == ModoMovimiento.Descargar)
             {
                 tipoConexion = TipoConexion.SERVIDORLOCAL;
-                MovimientoPrestamo aux = null;
+                MovimientoPrestamo movimientoExistente = null;
 
                 List<Prestamo> prestamos = listadoPrestamos(idEmpleado, idSucursal, null, false);
 
@@ -94,8 +94,8 @@ namespace Domain.Models
 
                     foreach (Prestamo prestamo in prestamos)
                     {
-                        Prestamo aux2 = prestamoPorId(prestamo.idPrestamo);
-                        if (aux2 == null)
+                        Prestamo prestamoExistente = prestamoPorId(prestamo.idPrestamo);
+                        if (prestamoExistente == null)
                         {
                             repositorioPrestamo.entityAdd(prestamo, tipoConexion);
                         }
@@ -111,8 +111,8 @@ namespace Domain.Models
                         foreach (MovimientoPrestamo movimiento in prestamo.movimientos)
                         {
                             
-                            aux = obtenerMovimientosPorIds(movimiento.idPrestamo, movimiento.idMovimientoPrestamo);
-                            if (aux != null)
+                            movimientoExistente = obtenerMovimientosPorIds(movimiento.idPrestamo, movimiento.idMovimientoPrestamo);
+                            if (movimientoExistente != null)
                             {
                                 procesarMovimiento(movimiento);
                             }
@@ -128,7 +128,7 @@ namespace Domain.Models
             }
             else
             {
-                MovimientoPrestamo aux = null;
+                MovimientoPrestamo movimientoExistente = null;
 
                 List<Prestamo> prestamos = repositorioPrestamo.listadoPrestamos(0,0,null, false, TipoConexion.SERVIDOREXTERNO);
 
@@ -136,8 +136,8 @@ namespace Domain.Models
                 {
                     foreach (Prestamo prestamo in prestamos)
                     {
-                        Prestamo aux2 = repositorioPrestamo.prestamoPorId(prestamo.idPrestamo, TipoConexion.SERVIDORLOCAL);
-                        if (aux2 == null)
+                        Prestamo prestamoExistente = repositorioPrestamo.prestamoPorId(prestamo.idPrestamo, TipoConexion.SERVIDORLOCAL);
+                        if (prestamoExistente == null)
                         {
                             repositorioPrestamo.entityAdd(prestamo, TipoConexion.SERVIDORLOCAL);
                         }
@@ -150,8 +150,8 @@ namespace Domain.Models
                         repositorioPrestamo.eliminarMovimientos(prestamo.idPrestamo, TipoConexion.SERVIDORLOCAL);
                         foreach (MovimientoPrestamo movimiento in prestamo.movimientos)
                         {
-                            aux = repositorioPrestamo.obtenerMovimientosPorIds(movimiento.idPrestamo, movimiento.idMovimientoPrestamo, TipoConexion.SERVIDORLOCAL);
-                            if (aux != null)
+                            movimientoExistente = repositorioPrestamo.obtenerMovimientosPorIds(movimiento.idPrestamo, movimiento.idMovimientoPrestamo, TipoConexion.SERVIDORLOCAL);
+                            if (movimientoExistente != null)
                             {
                                 repositorioPrestamo.procesarMovimiento(movimiento, TipoConexion.SERVIDORLOCAL);
                             }

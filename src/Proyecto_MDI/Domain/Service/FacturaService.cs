@@ -236,21 +236,21 @@ namespace Domain.Service
         string guardadoProducto(Common.Entities.Producto producto)
         {
 
-            ContpaqiSdkComercial.tProducto tproducto2 = new ContpaqiSdkComercial.tProducto();
-            int lproducto2 = 0;
+            ContpaqiSdkComercial.tProducto tproducto = new ContpaqiSdkComercial.tProducto();
+            int lproducto = 0;
 
-            tproducto2.cCodigoProducto = producto.codigoInterno;
-            tproducto2.cNombreProducto = producto.descripcion;
-            tproducto2.cCodigoUnidadBase = producto.unidad.unidad;
-            tproducto2.cControlExistencia = 1;
-            tproducto2.cTipoProducto = 1;
-            tproducto2.cFechaAltaProducto = DateTime.Today.ToString("MM/dd/yyyy");
+            tproducto.cCodigoProducto = producto.codigoInterno;
+            tproducto.cNombreProducto = producto.descripcion;
+            tproducto.cCodigoUnidadBase = producto.unidad.unidad;
+            tproducto.cControlExistencia = 1;
+            tproducto.cTipoProducto = 1;
+            tproducto.cFechaAltaProducto = DateTime.Today.ToString("MM/dd/yyyy");
 
-            SdkResultado = ComercialSdk.fBuscaProducto(tproducto2.cCodigoProducto);
+            SdkResultado = ComercialSdk.fBuscaProducto(tproducto.cCodigoProducto);
 
             if (SdkResultado != 0)
             {
-                SdkResultado = ComercialSdk.fAltaProducto(ref lproducto2, ref tproducto2);
+                SdkResultado = ComercialSdk.fAltaProducto(ref lproducto, ref tproducto);
                 if (SdkResultado != 0)
                     return "0001 - GP - Error al dar de alta el producto " + errorSDK(SdkResultado);
 
@@ -349,9 +349,9 @@ namespace Domain.Service
                 if (SdkResultado != 0)
                     mensaje = mensaje + "Error al abrir el SDK " + errorSDK(SdkResultado);
             }
-            catch (Exception izx)
+            catch (Exception ex)
             {
-                return "Error al iniciar sesión o al setear el sistema. " + izx.Message;
+                return "Error al iniciar sesión o al setear el sistema. " + ex.Message;
             }
             sdkAbierto = true;
 
@@ -870,7 +870,6 @@ namespace Domain.Service
             int lproducto = 0;
             string serie = configuracion.serie;
             double apFolio = Convert.ToDouble(documento.folio);
-            string codigoCliente = CodigoCliente;
             string almacenDefault = "1";
 
             cambiarTextoEstatus("Buscando documento", Color.MediumSeaGreen);
@@ -914,7 +913,7 @@ namespace Domain.Service
                 tDocumento.aSerie = serie;
                 tDocumento.aFolio = apFolio;
                 tDocumento.aFecha = DateTime.Today.ToString("MM/dd/yyyy");
-                tDocumento.aCodigoCteProv = codigoCliente;
+                tDocumento.aCodigoCteProv = CodigoCliente;
                 tDocumento.aSistemaOrigen = configuracion.sistemaOrigen;
                 tDocumento.aNumMoneda = 1;
                 tDocumento.aTipoCambio = 1.0;
@@ -1001,7 +1000,7 @@ namespace Domain.Service
                 tMovimiento.aCodProdSer = producto.codigoInterno;
                 tMovimiento.aCodAlmacen = almacenDefault;
                 tMovimiento.aUnidades = producto.cantidadVenta;
-                tMovimiento.aPrecio = (double)producto.precioVenta;
+                tMovimiento.aPrecio = producto.precioVenta;
                 SdkResultado = ComercialSdk.fAltaMovimiento(Convert.ToInt32(iddoc.ToString()), ref lproducto, ref tMovimiento);
 
                 if (SdkResultado != 0)
@@ -1182,7 +1181,6 @@ namespace Domain.Service
         string generacionFormatos(Common.Contpaqi.Documento documento)
         {
 
-            StringBuilder sb = new StringBuilder();
 
             string serie = configuracion.serie;
             double apFolio = Convert.ToDouble(documento.folio);
@@ -1326,19 +1324,19 @@ namespace Domain.Service
 
             StringBuilder iddocumentode = new StringBuilder(255);
             StringBuilder codigoconcepto = new StringBuilder(255);
-            StringBuilder conceptoAnterior = new StringBuilder(255);
+            StringBuilder nombreconcepto = new StringBuilder(255);
             String iddocumentodeComparar = "4";
             SdkResultado = ComercialSdk.fPosPrimerConceptoDocto();
             SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CIDDOCUMENTODE", iddocumentode, 255);
             SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CCODIGOCONCEPTO", codigoconcepto, 255);
-            SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CNOMBRECONCEPTO", conceptoAnterior, 255);
+            SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CNOMBRECONCEPTO", nombreconcepto, 255);
 
             if (iddocumentode.ToString() == iddocumentodeComparar)
             {
                 lista.Add(new Common.Catalogs.CatalogoConceptosContpaq()
                 {
                     codigoConcepto = codigoconcepto.ToString(),
-                    descripcionConcepto = conceptoAnterior.ToString()
+                    descripcionConcepto = nombreconcepto.ToString()
 
                 });
             }
@@ -1350,21 +1348,21 @@ namespace Domain.Service
                     break;
                 SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CIDDOCUMENTODE", iddocumentode, 255);
                 SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CCODIGOCONCEPTO", codigoconcepto, 255);
-                SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CNOMBRECONCEPTO", conceptoAnterior, 255);
+                SdkResultado = ComercialSdk.fLeeDatoConceptoDocto("CNOMBRECONCEPTO", nombreconcepto, 255);
 
                 if (iddocumentode.ToString() == iddocumentodeComparar)
                 {
                     lista.Add(new Common.Catalogs.CatalogoConceptosContpaq()
                     {
                         codigoConcepto = codigoconcepto.ToString(),
-                        descripcionConcepto = conceptoAnterior.ToString()
+                        descripcionConcepto = nombreconcepto.ToString()
 
                     });
                 }
 
 
 
-            } while (conceptoAnterior.ToString() != "");
+            } while (nombreconcepto.ToString() != "");
 
             return lista;
         }

@@ -76,7 +76,7 @@ namespace Domain.Models
             if (res > 0)
             {
                 ajustesTallerModelo.tipoConexion = tipoConexion;
-                int result = ajustesTallerModelo.guardarMovimientosEnTaller(ordenTallerEnTaller, ordenTaller);
+                ajustesTallerModelo.guardarMovimientosEnTaller(ordenTallerEnTaller, ordenTaller);
             }
             return res;
         }

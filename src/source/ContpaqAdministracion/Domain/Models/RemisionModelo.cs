@@ -152,7 +152,7 @@ namespace Domain.Models
 
             credito.creditoActual = movimientosCredito.montoFinal;
             credito.movimientos = new List<MovimientosCredito> { movimientosCredito };
-            long id = creditoModelo.guardar(credito);
+            creditoModelo.guardar(credito);
         }
 
         public Remision buscar(RemisionDTO remisionDTO)
