@@ -158,8 +158,10 @@ namespace Domain.Tests
         public void domiciliosDePersonaSimilaresDeClienteYCopiaWeb()
         {
             string c = codigo();
-            long idPersona = insertar("INSERT INTO Persona (nombre) VALUES (@c)", new { c });
-            long idOtra = insertar("INSERT INTO Persona (nombre, apellidoPaterno) VALUES (@c, 'Ruiz')", new { c });
+            // Ids negativos: ninguna base los da, así la copia web del domicilio no cae en la persona de otra prueba.
+            long idPersona = -numero(), idOtra = -numero();
+            insertar("INSERT INTO Persona (idPersona, nombre) VALUES (@idPersona, @c)", new { idPersona, c });
+            insertar("INSERT INTO Persona (idPersona, nombre, apellidoPaterno) VALUES (@idOtra, @c, 'Ruiz')", new { idOtra, c });
             insertar("INSERT INTO Cliente (idPersona) VALUES (@idPersona)", new { idPersona });
             var modelo = new DomicilioModelo();
             var web = new DomicilioModelo { tipoConexion = TipoConexion.INTERNET };
