@@ -305,7 +305,7 @@ namespace Domain.Tests
             Assert.True(modelo.actualizarComentarios(lista[0]));
 
             var remision = new Remision { accion = AccionesRemision.COTIZA, consecutivo = unico(), sucursal = new Sucursal { idSucursal = idSucursal }, cliente = new Cliente(),
-                productosRemision = new List<ProductoRemision> { new ProductoRemision { idProducto = 5, codigoInterno = "P5", cantidad = 2, precio = 10 } } };
+                productosRemision = new List<ProductoRemision> { new ProductoRemision { idProducto = -5, codigoInterno = "P5", cantidad = 2, precio = 10 } } };
             new RemisionModelo().guardar(remision);
             new CFDIComprobanteModelo().guardarCodigoFactura(new CodigoFactura { elemento = TipoElemento.VENTA, idElemento = remision.idRemision, codigoFacturacion = "V" + idPortal });
             var venta = modelo.guardarProgramacion(new List<PortalFacturas> { new PortalFacturas { idFacturaPortal = (idPortal + 1).ToString(), idSucursal = idSucursal, codigoFacturacion = "V" + idPortal } }, configuracion);

@@ -167,8 +167,8 @@ namespace Domain.Tests
 
             var productos = new List<ProductoEnvio>
             {
-                new ProductoEnvio { idProducto = 7, codigoInterno = "A", cantidad = 3, cantidadEnviar = 1 },
-                new ProductoEnvio { idProducto = 7, codigoInterno = "A", cantidad = 3, cantidadEnviar = 2 }
+                new ProductoEnvio { idProducto = -7, codigoInterno = "A", cantidad = 3, cantidadEnviar = 1 },
+                new ProductoEnvio { idProducto = -7, codigoInterno = "A", cantidad = 3, cantidadEnviar = 2 }
             };
             Assert.Equal(2, modelo.guardarProductosEnvioRemision(id, 2, productos, TipoElemento.REMISION, 150, 50, 100));
             Assert.Equal(3, modelo.productosEnvioTotales(id, 2).Single().cantidadEnviar);

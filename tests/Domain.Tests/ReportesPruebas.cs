@@ -56,7 +56,7 @@ namespace Domain.Tests
             {
                 accion = accion, numeroCotizacion = codigo(), cliente = new Cliente { idCliente = codigo() }, sucursal = new Sucursal { idSucursal = 10001 },
                 tipo = new CatalogoTipoRemision { idTipo = 1 }, estatus = EstatusVentas.EMISION, fechaCreacion = fecha, total = cantidad * 50,
-                productosRemision = new List<ProductoRemision> { new ProductoRemision { idProducto = 7, codigoInterno = "P7", descripcion = "Playera", cantidad = cantidad, precio = 50 } }
+                productosRemision = new List<ProductoRemision> { new ProductoRemision { idProducto = -7, codigoInterno = "P7", descripcion = "Playera", cantidad = cantidad, precio = 50 } }
             };
             new RemisionModelo().guardar(remision);
             return remision;

@@ -112,7 +112,7 @@ namespace Domain.Tests
             var envio = new Envio
             {
                 idEnvio = unico(), remision = remision, tipo = TipoEnvio.COBRO, fechaCreacion = DateTime.Now, sucursalDestino = new Sucursal { idSucursal = unico() },
-                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = 7, codigoInterno = "P7", cantidadEnviar = 2 } }
+                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = -7, codigoInterno = "P7", cantidadEnviar = 2 } }
             };
             var envioModelo = new EnvioModelo();
             envioModelo.insertarEnvioValidacion(envio, true, true, TipoConexion.LOCAL);
@@ -131,11 +131,11 @@ namespace Domain.Tests
             var envio = new Envio
             {
                 idEnvio = unico(), remision = remisionLocal(sucursal, DateTime.Now), tipo = TipoEnvio.COBRO, fechaCreacion = DateTime.Now, sucursalDestino = new Sucursal { idSucursal = unico() },
-                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = 7, codigoInterno = "P7", cantidadEnviar = 2 } }
+                productosEnvio = new List<ProductoEnvio> { new ProductoEnvio { idProducto = -7, codigoInterno = "P7", cantidadEnviar = 2 } }
             };
             new EnvioModelo().insertarEnvioValidacion(envio, true, true, TipoConexion.LOCAL);
             var orden = new Orden { sucursal = new Sucursal { idSucursal = sucursal }, tipoOrden = TipoOrden.UNIFORME };
-            orden.productos.Add(new ProductoOrden { idProducto = 11, cantidad = 4 });
+            orden.productos.Add(new ProductoOrden { idProducto = -11, cantidad = 4 });
             new OrdenModelo().guardar(orden);
 
             var modelo = new MovimientoSucursalModelo();
